@@ -1,0 +1,8 @@
+namespace InstititionalTradingInfrastructure.Navigation.CommandArgs
+{
+    public class OpenTicketEntryCommandArgs
+    {
+        public VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model.Ticket Ticket { get; set; }
+        public bool ApprovalMode { get; set; }
+    }
+}

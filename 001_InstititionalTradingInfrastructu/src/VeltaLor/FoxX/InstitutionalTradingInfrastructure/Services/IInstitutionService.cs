@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Security;
+using InstititionalTradingInfrastructure.Model;
+using VeltaLor.FoxX.TradingInfrastructure.Models;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
+
+namespace VeltaLor.FoxX.InstitutionalTradingInfrastructure.Services
+{
+    using global::InstititionalTradingInfrastructure.Model;
+    using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model;
+
+    public interface IInstitutionService
+    {
+        /// <summary>
+        /// Ticket acceptance, ticket rejection, ticket creation, ticket modification, ticket deletion, ticket cancel, ticket close
+        /// </summary>
+        TradingReponse AcceptTicket(string brokerID, string ticketNumber);
+
+        TradingReponse RejectTicket(string brokerID, string ticketNumber);
+
+        Ticket CreateTicket(Ticket ticket, out string message, out string replyCode);
+
+        InstitutionalWarningResponse ModifyTicket(Ticket ticket,string warningConfirmationCode);
+
+        TradingReponse DeleteTicket(string ticketNumber);
+
+        TradingReponse CancelTicket(string ticketNumber, SecureString password);
+
+        TradingReponse CloseTicket(string ticketNumber);
+
+        /// <summary>
+        /// Activate, Suspend a Ticket and view tickets
+        /// </summary>
+        List<Ticket> GetAvailableTickets();
+
+        List<Ticket> GetTicketsFiltered(TicketMonitor ticketMonitorModel);
+
+        Ticket GetTicket(string ticketNumber);
+
+        TradingReponse ActivateTicket(string ticketNumber);
+
+        TradingReponse SuspendTicket(string ticketNumber, SecureString password);
+
+        /// <summary>
+        /// Order Entry
+        /// </summary>
+
+        InstitutionalWarningResponse GenerateOrder(TicketOrder order);
+
+        List<OrderDetails> GetTicketOrders(string ticketNumber, TickertOrderTypesEnum orderType);
+
+        InstitutionalWarningResponse AttachDetachOrder(AttachType attachType, List<string> orderIDs, string ticketNumber, string warningConfirmationCode);
+
+        InstitutionalWarningResponse PlaceTicketOrdes(string ticketNumber, List<string> orderIDs);
+
+        decimal GetWapPrice(Ticket ticket);
+
+        long GetWapMarketVolume(Ticket ticket);
+
+
+        // Multileg
+
+        BindingList<Ticket> GetSubTickets(string masterTicketNumber);
+    }
+}

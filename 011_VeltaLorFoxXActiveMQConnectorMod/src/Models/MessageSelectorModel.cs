@@ -1,0 +1,8 @@
+namespace VeltaLor.FoxX.ActiveMQConnectorModule.Models
+{
+    public class MessageSelectorModel
+    {
+        public MessageSelectorModel()
+        { }
+    }
+}

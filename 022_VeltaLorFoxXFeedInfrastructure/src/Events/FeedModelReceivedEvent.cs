@@ -1,0 +1,8 @@
+using Microsoft.Practices.Prism.Events;
+
+namespace VeltaLor.FoxX.FeedInfrastructure.Events
+{
+    public class FeedModelReceivedEvent : CompositePresentationEvent<object>
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace VeltaLor.FoxX.FeedInfrastructure.Models
+{
+    public enum FeedConnectionState
+    {
+        CONNECTING=0,
+        CONNECTED=1,
+        DISCONNECTED=2,
+        IDLE=3
+    }
+}

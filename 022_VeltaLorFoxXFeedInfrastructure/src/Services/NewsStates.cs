@@ -1,0 +1,9 @@
+namespace VeltaLor.FoxX.FeedInfrastructure.Services
+{
+    public enum NewsStates
+    {
+        UnRead,
+        All
+
+    }
+}

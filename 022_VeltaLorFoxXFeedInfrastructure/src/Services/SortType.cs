@@ -1,0 +1,9 @@
+namespace VeltaLor.FoxX.FeedInfrastructure.Services
+{
+    public enum SortType
+    {
+        Asc,
+        Desc,
+        None
+    }
+}

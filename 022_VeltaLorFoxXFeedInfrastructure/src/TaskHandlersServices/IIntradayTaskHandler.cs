@@ -1,0 +1,7 @@
+namespace VeltaLor.FoxX.FeedInfrastructure.TaskHandlersServices
+{
+    public interface IIntradayTaskHandler : ITaskHandler
+    {
+        void DownloadIntradayData();
+    }
+}

@@ -1,0 +1,489 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Security;
+using InstititionalTradingInfrastructure.Model;
+using Microsoft.Practices.Unity;
+using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Services;
+using VeltaLor.Infrastructure;
+using VeltaLor.Infrastructure.Models;
+using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model;
+using VeltaLor.FoxX.TradingInfrastructure.Models;
+using VeltaLor.LogInInfrastructure.Services;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models;
+
+namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
+{
+   public class InstitutionService : IInstitutionService
+    {
+        private readonly IInstitutionServiceConnector _institutionServiceConnector = null;
+
+       public InstitutionService(IInstitutionServiceConnector institutionServiceConnector)
+       {
+          _institutionServiceConnector = institutionServiceConnector;
+       }
+
+        public TradingReponse AcceptTicket(string brokerID, string ticketNumber)
+        {
+            TradingReponse tradingReponse = null;
+
+            try
+            {
+                tradingReponse = _institutionServiceConnector.AcceptTicket(brokerID, ticketNumber);
+            }
+            catch (WSSecurityException ws)
+            {
+                TradingReponse tradingReponse1 = new TradingReponse();
+                tradingReponse1.OperationResult = OperationResult.Error;
+                tradingReponse1.ReplyMessage = ws.Message;
+                ILogInStateManagerService loginStateManagerService =
+                      VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
+                loginStateManagerService.LogOutAndReLogIn(ws.Message);
+                return tradingReponse1;
+            }
+            catch (Exception e)
+            {
+                TradingReponse tradingReponse2 = new TradingReponse();
+                tradingReponse2.OperationResult = OperationResult.Error;
+                tradingReponse2.ReplyMessage = e.Message;
+                InfrastructureFacade.Instance.HandleException(e);
+                return tradingReponse2;
+            }
+
+            return tradingReponse;
+        }
+
+        public TradingReponse RejectTicket(string brokerID,string ticketNumber)
+        {
+              TradingReponse tradingReponse = null;
+          
+            try
+            {
+                tradingReponse = _institutionServiceConnector.RejectTicket(brokerID,ticketNumber);
+            }
+            catch (WSSecurityException ws)
+            {
+                TradingReponse tradingReponse1 = new TradingReponse();
+                tradingReponse1.OperationResult = OperationResult.Error;
+                tradingReponse1.ReplyMessage = ws.Message;
+                ILogInStateManagerService loginStateManagerService =
+                      VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
+                loginStateManagerService.LogOutAndReLogIn(ws.Message);
+                return tradingReponse1;
+            }
+            catch (Exception e)
+            {
+                TradingReponse tradingReponse2 = new TradingReponse();
+                tradingReponse2.OperationResult = OperationResult.Error;
+                tradingReponse2.ReplyMessage = e.Message;
+                InfrastructureFacade.Instance.HandleException(e);
+                return tradingReponse2;
+            }
+
+            return tradingReponse;
+        }
+
+        public Ticket CreateTicket(Ticket ticket, out string message,out string replyCode)
+        {
+            Ticket createdTicket = null;
+
+            try
+            {
+                createdTicket = _institutionServiceConnector.CreateTicket(ticket, out message , out replyCode);
+            }
+            catch (WSSecurityException ws)
+            {
+                message = ws.Message;
+                replyCode = null;
+                ILogInStateManagerService loginStateManagerService =
+                   VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
+                loginStateManagerService.LogOutAndReLogIn(ws.Message);
+            }
+            catch (Exception e)
+            {
+                message = e.Message;
+                replyCode = null;
+                InfrastructureFacade.Instance.HandleException(e);
+            }
+
+            return createdTicket;
+        }
+
+        public InstitutionalWarningResponse ModifyTicket(Ticket ticket, string warningConfirmationCode)
+        {
+            InstitutionalWarningResponse modifiedTicket = null;
+
+            try
+            {
+                modifiedTicket = _institutionServiceConnector.ModifyTicket(ticket, warningConfirmationCode);
+            }
+            catch (WSSecurityException ws)
+            {
+                modifiedTicket = new InstitutionalWarningResponse();
+                modifiedTicket.ReplyMessage = ws.Message;
+                modifiedTicket.ReplyCode = null;
+                ILogInStateManagerService loginStateManagerService =
+                  VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
+                loginStateManagerService.LogOutAndReLogIn(ws.Message);
+            }
+            catch (Exception e)
+            {
+                modifiedTicket = new InstitutionalWarningResponse();
+                modifiedTicket.ReplyMessage = e.Message;
+                modifiedTicket.ReplyCode = null;
+                InfrastructureFacade.Instance.HandleException(e);
+            }
+
+            return modifiedTicket;
+        }
+
+        public TradingReponse DeleteTicket(string ticketNumber)
+        {
+            TradingReponse deletedTicket = null;
+            try
+            {
+                deletedTicket = _institutionServiceConnector.DeleteTicket(ticketNumber);
+            }
+            catch (WSSecurityException ws)
+            {
+                TradingReponse tradingReponse = new TradingReponse();
+                tradingReponse.OperationResult = OperationResult.Error;
+                tradingReponse.ReplyMessage = ws.Message;
+                ILogInStateManagerService loginStateManagerService =
+                   VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
+                loginStateManagerService.LogOutAndReLogIn(ws.Message);
+                return tradingReponse;
+            }
+            catch (Exception e)
+            {
+                TradingReponse tradingReponse=new TradingReponse();
+                tradingReponse.OperationResult = OperationResult.Error;
+                tradingReponse.ReplyMessage = e.Message;
+                InfrastructureFacade.Instance.HandleException(e);
+                return tradingReponse;
+            }
+            return deletedTicket;
+        }
+
+        public TradingReponse CancelTicket(string ticketNumber,SecureString password)
+        {
+            TradingReponse cancelledTicket = null;
+            try  
+            {
+                cancelledTicket = _institutionServiceConnector.CancelTicket(ticketNumber,password);
+            }
+            catch (WSSecurityException ws)
+            {
+                TradingReponse tradingReponse = new TradingReponse();
+                tradingReponse.OperationResult = OperationResult.Error;
+                tradingReponse.ReplyMessage = ws.Message;
+                ILogInStateManagerService loginStateManagerService =
+                   VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
+                loginStateManagerService.LogOutAndReLogIn(ws.Message);
+                return tradingReponse;
+            }
+            catch (Exception e)
+            {
+                TradingReponse tradingReponse = new TradingReponse();
+                tradingReponse.OperationResult = OperationResult.Error;
+                tradingReponse.ReplyMessage = e.Message;
+                InfrastructureFacade.Instance.HandleException(e);
+                return tradingReponse;
+            }
+            return cancelledTicket;
+        }
+
+        public TradingReponse CloseTicket(string ticketNumber)
+        {
+            TradingReponse closeTicket = null;
+            try
+            {
+                closeTicket = _institutionServiceConnector.CloseTicket(ticketNumber);
+            }
+            catch (WSSecurityException ws)
+            {
+                TradingReponse tradingReponse = new TradingReponse();
+                tradingReponse.OperationResult = OperationResult.Error;
+                tradingReponse.ReplyMessage = ws.Message;
+                ILogInStateManagerService loginStateManagerService =
+                   VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
+                loginStateManagerService.LogOutAndReLogIn(ws.Message);
+                return tradingReponse;
+            }
+            catch (Exception e)
+            {
+                TradingReponse tradingReponse = new TradingReponse();
+                tradingReponse.OperationResult = OperationResult.Error;
+                tradingReponse.ReplyMessage = e.Message;
+                InfrastructureFacade.Instance.HandleException(e);
+                return tradingReponse;
+            }
+            return closeTicket;
+        }
+
+        public TradingReponse ActivateTicket(string ticketNumber)
+        {
+            TradingReponse ticketActivated = null;
+            try
+            {
+                ticketActivated = _institutionServiceConnector.ActivateTicket(ticketNumber);
+            }
+            catch (WSSecurityException ws)
+            {
+                TradingReponse tradingReponse = new TradingReponse();
+                tradingReponse.OperationResult = OperationResult.Error;
+                tradingReponse.ReplyMessage = ws.Message;
+                ILogInStateManagerService loginStateManagerService =
+                   VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
+                loginStateManagerService.LogOutAndReLogIn(ws.Message);
+                return tradingReponse;
+            }
+            catch (Exception e)
+            {
+                TradingReponse tradingReponse = new TradingReponse();
+                tradingReponse.OperationResult = OperationResult.Error;
+                tradingReponse.ReplyMessage = e.Message;
+                InfrastructureFacade.Instance.HandleException(e);
+                return tradingReponse;
+            }
+            return ticketActivated;
+        }
+
+        public TradingReponse SuspendTicket(string ticketNumber, SecureString password)
+        {
+            TradingReponse suspendTicket = null;
+            try
+            {
+                suspendTicket = _institutionServiceConnector.SuspendTicket(ticketNumber, password);
+            }
+            catch (WSSecurityException ws)
+            {
+                TradingReponse tradingReponse = new TradingReponse();
+                tradingReponse.OperationResult = OperationResult.Error;
+                tradingReponse.ReplyMessage = ws.Message;
+                ILogInStateManagerService loginStateManagerService =
+                   VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
+                loginStateManagerService.LogOutAndReLogIn(ws.Message);
+                return tradingReponse;
+            }
+            catch (Exception e)
+            {
+                TradingReponse tradingReponse = new TradingReponse();
+                tradingReponse.OperationResult = OperationResult.Error;
+                tradingReponse.ReplyMessage = e.Message;
+                InfrastructureFacade.Instance.HandleException(e);
+                return tradingReponse;
+            }
+
+            return suspendTicket;
+        }
+
+        public List<Ticket> GetAvailableTickets()
+        {
+            List<Ticket> availableTickets = new List<Ticket>();
+
+            try
+            {
+
+                TicketMonitor ticketMonitorModel = new TicketMonitor()
+                {
+                    Broker = null,
+                    Client = null,
+                    Creator = null,
+                    DefaultOrderType = null,
+                    TicketStatus = null,
+                    From = null,
+                    IsCheckedOustanding = false,
+                    Market = null,
+                    Portfolio = null,
+                    Symbol = null,
+                    TicketNumber = null,
+                    To = null
+                };
+
+                availableTickets = _institutionServiceConnector.GetTickets(ticketMonitorModel);
+
+            }
+            catch (WSSecurityException ws)
+            {
+                ILogInStateManagerService loginStateManagerService =
+                   VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
+                loginStateManagerService.LogOutAndReLogIn(ws.Message);
+            }
+            catch (Exception e)
+            {
+                InfrastructureFacade.Instance.HandleException(e);
+            }
+
+            return availableTickets;
+        }
+        public BindingList<Ticket> GetSubTickets(string masterTicketNumber)
+        {
+            BindingList<Ticket> subTickets = new BindingList<Ticket>();
+
+            try
+            {
+                subTickets = _institutionServiceConnector.GetSubTickets(masterTicketNumber);
+            }
+            catch (WSSecurityException ws)
+            {
+                ILogInStateManagerService loginStateManagerService =
+                   VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
+                loginStateManagerService.LogOutAndReLogIn(ws.Message);
+            }
+            catch (Exception e)
+            {
+                InfrastructureFacade.Instance.HandleException(e);
+            }
+
+            return subTickets;
+        }
+
+        public List<Ticket> GetTicketsFiltered(TicketMonitor ticketMonitorModel)
+        {
+            List<Ticket> availableTickets = null;
+
+            try
+            {
+                  availableTickets = _institutionServiceConnector.GetTickets(ticketMonitorModel);
+              
+            }
+            catch (WSSecurityException ws)
+            {
+                ILogInStateManagerService loginStateManagerService =
+                   VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
+                loginStateManagerService.LogOutAndReLogIn(ws.Message);
+            }
+            catch (Exception e)
+            {
+                InfrastructureFacade.Instance.HandleException(e);
+            }
+
+            return availableTickets;
+        }
+
+        public InstitutionalWarningResponse AttachDetachOrder(AttachType attachType, List<string> orderIDs, string ticketNumber,string warningConfirmationCode)
+        {
+            InstitutionalWarningResponse attachResult = null;
+
+            try
+            {
+                attachResult = _institutionServiceConnector.AttachDetachOrder(attachType, orderIDs, ticketNumber, warningConfirmationCode);
+            }
+            catch (WSSecurityException ws)
+            {
+                InstitutionalWarningResponse tradingReponse = new InstitutionalWarningResponse();
+                tradingReponse.OperationResult = OperationResult.Error;
+                tradingReponse.ReplyMessage = ws.Message;
+                ILogInStateManagerService loginStateManagerService =
+                   VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
+                loginStateManagerService.LogOutAndReLogIn(ws.Message);
+                return tradingReponse;
+            }
+            catch (Exception e)
+            {
+                InstitutionalWarningResponse tradingReponse = new InstitutionalWarningResponse();
+                tradingReponse.OperationResult = OperationResult.Error;
+                tradingReponse.ReplyMessage = e.Message;
+                InfrastructureFacade.Instance.HandleException(e);
+                return tradingReponse;
+            }
+
+            return attachResult;
+        }
+
+        public InstitutionalWarningResponse PlaceTicketOrdes(string ticketNumber, List<string> orderIDs)
+        {
+            return _institutionServiceConnector.PlaceTicketOrdes(ticketNumber, orderIDs);
+        }
+
+        public decimal GetWapPrice(Ticket ticket)
+        {
+            return _institutionServiceConnector.GetWapPrice(ticket);
+        }
+        public long GetWapMarketVolume(Ticket ticket)
+        {
+            return _institutionServiceConnector.GetWapMarketVolume(ticket);
+        }
+
+        public InstitutionalWarningResponse GenerateOrder(TicketOrder order)
+        {
+            InstitutionalWarningResponse institutionalWarningResponse = new InstitutionalWarningResponse();
+            try
+            {
+                return _institutionServiceConnector.GenerateOrder(order);
+            }
+            catch(WSSecurityException ws)
+            {
+                institutionalWarningResponse.ReplyMessage = ws.Message;
+                institutionalWarningResponse.ReplyCode = null;
+                ILogInStateManagerService loginStateManagerService =
+                  VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
+                loginStateManagerService.LogOutAndReLogIn(ws.Message);
+            }
+            catch(Exception e)
+            {
+                institutionalWarningResponse.ReplyMessage = e.Message;
+                institutionalWarningResponse.ReplyCode = null;
+                InfrastructureFacade.Instance.HandleException(e);
+               
+            }
+            return institutionalWarningResponse;
+        }
+
+        public List<OrderDetails> GetTicketOrders(string ticketNumber, TickertOrderTypesEnum orderType)
+        {
+            List<OrderDetails> orders = null;
+
+            try
+            {
+                orders = _institutionServiceConnector.GetTicketOrders(ticketNumber, orderType);
+                if (orders != null)
+                {
+                    if (TickertOrderTypesEnum.AttachedOrders.Equals(orderType))
+                    {
+                        orders = orders.Where(order => order.OrderStatus != null && "20".Equals(order.OrderStatus.ID)).ToList();
+                    }
+                }
+                
+            }
+            catch (WSSecurityException ws)
+            {
+                ILogInStateManagerService loginStateManagerService =
+                   VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
+                loginStateManagerService.LogOutAndReLogIn(ws.Message);
+            }
+            catch (Exception e)
+            {
+                InfrastructureFacade.Instance.HandleException(e);
+            }
+            return orders;
+        }
+
+        public Ticket GetTicket(string ticketNumber)
+        {
+            Ticket ticket = null;
+
+            try
+            {
+                ticket = _institutionServiceConnector.GetTicketByTicketNumber(ticketNumber);
+
+            }
+            catch (WSSecurityException ws)
+            {
+                ILogInStateManagerService loginStateManagerService =
+                   VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
+                loginStateManagerService.LogOutAndReLogIn(ws.Message);
+            }
+            catch (Exception e)
+            {
+                InfrastructureFacade.Instance.HandleException(e);
+            }
+
+            return ticket;
+        }
+       
+    }
+}

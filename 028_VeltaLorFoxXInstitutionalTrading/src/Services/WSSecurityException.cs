@@ -1,0 +1,9 @@
+using System;
+
+namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
+{
+    class WSSecurityException : Exception
+    {
+        public WSSecurityException() : base() { }
+    }
+}

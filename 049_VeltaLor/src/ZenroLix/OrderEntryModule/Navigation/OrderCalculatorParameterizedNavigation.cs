@@ -1,0 +1,124 @@
+using System;
+using System.Linq;
+using System.Windows.Controls;
+using Microsoft.Practices.Prism.Commands;
+using Microsoft.Practices.Unity;
+using VeltaLor.Infrastructure;
+using VeltaLor.Infrastructure.ContextMenu;
+using VeltaLor.Infrastructure.Extensions;
+using VeltaLor.LogInInfrastructure.Services;
+using VeltaLor.Extensions;
+using VeltaLor.ZenroLix.OrderEntryModule.Options;
+using VeltaLor.ZenroLix.OrderEntryModule.Views;
+using VeltaLor.ZenroLix.OrderEntryModule.ViewModels;
+using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Services;
+using VeltaLor.ZenroLix.TradingModelInfrastructure.Enums;
+using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp;
+using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Services;
+
+namespace VeltaLor.ZenroLix.OrderEntryModule.Navigation
+{
+    public class OrderCalculatorParameterizedNavigation
+    {
+        #region Members
+        private readonly IUnityContainer _container;
+        private readonly IWindowsManagerService _windowsManagerService;
+        private readonly ILogInStateManagerService _logInStateManagerService;
+        private readonly ILookupsService _lookupService;
+
+        private const string OrderEntryResx = @"VeltaLor.ZenroLix.OrderEntryModule.Properties.Resources";
+        private const string OrderCalculatorKey = "OrderCalculator";
+        private const string OrderCalculatorArgsKey = "OrderCalculatorArgs";
+
+        private GlobalCommand _openOrderCalculatorGlobalCommand;
+        #endregion
+
+        public OrderCalculatorParameterizedNavigation(ILookupsService lookupsService, IWindowsManagerService windowsManagerService, ILogInStateManagerService logInStateManagerService, IUnityContainer container)
+        {
+            _container = container;
+            _windowsManagerService = windowsManagerService;
+            _logInStateManagerService = logInStateManagerService;
+            _lookupService = lookupsService;
+        }
+
+        private DelegateCommand<GlobalCommandEventArgs> OpenOrderCalculatorInnerCommand
+        {
+            get
+            {
+                return new DelegateCommand<GlobalCommandEventArgs>(ExecuteOpenOrderCalculatorGlobalCommand, CanExecuteOpenOrderCalculatorGlobalCommand);
+            }
+        }
+
+        public GlobalCommand OpenOrderCalculatorGlobalCommand
+        {
+            get
+            {
+                if (_openOrderCalculatorGlobalCommand == null)
+                {
+                    _openOrderCalculatorGlobalCommand = new GlobalCommand
+                    {
+                        Text = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(OrderEntryResx, OrderCalculatorKey),
+                        ArabicText = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(OrderEntryResx, OrderCalculatorKey, new System.Globalization.CultureInfo("ar")),
+                        Command = OpenOrderCalculatorInnerCommand,
+                        FunctionCode = "ZENROLIX20225"
+                    };
+                }
+
+                return _openOrderCalculatorGlobalCommand;
+            }
+        }
+
+        private bool CanExecuteOpenOrderCalculatorGlobalCommand(GlobalCommandEventArgs e)
+        {
+            return e != null && e.Window != null && e.Data.ContainsKey(OrderCalculatorArgsKey) && e.Data[OrderCalculatorArgsKey] != null &&
+                   _logInStateManagerService.IsOnline(typeof(OrderCalculatorView));
+        }
+
+        private void ExecuteOpenOrderCalculatorGlobalCommand(GlobalCommandEventArgs e)
+        {
+            try
+            {
+                if (e != null && e.Window != null && e.Data.ContainsKey(OrderCalculatorArgsKey) && e.Data[OrderCalculatorArgsKey] != null)
+                {
+                    OrderCalculatorView newView = _container.Resolve<OrderCalculatorView>();
+                    OrderCalculatorViewModel newModel = newView.Model as OrderCalculatorViewModel;
+                    OrderEntryViewModel orderEntryModel = e.Data[OrderCalculatorArgsKey] as OrderEntryViewModel;
+                    DetailedOrderEntryViewModel detailedOrderEntryViewModel = e.Data[OrderCalculatorArgsKey] as DetailedOrderEntryViewModel;
+
+                    if (orderEntryModel != null && newModel != null)
+                    {
+                        newModel.SelectedClient = orderEntryModel.SelectedClient;
+                        newModel.SelectedSymbol = orderEntryModel.Symbol;
+                        newModel.Portfolio = orderEntryModel.Portfolio;
+                        newModel.PurchasePower = orderEntryModel.PurchasePower;
+                        newModel.IsCreateOrderMode = orderEntryModel.ScreenMode == ScreenMode.Edit;
+
+                        newModel.OrderCalculatorDetails.Price = orderEntryModel.Price ?? 0.0;
+
+                        newModel.SelectedOrderCalculatorType = (OrderCalculatorType) _lookupService.GetLookup<OrderCalculatorType>().FirstOrDefault(x => x.Name.ToLower() == orderEntryModel.SelectedOrderSide.ID.ToLower());
+                        newModel.CalculatorConsumer = orderEntryModel;
+                    }
+                    // In case we have Detailed Order Entry then extract data needed
+                    else if (detailedOrderEntryViewModel != null && newModel != null)
+                    {
+                        newModel.SelectedClient = detailedOrderEntryViewModel.SelectedClient;
+                        newModel.SelectedSymbol = detailedOrderEntryViewModel.Symbol;
+                        newModel.Portfolio = detailedOrderEntryViewModel.Portfolio;
+                        newModel.IsCreateOrderMode = detailedOrderEntryViewModel.ScreenMode == ScreenMode.Edit;
+
+                        newModel.OrderCalculatorDetails.Price = detailedOrderEntryViewModel.Price ?? 0.0;
+
+                        newModel.SelectedOrderCalculatorType = (OrderCalculatorType) _lookupService.GetLookup<OrderCalculatorType>().FirstOrDefault(x => x.Name.ToLower() == detailedOrderEntryViewModel.SelectedOrderSide.ID.ToLower());
+                        newModel.CalculatorConsumer = detailedOrderEntryViewModel;
+                    }
+
+                    _windowsManagerService.AddViewToWindow(e.Window, newView);
+                }
+            }
+            catch (Exception ex)
+            {
+                InfrastructureFacade.Instance.HandleException(ex);
+            }
+        }
+    }
+}

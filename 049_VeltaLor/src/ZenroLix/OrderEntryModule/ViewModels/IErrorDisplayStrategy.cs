@@ -1,0 +1,12 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace VeltaLor.ZenroLix.OrderEntryModule.ViewModels
+{
+    public interface IErrorDisplayStrategy
+    {
+        bool CanDisplayForElement(FrameworkElement element);
+        void DisplayError(FrameworkElement element, string errorMessage);
+        void ClearError(FrameworkElement element);
+    }
+}

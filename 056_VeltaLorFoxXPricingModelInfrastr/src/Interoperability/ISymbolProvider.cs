@@ -1,0 +1,9 @@
+using System.Xml.Serialization;
+
+namespace VeltaLor.FoxX.PricingModelInfrastructure.Interoperability
+{
+	public interface ISymbolProvider
+	{
+		object GetSymbol();
+	}
+}

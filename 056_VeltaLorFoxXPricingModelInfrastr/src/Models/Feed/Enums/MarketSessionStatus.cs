@@ -1,0 +1,10 @@
+namespace VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Enums
+{
+	public enum MarketSessionStatus
+	{
+		PRE_OPENED,
+		OPENED,
+		PRE_CLOSED,
+		CLOSED
+	}
+}

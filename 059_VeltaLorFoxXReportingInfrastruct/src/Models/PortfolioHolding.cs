@@ -1,0 +1,17 @@
+using VeltaLor.Infrastructure.Utility;
+using VeltaLor.Infrastructure.Validation;
+
+namespace VeltaLor.FoxX.ReportingInfrastructure.Models
+{
+    public class PortfolioHolding
+    {
+        public string SymbolId { get; set; }
+        public string CompanyName { get; set; }
+        public long? AvailableQuantity { get; set; }
+        public decimal? AveragePrice { get; set; }
+        public decimal? TotalCost { get; set; }
+        public decimal? MarketValue { get; set; }
+        public decimal? GainLoss { get; set; }
+
+    }
+}

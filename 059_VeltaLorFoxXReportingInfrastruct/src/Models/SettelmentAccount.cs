@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using VeltaLor.Infrastructure.Utility;
+using VeltaLor.Infrastructure.Validation;
+using VeltaLor.FoxX.ReportingInfrastructure.Models;
+
+namespace VeltaLor.FoxX.ReportingInfrastructure.Models
+{
+    public class SettelmentAccount
+    {
+        
+
+        public string SettelmentAccountNumber { get; set; }
+
+        public decimal OpenBalance { get; set; }
+        
+        public List<FinancialTransaction> FinancialTransactions;
+    }
+}

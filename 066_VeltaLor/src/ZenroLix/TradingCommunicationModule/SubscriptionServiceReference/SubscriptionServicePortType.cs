@@ -1,0 +1,38 @@
+namespace VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference {
+    using System.Xml.Serialization;
+    using System;
+    using System.ServiceModel;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [ServiceContractAttribute(Namespace="http://webservice.subscription.tradingcore.example", ConfigurationName="SubscriptionServiceReference.SubscriptionServicePortType")]
+    public interface SubscriptionServicePortType {
+        
+        [OperationContractAttribute(Action="urn:placeNewSubscription", ReplyAction="urn:placeNewSubscriptionResponse")]
+        [FaultContract(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.Exception1), Action="urn:placeNewSubscriptionException", Name="Exception")]
+        [ServiceKnownType(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.InformationModel))]
+        [ServiceKnownType(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.BaseResponse))]
+        [ServiceKnownType(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.BaseRequest))]
+        [XmlSerializerFormat(SupportFaults=true)]
+        [return: System.ServiceModel.MessageParameterAttribute(Name="return")]
+        VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.placeNewSubscriptionResponse placeNewSubscription(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.placeNewSubscriptionRequest request);
+        
+        [OperationContractAttribute(Action="urn:getClientSubscrition", ReplyAction="urn:getClientSubscritionResponse")]
+        [FaultContract(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.Exception1), Action="urn:getClientSubscritionException", Name="Exception")]
+        [ServiceKnownType(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.InformationModel))]
+        [ServiceKnownType(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.BaseResponse))]
+        [ServiceKnownType(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.BaseRequest))]
+        [XmlSerializerFormat(SupportFaults=true)]
+        [return: System.ServiceModel.MessageParameterAttribute(Name="return")]
+        VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.getClientSubscritionResponse getClientSubscrition(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.getClientSubscritionRequest request);
+        
+        [OperationContractAttribute(Action="urn:getTradeablreRightsProducts", ReplyAction="urn:getTradeablreRightsProductsResponse")]
+        [FaultContract(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.Exception1), Action="urn:getTradeablreRightsProductsException", Name="Exception")]
+        [ServiceKnownType(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.InformationModel))]
+        [ServiceKnownType(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.BaseResponse))]
+        [ServiceKnownType(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.BaseRequest))]
+        [XmlSerializerFormat(SupportFaults=true)]
+        [return: System.ServiceModel.MessageParameterAttribute(Name="return")]
+        VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.getTradeablreRightsProductsResponse getTradeablreRightsProducts(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.getTradeablreRightsProductsRequest request);
+    }
+}

@@ -1,0 +1,16 @@
+using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
+using System;
+
+namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp
+{
+    /// <summary>
+    /// Class having the domain data that will be fetched from the database to be populated on screens comboboxes 
+    /// </summary>
+    [Serializable]
+    public class ChannelStatus : BaseDomainLookup
+    {
+        #region Public Fields
+        public const string ConstantName = "CHANNEL_STATUS";
+        #endregion
+    }
+}

@@ -1,0 +1,17 @@
+using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
+using System;
+
+namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp
+{
+	[Serializable]
+	public class CloseOpenIndicator : BaseDomainLookup
+	{
+        #region Public Fields
+        public const string ConstantName = "CLOSE_OPEN_INDICATOR";
+        #endregion
+
+        public CloseOpenIndicator()
+		{
+		}
+	}
+}

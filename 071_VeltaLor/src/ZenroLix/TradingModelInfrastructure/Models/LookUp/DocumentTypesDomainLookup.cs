@@ -1,0 +1,17 @@
+using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
+using System;
+
+namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp
+{
+    [Serializable]
+    public class DocumentTypesDomainLookup : BaseDomainLookup
+    {
+        #region Public Fields
+        public const string ConstantName = "DMS_DOC_TYPES";
+        #endregion
+
+        public DocumentTypesDomainLookup()
+		{
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
+using System;
+
+namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp
+{
+    [Serializable]
+    public class MarketSessionDomainLookup : BaseDomainLookup
+    {
+        #region Public Fields
+        public const string ConstantName = "MARKET_SESSION_CONTROL";
+        #endregion
+
+        public MarketSessionDomainLookup()
+		{
+		}
+	}
+}

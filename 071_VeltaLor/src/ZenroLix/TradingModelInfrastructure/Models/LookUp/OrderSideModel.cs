@@ -1,0 +1,35 @@
+using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
+using System;
+
+namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp
+{
+    using VeltaLor.ZenroLix.TradingModelInfrastructure.Enums;
+    [Serializable]
+    public class OrderSideModel : BaseLookup
+    {
+        public OrderSide Side { get; set; }
+
+        public bool IsBuy
+        {
+            get
+            {
+                return Side == OrderSide.BUY;
+            }
+        }
+
+        public bool IsSell
+        {
+            get
+            {
+                return Side == OrderSide.SELL;
+            }
+        }
+        public override string ID
+        {
+            get
+            {
+                return string.Format("{0}",Side);
+            }
+        }
+    }
+}

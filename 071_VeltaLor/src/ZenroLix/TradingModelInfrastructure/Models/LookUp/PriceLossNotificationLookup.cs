@@ -1,0 +1,16 @@
+using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
+using System;
+
+namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp
+{
+    [Serializable]
+    public class PriceLossNotificationLookup : BaseParameterLookup
+    {
+        #region Public Fields
+        public const string ConstantName = "973";
+        public const int ConstantInt = 973;
+
+
+        #endregion
+    }
+}

@@ -1,0 +1,17 @@
+using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
+using System;
+
+namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp
+{
+	[Serializable]
+	public class StopLossDirection : BaseDomainLookup
+	{
+        #region Public Fields
+        public const string ConstantName = "TRIGGER_PRICE_DIRECTION";
+        #endregion
+
+        public StopLossDirection()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace VeltaLor.LogInInfrastructure.Events
+{
+    public class USerLoggingInEventArgs
+    {
+        public string OldUserName { get; set; }
+
+        public string NewUserName { get; set; }
+    }
+}

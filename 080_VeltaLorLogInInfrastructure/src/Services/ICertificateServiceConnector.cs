@@ -1,0 +1,7 @@
+namespace VeltaLor.LogInInfrastructure.Services
+{
+    public interface ICertificateServiceConnector
+    {
+        byte [] GetServerCertificate();
+    }
+}

@@ -1,0 +1,8 @@
+namespace VeltaLor.LogInInfrastructure.Services
+{
+    public enum OpenMode
+    {
+        ChangePassWord,
+        FirstLogIn
+    }
+}

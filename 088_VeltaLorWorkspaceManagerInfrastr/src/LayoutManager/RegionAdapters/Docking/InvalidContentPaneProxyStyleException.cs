@@ -1,0 +1,12 @@
+using System;
+
+namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.RegionAdapters.Docking
+{
+    public class InvalidContentPaneProxyStyleException : Exception
+    {
+        internal InvalidContentPaneProxyStyleException()
+            : base("InvalidContentPaneProxyStyleException")
+        {
+        }
+    }
+}
