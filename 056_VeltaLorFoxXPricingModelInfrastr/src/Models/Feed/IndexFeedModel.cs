@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using VeltaLor.Foxx.Pricing.Infrastructure.Commands;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Enums;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.DataStructures;

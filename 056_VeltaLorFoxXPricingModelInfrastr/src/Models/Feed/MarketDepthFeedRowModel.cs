@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using VeltaLor.Foxx.Pricing.Infrastructure.Events;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Enums;
 using VeltaLor.Infrastructure.Constants;
 using VeltaLor.Infrastructure.DataStructures;

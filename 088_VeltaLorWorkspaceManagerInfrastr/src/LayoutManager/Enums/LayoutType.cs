@@ -1,12 +1,14 @@
 /*
- * Lists the three layout kinds a region can be switched between.
+ * Lists the layout kinds a region can be switched between.
  */
 namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Enums
 {
     public enum LayoutType
     {
-        Dock,
-        Tile,
-        Ribbon
+        Docking,
+        NormalWidow,
+        FloatingRibbon,
+        CascadingLayout,
+        TabbedLayout
     }
 }

@@ -1,11 +1,14 @@
 /*
- * Chooses which of a window's two toolbar areas, upper or lower, receives a view.
+ * Chooses which of a window's toolbar areas receives a view; the window manager puts any location
+ * other than the lower area into the upper one.
  */
 namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Enums
 {
     public enum ToolBarsAreaLocation
     {
-        Upper,
-        Lower
+        UpperRibbonArea,
+        LowerToolBarArea,
+        Top,
+        Left
     }
 }

@@ -15,7 +15,6 @@ using System.Windows.Markup;
 using System.Windows.Media;
 using VeltaLor.Infrastructure;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.RegionAdapters.Docking;
-using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.RegionAdapters.Tile;
 
 namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Helper
 {
@@ -53,7 +52,7 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Helper
             return (Type)obj.GetValue(DefaultRegionAdapterProperty);
         }
 
-        public static void SetDefaultRegionAdapter(DependencyObject obj, IRegionAdapter value)
+        public static void SetDefaultRegionAdapter(DependencyObject obj, Type value)
         {
             obj.SetValue(DefaultRegionAdapterProperty, value);
         }

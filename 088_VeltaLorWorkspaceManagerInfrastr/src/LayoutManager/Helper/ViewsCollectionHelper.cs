@@ -22,7 +22,7 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Helper
         /// <returns>
         /// Zero based Index of the Specified View
         /// </returns>
-        public static int GetIndexOfView(IViewsCollection views, object view)
+        public static int GetIndexOfView(this IViewsCollection views, object view)
         {
             var counter = 0;
 
@@ -43,7 +43,7 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Helper
         /// <param name="views">
         /// IViewsCollection instance for which List of Views have to be returned
         /// </param>
-        public static List<object> GetViewsAsList(IViewsCollection views)
+        public static List<object> GetViewsAsList(this IViewsCollection views)
         {
             List<object> viewList = new List<object>();
             foreach (var item in views)

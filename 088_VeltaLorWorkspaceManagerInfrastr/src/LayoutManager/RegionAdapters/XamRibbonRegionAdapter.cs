@@ -7,7 +7,6 @@ using Infragistics.Windows.Ribbon;
 using Microsoft.Practices.Prism.Regions;
 using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.AttachedProperties;
-using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.ViewModels;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.WorkSpace;
 using VeltaLor.WorkspaceManagerInfrastructure.Linking;
 using Colors = System.Windows.Media.Colors;
@@ -19,7 +18,6 @@ using VeltaLor.WorkspaceManagerInfrastructure.Navigation.DataStructures.Catogory
 using System.Windows.Data;
 using Microsoft.Practices.Unity;
 using System.Windows.Controls;
-using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Exceptions;
 
 
 namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.RegionAdapters

@@ -8,7 +8,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Data;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.AttachedProperties;
-using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.ViewModels;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.WorkSpace;
 using VeltaLor.WorkspaceManagerInfrastructure.Linking;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.CustomControls.Tile;

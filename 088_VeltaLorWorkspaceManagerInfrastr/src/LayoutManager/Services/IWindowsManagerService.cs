@@ -66,6 +66,7 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Services
         int RemoveToolBarView(IViewbase view, bool fireClosing);
         void RemoveViewFromWindow(IViewbase view);
         bool CanInsertViewToWindowToolBar(Page containingWindow);
+        int GetViewsCountByType(System.Type viewType, Page window);
         void ClearWorkSpace(WorkSpace.WorkSpace workSpace);
         void ValidateCurrentWorkSpace();
         /// <summary>

@@ -13,7 +13,7 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.WorkSpace
     {
         #region Constructor
         public ToolBarViewMetaData(Page window, Type type, string id, IViewbase view, ToolBarsAreaLocation toolBarsAreaLocation)
-            : base(window, type, id, view, ViewType.ToolBarElement)
+            : base(window, type, id, view, ViewType.ToolBarView)
         {
             ToolBarsAreaLocation = toolBarsAreaLocation;
         }

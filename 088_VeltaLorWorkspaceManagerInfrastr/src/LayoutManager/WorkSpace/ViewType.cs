@@ -5,7 +5,7 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.WorkSpace
 {
     public enum ViewType
     {
-        Normal,
-        ToolBarElement
+        RouteView,
+        ToolBarView
     }
 }

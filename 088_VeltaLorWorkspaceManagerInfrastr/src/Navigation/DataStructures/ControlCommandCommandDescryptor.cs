@@ -16,7 +16,7 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.Navigation.DataStructures
 {
 
 
-    public class ControlCommandCommandDescryptor : INavigationCommandDescryptor
+    public class ControlCommandCommandDescryptor : INavigationCommandDescryptor, INotifyPropertyChanged
     {
         private Category _cat;
         private SubCategory _subCat;

@@ -13,7 +13,6 @@ using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
-using VeltaLor.FoxX.TradingModelInfrastructure.Presenters.Base;
 
 
 

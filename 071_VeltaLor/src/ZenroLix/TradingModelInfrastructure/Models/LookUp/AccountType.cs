@@ -1,8 +1,8 @@
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Enums;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
+using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
 using System;
 
-namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp
+namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp
 {
     /// <summary>
     /// Class having the domain data that will be fetched from the database to be populated on screens comboboxes 

@@ -1,7 +1,7 @@
 using System;
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 
-namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp
+namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp
 {
 	/// <summary>
 	/// Class having the domain data that will be fetched from the database to be populated on screens comboboxes 

@@ -1,7 +1,7 @@
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using System;
 
-namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp
+namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp
 {
     [Serializable]
     public class MarketSessionDomainLookup : BaseDomainLookup

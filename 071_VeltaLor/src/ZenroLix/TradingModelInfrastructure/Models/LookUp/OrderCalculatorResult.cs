@@ -1,8 +1,8 @@
 using System;
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using VeltaLor.Infrastructure.Models;
 
-namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp
+namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp
 {
 	/// <summary>
 	/// Class having the domain data that will be fetched from the database to be populated on screens comboboxes 

@@ -1,9 +1,9 @@
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using System;
 
-namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp
+namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp
 {
-    using VeltaLor.ZenroLix.TradingModelInfrastructure.Enums;
+    using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
     [Serializable]
     public class OrderSideModel : BaseLookup
     {
@@ -13,7 +13,7 @@ namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp
         {
             get
             {
-                return Side == OrderSide.BUY;
+                return Side == OrderSide.Buy;
             }
         }
 
@@ -21,7 +21,7 @@ namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp
         {
             get
             {
-                return Side == OrderSide.SELL;
+                return Side == OrderSide.Sell;
             }
         }
         public override string ID

@@ -1,9 +1,9 @@
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using System;
 using System.Collections.Generic;
 using VeltaLor.Infrastructure.Localization;
 
-namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp
+namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp
 {
     /// <summary>
     /// Class having the domain data that will be fetched from the database to be populated on screens comboboxes 

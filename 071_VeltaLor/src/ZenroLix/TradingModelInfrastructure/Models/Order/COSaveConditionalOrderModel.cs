@@ -1,9 +1,9 @@
 using System;
 using System.Collections.ObjectModel;
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using VeltaLor.Infrastructure.Models;
 
-namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Order
+namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Order
 {
     [Serializable]
     public class COSaveConditionalOrderModel : BaseBusiness

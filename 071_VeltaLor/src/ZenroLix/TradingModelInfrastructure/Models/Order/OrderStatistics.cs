@@ -1,9 +1,9 @@
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models;
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using VeltaLor.Infrastructure.Models;
 
 
-namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Order
+namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Order
 {
     public class OrderStatistics
     {

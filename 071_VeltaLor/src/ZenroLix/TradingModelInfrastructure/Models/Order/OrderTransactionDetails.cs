@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using VeltaLor.Infrastructure.Models;
 
-namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Order
+namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Order
 {
     public class OrderTransactionDetails : BaseBusiness
     {

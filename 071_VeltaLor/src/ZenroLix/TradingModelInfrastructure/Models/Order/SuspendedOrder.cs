@@ -1,12 +1,12 @@
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Portofolio;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Localization;
 using VeltaLor.Infrastructure.Models;
 using System;
 
-namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Order
+namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Order
 {
     public class SuspendedOrder : BaseModel, ICloneable
     {

@@ -1,12 +1,12 @@
 using System;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models;
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
 using VeltaLor.Infrastructure.Models;
 
-namespace VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Order
+namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Order
 {
-    using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Portofolio;
+    using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
     
     public class Transaction : BaseBusiness
     {

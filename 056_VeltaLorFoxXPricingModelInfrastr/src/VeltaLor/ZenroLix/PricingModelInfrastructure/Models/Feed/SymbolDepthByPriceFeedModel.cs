@@ -3,9 +3,9 @@ using System.ComponentModel;
 using System.Linq;
 using VeltaLor.Infrastructure.Model;
 using VeltaLor.Infrastructure.DataStructures;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models.Feed.Enums;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Enums;
 
-namespace VeltaLor.ZenroLix.PricingModelInfrastructure.Models.Feed
+namespace VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed
 {
     [Serializable]
     public class SymbolDepthByPriceFeedModel : BaseFeedModel

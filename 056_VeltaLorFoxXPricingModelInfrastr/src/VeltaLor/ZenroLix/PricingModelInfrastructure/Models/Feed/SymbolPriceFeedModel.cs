@@ -1,15 +1,13 @@
 using Microsoft.Practices.Unity;
 using System;
 using System.Collections.Generic;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models.Feed.Enums;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models.Feed.Providers;
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.ZenroLix;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Enums;
 using VeltaLor.Infrastructure.DataStructures;
 using VeltaLor.Infrastructure.DependencyInjection;
 using VeltaLor.Infrastructure.Values;
 using System.Xml.Serialization;
 
-namespace VeltaLor.ZenroLix.PricingModelInfrastructure.Models.Feed
+namespace VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed
 {
     using Enums;
     using System.ComponentModel;
