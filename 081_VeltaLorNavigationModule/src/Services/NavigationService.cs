@@ -446,13 +446,13 @@ namespace VeltaLor.NavigationModule.Services
 			if (cat == null)
 			{
 				 var category = CreateCategory(catFc.Code, catFc.EnglishFullName, catFc.ArabicFullName, order);
-				 CreateSubCategory(fc.Code, fc.EnglishFullName, fc.ArabicFullName, order, category);
+				 CreateSubCategory(subCatFc.Code, subCatFc.EnglishFullName, subCatFc.ArabicFullName, order, category);
 				 vcd.Cat = category;
 				 vcd.SubCat = _subCategories.FirstOrDefault(c => c.Key == fc.MasterCode);
 				 return;
 			}
 
-			CreateSubCategory(fc.Code, fc.EnglishFullName, fc.ArabicFullName, order, cat);
+			CreateSubCategory(subCatFc.Code, subCatFc.EnglishFullName, subCatFc.ArabicFullName, order, cat);
 			vcd.Cat = cat;
 		 	vcd.SubCat = _subCategories.FirstOrDefault(c => c.Key == fc.MasterCode);
 		}

@@ -12,7 +12,6 @@ using Infragistics.Windows.Ribbon;
 using Microsoft.Practices.Unity;
 using System.Windows.Data;
 using System.Windows.Input;
-using VeltaLor.LogInInfrastructure.DataStructures;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.AttachedProperties;
 using System.Windows.Media;
 
