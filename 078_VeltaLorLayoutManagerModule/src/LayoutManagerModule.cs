@@ -13,7 +13,6 @@ using VeltaLor.LayoutManagerModule.Views;
 using VeltaLor.WindowsManagerServiceFacade;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Services;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.WorkSpace;
-using VeltaLor.WorkspaceManagerInfrastructure.Navigation.Attributes;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.DataStructures;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.Interfaces;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.PrismExtentions;
