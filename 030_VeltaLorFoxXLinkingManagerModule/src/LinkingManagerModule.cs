@@ -2,8 +2,7 @@ using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Unity;
 using VeltaLor.FoxX.LinkingManagerModule.Services;
 using VeltaLor.Infrastructure.Linking;
-using VeltaLor.WorkspaceManagerInfrastructure.Services;
-using static VeltaLor.Infrastructure.Attributes.Attributes;
+using VeltaLor.Infrastructure.Attributes;
 
 namespace VeltaLor.FoxX.LinkingManagerModule
 {
