@@ -4,7 +4,6 @@ using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Attributes;
 using VeltaLor.Infrastructure.Controls.PopupWindow;
 using VeltaLor.Infrastructure.PrismExtensions;
-using VeltaLor.Infrastructure.Resources;
 using VeltaLor.WorkspaceManagerInfrastructure.ApplicationSettings.Services;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.DataStructures;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.Interfaces;
@@ -24,7 +23,7 @@ using VeltaLor.ApplicationSettingsModule.Services;
 namespace VeltaLor.ApplicationSettingsModule
 {
     [CoreModule]
-    [ModuleDependency("VeltaLor.ZenroLix.LogInInModule")]
+    [ModuleDependency("VeltaLor.FoxX.LogInInModule")]
     public class ApplicationSettingsModule : ViewsModuleBase
     {
         #region private Members
@@ -73,11 +72,11 @@ namespace VeltaLor.ApplicationSettingsModule
                 {
                     var settingsView = _container.Resolve<ApplicationSettingsView>();
 
-                    ZenroLixPopup popup = new ZenroLixPopup(InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.ApplicationSettingsModule.Properties.Resources", "SettingsWindow", new System.Globalization.CultureInfo("ar"))
+                    FoxXPopup popup = new FoxXPopup(InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.ApplicationSettingsModule.Properties.Resources", "SettingsWindow", new System.Globalization.CultureInfo("ar"))
                                                    , InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.ApplicationSettingsModule.Properties.Resources", "SettingsWindow", new System.Globalization.CultureInfo("en"))
                                                    ,new Size(settingsView.Width, settingsView.Height)
                                                    , System.Windows.Controls.Primitives.PlacementMode.Center); 
-                    popup.ZenroLixPopupContent = settingsView;
+                    popup.FoxXPopupContent = settingsView;
                     popup.DisablePlacementTargetOnPopup = false;
                     popup.ShowDialog(); 
                 }

@@ -1,6 +1,5 @@
 #region USING_DIRECTIVES
 using VeltaLor.ApplicationSettingsModule.ViewModels;
-using VeltaLor.Infrastructure.Extenstions;
 using VeltaLor.Infrastructure.PrismExtensions;
 using System.Windows.Controls;
 using System.Windows.Data; 

@@ -1,8 +1,6 @@
 #region USING_DIRECTIVES
 using VeltaLor.ApplicationSettingsModule.ViewModels;
 using VeltaLor.Infrastructure;
-using VeltaLor.Infrastructure.Controls.Localization;
-using VeltaLor.Infrastructure.Extenstions;
 using VeltaLor.Infrastructure.PrismExtensions;
 #endregion
 
