@@ -46,7 +46,7 @@ namespace VeltaLor.Shell
       this.DataContext = viewModel; // Add our ViewModel as our datacontext
     }
 
-    public UIElementCollection NotificationArea
+    public override UIElementCollection NotificationArea
     {
       get
       {
@@ -67,7 +67,6 @@ namespace VeltaLor.Shell
 
         return _notificationArea;
       }
-      set { _notificationArea = value; }
     }
 
     /// <summary>
