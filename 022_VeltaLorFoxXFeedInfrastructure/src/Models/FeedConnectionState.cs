@@ -2,9 +2,15 @@ namespace VeltaLor.FoxX.FeedInfrastructure.Models
 {
     public enum FeedConnectionState
     {
-        CONNECTING=0,
-        CONNECTED=1,
-        DISCONNECTED=2,
-        IDLE=3
+        Connecting=0,
+        Connected=1,
+        Disconnected=2,
+        IDLE=3,
+        RepeaterMode,
+        Error,
+        Pending,
+        Unavailable,
+        WaitingSnapshot,
+        NotActivated
     }
 }

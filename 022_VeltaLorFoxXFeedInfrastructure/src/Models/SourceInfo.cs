@@ -77,7 +77,9 @@ namespace VeltaLor.FoxX.FeedInfrastructure.Models
 
         public enum IdType
         {
-            MarketId, SourceId
+            MarketId, SourceId,
+            Market = MarketId, MarketID = MarketId, MARKET_ID = MarketId, ForeignID = MarketId, String = MarketId,
+            Source = SourceId, DataSource = SourceId, Mediator = SourceId, Announcement = SourceId
         }
 
         public SourceInfo()

@@ -4,6 +4,9 @@ namespace VeltaLor.FoxX.FeedInfrastructure.Services
     {
         History=1,
         Intraday=2,
-        Today=3
+        Today=3,
+        NewsHistory = History, MaxDateInFeedServer = History, Latest = History, GetSymbolsSummary = History, Snap = History,
+        IndexHistory = Intraday,
+        IntradayToday = Today, add = Today, News = Today, Manual = Today, HandleStreamingMessage = Today, InsertItemIntraday = Today
     }
 }

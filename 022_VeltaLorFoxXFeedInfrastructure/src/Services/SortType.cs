@@ -2,8 +2,11 @@ namespace VeltaLor.FoxX.FeedInfrastructure.Services
 {
     public enum SortType
     {
-        Asc,
-        Desc,
-        None
+        Ascending,
+        Descending,
+        None,
+        Sequence,
+        SessionHigh,
+        SortDescending = Descending
     }
 }
