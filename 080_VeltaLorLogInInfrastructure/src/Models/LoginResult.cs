@@ -10,7 +10,8 @@ namespace VeltaLor.LogInInfrastructure.Models
         OtpSecondStep,
         RsaNextToken,
         RsaInvalidToken,
-        Unknow
+        Unknow,
+        PasswordChangeIsRequired = FirstLogin
     }
 
     public class LoginResult

@@ -13,7 +13,13 @@ namespace VeltaLor.LogInInfrastructure.Models
     {
         None = 0,
         Brocker = 1,
-        Client = 2
+        Client = 2,
+        Broker = Brocker,
+        Normal = 3,
+        SuperVisor = 4,
+        Trader = 5,
+        Admin = 6,
+        Maker = 7
     }
     [Serializable]
     public class User : BaseBusiness

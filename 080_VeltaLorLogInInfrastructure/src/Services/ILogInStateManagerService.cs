@@ -13,7 +13,10 @@ namespace VeltaLor.LogInInfrastructure.Services
         Offline = 1,    // disconnected from the web service (the user was not login or lost the connection)
         TryingConnecting = 2,   // trying to connect to the web service
         TryingReConnecting = 3, // connection is lost an now trying to reconnect to the web service
-        None = 4
+        None = 4,
+        Trying = TryingConnecting,  // the state converter's names for the two trying states
+        PartiallyOffline = TryingReConnecting,
+        NotAuthenticated = 5    // not logged in yet; the change password screen may open only then
     }
 
     public interface ILogInStateManagerService

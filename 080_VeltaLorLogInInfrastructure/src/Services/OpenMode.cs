@@ -3,6 +3,7 @@ namespace VeltaLor.LogInInfrastructure.Services
     public enum OpenMode
     {
         ChangePassWord,
-        FirstLogIn
+        FirstLogIn,
+        SoloPassword
     }
 }
