@@ -12,6 +12,7 @@ using VeltaLor.LogInInfrastructure.Models;
 using VeltaLor.LogInInfrastructure.Services;
 using VeltaLor.FoxX.TradingInfrastructure.Exceptions;
 using VeltaLor.FoxX.TradingInfrastructure.Utilities;
+using BroadCastMessageModel = VeltaLor.LogInInfrastructure.Models.BroadCastMessageModel;
 
 namespace VeltaLor.FoxX.LogInCommunicationModule.Connectors
 {

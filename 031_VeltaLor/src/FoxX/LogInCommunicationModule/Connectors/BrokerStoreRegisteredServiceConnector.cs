@@ -12,6 +12,7 @@ using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Logging;
 using VeltaLor.Infrastructure.Utilities.Connectors;
 using VeltaLor.LogInInfrastructure.Models;
+using Exception = System.Exception;
 using FunctionCodeModel = VeltaLor.FoxX.LogInCommunicationModule.StoreAuthorizationServiceReference.FunctionCodeModel;
 namespace VeltaLor.FoxX.LogInCommunicationModule.Connectors
 {

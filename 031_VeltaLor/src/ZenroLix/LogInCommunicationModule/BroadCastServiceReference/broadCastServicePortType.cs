@@ -1,6 +1,6 @@
 using System.ServiceModel;
 using System.CodeDom.Compiler;
-namespace VeltaLor.ZenroLix.LogInCommunicationModule.BroadCastServiceReference
+namespace VeltaLor.FoxX.LogInCommunicationModule.BroadCastServiceReference
 {
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]

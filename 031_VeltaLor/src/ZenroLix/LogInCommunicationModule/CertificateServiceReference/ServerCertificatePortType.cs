@@ -1,7 +1,7 @@
 using System.ServiceModel;
 using System.CodeDom.Compiler;
 
-namespace VeltaLor.ZenroLix.LogInCommunicationModule.CertificateServiceReference
+namespace VeltaLor.FoxX.LogInCommunicationModule.CertificateServiceReference
 {
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]

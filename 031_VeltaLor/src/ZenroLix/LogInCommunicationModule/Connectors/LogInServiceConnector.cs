@@ -9,10 +9,10 @@ using VeltaLor.Infrastructure.Security;
 using VeltaLor.LogInInfrastructure.Models;
 using Microsoft.Practices.Unity;
 using VeltaLor.LogInInfrastructure.Services;
-using VeltaLor.ZenroLix.LogInCommunicationModule.LogInServiceReference;
-using VeltaLor.ZenroLix.LogInCommunicationModule.Mapper;
+using VeltaLor.FoxX.LogInCommunicationModule.LogInServiceReference;
+using VeltaLor.FoxX.LogInCommunicationModule.Mapper;
 
-namespace VeltaLor.ZenroLix.LogInCommunicationModule.Connectors
+namespace VeltaLor.FoxX.LogInCommunicationModule.Connectors
 {
     public class LogInServiceConnector : ILogInServiceConnector
     {

@@ -5,11 +5,11 @@ using VeltaLor.LogInInfrastructure;
 using VeltaLor.LogInInfrastructure.Models;
 using Microsoft.Practices.Unity;
 using VeltaLor.LogInInfrastructure.Services;
-using VeltaLor.ZenroLix.LogInCommunicationModule.PostLogInServiceReference;
-using VeltaLor.ZenroLix.LogInCommunicationModule.Mapper;
+using VeltaLor.FoxX.LogInCommunicationModule.PostLogInServiceReference;
+using VeltaLor.FoxX.LogInCommunicationModule.Mapper;
 using VeltaLor.Infrastructure;
 
-namespace VeltaLor.ZenroLix.LogInCommunicationModule.Connectors
+namespace VeltaLor.FoxX.LogInCommunicationModule.Connectors
 {
     public class PostLogInServiceConnector : IPostLogInServiceConnector
     {

@@ -1,7 +1,7 @@
 using System.ServiceModel;
 using System.CodeDom.Compiler;
 
-namespace VeltaLor.ZenroLix.LogInCommunicationModule.HeartBeatsServiceReference
+namespace VeltaLor.FoxX.LogInCommunicationModule.HeartBeatsServiceReference
 {
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]

@@ -1,4 +1,4 @@
-namespace VeltaLor.ZenroLix.LogInCommunicationModule.LogInServiceReference {
+namespace VeltaLor.FoxX.LogInCommunicationModule.LogInServiceReference {
     using System;
     
     
@@ -149,7 +149,7 @@ namespace VeltaLor.ZenroLix.LogInCommunicationModule.LogInServiceReference {
     }
 }
 
-namespace VeltaLor.ZenroLix.LogInCommunicationModule.BroadCastServiceReference {
+namespace VeltaLor.FoxX.LogInCommunicationModule.BroadCastServiceReference {
     using System;
     
     
@@ -196,7 +196,7 @@ namespace VeltaLor.ZenroLix.LogInCommunicationModule.BroadCastServiceReference {
     }
 }
 
-namespace VeltaLor.ZenroLix.LogInCommunicationModule.BroadCastServiceReference {
+namespace VeltaLor.FoxX.LogInCommunicationModule.BroadCastServiceReference {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public class broadCastServicePortTypeClient : VeltaLor.Infrastructure.Security.ClientBaseExt<broadCastServicePortType>, broadCastServicePortType {

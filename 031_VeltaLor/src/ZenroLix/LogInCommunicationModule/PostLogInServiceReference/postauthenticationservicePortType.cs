@@ -1,6 +1,6 @@
 using System.ServiceModel;
 using System.CodeDom.Compiler;
-namespace VeltaLor.ZenroLix.LogInCommunicationModule.PostLogInServiceReference
+namespace VeltaLor.FoxX.LogInCommunicationModule.PostLogInServiceReference
 {
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using VeltaLor.ZenroLix.StoreServiceInfrastructure.Models;
+using VeltaLor.FoxX.StoreServiceInfrastructure.Models;
 
-namespace VeltaLor.ZenroLix.LogInCommunicationModule.Services
+namespace VeltaLor.FoxX.LogInCommunicationModule.Services
 {
     public interface IBrokerStoreRegisteredServiceConnector
     {

@@ -1,6 +1,6 @@
 using System.ServiceModel;
 using System.CodeDom.Compiler;
-namespace VeltaLor.ZenroLix.LogInCommunicationModule.StoreAuthorizationServiceReference
+namespace VeltaLor.FoxX.LogInCommunicationModule.StoreAuthorizationServiceReference
 {
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
