@@ -17,6 +17,7 @@ using VeltaLor.Infrastructure.Constants;
 using VeltaLor.Infrastructure.Helpers;
 using VeltaLor.Infrastructure.Services;
 using VeltaLor.LogInInfrastructure.Models;
+using MarketModel = VeltaLor.FoxX.PricingModelInfrastructure.Models.MarketModel;
 
 namespace VeltaLor.FoxX.MarketStructureCom.Connectors
 {
