@@ -1,7 +1,7 @@
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Unity;
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Services;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
 using VeltaLor.ZenroLix.TradingLookupsModule.Services;
 using VeltaLor.Infrastructure.AppDataLoading;
 using VeltaLor.Infrastructure.Attributes;

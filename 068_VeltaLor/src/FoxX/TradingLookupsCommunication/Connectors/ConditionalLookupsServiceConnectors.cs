@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.ServiceModel;
 using Microsoft.Practices.Unity;
 using VeltaLor.Infrastructure;
+using Constants = VeltaLor.Infrastructure.Constants;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
 using System.Reflection;
