@@ -1,7 +1,7 @@
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Models;
 
-namespace VeltaLor.ZenroLix.ClientServicesInfrastructure.Models
+namespace VeltaLor.FoxX.ClientServicesInfrastructure.Models
 {
 	public partial class ClientFeedbackTemplate : BaseModel
 	{

@@ -4,7 +4,6 @@ using System.Windows.Data;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Constants;
 using VeltaLor.FoxX.TradingInfrastructure.Properties;
-using VeltaLor.Infrastructure.Utils;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
 using Xceed.Wpf.DataGrid;
 

@@ -17,8 +17,6 @@ using System.Windows.Documents;
 using System.Globalization;
 using VeltaLor.Infrastructure;
 using VeltaLor.FoxX.TradingInfrastructure.Models;
-using VeltaLor.Infrastructure.Controls.PopupWindow.Interface;
-using VeltaLor.Infrastructure.DataModel;
 using Microsoft.Practices.Unity;
 
 namespace VeltaLor.FoxX.TradingInfrastructure.Dialogs

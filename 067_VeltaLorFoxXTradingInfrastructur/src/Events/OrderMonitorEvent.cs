@@ -1,6 +1,5 @@
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
 using Microsoft.Practices.Prism.Events;
-using VeltaLor.Infrastructure.Utils;
 
 namespace VeltaLor.FoxX.TradingInfrastructure.Events
 {

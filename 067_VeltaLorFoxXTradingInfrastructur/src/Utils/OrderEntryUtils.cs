@@ -8,7 +8,6 @@ using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Constants;
 using VeltaLor.FoxX.TradingInfrastructure.Properties;
-using VeltaLor.Infrastructure.Utils;
 
 namespace VeltaLor.FoxX.TradingInfrastructure.Utils
 {

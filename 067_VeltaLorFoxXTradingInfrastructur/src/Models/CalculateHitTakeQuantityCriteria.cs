@@ -1,0 +1,27 @@
+using VeltaLor.FoxX.PricingModelInfrastructure.Models;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
+
+namespace VeltaLor.FoxX.TradingInfrastructure.Models
+{
+    /// <summary>
+    /// What a hit or take quantity is calculated for.
+    /// </summary>
+    public class CalculateHitTakeQuantityCriteria
+    {
+        public long? AccountNumber { get; set; }
+
+        public string CashAccountNumber { get; set; }
+
+        public string ClientID { get; set; }
+
+        public string CustodianID { get; set; }
+
+        public MarketModel Market { get; set; }
+
+        public decimal? OrderAmount { get; set; }
+
+        public OrderType OrderType { get; set; }
+
+        public Symbol Symbol { get; set; }
+    }
+}
