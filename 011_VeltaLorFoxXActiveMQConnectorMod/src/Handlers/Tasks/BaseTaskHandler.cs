@@ -11,10 +11,8 @@ using VeltaLor.FoxX.FeedInfrastructure.Services;
 using VeltaLor.FoxX.FeedInfrastructure.TaskHandlersServices;
 using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed;
-using VeltaLor.FoxX.PricingModelInfrastructure.Services;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Constants;
-using VeltaLor.Infrastructure.Extensions;
 
 namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks
 {

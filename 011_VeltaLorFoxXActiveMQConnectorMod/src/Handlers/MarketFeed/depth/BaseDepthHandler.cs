@@ -7,18 +7,14 @@ using Apache.NMS;
 using Apache.NMS.ActiveMQ.Commands;
 using VeltaLor.FoxX.ActiveMQConnectorModule.Configuration;
 using VeltaLor.FoxX.FeedInfrastructure.Models;
-using VeltaLor.FoxX.HistoricalServiceInfrastructure.Models;
 
-using VeltaLor.FoxX.MarketStructureInfrastructure.Models;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Enums;
-using VeltaLor.FoxX.TradingCommunicationModule.Handlers;
 using VeltaLor.FoxX.TradingInfrastructure.Models;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Models;
-using VeltaLor.Infrastructure.Models.Enums;
 using VeltaLor.Infrastructure.Utilities;
 
 namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed.depth

@@ -5,6 +5,7 @@ using VeltaLor.FoxX.FeedInfrastructure.TaskHandlersServices;
 using System.Linq;
 using System.Collections.Generic;
 using VeltaLor.Infrastructure;
+using ProductSiteIntegrationLevel = VeltaLor.Infrastructure.PricingServer.PricingServerIntegrationLevel;
 
 namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.HistoryHandlers
 {

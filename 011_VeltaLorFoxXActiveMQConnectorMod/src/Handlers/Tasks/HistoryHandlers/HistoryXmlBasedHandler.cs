@@ -213,7 +213,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.HistoryHandlers
                 TotalVolumeTraded = symbolHistoryModel.totalVolumeTraded,
                 YesterdayClosingPrice = symbolHistoryModel.yesterdayClosingPrice,
                 IndicativePrice = symbolHistoryModel.indicativePrice,
-                IndicativeVolume = symbolHistoryModel.indicativeVolume
+                IndicativeVolume = (long)symbolHistoryModel.indicativeVolume
             };
 
             try

@@ -14,8 +14,6 @@ using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Enums;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Constants;
-using VeltaLor.Infrastructure.Extensions;
-using VeltaLor.Infrastructure.Repositories;
 
 namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHandlers
 {

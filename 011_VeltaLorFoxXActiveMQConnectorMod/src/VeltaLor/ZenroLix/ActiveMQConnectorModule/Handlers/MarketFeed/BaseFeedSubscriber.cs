@@ -6,17 +6,16 @@ using Apache.NMS;
 using Apache.NMS.ActiveMQ.Commands;
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Unity;
-using VeltaLor.ZenroLix.FeedInfrastructure.Models;
-using VeltaLor.ZenroLix.FeedInfrastructure.Services;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models.Feed;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models.Feed.Enums;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models.Generic;
+using VeltaLor.FoxX.FeedInfrastructure.Models;
+using VeltaLor.FoxX.FeedInfrastructure.Services;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Enums;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Constants;
-using Message = VeltaLor.ZenroLix.ActiveMQConnectorModule.Configuration.Message;
-using static VeltaLor.ZenroLix.FeedInfrastructure.Models.SourceInfo;
+using Message = VeltaLor.FoxX.ActiveMQConnectorModule.Configuration.Message;
+using static VeltaLor.FoxX.FeedInfrastructure.Models.SourceInfo;
 
-namespace VeltaLor.ZenroLix.ActiveMQConnectorModule.Handlers.MarketFeed
+namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed
 {
     public class BaseFeedSubscriber : BaseTopicSubscriber
     {
