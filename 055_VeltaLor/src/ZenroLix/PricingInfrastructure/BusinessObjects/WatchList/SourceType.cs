@@ -6,7 +6,7 @@
 using System;
 using System.ComponentModel;
 
-namespace VeltaLor.ZenroLix.PricingInfrastructure.BusinessObjects.WatchList
+namespace VeltaLor.FoxX.PricingInfrastructure.BusinessObjects.WatchList
 {
     public class SourceType : INotifyPropertyChanged
     {

@@ -12,16 +12,14 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using Microsoft.Practices.Prism;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models;
-using VeltaLor.ZenroLix.PricingInfrastructure.SymbolConditionBuilding.SymbolProperties;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.GeneralModels;
-using VeltaLor.ZenroLix.PricingInfrastructure.SymbolConditionBuilding;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models;
+using VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Container;
 using Microsoft.Practices.ObjectBuilder2;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Portofolio;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
 
-namespace VeltaLor.ZenroLix.PricingInfrastructure.BusinessObjects.WatchList
+namespace VeltaLor.FoxX.PricingInfrastructure.BusinessObjects.WatchList
 {
     [Serializable]
     public class WatchListItem : INotifyPropertyChanged
