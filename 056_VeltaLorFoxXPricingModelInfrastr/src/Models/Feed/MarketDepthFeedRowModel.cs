@@ -4,7 +4,6 @@ using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Enums;
 using VeltaLor.Infrastructure.Constants;
 using VeltaLor.Infrastructure.DataStructures;
 using VeltaLor.Infrastructure.Models;
-using VeltaLor.Infrastructure.Util;
 
 namespace VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed
 {

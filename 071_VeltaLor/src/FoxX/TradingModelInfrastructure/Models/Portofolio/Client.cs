@@ -4,7 +4,6 @@ using System.ComponentModel;
 using Microsoft.Practices.Unity;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Models;
-using VeltaLor.Infrastructure.Exceptions.SpecificExceptions;
 
 namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio
 {

@@ -1,14 +1,9 @@
 using System;
 using VeltaLor.Infrastructure;
 using System.Globalization;
-using VeltaLor.Infrastructure.Base;
 using VeltaLor.Infrastructure.Models;
 using VeltaLor.Infrastructure.Constants;
-using VeltaLor.Infrastructure.Extensions;
 using VeltaLor.Infrastructure.Localization;
-using VeltaLor.Infrastructure.Configuration;
-using VeltaLor.Infrastructure.Exceptions.BaseExceptions;
-using VeltaLor.Infrastructure.Exceptions.SpecificExceptions;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;

@@ -3,7 +3,6 @@ using VeltaLor.Infrastructure.Models;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
-using VeltaLor.Infrastructure.Exceptions.SpecificExceptions;
 using VeltaLor.Infrastructure.Constants;
 
 namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Subscription

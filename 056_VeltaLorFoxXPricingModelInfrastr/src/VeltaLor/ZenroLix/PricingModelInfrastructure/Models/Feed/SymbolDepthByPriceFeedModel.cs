@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
-using VeltaLor.Infrastructure.Model;
 using VeltaLor.Infrastructure.DataStructures;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Enums;
 

@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Enums;
 using VeltaLor.Infrastructure.DataStructures;
-using VeltaLor.Infrastructure.DependencyInjection;
-using VeltaLor.Infrastructure.Values;
 using System.Xml.Serialization;
 
 namespace VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed
