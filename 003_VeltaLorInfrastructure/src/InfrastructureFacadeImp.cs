@@ -13,6 +13,7 @@ namespace VeltaLor.Infrastructure
         public IUnityContainer Container
         {
             get { return _sharedContainer ?? (_sharedContainer = new UnityContainer()); }
+            set { _sharedContainer = value; }
         }
 
         #endregion   

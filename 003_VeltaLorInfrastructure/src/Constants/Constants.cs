@@ -13,7 +13,6 @@ using System.Linq.Expressions;
 using System.Windows.Media;
 using System.Collections.Generic;
 using System.Windows.Interop;
-using Infracstructure.Data;
 using VeltaLor.Infrastructure.PricingServer;
 using System.Security;
 using System.Configuration;
@@ -62,9 +61,8 @@ namespace VeltaLor.Infrastructure.Constants
             DateTimeFormat = ConfigurationManager.AppSettings["DateTimeFormat"];
             MStatusDateTimeFormat = ConfigurationManager.AppSettings["MStatusDateTimeFormat"];
             // SecurityMode.GetType() is called on the static field's default value, which gives
-            // the enum type. The setting is trimmed and upper-cased before Enum.Parse, which
-            // matches member names case-sensitively.
-            SecurityMode = (SecurityMode)Enum.Parse(SecurityMode.GetType(), ConfigurationManager.AppSettings["SecurityMode"].Trim().ToUpper());
+            // the enum type. The setting is trimmed and upper-cased, and Enum.Parse ignores case.
+            SecurityMode = (SecurityMode)Enum.Parse(SecurityMode.GetType(), ConfigurationManager.AppSettings["SecurityMode"].Trim().ToUpper(), true);
             StorePricingServerUrl = ConfigurationManager.AppSettings["StorePricingServerUrl"];
             StoreServerGroupId = ConfigurationManager.AppSettings["StoreServerGroupID"];
             PricingServerUrl = ConfigurationManager.AppSettings["PricingServerUrl"];
@@ -72,7 +70,7 @@ namespace VeltaLor.Infrastructure.Constants
             // Convert.ToBoolean returns false for a missing key, whereas the Boolean.Parse calls
             // used for the other flags throw.
             UseConfigPricingUrl = Convert.ToBoolean(ConfigurationManager.AppSettings["UseConfigPricingUrl"]);
-            PSIntegrationLevel = (PricingServerIntegrationLevel)Enum.Parse(typeof(PricingServerIntegrationLevel), ConfigurationManager.AppSettings["PricingServerIntegrationLevel"].Trim().ToUpper());
+            PSIntegrationLevel = (PricingServerIntegrationLevel)Enum.Parse(typeof(PricingServerIntegrationLevel), ConfigurationManager.AppSettings["PricingServerIntegrationLevel"].Trim().ToUpper(), true);
             StoreEnabled = Boolean.Parse(ConfigurationManager.AppSettings["StoreEnabled"]);
             AquaMode = Boolean.Parse(ConfigurationManager.AppSettings["AquaMode"]);
             TnStorePaymentGatewayUrl = ConfigurationManager.AppSettings["PaymentGateWayUrl"];

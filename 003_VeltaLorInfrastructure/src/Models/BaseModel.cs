@@ -10,7 +10,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using VeltaLor.Infrastructure.DataAccess;
 using System.Reflection;
 using System.Diagnostics;
 using System.Windows;

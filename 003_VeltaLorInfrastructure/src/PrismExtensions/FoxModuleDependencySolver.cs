@@ -16,8 +16,6 @@ namespace VeltaLor.Infrastructure.PrismExtensions
 {
     internal class FoxModuleDependencySolver : ModuleDependencySolver
     {
-        private readonly ListDictionary<string, string> dependencyMatrix = new ListDictionary<string, string>();
-        private readonly List<string> knownModules = new List<string>();
 
         /// <summary>
         /// Returns entries not in skip whose every dependency is already in skip. Example: with A

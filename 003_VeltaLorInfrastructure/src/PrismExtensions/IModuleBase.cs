@@ -2,16 +2,10 @@ using System.Windows.Controls.Primitives;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Modularity;
 using VeltaLor.Infrastructure.Constants;
-using VeltaLor.Infrastructure.Constants.ViewNames;
 using VeltaLor.Infrastructure.Controls.Grid;
-using VeltaLor.Infrastructure.Controls.Grid.DataStructures;
 using VeltaLor.Infrastructure.ContextMenu;
 using VeltaLor.Infrastructure.DataStructures;
 using VeltaLor.Infrastructure.Exceptions;
-using VeltaLor.Infrastructure.FilterEditor;
-using VeltaLor.Infrastructure.Framework.DataModel;
-using VeltaLor.Infrastructure.MSOffice;
-using VeltaLor.Infrastructure.Tools;
 using VeltaLor.WindowsManagerServiceFacade;
 
 namespace VeltaLor.Infrastructure.PrismExtensions

@@ -16,7 +16,6 @@ using System.Threading;
 
 using VeltaLor.Infrastructure.Controls.PopupWindow;
 using VeltaLor.Infrastructure.Controls.Dialog;
-using VeltaLor.Infrastructure.Authentication;
 using VeltaLor.Infrastructure.PrismExtensions;
 
 using VeltaLor.Infrastructure.Utilities;

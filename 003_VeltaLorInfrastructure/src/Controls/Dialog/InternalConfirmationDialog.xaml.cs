@@ -18,7 +18,6 @@ using System.Security;
 using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.Infrastructure.Utilities;
 using VeltaLor.Infrastructure.Localization;
-using VeltaLor.Infrastructure.Events.Localization;
 using System.Windows.Interop;
 using System.Windows.Controls;
 using System.Windows.Media;

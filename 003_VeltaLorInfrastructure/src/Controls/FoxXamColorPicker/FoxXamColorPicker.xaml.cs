@@ -10,7 +10,7 @@ using System.Windows.Media;
 
 namespace VeltaLor.Infrastructure.Controls.FoxXamColorPicker
 {
-    public class FoxXamColorPicker : XamColorPicker
+    public partial class FoxXamColorPicker : XamColorPicker
     {
         public FoxXamColorPicker()
         {

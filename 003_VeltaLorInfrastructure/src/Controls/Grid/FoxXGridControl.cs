@@ -20,7 +20,6 @@ namespace VeltaLor.Infrastructure.Controls.Grid
     using VeltaLor.Infrastructure.Theming.Events;
     using VeltaLor.Infrastructure.Utilities;
     using VeltaLor.Infrastructure.DataStructures;
-    using VeltaLor.Infrastructure.Controls.Grid.Print;
     using VeltaLor.Infrastructure.Controls.Grid.ContextMenu;
 
     using Xceed.Wpf.DataGrid;

@@ -24,7 +24,7 @@ namespace VeltaLor.Infrastructure.Persistence.Helpers
         /// typed as object, holding two entries, or three when the view is a TableView. Callers
         /// hand it back unchanged to LoadXceedGridSettings or XceedGridSettingsEquals.
         /// </summary>
-        public static object SaveXceedGridSettings(FoxXGridControl grid)
+        public static object SaveXceedGridSettings(this FoxXGridControl grid)
         {
             Dictionary<string, object> saveSettings = null;
 
@@ -52,7 +52,7 @@ namespace VeltaLor.Infrastructure.Persistence.Helpers
         /// Does nothing for a null grid or null state. It also does nothing when the state is not
         /// the dictionary built by SaveXceedGridSettings, because the as-cast then yields null.
         /// </summary>
-        public static void LoadXceedGridSettings(FoxXGridControl grid, object gridState)
+        public static void LoadXceedGridSettings(this FoxXGridControl grid, object gridState)
         {
             Dictionary<string, object> dicSettings = null;
 
@@ -85,7 +85,7 @@ namespace VeltaLor.Infrastructure.Persistence.Helpers
         /// <param name="set1">grid setting 1</param>
         /// <param name="set2">grid setting 2</param>
         /// <returns>Boolean</returns>
-        public static bool XceedGridSettingsEquals(object set1, object set2)
+        public static bool XceedGridSettingsEquals(this object set1, object set2)
         {
             // Any argument that is not a settings dictionary, including null, makes the result
             // false rather than throwing.

@@ -14,7 +14,6 @@ using VeltaLor.Infrastructure.Controls.Dialog;
 using Microsoft.Win32;
 using System;
 using System.Windows.Media;
-using VeltaLor.Infrastructure.Dock;
 using VeltaLor.Infrastructure.PrismExtensions;
 
 namespace VeltaLor.Infrastructure.Controls.Grid.ContextMenu

@@ -1,0 +1,50 @@
+using System;
+using System.Windows.Media;
+
+namespace VeltaLor.Infrastructure.DataStructures
+{
+    /// <summary>
+    /// Serializable holder of a colour's channels, so a colour can be kept in saved state.
+    /// </summary>
+    [Serializable]
+    public class ColorInfo
+    {
+        public byte A { get; set; }
+        public byte R { get; set; }
+        public byte G { get; set; }
+        public byte B { get; set; }
+
+        public ColorInfo()
+        {
+        }
+
+        public ColorInfo(Color color)
+        {
+            FromColor(color);
+        }
+
+        public void FromColor(Color color)
+        {
+            A = color.A;
+            R = color.R;
+            G = color.G;
+            B = color.B;
+        }
+
+        public static explicit operator Color(ColorInfo colorInfo)
+        {
+            return Color.FromArgb(colorInfo.A, colorInfo.R, colorInfo.G, colorInfo.B);
+        }
+
+        public override bool Equals(object obj)
+        {
+            var other = obj as ColorInfo;
+            return other != null && other.A == A && other.R == R && other.G == G && other.B == B;
+        }
+
+        public override int GetHashCode()
+        {
+            return (A << 24) | (R << 16) | (G << 8) | B;
+        }
+    }
+}

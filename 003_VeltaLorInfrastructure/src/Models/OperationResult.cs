@@ -1,0 +1,14 @@
+namespace VeltaLor.Infrastructure.Models
+{
+    /// <summary>
+    /// Outcome of a business operation.
+    /// </summary>
+    public enum OperationResult
+    {
+        NonSuccess,
+        Success,
+        OK,
+        Fail,
+        Failure
+    }
+}
