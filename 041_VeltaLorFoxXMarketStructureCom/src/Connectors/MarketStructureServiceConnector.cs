@@ -14,8 +14,6 @@ using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Constants;
-using VeltaLor.Infrastructure.Helpers;
-using VeltaLor.Infrastructure.Services;
 using VeltaLor.LogInInfrastructure.Models;
 using MarketModel = VeltaLor.FoxX.PricingModelInfrastructure.Models.MarketModel;
 

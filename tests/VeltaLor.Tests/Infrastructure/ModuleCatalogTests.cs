@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using System.Linq;
+using Microsoft.Practices.Prism.Modularity;
+using VeltaLor.Infrastructure;
+using VeltaLor.Infrastructure.PrismExtensions;
+using Xunit;
+
+namespace VeltaLor.Tests.Infrastructure
+{
+    public class ModuleCatalogTests
+    {
+        public ModuleCatalogTests()
+        {
+            InfrastructureFacade.Instance.Splash = new TestSplash();
+        }
+
+        [Fact]
+        public void ModulesOfTheFolderAreFoundUnderTheirAssemblyNamesWithTheirDependencies()
+        {
+            // The catalog runs this loader in a child domain over the Modules folder.
+            var folder = Path.Combine(Path.GetTempPath(), "VeltaLorModules" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            foreach (var name in new[] { "VeltaLor.FilePersistenceConnector.dll", "VeltaLor.FoxX.LinkingManagerModule.dll" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), Path.Combine(folder, name));
+
+            var modules = new InnerModuleInfoLoader().GetModuleInfos(folder);
+
+            var linking = modules.Single(m => m.ModuleName == "VeltaLor.FoxX.LinkingManagerModule");
+            Assert.Contains("VeltaLor.LayoutManagerModule", linking.DependsOn);
+            Assert.Equal(typeof(VeltaLor.FoxX.LinkingManagerModule.LinkingManagerModule).FullName, Type.GetType(linking.ModuleType, false)?.FullName ?? linking.ModuleType.Split(',')[0]);
+            Assert.Contains(modules, m => m.ModuleName == "VeltaLor.FilePersistenceConnector");
+        }
+
+        [Fact]
+        public void ValidateRejectsCyclesAndMissingModulesAndAcceptsAnOrderedGraph()
+        {
+            var good = new FoxModuleCatalog();
+            good.AddModule(new ModuleInfo("A", typeof(object).AssemblyQualifiedName, "B"));
+            good.AddModule(new ModuleInfo("B", typeof(object).AssemblyQualifiedName));
+            good.Validate();
+            Assert.Equal(2, ((TestSplash)InfrastructureFacade.Instance.Splash).ProgressMax);
+
+            var cycle = new FoxModuleCatalog();
+            cycle.AddModule(new ModuleInfo("A", typeof(object).AssemblyQualifiedName, "B"));
+            cycle.AddModule(new ModuleInfo("B", typeof(object).AssemblyQualifiedName, "A"));
+            Assert.ThrowsAny<Exception>(() => cycle.Validate());
+
+            var missing = new FoxModuleCatalog();
+            missing.AddModule(new ModuleInfo("A", typeof(object).AssemblyQualifiedName, "NoSuchModule"));
+            Assert.ThrowsAny<ModularityException>(() => missing.Validate());
+        }
+    }
+}
