@@ -1,10 +1,10 @@
 using System.Linq;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Unity;
-using VeltaLor.ZenroLix.FeedInfrastructure.Models;
-using VeltaLor.ZenroLix.HistoricalServiceInfrastructure.Services;
+using VeltaLor.FoxX.FeedInfrastructure.Models;
+using VeltaLor.FoxX.HistoricalServiceInfrastructure.Services;
 using VeltaLor.ZenroLix.HistoricalServiceModule.Services;
-using VeltaLor.ZenroLix.MarketStructureInfrastructure.Services;
+using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Attributes;
 using VeltaLor.Infrastructure.Constants;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using VeltaLor.ZenroLix.HistoricalServiceInfrastructure.Services;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models.Feed;
+using VeltaLor.FoxX.HistoricalServiceInfrastructure.Services;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed;
 using VeltaLor.Infrastructure;
 
 namespace VeltaLor.ZenroLix.HistoricalServiceModule.Services

@@ -32,6 +32,11 @@ using Client = VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio.Client
 using ClientInformationModel = VeltaLor.FoxX.TradingModelInfrastructure.Models.ClientInformation.ClientInformationModel;
 using SharesModel = VeltaLor.FoxX.TradingInfrastructure.Models.SharesModel;
 using PortfolioPositionModel = VeltaLor.FoxX.TradingInfrastructure.Models.PortfolioPositionModel;
+using BaseRequest = VeltaLor.FoxX.TradingCommunicationModule.ClientServiceReference.BaseRequest;
+using BaseResponse = VeltaLor.FoxX.TradingCommunicationModule.ClientServiceReference.BaseResponse;
+using CashAccount = VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio.CashAccount;
+using Exception = System.Exception;
+using PortfolioBalance = VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio.PortfolioBalance;
 
 namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
 {

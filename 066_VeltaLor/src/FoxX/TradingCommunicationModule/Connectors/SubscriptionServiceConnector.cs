@@ -15,6 +15,7 @@ using VeltaLor.Infrastructure.Localization;
 using VeltaLor.Infrastructure.Models;
 using VeltaLor.Infrastructure.Utilities.Connectors;
 using VeltaLor.LogInInfrastructure.Models;
+using SubscriptionModel = VeltaLor.FoxX.TradingModelInfrastructure.Models.Subscription.SubscriptionModel;
 
 namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
 {

@@ -27,6 +27,8 @@ using VeltaLor.Infrastructure.Models;
 using VeltaLor.Infrastructure.Reflection;
 using VeltaLor.Infrastructure.Utilities.Connectors;
 using VeltaLor.LogInInfrastructure.Models;
+using Exception = System.Exception;
+using PortfolioBalance = VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio.PortfolioBalance;
 
 #endregion
 

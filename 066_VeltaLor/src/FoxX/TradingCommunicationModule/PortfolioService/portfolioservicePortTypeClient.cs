@@ -27,7 +27,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.PortfolioService {
             return base.Channel.getShares(request);
         }
         
-        public VeltaLor.FoxX.TradingLookupsInfrastructure.SharesResponse getShares(VeltaLor.FoxX.TradingLookupsInfrastructure.SharesRequest request) {
+        public SharesResponse getShares(SharesRequest request) {
             getSharesRequest inValue = new getSharesRequest();
             inValue.request = request;
             getSharesResponse retVal = ((portfolioservicePortType)(this)).getShares(inValue);
@@ -39,7 +39,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.PortfolioService {
             return base.Channel.getPosition(request);
         }
         
-        public VeltaLor.FoxX.TradingLookupsInfrastructure.SimplePortfolioPositionResponse getPosition(VeltaLor.FoxX.TradingLookupsInfrastructure.SimplePortfolioPositionRequest request) {
+        public SimplePortfolioPositionResponse getPosition(SimplePortfolioPositionRequest request) {
             getPositionRequest inValue = new getPositionRequest();
             inValue.request = request;
             getPositionResponse retVal = ((portfolioservicePortType)(this)).getPosition(inValue);
@@ -51,7 +51,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.PortfolioService {
             return base.Channel.getPortfoliosProducts(request);
         }
         
-        public VeltaLor.FoxX.TradingLookupsInfrastructure.PortfoliosProductResponse getPortfoliosProducts(VeltaLor.FoxX.TradingLookupsInfrastructure.PortfoliosProductRequest request) {
+        public PortfoliosProductResponse getPortfoliosProducts(PortfoliosProductRequest request) {
             getPortfoliosProductsRequest inValue = new getPortfoliosProductsRequest();
             inValue.request = request;
             getPortfoliosProductsResponse retVal = ((portfolioservicePortType)(this)).getPortfoliosProducts(inValue);
@@ -63,7 +63,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.PortfolioService {
             return base.Channel.lequidate(request);
         }
         
-        public VeltaLor.FoxX.TradingLookupsInfrastructure.PortfolioLiquidationResponse lequidate(VeltaLor.FoxX.TradingLookupsInfrastructure.LiqudationRequest request) {
+        public PortfolioLiquidationResponse lequidate(LiqudationRequest request) {
             lequidateRequest inValue = new lequidateRequest();
             inValue.request = request;
             lequidateResponse retVal = ((portfolioservicePortType)(this)).lequidate(inValue);
@@ -75,7 +75,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.PortfolioService {
             return base.Channel.getClientPorfolioPositioning(request);
         }
         
-        public VeltaLor.FoxX.TradingLookupsInfrastructure.PortfolioPositioningResponse getClientPorfolioPositioning(VeltaLor.FoxX.TradingLookupsInfrastructure.PortfolioPositioningRequest request) {
+        public PortfolioPositioningResponse getClientPorfolioPositioning(PortfolioPositioningRequest request) {
             getClientPorfolioPositioningRequest inValue = new getClientPorfolioPositioningRequest();
             inValue.request = request;
             getClientPorfolioPositioningResponse retVal = ((portfolioservicePortType)(this)).getClientPorfolioPositioning(inValue);

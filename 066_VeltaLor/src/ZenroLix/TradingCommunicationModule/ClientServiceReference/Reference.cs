@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace VeltaLor.ZenroLix.TradingCommunicationModule.ClientServiceReference {
+namespace VeltaLor.FoxX.TradingCommunicationModule.ClientServiceReference {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://response.client.backoffice.example/xsd")]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
     [System.SerializableAttribute()]
@@ -49,7 +49,7 @@ namespace VeltaLor.ZenroLix.TradingCommunicationModule.ClientServiceReference {
     }
 }
 
-namespace VeltaLor.ZenroLix.TradingCommunicationModule.ClientServiceReference {
+namespace VeltaLor.FoxX.TradingCommunicationModule.ClientServiceReference {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://response.model.client.backoffice.example/xsd")]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
     [System.SerializableAttribute()]
@@ -72,7 +72,7 @@ namespace VeltaLor.ZenroLix.TradingCommunicationModule.ClientServiceReference {
     }
 }
 
-namespace VeltaLor.ZenroLix.TradingCommunicationModule.ClientServiceReference {
+namespace VeltaLor.FoxX.TradingCommunicationModule.ClientServiceReference {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://response.model.client.backoffice.example/xsd")]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
     [System.SerializableAttribute()]
@@ -95,7 +95,7 @@ namespace VeltaLor.ZenroLix.TradingCommunicationModule.ClientServiceReference {
     }
 }
 
-namespace VeltaLor.ZenroLix.TradingCommunicationModule.ClientServiceReference {
+namespace VeltaLor.FoxX.TradingCommunicationModule.ClientServiceReference {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://response.model.client.backoffice.example/xsd")]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
     [System.SerializableAttribute()]
@@ -118,7 +118,7 @@ namespace VeltaLor.ZenroLix.TradingCommunicationModule.ClientServiceReference {
     }
 }
 
-namespace VeltaLor.ZenroLix.TradingCommunicationModule.ClientServiceReference {
+namespace VeltaLor.FoxX.TradingCommunicationModule.ClientServiceReference {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://response.model.client.backoffice.example/xsd")]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
     [System.SerializableAttribute()]
@@ -141,7 +141,7 @@ namespace VeltaLor.ZenroLix.TradingCommunicationModule.ClientServiceReference {
     }
 }
 
-namespace VeltaLor.ZenroLix.TradingCommunicationModule.ClientServiceReference {
+namespace VeltaLor.FoxX.TradingCommunicationModule.ClientServiceReference {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://model.client.backoffice.example/xsd")]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
     [System.SerializableAttribute()]

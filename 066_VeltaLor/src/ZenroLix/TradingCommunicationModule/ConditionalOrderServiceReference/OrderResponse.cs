@@ -1,4 +1,4 @@
-namespace VeltaLor.ZenroLix.TradingCommunicationModule.ConditionalOrderServiceReference {
+namespace VeltaLor.FoxX.TradingCommunicationModule.ConditionalOrderServiceReference {
     using System.Xml.Serialization;
 
     /// <remarks/>

@@ -6,27 +6,27 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using System.Security;
-using VeltaLor.ZenroLix.ClientServicesInfrastructure.Models;
-using VeltaLor.ZenroLix.MarketStructureInfrastructure.Services;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models;
-using VeltaLor.ZenroLix.TradingCommunicationModule.ConditionalOrderServiceReference;
-using VeltaLor.ZenroLix.TradingCommunicationModule.Models;
-using VeltaLor.ZenroLix.TradingInfrastructure.Services;
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Services;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Order;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Portofolio;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Subscription;
+using VeltaLor.FoxX.ClientServicesInfrastructure.Models;
+using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models;
+using VeltaLor.FoxX.TradingCommunicationModule.ConditionalOrderServiceReference;
+using VeltaLor.FoxX.TradingCommunicationModule.Models;
+using VeltaLor.FoxX.TradingInfrastructure.Services;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.Subscription;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Constants;
 using VeltaLor.Infrastructure.Models;
 using VeltaLor.Infrastructure.Utilities.Connectors;
-using BrokerLookUp = VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models.Broker;
-using OrderServiceReferenceModel = VeltaLor.ZenroLix.TradingCommunicationModule.OrderServiceReference;
-using PortfolioService = VeltaLor.ZenroLix.TradingCommunicationModule.PortfolioService;
+using BrokerLookUp = VeltaLor.FoxX.TradingLookupsInfrastructure.Models.Broker;
+using OrderServiceReferenceModel = VeltaLor.FoxX.TradingCommunicationModule.OrderServiceReference;
+using PortfolioService = VeltaLor.FoxX.TradingCommunicationModule.PortfolioService;
 
-namespace VeltaLor.ZenroLix.TradingCommunicationModule.Mappers
+namespace VeltaLor.FoxX.TradingCommunicationModule.Mappers
 {
     public class TradingCommunicationModuleMapper
     {

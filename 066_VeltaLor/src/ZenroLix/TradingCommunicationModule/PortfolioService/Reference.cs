@@ -1,4 +1,4 @@
-namespace VeltaLor.ZenroLix.TradingCommunicationModule.PortfolioService {
+namespace VeltaLor.FoxX.TradingCommunicationModule.PortfolioService {
     using System.Diagnostics;
     using System.Xml.Serialization;
     using System;

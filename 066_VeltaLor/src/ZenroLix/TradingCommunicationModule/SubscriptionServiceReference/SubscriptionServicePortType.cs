@@ -1,4 +1,4 @@
-namespace VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference {
+namespace VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference {
     using System.Xml.Serialization;
     using System;
     using System.ServiceModel;
@@ -9,30 +9,30 @@ namespace VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceRefere
     public interface SubscriptionServicePortType {
         
         [OperationContractAttribute(Action="urn:placeNewSubscription", ReplyAction="urn:placeNewSubscriptionResponse")]
-        [FaultContract(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.Exception1), Action="urn:placeNewSubscriptionException", Name="Exception")]
-        [ServiceKnownType(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.InformationModel))]
-        [ServiceKnownType(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.BaseResponse))]
-        [ServiceKnownType(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.BaseRequest))]
+        [FaultContract(typeof(VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.Exception1), Action="urn:placeNewSubscriptionException", Name="Exception")]
+        [ServiceKnownType(typeof(VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.InformationModel))]
+        [ServiceKnownType(typeof(VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.BaseResponse))]
+        [ServiceKnownType(typeof(VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.BaseRequest))]
         [XmlSerializerFormat(SupportFaults=true)]
         [return: System.ServiceModel.MessageParameterAttribute(Name="return")]
-        VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.placeNewSubscriptionResponse placeNewSubscription(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.placeNewSubscriptionRequest request);
+        VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.placeNewSubscriptionResponse placeNewSubscription(VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.placeNewSubscriptionRequest request);
         
         [OperationContractAttribute(Action="urn:getClientSubscrition", ReplyAction="urn:getClientSubscritionResponse")]
-        [FaultContract(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.Exception1), Action="urn:getClientSubscritionException", Name="Exception")]
-        [ServiceKnownType(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.InformationModel))]
-        [ServiceKnownType(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.BaseResponse))]
-        [ServiceKnownType(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.BaseRequest))]
+        [FaultContract(typeof(VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.Exception1), Action="urn:getClientSubscritionException", Name="Exception")]
+        [ServiceKnownType(typeof(VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.InformationModel))]
+        [ServiceKnownType(typeof(VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.BaseResponse))]
+        [ServiceKnownType(typeof(VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.BaseRequest))]
         [XmlSerializerFormat(SupportFaults=true)]
         [return: System.ServiceModel.MessageParameterAttribute(Name="return")]
-        VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.getClientSubscritionResponse getClientSubscrition(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.getClientSubscritionRequest request);
+        VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.getClientSubscritionResponse getClientSubscrition(VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.getClientSubscritionRequest request);
         
         [OperationContractAttribute(Action="urn:getTradeablreRightsProducts", ReplyAction="urn:getTradeablreRightsProductsResponse")]
-        [FaultContract(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.Exception1), Action="urn:getTradeablreRightsProductsException", Name="Exception")]
-        [ServiceKnownType(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.InformationModel))]
-        [ServiceKnownType(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.BaseResponse))]
-        [ServiceKnownType(typeof(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.BaseRequest))]
+        [FaultContract(typeof(VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.Exception1), Action="urn:getTradeablreRightsProductsException", Name="Exception")]
+        [ServiceKnownType(typeof(VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.InformationModel))]
+        [ServiceKnownType(typeof(VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.BaseResponse))]
+        [ServiceKnownType(typeof(VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.BaseRequest))]
         [XmlSerializerFormat(SupportFaults=true)]
         [return: System.ServiceModel.MessageParameterAttribute(Name="return")]
-        VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.getTradeablreRightsProductsResponse getTradeablreRightsProducts(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.getTradeablreRightsProductsRequest request);
+        VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.getTradeablreRightsProductsResponse getTradeablreRightsProducts(VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.getTradeablreRightsProductsRequest request);
     }
 }

@@ -1,4 +1,4 @@
-namespace VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference {
+namespace VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference {
     using System.Diagnostics;
     using System.ServiceModel;
     
@@ -31,7 +31,7 @@ namespace VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceRefere
             return base.Channel.placeNewSubscription(request);
         }
         
-        public VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.SubscriptionResponse placeNewSubscription(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.SubscriptionRequest request) {
+        public VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.SubscriptionResponse placeNewSubscription(VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.SubscriptionRequest request) {
             placeNewSubscriptionRequest inValue = new placeNewSubscriptionRequest();
             inValue.request = request;
             placeNewSubscriptionResponse retVal = ((SubscriptionServicePortType)(this)).placeNewSubscription(inValue);
@@ -43,7 +43,7 @@ namespace VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceRefere
             return base.Channel.getClientSubscrition(request);
         }
         
-        public VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.ListSubscriptionModelResponse getClientSubscrition(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.ListSubscriptionsRequest request) {
+        public VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.ListSubscriptionModelResponse getClientSubscrition(VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.ListSubscriptionsRequest request) {
             getClientSubscritionRequest inValue = new getClientSubscritionRequest();
             inValue.request = request;
             getClientSubscritionResponse retVal = ((SubscriptionServicePortType)(this)).getClientSubscrition(inValue);
@@ -55,7 +55,7 @@ namespace VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceRefere
             return base.Channel.getTradeablreRightsProducts(request);
         }
         
-        public VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.TradeableRightsProductResponse getTradeablreRightsProducts(VeltaLor.ZenroLix.TradingCommunicationModule.SubscriptionServiceReference.BaseRequest request) {
+        public VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.TradeableRightsProductResponse getTradeablreRightsProducts(VeltaLor.FoxX.TradingCommunicationModule.SubscriptionServiceReference.BaseRequest request) {
             getTradeablreRightsProductsRequest inValue = new getTradeablreRightsProductsRequest();
             inValue.request = request;
             getTradeablreRightsProductsResponse retVal = ((SubscriptionServicePortType)(this)).getTradeablreRightsProducts(inValue);
