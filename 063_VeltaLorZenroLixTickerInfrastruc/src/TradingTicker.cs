@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models.Feed;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed;
 using VeltaLor.Infrastructure.Models;
-using Symbol = VeltaLor.ZenroLix.PricingModelInfrastructure.Models.Symbol;
+using Symbol = VeltaLor.FoxX.PricingModelInfrastructure.Models.Symbol;
 
 namespace VeltaLor.ZenroLix.TickerInfrastructure.Controls.TickerControl
 {

@@ -11,7 +11,6 @@ using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.Infrastructure.Controls.Grid;
 using VeltaLor.FoxX.TimeAndSalesModule.ViewModels;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
-using VeltaLor.FoxX.MarketStructureInfrastructure.Models;
 using System.Windows.Input;
 using System.Timers;
 using VeltaLor.Infrastructure.Controls.HiddenExpander;
