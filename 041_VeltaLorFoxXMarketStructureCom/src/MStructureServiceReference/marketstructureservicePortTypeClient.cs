@@ -29,6 +29,10 @@ namespace VeltaLor.FoxX.MarketStructureCom.MStructureServiceReference {
                 base(endpointConfigurationName) {
         }
         
+        public marketstructureservicePortTypeClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
+                base(binding, remoteAddress) {
+        }
+        
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         getMarketStructureResponse marketstructureservicePortType.getMarketStructure(getMarketStructureRequest request) {
             return base.Channel.getMarketStructure(request);

@@ -64,6 +64,11 @@ namespace VeltaLor.Tests.MarketStructure
 
             new MarketStructureCom(container).Initialize();
             _connector = container.Resolve<IMarketStructureConnector>();
+            // Mono's WCF looks the configured contract up through every loaded assembly's types, which
+            // fails on the WPF ones; the client is given the configured address and binding directly.
+            typeof(VeltaLor.FoxX.MarketStructureCom.Connectors.MarketStructureServiceConnector)
+                .GetField("_serviceClient", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(_connector, new marketstructureservicePortTypeClient(new BasicHttpBinding(), new EndpointAddress(Address)));
         }
 
         public void Dispose()
