@@ -9,7 +9,6 @@ using System.Windows;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Commands;
 using VeltaLor.Infrastructure;
-using VeltaLor.Infrastructure.Interfaces;
 using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.LogInInfrastructure.Models;
 using VeltaLor.LogInInfrastructure.Services;

@@ -14,7 +14,6 @@ using Microsoft.Practices.Unity;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.ContextMenu;
 using VeltaLor.Infrastructure.Controls.PopupWindow;
-using VeltaLor.Infrastructure.Interfaces;
 using VeltaLor.LogInInfrastructure.Services;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Services;
 
