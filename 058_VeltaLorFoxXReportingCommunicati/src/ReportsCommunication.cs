@@ -17,7 +17,6 @@ using VeltaLor.FoxX.ClientServicesInfrastructure.Services;
 using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.ReportingCommunicationModule.ReportingService;
-using VeltaLor.FoxX.ReportingInfrastructure.Models;
 using VeltaLor.FoxX.ReportingInfrastructure.Services;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
@@ -29,6 +28,8 @@ using VeltaLor.LogInInfrastructure.Services;
 
 namespace VeltaLor.FoxX.ReportingCommunicationModule
 {
+    using VeltaLor.FoxX.ReportingInfrastructure.Models;
+
     /// <summary>
     /// Has no fields. Every collaborator, including the session id, is read from the container at
     /// the time of each call, so a session that changes between two calls is picked up by the
@@ -460,7 +461,7 @@ namespace VeltaLor.FoxX.ReportingCommunicationModule
 
             // This request sets no Specified flags in its initializer. Instead, SetSpecifiedFields
             // is called after all fields are assigned and before the request is sent.
-            req.SetSpecifiedFields();
+            ConnectorsHandlings.SetSpecifiedFields(req);
             var responseInfo = client.getStatementofAccountReport(req);
             var replyCode = responseInfo.replyCode.ToLower();
             switch (replyCode)
@@ -602,7 +603,7 @@ namespace VeltaLor.FoxX.ReportingCommunicationModule
             };
             // As with the statement of account, SetSpecifiedFields runs once the initializer has
             // filled the fields and before the service call.
-            req.SetSpecifiedFields();
+            ConnectorsHandlings.SetSpecifiedFields(req);
             // Numbers the invoices that are kept. InvoiceId starts at 0 and goes up only for
             // non-null invoices, so a reply of [A, null, B] gives A=0 and B=1.
             int count = 0;

@@ -1,6 +1,4 @@
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
-using VeltaLor.Infrastructure.Validation;
-using VeltaLor.Infrastructure.Utility;
 
 namespace VeltaLor.FoxX.ReportingInfrastructure.Models
 {

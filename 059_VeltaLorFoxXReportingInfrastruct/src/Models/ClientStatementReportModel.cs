@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using VeltaLor.Infrastructure.Utility;
-using VeltaLor.Infrastructure.Validation;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.ClientInformation;
 
 namespace VeltaLor.FoxX.ReportingInfrastructure.Models

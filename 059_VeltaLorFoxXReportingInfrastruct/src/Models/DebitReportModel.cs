@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.ClientInformation;
-using VeltaLor.Infrastructure.Validation;
-using VeltaLor.Infrastructure.Utility;
 
 namespace VeltaLor.FoxX.ReportingInfrastructure.Models
 {

@@ -4,8 +4,6 @@ using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Constants;
-using VeltaLor.Infrastructure.Utility;
-using VeltaLor.Infrastructure.Validation;
 
 namespace VeltaLor.FoxX.ReportingInfrastructure.Models
 {

@@ -1,4 +1,3 @@
-using VeltaLor.Infrastructure.Validation;
 
 namespace VeltaLor.FoxX.ReportingInfrastructure.Models
 {

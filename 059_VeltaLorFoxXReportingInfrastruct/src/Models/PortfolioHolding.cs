@@ -1,5 +1,3 @@
-using VeltaLor.Infrastructure.Utility;
-using VeltaLor.Infrastructure.Validation;
 
 namespace VeltaLor.FoxX.ReportingInfrastructure.Models
 {

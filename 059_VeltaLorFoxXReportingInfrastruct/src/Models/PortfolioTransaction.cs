@@ -1,6 +1,4 @@
 using System;
-using VeltaLor.Infrastructure.Utility;
-using VeltaLor.Infrastructure.Validation;
 
 namespace VeltaLor.FoxX.ReportingInfrastructure.Models
 {

@@ -1,7 +1,5 @@
 using System;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
-using VeltaLor.Infrastructure.Utility;
-using VeltaLor.Infrastructure.Validation;
 
 namespace VeltaLor.FoxX.ReportingInfrastructure.Models
 {

@@ -1,5 +1,3 @@
-using VeltaLor.Infrastructure.Utility;
-using VeltaLor.Infrastructure.Validation;
 using VeltaLor.FoxX.ReportingInfrastructure.Models;
 
 namespace VeltaLor.FoxX.ReportingInfrastructure.Models

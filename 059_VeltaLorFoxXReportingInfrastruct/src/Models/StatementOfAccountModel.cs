@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using VeltaLor.Infrastructure.Utility;
-using VeltaLor.Infrastructure.Validation;
 using VeltaLor.FoxX.ReportingInfrastructure.Models;
 
 namespace VeltaLor.FoxX.ReportingInfrastructure.Models

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.ClientInformation;
-using VeltaLor.Infrastructure.Validation;
 
 namespace VeltaLor.FoxX.ReportingInfrastructure.Models
 {

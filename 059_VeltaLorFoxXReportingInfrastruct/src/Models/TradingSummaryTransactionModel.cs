@@ -1,8 +1,6 @@
 using System;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
-using VeltaLor.Infrastructure.Validation;
-using VeltaLor.Infrastructure.Utility;
 
 namespace VeltaLor.FoxX.ReportingInfrastructure.Models
 {

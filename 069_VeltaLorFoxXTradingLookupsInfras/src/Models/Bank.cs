@@ -54,7 +54,11 @@ namespace VeltaLor.FoxX.TradingLookupsInfrastructure.Models
         [StringValue("T")]
         Institutional = 1,
         [StringValue("O")]
-        Owner = 2        
+        Owner = 2,
+        Bank = 3,
+        TransferAgent = 4,
+        InstitutionalOwner = Institutional,
+        InstOwner = Institutional
     }     
     #endregion
 }

@@ -345,7 +345,7 @@ namespace VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed
 
         public override FeedMessageTypes MessageType
         {
-            get { return FeedMessageTypes.INDEX; }
+            get { return FeedMessageTypes.IndexSymbolFeed; }
         }
 
 

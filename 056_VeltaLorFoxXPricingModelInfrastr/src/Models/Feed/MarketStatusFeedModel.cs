@@ -50,7 +50,7 @@ namespace VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed
 
         public override FeedMessageTypes MessageType
         {
-            get { return FeedMessageTypes.STATUS; }
+            get { return FeedMessageTypes.MarketStatusFeed; }
         }
 
         public string SessionStatusAsString

@@ -290,6 +290,6 @@ namespace VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed
         }
         #endregion
 
-        public override FeedMessageTypes MessageType => FeedMessageTypes.DEPTH_BY_ORDER;
+        public override FeedMessageTypes MessageType => FeedMessageTypes.depth_by_order;
     }
 }

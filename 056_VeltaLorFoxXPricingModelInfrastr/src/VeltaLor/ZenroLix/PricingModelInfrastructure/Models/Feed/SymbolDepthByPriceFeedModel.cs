@@ -259,7 +259,7 @@ namespace VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed
         {
             get
             {
-                return FeedMessageTypes.DEPTH_BY_PRICE;
+                return FeedMessageTypes.DepthByPriceFeed;
             }
         }
 

@@ -712,7 +712,7 @@ namespace VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed
         {
             get
             {
-                return FeedMessageTypes.SYMBOL_PRICES;
+                return FeedMessageTypes.SymbolPriceFeed;
             }
         }
 

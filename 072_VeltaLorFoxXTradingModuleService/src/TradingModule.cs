@@ -1,0 +1,25 @@
+using Microsoft.Practices.Prism.Modularity;
+using Microsoft.Practices.Unity;
+using VeltaLor.FoxX.TradingInfrastructure.Services;
+using VeltaLor.FoxX.TradingModule.Services;
+using VeltaLor.Infrastructure.Attributes;
+
+namespace VeltaLor.FoxX.TradingModule
+{
+    [CoreModule]
+    [ModuleDependency("VeltaLor.FoxX.TradingCommunicationModule")]
+    public class TradingModule : IModule
+    {
+        private readonly IUnityContainer _container;
+
+        public TradingModule(IUnityContainer container)
+        {
+            _container = container;
+        }
+
+        public void Initialize()
+        {
+            _container.RegisterType<ITradingService, TradingService>(new ContainerControlledLifetimeManager());
+        }
+    }
+}
