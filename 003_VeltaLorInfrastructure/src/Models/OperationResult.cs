@@ -9,6 +9,11 @@ namespace VeltaLor.Infrastructure.Models
         Success,
         OK,
         Fail,
-        Failure
+        Failure,
+        Failed,
+        Error,
+        ERROR,
+        NO_ERROR,
+        InternalError
     }
 }
