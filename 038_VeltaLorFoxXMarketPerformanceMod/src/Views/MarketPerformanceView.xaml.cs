@@ -113,7 +113,7 @@ namespace VeltaLor.FoxX.MarketPerformanceModule.Views
         {
             get
             {
-                if (_viewModel.IsIndices == false)
+                if (_viewModel.IsIndices == Visibility.Collapsed)
                     return AutoCompleteBox;
                 return AutoCompleteBoxUserSymbolName;
             }

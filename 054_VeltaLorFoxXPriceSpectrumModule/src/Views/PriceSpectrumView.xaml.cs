@@ -8,7 +8,6 @@ using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.Infrastructure;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.PriceSpectrumModule.ViewModels;
-using VeltaLor.Infrastructure.Controls.PropertyGrid.PropertyEditor.EditorSpecial;
 using Xceed.Wpf.DataGrid;
 
 namespace VeltaLor.FoxX.PriceSpectrumModule.Views

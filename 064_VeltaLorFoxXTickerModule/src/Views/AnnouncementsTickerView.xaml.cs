@@ -7,7 +7,7 @@ namespace VeltaLor.FoxX.TickerModule.Views
     using PricingModelInfrastructure.Models;
     using PricingModelInfrastructure.Models.Feed;
     using PricingModelInfrastructure.Models.Feed.Events;
-    using VeltaLor.FoxX.TickerInfrastructure.Controls.TickerControl;
+    using VeltaLor.ZenroLix.TickerInfrastructure.Controls.TickerControl;
 
     #endregion
 

@@ -10,7 +10,7 @@ namespace VeltaLor.FoxX.TickerModule.Views
     using PricingInfrastructure.ViewModels;
     using PricingInfrastructure.GenericSymbolView;
     using PricingModelInfrastructure.Models;
-    using VeltaLor.FoxX.TickerInfrastructure.Controls.TickerControl;
+    using VeltaLor.ZenroLix.TickerInfrastructure.Controls.TickerControl;
 
     #endregion
     internal class PricingTickerView : TickerView

@@ -13,7 +13,7 @@ namespace VeltaLor.FoxX.TickerModule.Views
     using Infrastructure.PrismExtensions;
     using Microsoft.Practices.Prism.Commands;
     using ViewModels;
-    using FoxX.TickerInfrastructure.Controls.TickerControl;
+    using ZenroLix.TickerInfrastructure.Controls.TickerControl;
 
     #endregion
 

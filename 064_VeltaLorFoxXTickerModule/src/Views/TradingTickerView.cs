@@ -9,7 +9,7 @@ namespace VeltaLor.FoxX.TickerModule.Views
     using PricingInfrastructure.ViewModels;
     using PricingInfrastructure.GenericSymbolView;
     using PricingModelInfrastructure.Models.Feed;
-    using VeltaLor.FoxX.TickerInfrastructure.Controls.TickerControl;
+    using VeltaLor.ZenroLix.TickerInfrastructure.Controls.TickerControl;
 
     #endregion
     internal class TradingTickerView : TickerView

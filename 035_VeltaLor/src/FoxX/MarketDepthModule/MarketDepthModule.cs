@@ -4,8 +4,6 @@ using System.Windows.Interop;
 using System.Windows.Media.Imaging;
 using VeltaLor.FoxX.MarketDepthModule.Views;
 using VeltaLor.FoxX.MarketDepthModule.Navigation;
-using VeltaLor.FoxX.PricingInfrastructure.Interfaces;
-using VeltaLor.FoxX.PricingModelInfrastructure.Events;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.ContextMenu;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Services;
@@ -18,9 +16,6 @@ using VeltaLor.LogInInfrastructure.Services;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.DataStructures;
 using System.Windows.Input;
 using System.Windows;
-using VeltaLor.Infrastructure.Settings.Services;
-using VeltaLor.FoxX.PricingInfrastructure.InfrastureSettings;
-using VeltaLor.WorkspaceManagerInfrastructure.ApplicationControl.Services;
 
 namespace VeltaLor.FoxX.MarketDepthModule
 {

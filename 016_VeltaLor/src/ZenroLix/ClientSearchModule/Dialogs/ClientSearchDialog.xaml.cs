@@ -3,7 +3,7 @@
  * the view from the shared container, hands it the Window page and makes it the first child of
  * DialogContent, which is where OK later reads its view model. OK copies the selected client's ID
  * into Confirmed and Cancel clears it. Both then raise DialogResultCreated and close the enclosing
- * ZenroLixPopup. The layout direction is set on load and again on every localization change.
+ * FoxXPopup. The layout direction is set on load and again on every localization change.
  */
 using System;
 using System.ComponentModel;
@@ -11,17 +11,15 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.Unity;
-using VeltaLor.ZenroLix.ClientSearchModule.Views;
-using VeltaLor.ZenroLix.ClientSearchModule.ViewModels;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models;
+using VeltaLor.FoxX.ClientSearchModule.Views;
+using VeltaLor.FoxX.ClientSearchModule.ViewModels;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Controls.PopupWindow;
 using VeltaLor.Infrastructure.Localization;
 using VeltaLor.Infrastructure.Models;
-using VeltaLor.LogIn.Infrastructure;
-using VeltaLor.WorkspaceManager.Infrastructure;
 
-namespace VeltaLor.ZenroLix.ClientSearchModule.Dialogs
+namespace VeltaLor.FoxX.ClientSearchModule.Dialogs
 {
     public partial class ClientSearchDialog:DialogContentBase, INotifyPropertyChanged
     {
@@ -104,14 +102,14 @@ namespace VeltaLor.ZenroLix.ClientSearchModule.Dialogs
 
         private void CloseDialog()
         {
-            // Climbs the logical tree and closes the first ZenroLixPopup it finds; if there is
+            // Climbs the logical tree and closes the first FoxXPopup it finds; if there is
             // none, the loop stops at the root.
             DependencyObject parent = this;
             while (parent != null)
             {
-                if (parent is ZenroLixPopup)
+                if (parent is FoxXPopup)
                 {
-                    (parent as ZenroLixPopup).Close();
+                    (parent as FoxXPopup).Close();
                     break;
                 }
                 else

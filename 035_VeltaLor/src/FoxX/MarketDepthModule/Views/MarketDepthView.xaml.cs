@@ -12,12 +12,8 @@ using Xceed.Wpf.DataGrid.Views;
 using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.Infrastructure.Controls.Grid;
 using System.Windows.Controls.Primitives;
-using VeltaLor.FoxX.PricingInfrastructure.Controls.FixOrdersControl;
-using VeltaLor.FoxX.PricingModelInfrastructure.Enums;
 using VeltaLor.FoxX.PricingInfrastructure.Services;
-using VeltaLor.FoxX.PricingInfrastructure.Controls.ModifyOrderToolBar;
 using Microsoft.Practices.Unity;
-using VeltaLor.FoxX.OrderEntryInfrastructure.OrderEnteryUserControl;
 using VeltaLor.WindowsManagerServiceFacade;
 using System.Windows.Automation;
 using Xceed.Wpf.DataGrid.Converters;
@@ -25,16 +21,12 @@ using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Services;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.Interfaces;
 using System.Windows.Interop;
 
-using VeltaLor.Infrastructure.Settings.Services;
-using VeltaLor.FoxX.PricingInfrastructure.InfrastureSettings;
 using Microsoft.Practices.Prism.Unity.Utility;
 using VeltaLor.Infrastructure.ContextMenu;
 using VeltaLor.FoxX.TradingModelInfrastructure;
 using VeltaLor.LogInInfrastructure.Services;
-using VeltaLor.WorkspaceManagerInfrastructure.ApplicationControl.Services;
-using VeltaLor.Infrastructure.ScreenPagination;
 
-using OrderSide = VeltaLor.FoxX.TradingModelInfrastructure.OrderSide;
+using OrderSide = VeltaLor.FoxX.TradingModelInfrastructure.Enums.OrderSide;
 
 namespace VeltaLor.FoxX.MarketDepthModule.Views
 {

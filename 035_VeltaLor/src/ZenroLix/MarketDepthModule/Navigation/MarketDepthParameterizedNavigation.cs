@@ -4,16 +4,16 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Unity;
 using System.Windows;
 using System.Windows.Input;
-using VeltaLor.ZenroLix.MarketDepthModule.Views;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Interoperability;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models;
+using VeltaLor.FoxX.MarketDepthModule.Views;
+using VeltaLor.FoxX.PricingModelInfrastructure.Interoperability;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.ContextMenu;
 using VeltaLor.LogInInfrastructure;
 using VeltaLor.WindowsManagerServiceFacade;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Services;
 
-namespace VeltaLor.ZenroLix.MarketDepthModule.Navigation
+namespace VeltaLor.FoxX.MarketDepthModule.Navigation
 {
     public class MarketDepthParameterizedNavigation
     {

@@ -5,11 +5,11 @@
  */
 using System;
 using System.ComponentModel;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models.Feed;
-using VeltaLor.ZenroLix.PricingModelInfrastructure;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed;
+using VeltaLor.FoxX.PricingModelInfrastructure;
 using VeltaLor.Infrastructure.Models;
 
-namespace VeltaLor.ZenroLix.MarketDepthModule.ViewModels
+namespace VeltaLor.FoxX.MarketDepthModule.ViewModels
 {
     internal class ExtendedMarketDepth : INotifyPropertyChanged
     {

@@ -16,6 +16,7 @@ using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager;
 using WorkSpace = VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.WorkSpace;
+using AttachedProperties = VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.AttachedProperties;
 
 namespace VeltaLor.FoxX.MarketSummaryModule.ViewModels
 {

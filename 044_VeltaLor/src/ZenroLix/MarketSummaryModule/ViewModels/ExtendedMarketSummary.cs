@@ -6,10 +6,10 @@
  */
 using System;
 using System.ComponentModel;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models.Feed;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed;
 
-namespace VeltaLor.ZenroLix.MarketSummaryModule.ViewModels
+namespace VeltaLor.FoxX.MarketSummaryModule.ViewModels
 {
     public class ExtendedMarketSummary : INotifyPropertyChanged
     {
