@@ -181,6 +181,8 @@ namespace VeltaLor.Shell
             Container.RegisterType<LocalizationService>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IModuleLoadingDynamically, ModulesLoadingService>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IDependenciesLoadingService, DependenciesLoadingService>(new ContainerControlledLifetimeManager());
+            Container.RegisterType<VeltaLor.Infrastructure.ContextMenu.IContextMenuService, VeltaLor.Infrastructure.ContextMenu.ContextMenuService>(new ContainerControlledLifetimeManager());
+            Container.RegisterType<VeltaLor.Infrastructure.ConnectionState.IConnectionStateManager, VeltaLor.Infrastructure.ConnectionState.ConnectionStateManager>(new ContainerControlledLifetimeManager());
             InfrastructureFacade.Instance.Container = Container;
             
             InfrastructureFacade.Instance.Splash = Application.Current as ISplashApplication;

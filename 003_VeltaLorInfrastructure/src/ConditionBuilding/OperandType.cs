@@ -1,6 +1,6 @@
 /*
  * Wraps an Operand value for condition building and gives it a display name, which ToString also
- * returns. NONE and any other unlisted value show as empty text; AND and OR show localized text
+ * returns. Off and any other unlisted value show as empty text; And and Or show localized text
  * from the infrastructure resource file.
  */
 using System;
@@ -20,13 +20,13 @@ namespace VeltaLor.Infrastructure.ConditionBuilding
             {
                 switch (Operand)
                 {
-                    case Operand.NONE:
+                    case Operand.Off:
                         return "";
-                    case Operand.AND:
+                    case Operand.And:
                         // The resource is looked up on every read, so the text follows the current
                         // localization.
                         return InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.Infrastructure.Resources.Resources", "And");
-                    case Operand.OR:
+                    case Operand.Or:
                         return InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.Infrastructure.Resources.Resources", "Or"); 
                     default:
                         return "";

@@ -18,7 +18,7 @@ namespace VeltaLor.Infrastructure.ConditionBuilding
             {
                 switch (Operator)
                 {
-                    case Operator.EqualTo:
+                    case Operator.Equal:
                         return "=";
                     case Operator.GreaterThan:
                         return ">";

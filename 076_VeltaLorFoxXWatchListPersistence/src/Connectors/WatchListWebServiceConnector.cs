@@ -1,6 +1,5 @@
 namespace VeltaLor.FoxX.WatchListPersistenceServiceConnector.Connectors
 {
-    using Constants;
     using Microsoft.Practices.Prism.Events;
     using Microsoft.Practices.Unity;
     using PricingInfrastructure.SymbolConditionBuilding;
@@ -11,9 +10,6 @@ namespace VeltaLor.FoxX.WatchListPersistenceServiceConnector.Connectors
     using System.Windows;
     using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
     using VeltaLor.FoxX.PricingInfrastructure.BusinessObjects.WatchList;
-    using VeltaLor.FoxX.PricingInfrastructure.ConditionBuilding;
-    using VeltaLor.FoxX.PricingInfrastructure.ExpressionBuilding;
-    using VeltaLor.FoxX.PricingInfrastructure.Helpers;
     using VeltaLor.FoxX.PricingModelInfrastructure.Models;
     using VeltaLor.FoxX.TradingInfrastructure.Services;
     using VeltaLor.FoxX.WatchListPersistenceInfrastructure.Interfaces;

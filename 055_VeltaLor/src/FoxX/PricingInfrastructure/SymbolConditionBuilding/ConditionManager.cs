@@ -11,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Linq.Dynamic;
 using System.Text;
 using Microsoft.Practices.ObjectBuilder2;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed;
@@ -173,7 +174,7 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
                 var errors = new string[] { };
                 if (ValidateCondition(expression, out errors))
                 {
-                    if ((expression.OperandType != null) && expression.OperandType.Operand != VeltaLor.Infrastructure.ConditionBuilding.Operand.BaseOperand)
+                    if ((expression.OperandType != null) && expression.OperandType.Operand != VeltaLor.Infrastructure.ConditionBuilding.Operand.Off)
                     {
                         expressionString.Append(expression.OperandType.Operand.ToString().ToLower());
                         expressionString.Append(" ");
@@ -198,7 +199,7 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
             StringBuilder expressionString = new StringBuilder();
             foreach (Expression expression in expressions)
             {
-                if ((expression.OperandType != null) && expression.OperandType.Operand != VeltaLor.Infrastructure.ConditionBuilding.Operand.BaseOperand)
+                if ((expression.OperandType != null) && expression.OperandType.Operand != VeltaLor.Infrastructure.ConditionBuilding.Operand.Off)
                 {
                     expressionString.Append(expression.OperandType.Operand.ToString().ToLower());
                     expressionString.Append(" ");
@@ -238,17 +239,17 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
                     int i = 0;
                     if (expressionArray[i].ToUpper().Equals("AND"))
                     {
-                        expression.OperandType = new OperandType() { Operand = Operand.AndOperand };
+                        expression.OperandType = new OperandType() { Operand = Operand.And };
                         i++;
                     }
                     else if (expressionArray[i].ToUpper().Equals("OR"))
                     {
-                        expression.OperandType = new OperandType() { Operand = VeltaLor.Infrastructure.ConditionBuilding.Operand.OrOperand };
+                        expression.OperandType = new OperandType() { Operand = VeltaLor.Infrastructure.ConditionBuilding.Operand.Or };
                         i++;
                     }
                     else
                     {
-                        expression.OperandType = new OperandType() { Operand = VeltaLor.Infrastructure.ConditionBuilding.Operand.BaseOperand };
+                        expression.OperandType = new OperandType() { Operand = VeltaLor.Infrastructure.ConditionBuilding.Operand.Off };
                     }
                     // An ID that is not among the numeric columns leaves Field null instead of
                     // failing, so that row later fails ValidateCondition.
@@ -303,13 +304,13 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
             {
                 case VeltaLor.Infrastructure.ConditionBuilding.Operator.Equal:
                     return "=";
-                case VeltaLor.Infrastructure.ConditionBuilding.Operator.GeaterThan:
+                case VeltaLor.Infrastructure.ConditionBuilding.Operator.GreaterThan:
                     return ">";
-                case VeltaLor.Infrastructure.ConditionBuilding.Operator.GeaterThanEqual:
+                case VeltaLor.Infrastructure.ConditionBuilding.Operator.GreaterThanOrEqual:
                     return ">=";
                 case VeltaLor.Infrastructure.ConditionBuilding.Operator.LessThan:
                     return "<";
-                case VeltaLor.Infrastructure.ConditionBuilding.Operator.LessThanEqual:
+                case VeltaLor.Infrastructure.ConditionBuilding.Operator.LessThanOrEqual:
                     return "<=";
                 default:
                     return "";
@@ -326,13 +327,13 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
                 case "=":
                     return VeltaLor.Infrastructure.ConditionBuilding.Operator.Equal;
                 case ">":
-                    return VeltaLor.Infrastructure.ConditionBuilding.Operator.GeaterThan;
+                    return VeltaLor.Infrastructure.ConditionBuilding.Operator.GreaterThan;
                 case ">=":
-                    return VeltaLor.Infrastructure.ConditionBuilding.Operator.GeaterThanEqual;
+                    return VeltaLor.Infrastructure.ConditionBuilding.Operator.GreaterThanOrEqual;
                 case "<":
                     return VeltaLor.Infrastructure.ConditionBuilding.Operator.LessThan;
                 case "<=":
-                    return VeltaLor.Infrastructure.ConditionBuilding.Operator.LessThanEqual;
+                    return VeltaLor.Infrastructure.ConditionBuilding.Operator.LessThanOrEqual;
                 default:
                     return VeltaLor.Infrastructure.ConditionBuilding.Operator.Equal;
             }

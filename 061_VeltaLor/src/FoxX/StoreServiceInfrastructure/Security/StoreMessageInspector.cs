@@ -19,6 +19,8 @@ using Priority = Microsoft.Practices.Prism.Logging.Priority;
 
 namespace VeltaLor.FoxX.StoreServiceInfrastructure.Security
 {
+    public delegate void ResetTimer();
+
     public class StoreMessageInspector : BehaviorExtensionElement, IEndpointBehavior, IClientMessageInspector
     {
 

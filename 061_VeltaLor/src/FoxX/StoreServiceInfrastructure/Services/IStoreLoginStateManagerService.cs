@@ -8,7 +8,6 @@ using VeltaLor.Infrastructure.Exceptions;
 using VeltaLor.Infrastructure.Models;
 using VeltaLor.Infrastructure.Security;
 using VeltaLor.LogInInfrastructure.Models;
-using VeltaLor.WorkspaceManagerInfrastructure.Services;
 
 namespace VeltaLor.FoxX.StoreServiceInfrastructure.Services
 {

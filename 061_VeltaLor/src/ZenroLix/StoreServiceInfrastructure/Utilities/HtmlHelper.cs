@@ -10,11 +10,11 @@ using mshtml;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Utilities;
 
-namespace VeltaLor.ZenroLix.StoreServiceInfrastructure.Utilities
+namespace VeltaLor.FoxX.StoreServiceInfrastructure.Utilities
 {
     public class HtmlHelper
     {
-        private const string ResourceName = "VeltaLor.ZenroLix.StoreServiceInfrastructure.Properties.Resources";
+        private const string ResourceName = "VeltaLor.FoxX.StoreServiceInfrastructure.Properties.Resources";
 
         /// <summary>
         /// Returns an open StringBuilder so callers can append body content and close the tags;

@@ -12,7 +12,7 @@ using System.Reflection;
 using System.ServiceModel.Configuration;
 using VeltaLor.Infrastructure;
 
-namespace VeltaLor.ZenroLix.StoreServiceInfrastructure.Utilities
+namespace VeltaLor.FoxX.StoreServiceInfrastructure.Utilities
 {
     public class ServiceConfigurations
     {

@@ -16,20 +16,20 @@ using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.DataStructures;
 using VeltaLor.Infrastructure.Persistence;
 using VeltaLor.Infrastructure.PrismExtensions;
-using VeltaLor.ZenroLix.StoreServiceInfrastructure.Events;
-using VeltaLor.ZenroLix.StoreServiceInfrastructure.Models;
-using VeltaLor.ZenroLix.StoreServiceInfrastructure.Services;
+using VeltaLor.FoxX.StoreServiceInfrastructure.Events;
+using VeltaLor.FoxX.StoreServiceInfrastructure.Models;
+using VeltaLor.FoxX.StoreServiceInfrastructure.Services;
 using VeltaLor.LogInInfrastructure.Models;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Services;
 
-namespace VeltaLor.ZenroLix.StoreServiceInfrastructure.ViewModels
+namespace VeltaLor.FoxX.StoreServiceInfrastructure.ViewModels
 {
     /// <summary>
     /// T is the saved state type; a cached object of any other type is ignored when loading.
     /// </summary>
     public abstract class SavableWidgetViewModelBase<T> : SavableViewModel<T>, IWidgetViewModel where T : class
     {
-        private const string ModuleResourceName = "VeltaLor.ZenroLix.StoreServiceInfrastructure.Properties.Resources";
+        private const string ModuleResourceName = "VeltaLor.FoxX.StoreServiceInfrastructure.Properties.Resources";
 
         private const string WidgetExpiredMessageKey = "ServiceExpired";
         private const string UserNotLoggedInMessageKey = "LoginToStoreMessage";
@@ -146,7 +146,7 @@ namespace VeltaLor.ZenroLix.StoreServiceInfrastructure.ViewModels
                 // LastPopulatedSate unchanged.
                 if (state != null && state is T)
                 {
-                    PopulateStateObject(state as T);
+                    PopulateStateObject(state as T, PopulateStateMode.WorkSpaceLoading);
                     LastPopulatedSate = state as T;
                 }
             }

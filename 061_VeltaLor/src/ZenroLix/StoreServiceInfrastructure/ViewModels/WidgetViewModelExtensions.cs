@@ -5,10 +5,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using VeltaLor.Infrastructure.PrismExtensions;
-using VeltaLor.ZenroLix.StoreServiceInfrastructure.Enums;
-using VeltaLor.ZenroLix.StoreServiceInfrastructure.Services;
+using VeltaLor.FoxX.StoreServiceInfrastructure.Enums;
+using VeltaLor.FoxX.StoreServiceInfrastructure.Services;
 
-namespace VeltaLor.ZenroLix.StoreServiceInfrastructure.ViewModels
+namespace VeltaLor.FoxX.StoreServiceInfrastructure.ViewModels
 {
     public static class WidgetViewModelExtensions
     {

@@ -1,11 +1,11 @@
-namespace VeltaLor.Infrastructure.DataStructures
+namespace VeltaLor.Infrastructure.ConditionBuilding
 {
     /// <summary>
-    /// Comparison operator of a condition.
+    /// Comparison operator of a condition row.
     /// </summary>
     public enum Operator
     {
-        EqualTo,
+        Equal,
         GreaterThan,
         GreaterThanOrEqual,
         LessThan,

@@ -1,0 +1,7 @@
+namespace VeltaLor.FoxX.AuditingInfrastrucure.Services
+{
+    public interface IAuditingServiceConnector
+    {
+        void LogSearchCriteria(string api, string searchCriteria, string functionCode);
+    }
+}

@@ -1,0 +1,7 @@
+namespace VeltaLor.FoxX.StoreServiceInfrastructure.Enums
+{
+    public enum LoginScreenMode
+    {
+        Login
+    }
+}

@@ -1,0 +1,6 @@
+namespace VeltaLor.FoxX.StoreServiceInfrastructure.Enums
+{
+    public enum StoreDetailedViewMode
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace VeltaLor.FoxX.StoreServiceInfrastructure.Enums
+{
+    public enum SubscriptionStatus
+    {
+        Pending,
+        Active,
+        Expired
+    }
+}

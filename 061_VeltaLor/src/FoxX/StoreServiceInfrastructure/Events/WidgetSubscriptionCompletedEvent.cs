@@ -1,0 +1,9 @@
+namespace VeltaLor.FoxX.StoreServiceInfrastructure.Events
+{
+    using Microsoft.Practices.Prism.Events;
+    using VeltaLor.FoxX.StoreServiceInfrastructure.Models;
+
+    public class WidgetSubscriptionCompletedEvent : CompositePresentationEvent<RegisteredStoreServiceModel>
+    {
+    }
+}

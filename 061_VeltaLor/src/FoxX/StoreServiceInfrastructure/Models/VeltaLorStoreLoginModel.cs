@@ -1,0 +1,6 @@
+namespace VeltaLor.FoxX.StoreServiceInfrastructure.Models
+{
+    public class VeltaLorStoreLoginModel
+    {
+    }
+}
