@@ -16,7 +16,6 @@ using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Constants;
 using VeltaLor.Infrastructure.Localization;
 using VeltaLor.Infrastructure.Models;
-using VeltaLor.Infrastructure.Models.Account;
 using VeltaLor.Infrastructure.Utilities.Connectors;
 using VeltaLor.LogInInfrastructure.Models;
 
