@@ -18,6 +18,11 @@ namespace VeltaLor.Infrastructure.PrismExtensions
 {
     public abstract class ViewModelBase : INotifyPropertyChanged, IContextMenuViewer
     {
+        /// <summary>
+        /// The dispatcher of the thread that created the view model (the UI thread).
+        /// </summary>
+        public System.Windows.Threading.Dispatcher Dispatcher { get; } = System.Windows.Threading.Dispatcher.CurrentDispatcher;
+
         private bool _isBusy;
         private LinkContext _selectedLinkContext;
         private DataItemCollection _commandMenuItems;

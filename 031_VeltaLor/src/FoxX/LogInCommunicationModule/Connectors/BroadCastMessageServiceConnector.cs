@@ -11,7 +11,6 @@ using VeltaLor.Infrastructure.Utilities.Connectors;
 using VeltaLor.LogInInfrastructure.Models;
 using VeltaLor.LogInInfrastructure.Services;
 using VeltaLor.FoxX.TradingInfrastructure.Exceptions;
-using VeltaLor.FoxX.TradingInfrastructure.Utilities;
 using BroadCastMessageModel = VeltaLor.LogInInfrastructure.Models.BroadCastMessageModel;
 
 namespace VeltaLor.FoxX.LogInCommunicationModule.Connectors
