@@ -5,11 +5,11 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Media.Imaging;
-using VeltaLor.ZenroLix.ChartingModule.Navigation;
+using VeltaLor.FoxX.ChartingModule.Navigation;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Unity;
-using VeltaLor.ZenroLix.ChartingModule.Views;
-using VeltaLor.ZenroLix.ChartingModule.ViewModels;
+using VeltaLor.FoxX.ChartingModule.Views;
+using VeltaLor.FoxX.ChartingModule.ViewModels;
 using VeltaLor.WindowsManagerServiceFacade;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.ContextMenu;
@@ -23,7 +23,7 @@ using VeltaLor.WorkspaceManagerInfrastructure.Navigation.Services;
 namespace VeltaLor.ZenroLix.ChartingModule
 {
     [ModuleDependency("VeltaLor.LayoutManagerModule")]
-    [ModuleDependency("VeltaLor.ZenroLix.FeedModule")]
+    [ModuleDependency("VeltaLor.FoxX.FeedModule")]
     public class ChartingModule : ViewsModuleBase
     {
         private readonly IUnityContainer _container;

@@ -22,14 +22,9 @@ namespace VeltaLor.FoxX.ChartingModule.Views {
     using VeltaLor.Infrastructure.PrismExtensions;
     using VeltaLor.Infrastructure.Controls.PopupWindow;
     using VeltaLor.Infrastructure.DataStructures;
-    using VeltaLor.Infrastructure.Diagnostics;
     using VeltaLor.Infrastructure.Localization;
-    using VeltaLor.Infrastructure.WindowsManagerService;
-    using VeltaLor.FoxX.MarketStructureInfrastructure.Entities;
     using VeltaLor.FoxX.FeedInfrastructure.Services;
     using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
-    using VeltaLor.FoxX.MarketStructureInfrastructure.Views;
-    using VeltaLor.FoxX.PricingModelInfrastructure.Entities;
     using VeltaLor.FoxX.PricingModelInfrastructure.Models;
     using VeltaLor.FoxX.ChartingModule.ViewModels;
     using VeltaLor.FoxX.ChartingInfrastructure;
