@@ -1,8 +1,6 @@
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.Modularity;
-using VeltaLor.FoxX.TradingModelInfrastructure.Memento;
 using VeltaLor.Infrastructure.ContextMenu;
-using VeltaLor.Infrastructure.Extensions;
 using VeltaLor.Infrastructure.Utilities;
 using VeltaLor.WindowsManagerServiceFacade;
 using Microsoft.Practices.Unity;
@@ -11,22 +9,15 @@ using Microsoft.Practices.Prism.Regions;
 using VeltaLor.FoxX.OrderTransactionDetailsModule.Navigation;
 using VeltaLor.FoxX.OrderTransactionDetailsModule.ViewModels;
 using VeltaLor.FoxX.OrderTransactionDetailsModule.Views;
-using VeltaLor.WorkspaceManagerInfrastructure.Constants;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Services;
-using VeltaLor.WorkspaceManagerInfrastructure.Navigation.CompositLayoutModule.Utilities;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.Interfaces;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.PrismExtentions;
-using VeltaLor.WorkspaceManagerInfrastructure.Navigation.PrismExtentions.CompositeLayout;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.Services;
-using VeltaLor.WorkspaceManagerInfrastructure.Navigation.Services.Filter;
-using VeltaLor.Infrastructure.Commands.Prism;
 using VeltaLor.Infrastructure.Localization;
 using VeltaLor.Infrastructure.PrismExtensions;
 using Microsoft.Practices.Prism.Commands;
 using VeltaLor.Infrastructure.Models;
 using VeltaLor.LogInInfrastructure.Services;
-using VeltaLor.Infrastructure.Logging.MethodLog;
-using VeltaLor.Infrastructure.Caching;
 
 namespace VeltaLor.FoxX.OrderTransactionDetailsModule
 {

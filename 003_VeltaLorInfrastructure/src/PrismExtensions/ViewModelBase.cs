@@ -23,6 +23,24 @@ namespace VeltaLor.Infrastructure.PrismExtensions
         /// </summary>
         public System.Windows.Threading.Dispatcher Dispatcher { get; } = System.Windows.Threading.Dispatcher.CurrentDispatcher;
 
+        /// <summary>
+        /// Casts a value to the type of the given holder; lets an anonymous type be named by example.
+        /// </summary>
+        protected T Cast<T>(T typeHolder, object value)
+        {
+            return (T)value;
+        }
+
+        /// <summary>
+        /// Shows the application's message box over this view model's view; the message stands for
+        /// either language text left empty.
+        /// </summary>
+        protected System.Windows.MessageBoxResult ShowCustomMessageBox(System.Windows.MessageBoxButton buttons, string message, string arTitle, string enTitle, string arMessage, string enMessage)
+        {
+            return VeltaLor.Infrastructure.Controls.Dialog.CustomMessageBox.ShowMessage(arTitle, enTitle,
+                string.IsNullOrEmpty(arMessage) ? message : arMessage, string.IsNullOrEmpty(enMessage) ? message : enMessage, buttons, OwnerView);
+        }
+
         private bool _isBusy;
         private LinkContext _selectedLinkContext;
         private DataItemCollection _commandMenuItems;

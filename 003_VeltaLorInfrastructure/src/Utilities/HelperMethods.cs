@@ -61,7 +61,7 @@ namespace VeltaLor.Infrastructure.Utilities
         /// <summary>
         /// Deep copy of the items, through binary serialization.
         /// </summary>
-        public static IList<T> Clone<T>(IEnumerable<T> source)
+        public static IList<T> Clone<T>(this IEnumerable<T> source)
         {
             return source == null ? null : new List<T>(Clone(new List<T>(source)));
         }

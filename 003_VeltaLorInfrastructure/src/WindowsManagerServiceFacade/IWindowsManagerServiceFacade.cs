@@ -14,7 +14,7 @@ namespace VeltaLor.WindowsManagerServiceFacade
     /// </summary>
     public interface IWindowsManagerServiceFacade
     {
-        UserControl AddViewToWindow(Page window, UserControl view, bool suppressMessage, bool suppressOnlineCheck = false, bool allowOneInstanceOnly = false);
+        UserControl AddViewToWindow(Page window, UserControl view, bool suppressMessage = false, bool suppressOnlineCheck = false, bool allowOneInstanceOnly = false);
 
         UserControl AddViewToWindow(Page window, UserControl view, string id, bool suppressMessage, bool suppressOnlineCheck = false, bool allowOneInstanceOnly = false);
 

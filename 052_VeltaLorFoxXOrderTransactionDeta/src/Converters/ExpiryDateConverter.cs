@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Windows.Data;
-using VeltaLor.Infrastructure.Extensions;
 using VeltaLor.Infrastructure.Models;
 using VeltaLor.FoxX.OrderTransactionDetailsModule.Views;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;

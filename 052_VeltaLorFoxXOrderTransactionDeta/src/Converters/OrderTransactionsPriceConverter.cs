@@ -1,9 +1,7 @@
 using System.Windows.Data;
 using System;
 
-using VeltaLor.FoxX.TradingModelInfrastructure.Models.MarketWatch;
 using VeltaLor.Infrastructure.Constants;
-using VeltaLor.Infrastructure.Extensions;
 
 namespace VeltaLor.FoxX.OrderTransactionDetailsModule.Converters
 {

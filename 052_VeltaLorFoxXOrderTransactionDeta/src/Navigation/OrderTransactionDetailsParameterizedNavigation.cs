@@ -3,7 +3,6 @@ using System.Globalization;
 using Microsoft.Practices.Prism.Commands;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.ContextMenu;
-using VeltaLor.Infrastructure.Extensions;
 using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.WindowsManagerServiceFacade;
 

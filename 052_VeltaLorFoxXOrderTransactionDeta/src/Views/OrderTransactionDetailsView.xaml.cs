@@ -1,6 +1,5 @@
 using System.Windows.Input;
 using VeltaLor.FoxX.OrderTransactionDetailsModule.ViewModels;
-using VeltaLor.Infrastructure.Extensions;
 using VeltaLor.Infrastructure.PrismExtensions;
 using System.Windows.Media.Animation;
 using VeltaLor.FoxX.OrderTransactionDetailsModule.Views;
