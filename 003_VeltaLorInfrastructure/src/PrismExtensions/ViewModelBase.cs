@@ -24,6 +24,11 @@ namespace VeltaLor.Infrastructure.PrismExtensions
         public System.Windows.Threading.Dispatcher Dispatcher { get; } = System.Windows.Threading.Dispatcher.CurrentDispatcher;
 
         /// <summary>
+        /// The page (window) that shows this view model's view.
+        /// </summary>
+        public System.Windows.Controls.Page Window { get; set; }
+
+        /// <summary>
         /// Casts a value to the type of the given holder; lets an anonymous type be named by example.
         /// </summary>
         protected T Cast<T>(T typeHolder, object value)

@@ -31,10 +31,10 @@ namespace VeltaLor.Infrastructure.Utilities
 
         public void RunAsync(Func<object, object> work, object argument, Action<object, Exception> completed = null)
         {
-            RunAsync<object>(work, argument, completed);
+            RunAsync<object, object>(work, argument, completed);
         }
 
-        public void RunAsync<T>(Func<T, object> work, T argument, Action<object, Exception> completed = null)
+        public void RunAsync<TArg, TResult>(Func<TArg, TResult> work, TArg argument, Action<object, Exception> completed = null)
         {
             SynchronizationContext context = SynchronizationContext.Current;
             Action item = () =>

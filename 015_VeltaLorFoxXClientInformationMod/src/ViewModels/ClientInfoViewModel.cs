@@ -994,9 +994,9 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
 
             if (_updateClientResultDialogWindow == null)
             {
-                _updateClientResultDialogWindow = new FoxXPopup(CultureManager.GetResourceValueInternal(ResourceName,
+                _updateClientResultDialogWindow = new FoxXPopup((string)CultureManager.GetResourceValueInternal(ResourceName,
                 title, new System.Globalization.CultureInfo("ar"), null),
-                 CultureManager.GetResourceValueInternal(ResourceName, title, new System.Globalization.CultureInfo("en"), null),
+                 (string)CultureManager.GetResourceValueInternal(ResourceName, title, new System.Globalization.CultureInfo("en"), null),
                    new Size(UpdateClientInfoDialog.Width, UpdateClientInfoDialog.Height),
                    System.Windows.Controls.Primitives.PlacementMode.Center)
                 {
@@ -1239,7 +1239,7 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
 
         private void CellFocus()
         {
-            Dispatcher.BeginInvoke(
+            Application.Current.Dispatcher.BeginInvoke(
             DispatcherPriority.ApplicationIdle,
             new Action<object>(retrieve_rows_Focus),
             SelectedDocModel);
@@ -1415,9 +1415,9 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
 
             if (_updateClientResultWindow == null)
             {
-                _updateClientResultWindow = new FoxXPopup(CultureManager.GetResourceValueInternal(ResourceName,
+                _updateClientResultWindow = new FoxXPopup((string)CultureManager.GetResourceValueInternal(ResourceName,
                 "Edit", new System.Globalization.CultureInfo("ar"), null),
-                 CultureManager.GetResourceValueInternal(ResourceName, "Edit", new System.Globalization.CultureInfo("en"), null),
+                 (string)CultureManager.GetResourceValueInternal(ResourceName, "Edit", new System.Globalization.CultureInfo("en"), null),
                    new Size(UpdateClientInfoView.Width, UpdateClientInfoView.Height),
                    System.Windows.Controls.Primitives.PlacementMode.Center)
                 {

@@ -12,6 +12,7 @@ using System.Windows;
 using VeltaLor.FoxX.HistoryExportationModule.Views;
 using VeltaLor.Infrastructure.Controls.Dialog;
 using VeltaLor.Infrastructure.Controls.PopupWindow;
+using ConfirmationDialog = VeltaLor.FoxX.HistoryExportationModule.Views.ConfirmationDialog;
 using System.Collections.ObjectModel;
 using System.Windows.Controls.Primitives;
 using VeltaLor.FoxX.FeedInfrastructure.Services;

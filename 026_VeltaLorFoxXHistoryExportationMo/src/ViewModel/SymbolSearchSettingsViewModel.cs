@@ -11,6 +11,7 @@ using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.Infrastructure.Specification;
 using System.ComponentModel;
 using System.Linq;
+using System.Linq.Dynamic;
 using System.Text;
 
 namespace VeltaLor.FoxX.HistoryExportationModule.ViewModel

@@ -5,7 +5,6 @@ using VeltaLor.Infrastructure.PrismExtensions;
 using System.Windows.Input;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Controls.PopupWindow;
-using VeltaLor.Infrastructure.Controls.WCAdapter.Events;
 
 namespace VeltaLor.FoxX.HistoryExportationModule.Views
 {

@@ -6,7 +6,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Timers;
-using VeltaLor.FoxX.MarketMapModule.Enums;
 using VeltaLor.FoxX.MarketMapModule.Views;
 using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
 using VeltaLor.FoxX.OrderEntryInfrastructure.Navigation.CommandArgs;

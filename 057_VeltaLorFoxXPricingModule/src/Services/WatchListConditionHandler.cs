@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Linq.Dynamic;
 using System.Text;
 using VeltaLor.FoxX.PricingInfrastructure.BusinessObjects.WatchList;
 using VeltaLor.FoxX.PricingInfrastructure.Services;

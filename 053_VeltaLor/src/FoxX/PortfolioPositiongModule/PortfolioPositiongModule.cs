@@ -3,26 +3,18 @@ using System.Collections.Generic;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using VeltaLor.FoxX.PortfolioPositiongModule.Navigation;
-using VeltaLor.FoxX.PortfolioPositiongModule.Services.Interfaces;
 using VeltaLor.FoxX.PortfolioPositiongModule.Views;
-using VeltaLor.FoxX.PortfolioPositiongModule.Views.Dialogs;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Unity;
 using VeltaLor.Infrastructure;
-using VeltaLor.Infrastructure.ApplicationState;
 using VeltaLor.Infrastructure.ConnectionState;
 using VeltaLor.Infrastructure.ContextMenu;
-using VeltaLor.Infrastructure.PresentationAction;
-using VeltaLor.Infrastructure.ScreenInitializer;
-using VeltaLor.Infrastructure.Services;
-using VeltaLor.Infrastructure.Services.NavigationParameterService;
 using VeltaLor.LogInInfrastructure.Services;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Services;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.DataStructures;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.Interfaces;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.PrismExtentions;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.Services;
-using VeltaLor.WorkspaceManagerInfrastructure.Windows.Extensions;
 
 
 namespace VeltaLor.FoxX.PortfolioPositiongModule

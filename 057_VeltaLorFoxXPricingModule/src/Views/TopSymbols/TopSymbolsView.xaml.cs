@@ -47,8 +47,8 @@ namespace VeltaLor.FoxX.PricingModule.Views.TopSymbols {
             _windowsManagerService = windowsManagerService;
 
             _topSymbolsViewModel.TopSymbolsType = isHistorical != null && isHistorical is bool && ((bool) isHistorical) == true
-                                               ? TopSymbolsViewModel.TopSymbolsTypes.HistoricalData
-                                               : TopSymbolsViewModel.TopSymbolsTypes.OpenMarket;
+                                               ? TopSymbolsViewModel.TopSymbolsTypes.Historical
+                                               : TopSymbolsViewModel.TopSymbolsTypes.Regular;
 
             DataContext = topSymbolsViewModel;
             TopSymbols.MarketStructureModel = marketStructure;

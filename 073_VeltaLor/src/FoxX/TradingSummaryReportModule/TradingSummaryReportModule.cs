@@ -6,7 +6,6 @@ using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Unity;
 
 using VeltaLor.Infrastructure;
-using VeltaLor.Infrastructure.Navigation;
 using VeltaLor.LogInInfrastructure.Services;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Services;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.DataStructures;

@@ -3,20 +3,19 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Unity;
-using VeltaLor.ZenroLix.TradingInfrastructure.Services;
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Services;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.ClientInformation;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Portofolio;
+using VeltaLor.FoxX.TradingInfrastructure.Services;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.ClientInformation;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
 
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Services;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using VeltaLor.Infrastructure.Constants;
 
 using VeltaLor.Infrastructure;
 using VeltaLor.LogInInfrastructure.Services;
 
-namespace VeltaLor.ZenroLix.AccountInformationReportModule.Models
+namespace VeltaLor.FoxX.AccountInformationReportModule.Models
 {
     public class AccountInformationModel
     {

@@ -33,7 +33,6 @@ using VeltaLor.Infrastructure.Linking.Interfaces;
 using VeltaLor.Infrastructure.Models;
 using VeltaLor.Infrastructure.Persistence.Helpers;
 using VeltaLor.Infrastructure.PrismExtensions;
-using VeltaLor.Infrastructure.UserNotifications;
 using VeltaLor.LogInInfrastructure.Services;
 using Xceed.Wpf.DataGrid;
 using FontFamily = System.Windows.Media.FontFamily;

@@ -8,7 +8,6 @@ using Infragistics.Controls.Interactions;
 using VeltaLor.Infrastructure.PrismExtensions;
 using System.Globalization;
 using Xceed.Wpf.DataGrid.Views;
-using VeltaLor.Infrastructure.Controls.Grid.Helpers;
 
 namespace VeltaLor.FoxX.PortfolioPositiongModule.Views
 { 

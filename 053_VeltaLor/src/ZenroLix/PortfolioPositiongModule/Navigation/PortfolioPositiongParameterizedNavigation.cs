@@ -2,17 +2,17 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Unity;
 using System.Windows.Controls;
 using System.Windows.Input;
-using VeltaLor.ZenroLix.PortfolioPositiongModule.Views;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Interoperability;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Portofolio;
-using VeltaLor.ZenroLix.TradingModelInfrastructure;
+using VeltaLor.FoxX.PortfolioPositiongModule.Views;
+using VeltaLor.FoxX.TradingModelInfrastructure.Interoperability;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
+using VeltaLor.FoxX.TradingModelInfrastructure;
 using VeltaLor.Infrastructure.ContextMenu;
 using VeltaLor.Infrastructure;
 using VeltaLor.LogInInfrastructure.Services;
 using VeltaLor.WindowsManagerServiceFacade;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Services;
 
-namespace VeltaLor.ZenroLix.PortfolioPositiongModule.Navigation
+namespace VeltaLor.FoxX.PortfolioPositiongModule.Navigation
 {
     public class PortfolioPositiongParameterizedNavigation
     {
@@ -21,7 +21,7 @@ namespace VeltaLor.ZenroLix.PortfolioPositiongModule.Navigation
         private readonly IWindowsManagerService _windowsManagerService;
         private const string ProtfolioIDKey = "ProtfolioID";
         private readonly ILogInStateManagerService _logInStateManagerService;
-        private const string ResourceName = "VeltaLor.ZenroLix.PortfolioPositiongModule.Properties.Resources";
+        private const string ResourceName = "VeltaLor.FoxX.PortfolioPositiongModule.Properties.Resources";
 
 
         #endregion

@@ -5,14 +5,10 @@ using System.Windows.Markup;
 using System.ComponentModel;
 
 using VeltaLor.Infrastructure;
-using VeltaLor.Infrastructure.Threading;
 using VeltaLor.FoxX.ReportingInfrastructure.Controls;
-using VeltaLor.FoxX.ReportingInfrastructure.Viewer;
 using Microsoft.Reporting.WinForms;
 using VeltaLor.FoxX.TradingSummaryReportModule.ViewModels;
 using VeltaLor.FoxX.AuditingInfrastrucure.Services;
-using VeltaLor.FoxX.AuditingInfrastrucure.FXAuditing;
-using VeltaLor.FoxX.TradingInfrastructure.DataStructures;
 using VeltaLor.Infrastructure.Controls.PopupWindow;
 using VeltaLor.FoxX.ClientSearchModule.Dialogs;
 using Infralution.Localization.Wpf;

@@ -7,26 +7,25 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Input;
 using System.Windows.Threading;
-using VeltaLor.ZenroLix.ReportingInfrastructure.Models;
-using VeltaLor.ZenroLix.ReportingInfrastructure.Services;
+using VeltaLor.FoxX.ReportingInfrastructure.Models;
+using VeltaLor.FoxX.ReportingInfrastructure.Services;
 using Microsoft.Reporting.WinForms;
-using VeltaLor.ZenroLix.TradingInfrastructure.Services;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Portofolio;
+using VeltaLor.FoxX.TradingInfrastructure.Services;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Constants;
 using VeltaLor.Infrastructure.DataStructures;
-using VeltaLor.Infrastructure.Enums;
 using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.Infrastructure.Utilities;
 using VeltaLor.LogInInfrastructure.Services;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.AttachedProperties;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.WorkSpace;
-using VeltaLor.ZenroLix.MarketStructureInfrastructure.Services;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models;
+using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using Microsoft.Practices.Unity;
-using VeltaLor.ZenroLix.TradingSummaryReportModule.Views;
+using VeltaLor.FoxX.TradingSummaryReportModule.Views;
 
-namespace VeltaLor.ZenroLix.TradingSummaryReportModule.ViewModels
+namespace VeltaLor.FoxX.TradingSummaryReportModule.ViewModels
 {
     public class TradingSummaryReportViewModel : SavableViewModel<Dictionary<string, Object>>
     {
@@ -41,10 +40,10 @@ namespace VeltaLor.ZenroLix.TradingSummaryReportModule.ViewModels
         private Client _selectedClient;
         private BindingList<Portfolio> _portfolios;
         private Portfolio _selectedPortfolio;
-        private VeltaLor.ZenroLix.PricingModelInfrastructure.Models.MarketModel _selectedMarket;
+        private VeltaLor.FoxX.PricingModelInfrastructure.Models.MarketModel _selectedMarket;
         private BindingList<MarketModel> _markets;
-        private   System.Collections.ObjectModel.ObservableCollection<VeltaLor.ZenroLix.PricingModelInfrastructure.Models.Symbol> _allSymbols;
-        private VeltaLor.ZenroLix.PricingModelInfrastructure.Models.Symbol _symbol;
+        private   System.Collections.ObjectModel.ObservableCollection<VeltaLor.FoxX.PricingModelInfrastructure.Models.Symbol> _allSymbols;
+        private VeltaLor.FoxX.PricingModelInfrastructure.Models.Symbol _symbol;
         private DateTime _fromDate;
         private TradingSummaryReportView _view;
         private readonly List<Client> _currentClientDataSource = new List<Client>();
@@ -187,7 +186,7 @@ namespace VeltaLor.ZenroLix.TradingSummaryReportModule.ViewModels
                 OnPropertyChanged("SelectedPortfolio");
                 if (value != null)
                 {
-                    Markets = new BindingList<MarketModel>(SelectedPortfolio.MarketAccounts.Select(k => (VeltaLor.ZenroLix.PricingModelInfrastructure.Models.MarketModel)k.Market).ToList());
+                    Markets = new BindingList<MarketModel>(SelectedPortfolio.MarketAccounts.Select(k => (VeltaLor.FoxX.PricingModelInfrastructure.Models.MarketModel)k.Market).ToList());
                     Markets.Insert(0, _marketStructureService.TradingMarketsLookup.FirstOrDefault());
                     SelectedMarket = Markets.FirstOrDefault();
                 }
@@ -416,7 +415,7 @@ namespace VeltaLor.ZenroLix.TradingSummaryReportModule.ViewModels
                         var param = new ReportParameter() { Name = "Path" };
 
 
-                        var path = new Uri($"{basePath}" + "\\\\..\\Modules\\VeltaLor.ZenroLix.TradingSummaryReportModule\\Images\\Reportslogo.png").AbsoluteUri;
+                        var path = new Uri($"{basePath}" + "\\\\..\\Modules\\VeltaLor.FoxX.TradingSummaryReportModule\\Images\\Reportslogo.png").AbsoluteUri;
 
                         param.Values.Add(path);
 
@@ -428,11 +427,11 @@ namespace VeltaLor.ZenroLix.TradingSummaryReportModule.ViewModels
                         View.reportViewer1.LocalReport.DataSources.Add(ds3);
                         if (InfrastructureFacade.Instance.Localization.IsEnglish)
                         {
-                            View.reportViewer1.LocalReport.ReportEmbeddedResource = "VeltaLor.ZenroLix.TradingSummaryReportModule.Reports.TradingSummaryReport.rdlc";
+                            View.reportViewer1.LocalReport.ReportEmbeddedResource = "VeltaLor.FoxX.TradingSummaryReportModule.Reports.TradingSummaryReport.rdlc";
                         }
                         if (InfrastructureFacade.Instance.Localization.IsArabic)
                         {
-                            View.reportViewer1.LocalReport.ReportEmbeddedResource = "VeltaLor.ZenroLix.TradingSummaryReportModule.Reports.TradingSummaryReport_ar.rdlc";
+                            View.reportViewer1.LocalReport.ReportEmbeddedResource = "VeltaLor.FoxX.TradingSummaryReportModule.Reports.TradingSummaryReport_ar.rdlc";
                         }
 
                         View.reportViewer1.LocalReport.SetParameters(param);
@@ -456,7 +455,7 @@ namespace VeltaLor.ZenroLix.TradingSummaryReportModule.ViewModels
 
         public override string DisplayName
         {
-            get { return InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.ZenroLix.TradingSummaryReportModule.Properties.Resources", "TradingSummaryReport"); }
+            get { return InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.TradingSummaryReportModule.Properties.Resources", "TradingSummaryReport"); }
         }
 
         protected override void LocalizationPropertyChanged(object sender, PropertyChangedEventArgs e)
