@@ -6,6 +6,9 @@ namespace VeltaLor.Infrastructure.PricingServer
     public enum PricingServerIntegrationLevel
     {
         DelayedPricingLevel,
+        Append,
+        Store,
+        StringBased,
         Both
     }
 }
