@@ -9,7 +9,6 @@ using VeltaLor.FoxX.ClientStatmentReportModule.Views;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.PrismExtentions;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.Interfaces;
 using VeltaLor.Infrastructure;
-using VeltaLor.Infrastructure.CustomExtensions;
 using VeltaLor.LogInInfrastructure.Services;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.DataStructures;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.Services;

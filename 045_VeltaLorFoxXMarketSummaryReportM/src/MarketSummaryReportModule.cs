@@ -79,11 +79,11 @@ namespace VeltaLor.FoxX.MarketSummaryReportModule
 
                 // add Market Summary Report menu.
                 ButtonNavigationCommandDescryptor marketSummaryReportButton = new ButtonNavigationCommandDescryptor(
-                    itemName: "MarketSummaryReport",
-                    icon: new BitmapImage(new Uri(AppDomain.CurrentDomain.BaseDirectory + "\\\\..\\Modules\\VeltaLor.FoxX.MarketSummaryReportModule\\Images\\Market-Summary-Rep.png")),
-                    executeDelegate: ShowMarketSummaryReport,
-                    canExecuteDelegate: CanShowMarketSummaryReport,
-                    targetWindowViewType: typeof(MarketSummaryReportView));
+                    key: "MarketSummaryReport",
+                    image: new BitmapImage(new Uri(AppDomain.CurrentDomain.BaseDirectory + "\\\\..\\Modules\\VeltaLor.FoxX.MarketSummaryReportModule\\Images\\Market-Summary-Rep.png")),
+                    execute: ShowMarketSummaryReport,
+                    canExecute: CanShowMarketSummaryReport,
+                    type: typeof(MarketSummaryReportView));
                 result.Add(marketSummaryReportButton);
 
    

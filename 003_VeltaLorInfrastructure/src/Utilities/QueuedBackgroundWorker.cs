@@ -34,12 +34,12 @@ namespace VeltaLor.Infrastructure.Utilities
             RunAsync<object, object>(work, argument, completed);
         }
 
-        public void RunAsync<TArg, TResult>(Func<TArg, TResult> work, TArg argument, Action<object, Exception> completed = null)
+        public void RunAsync<TArg, TResult>(Func<TArg, TResult> work, TArg argument, Action<TResult, Exception> completed = null)
         {
             SynchronizationContext context = SynchronizationContext.Current;
             Action item = () =>
             {
-                object result = null;
+                TResult result = default(TResult);
                 Exception error = null;
                 try
                 {

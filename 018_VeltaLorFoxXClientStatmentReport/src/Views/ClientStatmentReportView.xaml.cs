@@ -64,8 +64,8 @@ namespace VeltaLor.FoxX.ClientStatmentReportModule.Views
             ClientSearchModule.Dialogs.ClientSearchDialog clientSearchDialog = new ClientSearchDialog();
             clientSearchDialog.DialogResultCreated += new EventHandler(dialog_DialogResultCreated);
 
-            FoxXPopup popup = new FoxXPopup((string)CultureManager.GetResourceValueInternal("FoxX.ClientStatmentReportModule.Properties.Resources", "clientsearch", new System.Globalization.CultureInfo("ar"), null),
-                                           (string)CultureManager.GetResourceValueInternal("FoxX.ClientStatmentReportModule.Properties.Resources", "clientsearch", new System.Globalization.CultureInfo("en"), null),
+            FoxXPopup popup = new FoxXPopup((string)CultureManager.GetResourceValueInternal("VeltaLor.FoxX.ClientStatmentReportModule.Properties.Resources", "clientsearch", new System.Globalization.CultureInfo("ar"), null),
+                                           (string)CultureManager.GetResourceValueInternal("VeltaLor.FoxX.ClientStatmentReportModule.Properties.Resources", "clientsearch", new System.Globalization.CultureInfo("en"), null),
                                             new Size(clientSearchDialog.Width, clientSearchDialog.Height), PlacementMode.Center);
 
             popup.FoxXPopupContent = clientSearchDialog;

@@ -18,7 +18,6 @@ using VeltaLor.Infrastructure.Linking;
 using VeltaLor.Infrastructure.Linking.Interfaces;
 using VeltaLor.Infrastructure.Models;
 using VeltaLor.Infrastructure.PrismExtensions;
-using VeltaLor.FoxX.ClientSearchModule.Models;
 using VeltaLor.FoxX.CrossOrderEntryModule.Models;
 using VeltaLor.FoxX.CrossOrderEntryModule.Views;
 using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
@@ -29,7 +28,6 @@ using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
-using VeltaLor.FoxX.TradingModelInfrastructure.Utils.ExtendedFeatures;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.AttachedProperties;
 
 namespace VeltaLor.FoxX.CrossOrderEntryModule.ViewModels

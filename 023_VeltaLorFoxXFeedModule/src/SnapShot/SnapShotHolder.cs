@@ -8,6 +8,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Timers;
+using System.Xml.Linq;
 using VeltaLor.FoxX.FeedInfrastructure.Services;
 using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
@@ -312,8 +313,7 @@ namespace VeltaLor.FoxX.FeedModule.SnapShot
                 _snapShot.Remove(FeedMessageTypes.DepthByPriceFeed);
                 CacheManager<Dictionary<FeedMessageTypes, Dictionary<string, Dictionary<string, BaseFeedModel>>>>.SaveByContext(SNAP_SHOT_FILE_NAME,
                                                                              typeof(SnapShotHolder).Name, _snapShot,
-                                                                             overrideAllContexts: false,
-                                                                             contextName: Constants.LogedInUserName);
+                                                                             username: Constants.LogedInUserName);
 
 		    }
 		    catch(Exception ex)

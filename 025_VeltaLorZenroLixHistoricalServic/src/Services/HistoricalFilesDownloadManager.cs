@@ -16,7 +16,6 @@ using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Events;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Constants;
 using VeltaLor.Infrastructure.Encryption;
-using VeltaLor.Infrastructure.Enums;
 using VeltaLor.LogInInfrastructure.Events;
 using VeltaLor.LogInInfrastructure.Models;
 

@@ -14,20 +14,11 @@ using System.ComponentModel;
 using System.Windows.Threading;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Logging;
-using VeltaLor.Infrastructure.Extentions;
 using VeltaLor.Infrastructure.Exceptions;
 using VeltaLor.Infrastructure.Controls.PopupWindow;
 using VeltaLor.Infrastructure.Controls.AutoCompleteBox;
 using VeltaLor.Infrastructure.Controls.FoxDatePicker;
-using VeltaLor.Infrastructure.Controls.FoxCheckBoxes;
 using VeltaLor.Infrastructure.Controls.FoxDateTimePicker;
-using VeltaLor.Infrastructure.Controls.FoxSlider;
-using VeltaLor.Infrastructure.Controls.FoxSwitcher;
-using VeltaLor.Infrastructure.Controls.Keyboard;
-using VeltaLor.Infrastructure.Controls.CheckColumnVelocity;
-using VeltaLor.Infrastructure.Controls.FoxUpdownControl;
-using FoxX;
-using FoxX.Resources;
 using VeltaLor.Infrastructure.Utilities;
 
 
@@ -86,7 +77,7 @@ namespace VeltaLor.FoxX.InvoicesReportModule.Views
 
             ClientDialog.DialogResultCreated += new EventHandler(DialogDialogResultCreated);
 
-            VeltaLor.Infrastructure.Controls.PopupWindow.FoxXPopup ClientPopUp = new VeltaLor.Infrastructure.Controls.PopupWindow.FoxXPopup(Infralution.Localization.Wpf.CultureManager.GetResourceValueInternal("VeltaLor.FoxX.OrderConfirmationReportModule.Properties.Resources", "clientsearch", new System.Globalization.CultureInfo("ar")), Infralution.Localization.Wpf.CultureManager.GetResourceValueInternal("VeltaLor.FoxX.OrderConfirmationReportModule.Properties.Resources", "clientsearch", new System.Globalization.CultureInfo("en")), new Size(ClientDialog.Width, ClientDialog.Height), System.Windows.Controls.Primitives.PlacementMode.Center);
+            VeltaLor.Infrastructure.Controls.PopupWindow.FoxXPopup ClientPopUp = new VeltaLor.Infrastructure.Controls.PopupWindow.FoxXPopup((string)Infralution.Localization.Wpf.CultureManager.GetResourceValueInternal("VeltaLor.FoxX.OrderConfirmationReportModule.Properties.Resources", "clientsearch", new System.Globalization.CultureInfo("ar")), (string)Infralution.Localization.Wpf.CultureManager.GetResourceValueInternal("VeltaLor.FoxX.OrderConfirmationReportModule.Properties.Resources", "clientsearch", new System.Globalization.CultureInfo("en")), new Size(ClientDialog.Width, ClientDialog.Height), System.Windows.Controls.Primitives.PlacementMode.Center);
 
             ClientPopUp.FoxXPopupContent = ClientDialog;
             ClientPopUp.PlacementTarget = _viewModel.View;

@@ -14,7 +14,6 @@ using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.Infrastructure.Utilities;
 using Microsoft.Reporting.WinForms;
-using VeltaLor.FoxX.ReportingInfrastructure.ViewModels;
 
 namespace VeltaLor.FoxX.MarketSummaryReportModule.ViewModels
 {

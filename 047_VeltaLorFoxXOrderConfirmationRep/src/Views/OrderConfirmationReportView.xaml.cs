@@ -13,7 +13,6 @@ using VeltaLor.FoxX.OrderConfirmationReportModule.ViewModels;
 using VeltaLor.FoxX.ReportingInfrastructure.Controls;
 using VeltaLor.FoxX.ReportingInfrastructure.Services;
 using VeltaLor.Infrastructure.Controls.PopupWindow;
-using VeltaLor.Infrastructure.Services.Criteria;
 namespace VeltaLor.FoxX.OrderConfirmationReportModule.Views
 {
     /// <summary>

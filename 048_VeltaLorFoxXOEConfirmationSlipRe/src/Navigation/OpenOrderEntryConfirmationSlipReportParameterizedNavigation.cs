@@ -21,7 +21,7 @@ namespace VeltaLor.FoxX.OEConfirmationSlipReportModule.Navigation
 
         #region Resources
 
-        private const string ResourceName = "VeltaLor.FoxX.OEConfirmationSlipReportModule.Properties.Resources";
+        private const string ResourceName = "VeltaLor.FoxX.OrderEntryConfirmationSlipReportModule.Properties.Resources";
 
         #endregion
 
