@@ -31,9 +31,14 @@ namespace VeltaLor.Infrastructure.DataStructures
             B = color.B;
         }
 
-        public static explicit operator Color(ColorInfo colorInfo)
+        public Color GetColor()
         {
-            return Color.FromArgb(colorInfo.A, colorInfo.R, colorInfo.G, colorInfo.B);
+            return Color.FromArgb(A, R, G, B);
+        }
+
+        public static implicit operator Color(ColorInfo colorInfo)
+        {
+            return colorInfo.GetColor();
         }
 
         public override bool Equals(object obj)

@@ -18,5 +18,9 @@ namespace VeltaLor.FoxX.OrderEntryInfrastructure.Navigation.CommandArgs
         public string PortfolioID { get; set; }
 
         public OrderDetails CurrentOrder { get; set; }
+
+        public decimal? Price { get; set; }
+
+        public long? Quantity { get; set; }
     }
 }
