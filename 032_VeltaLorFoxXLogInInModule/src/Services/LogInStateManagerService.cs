@@ -28,7 +28,7 @@ namespace VeltaLor.FoxX.LogInInModule.Services
     /// the session id, client id and the symmetric key and IV the message inspector made for it,
     /// beats the heart of the session, answers the function code checks of the views, and logs out.
     /// </summary>
-    public class LogInStateManagerService : ILogInStateManagerService, IConnectionStateManager
+    public class LogInStateManagerService : ILogInStateManagerService
     {
         private const string LogInModuleResx = "VeltaLor.FoxX.LogInInModule.Properties.Resources";
 
@@ -69,11 +69,6 @@ namespace VeltaLor.FoxX.LogInInModule.Services
         public Action UserInfoAction { get; set; }
 
         public bool IsLoggedIn { get; set; }
-
-        bool IConnectionStateManager.IsOnline
-        {
-            get { return _logInState == LogInState.Online; }
-        }
 
         public LogInSession CreateLogInSession(string msg = null)
         {
