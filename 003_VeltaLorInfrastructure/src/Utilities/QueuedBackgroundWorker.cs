@@ -34,6 +34,15 @@ namespace VeltaLor.Infrastructure.Utilities
             RunAsync<object, object>(work, argument, completed);
         }
 
+        /// <summary>
+        /// Untyped work with a typed argument: a method group that takes and returns object binds here
+        /// rather than being ambiguous between the two forms above and below.
+        /// </summary>
+        public void RunAsync<TArg>(Func<object, object> work, TArg argument, Action<object, Exception> completed = null)
+        {
+            RunAsync<TArg, object>(arg => work(arg), argument, completed);
+        }
+
         public void RunAsync<TArg, TResult>(Func<TArg, TResult> work, TArg argument, Action<TResult, Exception> completed = null)
         {
             SynchronizationContext context = SynchronizationContext.Current;
