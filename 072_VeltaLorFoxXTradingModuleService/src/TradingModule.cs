@@ -20,6 +20,9 @@ namespace VeltaLor.FoxX.TradingModule
         public void Initialize()
         {
             _container.RegisterType<ITradingService, TradingService>(new ContainerControlledLifetimeManager());
+            _container.RegisterType<ICashedOrdersService, CashedOrdersService>(new ContainerControlledLifetimeManager());
+            // Created now, so it keeps the orders reported before any screen asks for them.
+            _container.Resolve<ICashedOrdersService>();
         }
     }
 }

@@ -14,6 +14,9 @@ namespace VeltaLor.Infrastructure.Models
         Error,
         ERROR,
         NO_ERROR,
-        InternalError
+        InternalError,
+        Succeeded,
+        Incomplete,
+        Valid
     }
 }

@@ -135,7 +135,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
         void SaveBasketOrdersWorkerDoWork(object sender, DoWorkEventArgs e)
         {
             var message = "";
-            var result = OperationResult.Faliure;
+            var result = OperationResult.Failure;
             try
             {
                 if (!string.IsNullOrEmpty(OrderDetails.BasketOrderNumber))
