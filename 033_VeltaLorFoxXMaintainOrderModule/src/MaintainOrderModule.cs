@@ -4,7 +4,6 @@ using System.Windows.Interop;
 using System.Windows.Media.Imaging;
 using VeltaLor.FoxX.MaintainOrderModule.Navigation;
 using VeltaLor.FoxX.MaintainOrderModule.Views;
-using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.ContextMenu;
 using VeltaLor.LogInInfrastructure.Services;
@@ -65,8 +64,7 @@ namespace VeltaLor.FoxX.MaintainOrderModule
             {
                 try
                 {
-                    _windowsManager.AddViewToWindow(eventArgs.Window, _container.Resolve<MaintainOrderView>(
-                        new ParameterOverride("client", (Client)null), new ParameterOverride("portfolioId", (object)null)), false);
+                    _windowsManager.AddViewToWindow(eventArgs.Window, _container.Resolve<MaintainOrderView>(), false);
                 }
                 catch (System.Exception exception)
                 {

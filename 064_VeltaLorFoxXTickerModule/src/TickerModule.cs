@@ -104,7 +104,7 @@ namespace VeltaLor.FoxX.TickerModule
             {
                 try
                 {
-                    _windowsManagerService.AddViewToWindowToolBar(EventArgs.Window, _container.Resolve<TradingTickerView>());
+                    _windowsManagerService.AddViewToWindowToolBar(EventArgs.Window, _container.Resolve<TradingTickerView>(), ToolBarsAreaLocation.Top, true, false);
                 }
                 catch (Exception exception)
                 {
@@ -124,7 +124,7 @@ namespace VeltaLor.FoxX.TickerModule
             {
                 try
                 {
-                    _windowsManagerService.AddViewToWindowToolBar(EventArgs.Window, _container.Resolve<AnnouncementsTickerView>());
+                    _windowsManagerService.AddViewToWindowToolBar(EventArgs.Window, _container.Resolve<AnnouncementsTickerView>(), ToolBarsAreaLocation.Top, true, false);
                 }
                 catch (Exception exception)
                 {

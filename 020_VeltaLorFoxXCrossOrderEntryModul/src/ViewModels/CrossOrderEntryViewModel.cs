@@ -292,7 +292,7 @@ namespace VeltaLor.FoxX.CrossOrderEntryModule.ViewModels
         public void SetNextPriceAccordingToTickValue(bool increment)
         {
             if (SelectedSymbol != null)
-                Price = OrderEntryUtils.GetNextPrice(SelectedSymbol, Price ?? 0, SelectedSymbol.TickValue, increment);
+                Price = OrderEntryUtils.GetNextPrice(SelectedSymbol, Price ?? 0, SelectedSymbol.TickValue, increment, FromClient.IsBuy);
         }
 
         #region SaveUIStateSupport

@@ -339,6 +339,11 @@ namespace VeltaLor.FoxX.MaintainOrderModule.Views
             }
         }
 
+        private void MaintainOrderGrid_Loaded(object sender, RoutedEventArgs e)
+        {
+            this.MaintainOrderGrid.RowAutoFit();
+        }
+
         private void SettingControl_FontSelectionChanged(object sender, RoutedEventArgs e)
         {
             this.MaintainOrderGrid.RowAutoFit();

@@ -6,7 +6,6 @@ using Microsoft.Practices.Prism.Commands;
 using VeltaLor.Infrastructure.Controls.PopupWindow;
 using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.FoxX.OrderStatisticsModule.ViewModels;
-using VeltaLor.FoxX.ClientSearchModule.Controls;
 using VeltaLor.FoxX.ClientSearchModule.Dialogs;
 using VeltaLor.Infrastructure;
 using System.Windows.Controls;

@@ -54,7 +54,7 @@ namespace VeltaLor.FoxX.TickerModule.Views
 
         protected override TickerControl CreateTickerControl()
         {
-            return new TickerControl(TickerType.PricingTicker);
+            return new TickerControl(TickerType.Pricing);
         }
     }
 }

@@ -105,6 +105,7 @@ namespace VeltaLor.ZenroLix.TradingLookupsModule.Services
             AddLookup(typeof(Broker), new BindingList<BaseLookup>(_connector.GetBrokers().Cast<BaseLookup>().ToList()), "");
             AddLookup(typeof(City), new BindingList<BaseLookup>(_connector.GetCities().Cast<BaseLookup>().ToList()), "");
             AddLookup(typeof(Bank), new BindingList<BaseLookup>(_connector.GetBanks().Cast<BaseLookup>().ToList()), "");
+            AddLookup(typeof(ChannelSetup), new BindingList<BaseLookup> { _connector.GetChannelSetup() }, ChannelID.Fix);
             _exchangeRates = _connector.GetExchageRates();
             FillCOlookups();
         }
