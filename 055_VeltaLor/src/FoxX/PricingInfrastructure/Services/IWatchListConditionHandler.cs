@@ -15,6 +15,8 @@ namespace VeltaLor.FoxX.PricingInfrastructure.Services
     {
         WatchListItem WatchList { get; }
 
+        bool HasChanges { get; }
+
         FoxBindingList<Symbol> FilteredSymbols { get; }
 
         BindingList<SymbolPriceFeedModel> FilteredPriceFeedModels { get; }
