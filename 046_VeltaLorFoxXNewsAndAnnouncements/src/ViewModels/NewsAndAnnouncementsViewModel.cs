@@ -27,6 +27,8 @@ namespace VeltaLor.FoxX.NewsAndAnnouncementsModule.ViewModels
         private bool _isProductNews;
         private bool _isMarketNews;
         private bool _isBrokerNews;
+        private bool _showArabicNews = true;
+        private bool _showEnglishNews = true;
         private Symbol _selectedSymbol;
         private MarketModel _selectedMarket;
         private DateTime? _fromDate = DateTime.Today;
@@ -81,6 +83,18 @@ namespace VeltaLor.FoxX.NewsAndAnnouncementsModule.ViewModels
         {
             get { return _isBrokerNews; }
             set { _isBrokerNews = value; OnPropertyChanged("IsBrokerNews"); RefreshNews(); }
+        }
+
+        public bool ShowArabicNews
+        {
+            get { return _showArabicNews; }
+            set { _showArabicNews = value; OnPropertyChanged("ShowArabicNews"); RefreshNews(); }
+        }
+
+        public bool ShowEnglishNews
+        {
+            get { return _showEnglishNews; }
+            set { _showEnglishNews = value; OnPropertyChanged("ShowEnglishNews"); RefreshNews(); }
         }
 
         public Symbol SelectedSymbol
@@ -143,6 +157,8 @@ namespace VeltaLor.FoxX.NewsAndAnnouncementsModule.ViewModels
             if (FromDate.HasValue && news.ReceivedTime < FromDate.Value.Date)
                 return false;
             if (ToDate.HasValue && news.ReceivedTime >= ToDate.Value.Date.AddDays(1))
+                return false;
+            if ((news.LanguageAsString == "ar" && !ShowArabicNews) || (news.LanguageAsString == "en" && !ShowEnglishNews))
                 return false;
             if (!string.IsNullOrEmpty(news.Source) && _sources.Any(s => s.Code == news.Source && !s.IsSelected))
                 return false;
