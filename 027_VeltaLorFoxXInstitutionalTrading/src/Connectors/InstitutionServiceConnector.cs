@@ -20,8 +20,6 @@ using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
-using VeltaLor.FoxX.TradingModelInfrastructure.Settings;
-using VeltaLor.FoxX.TradingModelInfrastructure.WebConfigriation;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Constants;
 using VeltaLor.Infrastructure.Localization;
@@ -30,6 +28,7 @@ using VeltaLor.Infrastructure.Utilities.Connectors;
 using VeltaLor.LogInInfrastructure.Models;
 using Ticket = VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model.Ticket;
 using ServiceTicket = VeltaLor.FoxX.InstitutionalTradingCom.institutionServiceReference.Ticket;
+using Exception = System.Exception;
 
 
 namespace VeltaLor.FoxX.InstitutionalTradingCom.Connectors
@@ -488,7 +487,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingCom.Connectors
           
             var request = new AttachDeAttachRequest
             {
-                attachType = (attachType.Equals(AttachType.Attach)) ? "A" : "D",
+                attachType = (attachType.Equals(AttachType.AttachOrders)) ? "A" : "D",
                 orderIds = orderIds,
                 ticketNumber = ticketNumber,
                 language = _localizationService.FoxLanguageID,
@@ -603,11 +602,11 @@ namespace VeltaLor.FoxX.InstitutionalTradingCom.Connectors
             {
                 switch (orderType)
                 {
-                    case TickertOrderTypesEnum.AllOrders :
-                    case TickertOrderTypesEnum.ImportedOrders :
+                    case TickertOrderTypesEnum.TicketOrders :
+                    case TickertOrderTypesEnum.TicketAcceptedOrders :
                         response = Client.getTicketOrders(request);
                         break;
-                    case TickertOrderTypesEnum.MatchOrders :
+                    case TickertOrderTypesEnum.TicketMatchingOrders :
                         response = Client.getMatchedOrders(request);
                         break;
                     default:

@@ -3,7 +3,6 @@ using System.Globalization;
 using Microsoft.Practices.Unity;
 using VeltaLor.FoxX.InstitutionalTradingCom.institutionServiceReference;
 using VeltaLor.FoxX.InstitutionalTradingCom.Models;
-using VeltaLor.FoxX.InstitutionalTradingCom.Services;
 using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model;
 using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Services;
 using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
@@ -18,6 +17,7 @@ using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Constants;
 using VeltaLor.Infrastructure.Localization;
 using VeltaLor.Infrastructure.Utilities.Connectors;
+using Exception = System.Exception;
 
 namespace VeltaLor.FoxX.InstitutionalTradingCom.Mappers
 {
