@@ -19,6 +19,8 @@ namespace VeltaLor.FoxX.OrderEntryInfrastructure.Navigation.CommandArgs
 
         public OrderDetails CurrentOrder { get; set; }
 
+        public COSaveConditionalOrderModel CurrentConditionalOrder { get; set; }
+
         public decimal? Price { get; set; }
 
         public long? Quantity { get; set; }
