@@ -52,7 +52,11 @@ namespace VeltaLor.Infrastructure.ContextMenu
                     Name = InfrastructureFacade.Instance.Localization.IsEnglish ? globalCommand.Text : globalCommand.ArabicText,
                     IsCheckable = false,
                     Command = new DelegateCommand<object>(
-                        parameter => Run(globalCommand, BuildArguments(viewer, viewModel, globalCommand)),
+                        parameter =>
+                        {
+                            Run(globalCommand, BuildArguments(viewer, viewModel, globalCommand));
+                            viewModel.OnCommandExecuted(globalCommand.FunctionCode, globalCommand.CommandMode);
+                        },
                         parameter => globalCommand.Command != null && globalCommand.Command.CanExecute(BuildArguments(viewer, viewModel, globalCommand)))
                 });
             }

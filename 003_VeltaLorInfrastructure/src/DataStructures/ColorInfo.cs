@@ -36,9 +36,22 @@ namespace VeltaLor.Infrastructure.DataStructures
             return Color.FromArgb(A, R, G, B);
         }
 
+        /// <summary>
+        /// A brush painting this colour.
+        /// </summary>
+        public SolidColorBrush GetSolidBrush()
+        {
+            return new SolidColorBrush(GetColor());
+        }
+
         public static implicit operator Color(ColorInfo colorInfo)
         {
             return colorInfo.GetColor();
+        }
+
+        public static implicit operator ColorInfo(Color color)
+        {
+            return new ColorInfo(color);
         }
 
         public override bool Equals(object obj)

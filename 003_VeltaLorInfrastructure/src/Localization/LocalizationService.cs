@@ -102,9 +102,9 @@ namespace VeltaLor.Infrastructure.Localization
             return (T)CultureManager.GetResourceValueInternal(resxName, key, defaultValue);
         }
 
-        public T GetResourceValue<T>(string resxName, string key, CultureInfo culture, string defaultValue = null)
+        public T GetResourceValue<T>(string resxName, string key, CultureInfo resourceCulture, string defaultValue = null)
         {
-            return (T)CultureManager.GetResourceValueInternal(resxName, key, culture, defaultValue);
+            return (T)CultureManager.GetResourceValueInternal(resxName, key, resourceCulture, defaultValue);
         }
 
         public void SwitchLanguage(string commandArg)

@@ -40,7 +40,7 @@ namespace VeltaLor.Infrastructure.PrismExtensions
         /// Shows the application's message box over this view model's view; the message stands for
         /// either language text left empty.
         /// </summary>
-        protected System.Windows.MessageBoxResult ShowCustomMessageBox(System.Windows.MessageBoxButton buttons, string message, string arTitle, string enTitle, string arMessage, string enMessage)
+        public System.Windows.MessageBoxResult ShowCustomMessageBox(System.Windows.MessageBoxButton buttons, string message, string arTitle, string enTitle, string arMessage = "", string enMessage = "")
         {
             return VeltaLor.Infrastructure.Controls.Dialog.CustomMessageBox.ShowMessage(arTitle, enTitle,
                 string.IsNullOrEmpty(arMessage) ? message : arMessage, string.IsNullOrEmpty(enMessage) ? message : enMessage, buttons, OwnerView);
@@ -209,6 +209,23 @@ namespace VeltaLor.Infrastructure.PrismExtensions
             PropertyChangedEventHandler handler = PropertyChanged;
             if (handler != null)
                 handler(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        protected void OnPropertyChanged<T>(System.Linq.Expressions.Expression<Func<T>> property)
+        {
+            OnPropertyChanged(((System.Linq.Expressions.MemberExpression)property.Body).Member.Name);
+        }
+
+        /// <summary>
+        /// Raised after one of the screen's command menu items has run its command.
+        /// </summary>
+        public event EventHandler<CommandExecutedEventArgs> CommandExecuted;
+
+        internal void OnCommandExecuted(string functionCode, string commandMode)
+        {
+            EventHandler<CommandExecutedEventArgs> handler = CommandExecuted;
+            if (handler != null)
+                handler(this, new CommandExecutedEventArgs { FunctionCode = functionCode, CommandMode = commandMode });
         }
     }
 }

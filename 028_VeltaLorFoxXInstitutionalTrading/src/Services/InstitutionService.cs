@@ -442,7 +442,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
                 orders = _institutionServiceConnector.GetTicketOrders(ticketNumber, orderType);
                 if (orders != null)
                 {
-                    if (TickertOrderTypesEnum.AttachedOrders.Equals(orderType))
+                    if (TickertOrderTypesEnum.TicketAcceptedOrders.Equals(orderType))
                     {
                         orders = orders.Where(order => order.OrderStatus != null && "20".Equals(order.OrderStatus.ID)).ToList();
                     }

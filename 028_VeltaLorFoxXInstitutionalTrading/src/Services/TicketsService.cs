@@ -10,7 +10,6 @@ using System.Runtime.CompilerServices;
 using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model;
 using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Services;
 using VeltaLor.Infrastructure;
-using VeltaLor.Infrastructure.Aspect;
 using VeltaLor.Infrastructure.ConnectionState;
 using VeltaLor.Infrastructure.Constants;
 using VeltaLor.Infrastructure.ContextMenu;

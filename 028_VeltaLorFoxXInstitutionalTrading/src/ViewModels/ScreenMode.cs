@@ -6,6 +6,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
 {
     public enum ScreenMode
     {
+        UNKNOW = 0,
         CREATE = 1,
         MODIFY = 2,
         VIEW = 3,

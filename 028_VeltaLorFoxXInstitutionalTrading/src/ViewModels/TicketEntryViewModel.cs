@@ -20,7 +20,6 @@ using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Services;
 using VeltaLor.FoxX.InstitutionalTradingModule.Views;
 using VeltaLor.FoxX.InstitutionalTradingModule.Views.SubTicketsModificationGrid;
 using VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SubTicketsModificationGrid;
-using VeltaLor.FoxX.MarketStructureInfrastructure.Models;
 using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.TradingInfrastructure.Models;
@@ -876,7 +875,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 					if (_subTicketsGridViewModel != null) {
 						_subTicketsGridViewModel.MasterTicketQuantity = value;
 						foreach (SubTicketModification subTicket in _subTicketsGridViewModel.SubTicketsDetails) {
-							subTicket.MasterTicketQuantity = value;
+							subTicket.MasterTicketQuantity = value ?? 0;
 						}
 					}
 
@@ -1344,7 +1343,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 				if (gridModel != null) {
 					gridModel.MasterTicketQuantity = TicketQuantity;
 					SubTicketModification subTicket = new SubTicketModification {
-						MasterTicketQuantity = TicketQuantity,
+						MasterTicketQuantity = TicketQuantity ?? 0,
 						SelectedClient = SelectedClient,
 						Percentage = SubTicketPercentage,
 						Portfolio = Portfolio,

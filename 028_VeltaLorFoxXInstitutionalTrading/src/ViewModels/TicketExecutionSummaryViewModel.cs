@@ -16,7 +16,6 @@ using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Services;
 using VeltaLor.FoxX.InstitutionalTradingModule.Views;
 using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
 using VeltaLor.FoxX.OrderEntryInfrastructure.Navigation.CommandArgs;
-using VeltaLor.FoxX.OrderEntryInfrastructure.Navigation.Commands;
 using VeltaLor.FoxX.TradingInfrastructure.Events;
 using VeltaLor.FoxX.TradingInfrastructure.Models;
 using VeltaLor.FoxX.TradingInfrastructure.Services;
@@ -28,14 +27,12 @@ using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.ContextMenu;
 using VeltaLor.Infrastructure.Controls.Dialog;
-using VeltaLor.Infrastructure.Controls.FoxFilter;
 using VeltaLor.Infrastructure.Controls.PopupWindow;
 using VeltaLor.Infrastructure.DataStructures;
 using VeltaLor.Infrastructure.Events;
 using VeltaLor.Infrastructure.Linking;
 using VeltaLor.Infrastructure.Linking.Interfaces;
 using VeltaLor.Infrastructure.Models;
-using VeltaLor.Infrastructure.Models.Settings;
 using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.Infrastructure.Settings;
 using VeltaLor.Infrastructure.Utilities;
@@ -53,7 +50,6 @@ using Microsoft.Practices.Prism.Commands;
 using Infralution.Localization.Wpf;
 using System.Windows.Controls.Primitives;
 using VeltaLor.Infrastructure.Persistence.Helpers;
-using VeltaLor.FoxX.InstitutionalTradingModule.Properties;
 using System.Collections;
 
 namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
@@ -201,7 +197,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
                         }
 
                         break;
-                    case TickertOrderTypesEnum.TicketAcceptedOrdersType:
+                    case TickertOrderTypesEnum.TicketAcceptedOrders:
                         //Accepted
                         if (!String.IsNullOrEmpty(obj.TicketNumber) && obj.OrderStatus.ID == "20")
                         {
@@ -222,7 +218,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
                             _uiDispatcher.Invoke(() => Orders.Remove(existingOrderModel));
                         }
                         break;
-                    case TickertOrderTypesEnum.TicketMatchingOrdersType:
+                    case TickertOrderTypesEnum.TicketMatchingOrders:
                         //matching
                         if (String.IsNullOrEmpty(obj.TicketNumber) && IsMatchingOder(obj))
                         {
@@ -461,13 +457,13 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
                 {
                     case TickertOrderTypesEnum.TicketOrders:
                         //detach
-                        response = _institutionService.AttachDetachOrder(AttachType.Detach, symbols, Ticket.TicketNumber, _warningConfirmationCode);
+                        response = _institutionService.AttachDetachOrder(AttachType.DetachOrder, symbols, Ticket.TicketNumber, _warningConfirmationCode);
                         break;
-                    case TickertOrderTypesEnum.TicketMatchingOrdersType:
+                    case TickertOrderTypesEnum.TicketMatchingOrders:
                         //attach
-                        response = _institutionService.AttachDetachOrder(AttachType.Attach, symbols, Ticket.TicketNumber, _warningConfirmationCode);
+                        response = _institutionService.AttachDetachOrder(AttachType.AttachOrders, symbols, Ticket.TicketNumber, _warningConfirmationCode);
                         break;
-                    case TickertOrderTypesEnum.TicketAcceptedOrdersType:
+                    case TickertOrderTypesEnum.TicketAcceptedOrders:
                         //place
                         response = _institutionService.PlaceTicketOrdes(Ticket.TicketNumber, symbols);
                         break;
@@ -575,7 +571,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
                     if (!InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>().HasAction("FOX0999", "8"))
                         return false;
                     break;
-                case TickertOrderTypesEnum.TicketMatchingOrdersType: //attach
+                case TickertOrderTypesEnum.TicketMatchingOrders: //attach
                     if (!InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>().HasAction("FOX0999", "2"))
                         return false;
                     break;
@@ -886,7 +882,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
             get
             {
                 var baseModel = new BaseBusiness();
-                baseModel.ID = TickertOrderTypesEnum.TicketAcceptedOrdersType.ToString();
+                baseModel.ID = TickertOrderTypesEnum.TicketAcceptedOrders.ToString();
                 baseModel.EnglishFullName = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "TicketAcceptedOrdersType", new CultureInfo("en"));
                 baseModel.ArabicFullName = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "TicketAcceptedOrdersType", new CultureInfo("ar"));
                 return baseModel;
@@ -898,7 +894,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
             get
             {
                 var baseModel = new BaseBusiness();
-                baseModel.ID = TickertOrderTypesEnum.TicketMatchingOrdersType.ToString();
+                baseModel.ID = TickertOrderTypesEnum.TicketMatchingOrders.ToString();
                 baseModel.ArabicFullName = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "TicketMatchingOrdersType", new CultureInfo("ar"));
                 baseModel.EnglishFullName = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "TicketMatchingOrdersType", new CultureInfo("en"));
                 return baseModel;
@@ -939,10 +935,10 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
                     case TickertOrderTypesEnum.TicketOrders:  //detach
                         value = "deattachOrders";
                         break;
-                    case TickertOrderTypesEnum.TicketAcceptedOrdersType: //place
+                    case TickertOrderTypesEnum.TicketAcceptedOrders: //place
                         value = "placeOrders";
                         break;
-                    case TickertOrderTypesEnum.TicketMatchingOrdersType: //attach
+                    case TickertOrderTypesEnum.TicketMatchingOrders: //attach
                         value = "attachOrders";
                         break;
                     default:
@@ -964,10 +960,10 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
                     case TickertOrderTypesEnum.TicketOrders:  //detach
                         value = "deattachOrders";
                         break;
-                    case TickertOrderTypesEnum.TicketAcceptedOrdersType: //place
+                    case TickertOrderTypesEnum.TicketAcceptedOrders: //place
                         value = "placeOrders";
                         break;
-                    case TickertOrderTypesEnum.TicketMatchingOrdersType: //attach
+                    case TickertOrderTypesEnum.TicketMatchingOrders: //attach
                         value = "attachOrders";
                         break;
                     default:

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows;
-using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Enums;
 using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model;
 using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Services;
 using VeltaLor.FoxX.InstitutionalTradingModule.Views;

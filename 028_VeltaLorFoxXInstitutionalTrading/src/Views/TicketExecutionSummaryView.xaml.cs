@@ -8,7 +8,6 @@ using Microsoft.Practices.Prism.Commands;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Controls.HiddenExpander;
 using VeltaLor.Infrastructure.Controls.Grid;
-using VeltaLor.Infrastructure.Infrastructure.Constants;
 using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.FoxX.InstitutionalTradingModule.ViewModels;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
@@ -16,7 +15,6 @@ using VeltaLor.Infrastructure.Controls.AutoCompleteBox;
 using VeltaLor.Infrastructure.Controls.FoxXamColorPicker;
 using VeltaLor.Infrastructure.Controls.FoxCommenSettingsControl;
 using Infragistics.Windows.Editors;
-using VeltaLor.FoxX.PricingModelInfrastructure.Constants;
 using VeltaLor.Infrastructure.Models;
 
 namespace VeltaLor.FoxX.InstitutionalTradingModule.Views

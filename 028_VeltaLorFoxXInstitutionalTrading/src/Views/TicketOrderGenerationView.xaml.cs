@@ -8,11 +8,8 @@ using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.FoxX.InstitutionalTradingModule.ViewModels;
 using VeltaLor.Infrastructure.Controls.AutoCompleteBox;
 using VeltaLor.FoxX.ClientSearchModule.Dialogs;
-using VeltaLor.FoxX.InstitutionalTradingModule.Properties;
 using System.Globalization;
 using VeltaLor.Infrastructure;
-using VeltaLor.FoxX.PricingModelInfrastructure.Constants;
-using VeltaLor.FoxX.TradingModelInfrastructure.Constants;
 
 
 namespace VeltaLor.FoxX.InstitutionalTradingModule.Views

@@ -125,6 +125,7 @@ namespace VeltaLor.FoxX.LogInInModule.Services
             lock (_sessionLock)
             {
                 CurrentUser = user;
+                Constants.LogedInUserName = user.LoginID;
                 SessionId = user.SessionId;
                 ClientId = user.ClientId;
                 SymmetricKey = MessageInspector.SymmetricKey;
@@ -212,6 +213,7 @@ namespace VeltaLor.FoxX.LogInInModule.Services
             {
                 IsLoggedIn = false;
                 CurrentUser = null;
+                Constants.LogedInUserName = null;
                 SessionId = null;
                 ClientId = null;
                 SymmetricKey = null;

@@ -25,7 +25,6 @@ using VeltaLor.FoxX.PricingInfrastructure.BusinessObjects.WatchList;
 using VeltaLor.FoxX.PricingInfrastructure.Navigation.CommandArgs;
 using VeltaLor.FoxX.PricingInfrastructure.Services;
 using VeltaLor.FoxX.PricingInfrastructure.SymbolSpecification;
-using VeltaLor.FoxX.PricingInfrastructure.Views;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Enums;
 using VeltaLor.FoxX.PricingModule.Views.FullMarket;
 using VeltaLor.FoxX.TradingInfrastructure.Services;
@@ -41,7 +40,6 @@ using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.AttachedProperties;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.WorkSpace;
 using Xceed.Wpf.DataGrid;
 using VeltaLor.Infrastructure.Persistence.Helpers;
-using VeltaLor.FoxX.PricingModelInfrastructure.Models.Symbol.Enums;
 
 namespace VeltaLor.FoxX.PricingModule.ViewModels
 {

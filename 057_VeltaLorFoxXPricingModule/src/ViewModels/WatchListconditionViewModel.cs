@@ -608,7 +608,7 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
         {
             get
             {
-                return _fields ?? (_fields = SymbolPriceFeedModelField.NumericColumns);
+                return _fields ?? (_fields = new ObservableCollection<SymbolPriceFeedModelField>(SymbolPriceFeedModelField.NumericColumns));
             }
             set
             {

@@ -10,7 +10,7 @@ namespace VeltaLor.Infrastructure.Controls.AutoCompleteBox
     /// <summary>
     /// Text box for a search term that raises SearchButtonClicked when the search command runs
     /// on it or Enter is pressed in it. Enter also commits the typed text: the item of ItemsSource
-    /// whose text it is becomes SelectedItem, or CheckNotFoundItem is raised with the text as
+    /// whose text (or a SearchableProperties value) it is becomes SelectedItem, or CheckNotFoundItem is raised with the text as
     /// sender when there is none; CommitRequested follows.
     /// </summary>
     public class AutoCompleteBox : TextBox
@@ -45,6 +45,23 @@ namespace VeltaLor.Infrastructure.Controls.AutoCompleteBox
             set { SetValue(SelectedItemProperty, value); }
         }
 
+        /// <summary>
+        /// Comma-separated property paths of an item listed for the search (e.g. "ID,ShortName, Market.ShortName").
+        /// </summary>
+        public string SearchListProperties { get; set; }
+
+        /// <summary>
+        /// Comma-separated property paths whose values the typed text is matched against; empty
+        /// matches the item's own text.
+        /// </summary>
+        public string SearchableProperties { get; set; }
+
+        /// <summary>
+        /// Comma-separated property paths whose values, joined by ", ", show the selected item;
+        /// empty shows the item's own text.
+        /// </summary>
+        public string SearchDisplayedProperties { get; set; }
+
         public void SelectAllText()
         {
             SelectAll();
@@ -73,7 +90,7 @@ namespace VeltaLor.Infrastructure.Controls.AutoCompleteBox
             if (ItemsSource != null)
             {
                 string text = (Text ?? string.Empty).Trim();
-                object item = ItemsSource.Cast<object>().FirstOrDefault(i => i != null && string.Equals(i.ToString(), text, StringComparison.OrdinalIgnoreCase));
+                object item = ItemsSource.Cast<object>().FirstOrDefault(i => i != null && GetValues(i, SearchableProperties).Any(v => string.Equals(v, text, StringComparison.OrdinalIgnoreCase)));
                 if (item != null)
                 {
                     SelectedItem = item;
@@ -94,7 +111,36 @@ namespace VeltaLor.Infrastructure.Controls.AutoCompleteBox
         private static void OnSelectedItemChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var box = (AutoCompleteBox)d;
-            box.Text = e.NewValue == null ? string.Empty : e.NewValue.ToString();
+            box.Text = e.NewValue == null ? string.Empty : string.Join(", ", GetValues(e.NewValue, box.SearchDisplayedProperties));
+        }
+
+        /// <summary>
+        /// The texts of the item's values at the comma-separated property paths, or the item's own
+        /// text when no path is given; a path that leads to null is skipped.
+        /// </summary>
+        private static string[] GetValues(object item, string propertyPaths)
+        {
+            if (string.IsNullOrWhiteSpace(propertyPaths))
+                return new[] { item.ToString() };
+
+            return propertyPaths.Split(',')
+                .Select(path => GetPathValue(item, path.Trim()))
+                .Where(value => value != null)
+                .Select(value => value.ToString())
+                .ToArray();
+        }
+
+        private static object GetPathValue(object item, string path)
+        {
+            object value = item;
+            foreach (string name in path.Split('.'))
+            {
+                if (value == null)
+                    return null;
+                var property = value.GetType().GetProperty(name);
+                value = property == null ? null : property.GetValue(value, null);
+            }
+            return value;
         }
     }
 }

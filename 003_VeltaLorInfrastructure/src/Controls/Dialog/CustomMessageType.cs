@@ -7,6 +7,7 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
     {
         Message,
         Warning,
-        Error
+        Error,
+        Confirmation
     }
 }

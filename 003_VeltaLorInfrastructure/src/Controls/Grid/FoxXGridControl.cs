@@ -1026,6 +1026,24 @@ namespace VeltaLor.Infrastructure.Controls.Grid
 
         #region IDisposable Members
 
+        /// <summary>
+        /// Whether the item's detail rows are shown (top-level items).
+        /// </summary>
+        public bool AreDetailsExpanded(object item)
+        {
+            return CurrentContext.AreDetailsExpanded(item);
+        }
+
+        public void ExpandDetails(object item)
+        {
+            CurrentContext.ExpandDetails(item);
+        }
+
+        public void CollapseDetails(object item)
+        {
+            CurrentContext.CollapseDetails(item);
+        }
+
         public void Dispose()
         {
             _eventAggregator.GetEvent<ApplicationThemeChangedEvent>().Unsubscribe(_subscribtiontoken);

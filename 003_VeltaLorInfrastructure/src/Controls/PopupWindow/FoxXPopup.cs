@@ -27,7 +27,18 @@ namespace VeltaLor.Infrastructure.Controls.PopupWindow
             Title = InfrastructureFacade.Instance.Localization.IsArabic ? titleAr : titleEn;
             if (Application.Current != null && Application.Current.MainWindow != null && Application.Current.MainWindow != this && Application.Current.MainWindow.IsLoaded)
                 Owner = Application.Current.MainWindow;
+            Loaded += (sender, e) =>
+            {
+                System.EventHandler handler = PopupLoaded;
+                if (handler != null)
+                    handler(this, System.EventArgs.Empty);
+            };
         }
+
+        /// <summary>
+        /// Raised once the popup and its content are loaded.
+        /// </summary>
+        public event System.EventHandler PopupLoaded;
 
         public object FoxXPopupContent
         {

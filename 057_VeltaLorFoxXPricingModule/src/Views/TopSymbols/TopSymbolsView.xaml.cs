@@ -12,7 +12,6 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using Microsoft.Practices.Prism.Commands;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed;
-using VeltaLor.FoxX.PricingModelInfrastructure.Services;
 using VeltaLor.FoxX.PricingModule.ViewModels;
 using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Services;
@@ -22,9 +21,7 @@ using Xceed.Wpf.DataGrid;
 using Xceed.Wpf.DataGrid.Views;
 using VeltaLor.Infrastructure.Constants;
 using Microsoft.Practices.Unity;
-using VeltaLor.FoxX.TradingInfrastructure.Enums;
 using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
-using VeltaLor.FoxX.TradingInfrastructure.ChildWindows;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.WorkSpace;
 
 namespace VeltaLor.FoxX.PricingModule.Views.TopSymbols {

@@ -11,6 +11,7 @@ namespace Xceed.Utils.Wpf.Media3D
   internal static class Geometries
   {
     private static MeshGeometry3D s_plane;
+    private static MeshGeometry3D s_reflectionPlane;
 
     /// <summary>
     /// Gets a plane facing the positive-z direction.
@@ -63,6 +64,37 @@ namespace Xceed.Utils.Wpf.Media3D
         }
 
         return s_plane;
+      }
+    }
+
+    /// <summary>
+    /// Gets the same plane as Plane with its texture turned upside down, so a brush
+    /// drawn on it shows the mirror image of the card placed above it.
+    /// </summary>
+    public static MeshGeometry3D ReflectionPlane
+    {
+      get
+      {
+        if( s_reflectionPlane == null )
+        {
+          MeshGeometry3D plane = Geometries.Plane;
+
+          PointCollection textureCoordinates = new PointCollection( 4 );
+          textureCoordinates.Add( new Point( 0, 1 ) );
+          textureCoordinates.Add( new Point( 1, 1 ) );
+          textureCoordinates.Add( new Point( 1, 0 ) );
+          textureCoordinates.Add( new Point( 0, 0 ) );
+          textureCoordinates.Freeze();
+
+          s_reflectionPlane = new MeshGeometry3D();
+          s_reflectionPlane.Positions = plane.Positions;
+          s_reflectionPlane.Normals = plane.Normals;
+          s_reflectionPlane.TriangleIndices = plane.TriangleIndices;
+          s_reflectionPlane.TextureCoordinates = textureCoordinates;
+          s_reflectionPlane.Freeze();
+        }
+
+        return s_reflectionPlane;
       }
     }
   }

@@ -11,16 +11,15 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Threading;
-using VeltaLor.ZenroLix.ClientSearchModule.Dialogs;
-using VeltaLor.ZenroLix.InstitutionalTradingInfrastructure.Model;
-using VeltaLor.ZenroLix.InstitutionalTradingModule.ViewModels.SalesTicketMonitoring;
+using VeltaLor.FoxX.ClientSearchModule.Dialogs;
+using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model;
+using VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitoring;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Controls.PopupWindow;
-using VeltaLor.Infrastructure.EventArgsBridge;
 using VeltaLor.Infrastructure.PrismExtensions;
 using Xceed.Wpf.DataGrid;
 
-namespace VeltaLor.ZenroLix.InstitutionalTradingModule.Views.SalesTicketMonitoring
+namespace VeltaLor.FoxX.InstitutionalTradingModule.Views.SalesTicketMonitoring
 {
     /// <summary>
     /// Interaction logic for SalesTicketMonitoring.xaml
@@ -147,11 +146,11 @@ namespace VeltaLor.ZenroLix.InstitutionalTradingModule.Views.SalesTicketMonitori
         {
             ClientSearchDialog itemDialog = new ClientSearchDialog { Window = Window };
             itemDialog.DialogResultCreated += dialog_DialogResultCreated;
-            var popup = new ZenroLixPopup(InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.ZenroLix.InstitutionalTradingModule.Properties.Resources", "clientsearch", new System.Globalization.CultureInfo("ar"), null),
-               InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.ZenroLix.InstitutionalTradingModule.Properties.Resources", "clientsearch", new System.Globalization.CultureInfo("en"), null),
+            var popup = new FoxXPopup(InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.InstitutionalTradingModule.Properties.Resources", "clientsearch", new System.Globalization.CultureInfo("ar"), null),
+               InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.InstitutionalTradingModule.Properties.Resources", "clientsearch", new System.Globalization.CultureInfo("en"), null),
                new Size(itemDialog.Width, itemDialog.Height), PlacementMode.Center)
             {
-                ZenroLixPopupContent = itemDialog,
+                FoxXPopupContent = itemDialog,
                 PlacementTarget = this
             };
             popup.ShowDialog();
