@@ -556,6 +556,29 @@ namespace VeltaLor.Infrastructure.PrismExtensions
             newTask.Start();
         }
 
+        /// <summary>
+        /// Runs work on its argument as CallLongRunningMethod(Action) does, then hands the callback the
+        /// work's result or its exception.
+        /// </summary>
+        public void CallLongRunningMethod(Func<object, object> methodBody, object argument, Action<object, Exception> callback)
+        {
+            CallLongRunningMethod(() =>
+            {
+                object result = null;
+                Exception error = null;
+                try
+                {
+                    result = methodBody(argument);
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                if (callback != null)
+                    callback(result, error);
+            });
+        }
+
         public void RunAsync()
         {
 

@@ -8,6 +8,7 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
         Message,
         Warning,
         Error,
-        Confirmation
+        Confirmation,
+        Information
     }
 }

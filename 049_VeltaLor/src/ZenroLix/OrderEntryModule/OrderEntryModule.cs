@@ -6,12 +6,11 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Media.Imaging;
-using VeltaLor.ZenroLix.OrderEntryModule.ApplicationSettings;
-using VeltaLor.ZenroLix.OrderEntryModule.Navigation;
-using VeltaLor.ZenroLix.OrderEntryModule.Options;
-using VeltaLor.ZenroLix.OrderEntryModule.ViewModels;
-using VeltaLor.ZenroLix.OrderEntryModule.Views;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Enums;
+using VeltaLor.FoxX.OrderEntryModule.Navigation;
+using VeltaLor.FoxX.OrderEntryModule.Options;
+using VeltaLor.FoxX.OrderEntryModule.ViewModels;
+using VeltaLor.FoxX.OrderEntryModule.Views;
+using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.ConnectionState;
 using VeltaLor.Infrastructure.ContextMenu;
@@ -26,9 +25,9 @@ using VeltaLor.WorkspaceManagerInfrastructure.Navigation.Interfaces;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.PrismExtentions;
 using VeltaLor.WorkspaceManagerInfrastructure.Navigation.Services;
 
-namespace VeltaLor.ZenroLix.OrderEntryModule
+namespace VeltaLor.FoxX.OrderEntryModule
 {
-    [ModuleDependency("VeltaLor.ZenroLix.TradingLookupsCommunication")]
+    [ModuleDependency("VeltaLor.FoxX.TradingLookupsCommunication")]
     [ModuleDependency("VeltaLor.LayoutManagerModule")]
     [ModuleDependency("VeltaLor.ApplicationSettingsModule")]
     public class OrderEntryModule : ViewsModuleBase
@@ -96,11 +95,11 @@ namespace VeltaLor.ZenroLix.OrderEntryModule
                             BrowserInteropHelper.Source.AbsoluteUri.Substring(0,
                                                                               BrowserInteropHelper.Source.AbsoluteUri.
                                                                                   LastIndexOf('/')) +
-                            "/Modules/VeltaLor.ZenroLix.OrderEntryModule/Images/Order-Entry.png"));
+                            "/Modules/VeltaLor.FoxX.OrderEntryModule/Images/Order-Entry.png"));
             }
             else
             {
-                orderEntryBmp = new BitmapImage(new Uri(AppDomain.CurrentDomain.BaseDirectory + "\\\\..\\Modules\\VeltaLor.ZenroLix.OrderEntryModule\\Images\\Order-Entry.png"));
+                orderEntryBmp = new BitmapImage(new Uri(AppDomain.CurrentDomain.BaseDirectory + "\\\\..\\Modules\\VeltaLor.FoxX.OrderEntryModule\\Images\\Order-Entry.png"));
             }
             BitmapImage optionCreationBmp = new BitmapImage(new Uri(AppDomain.CurrentDomain.BaseDirectory + "\\\\..\\Modules\\VeltaLor.Themes.Media\\Images\\Search2.png"));
 
@@ -120,7 +119,7 @@ namespace VeltaLor.ZenroLix.OrderEntryModule
             toRet.Add(orderEntry);
 
             ButtonNavigationCommandDescryptor optionCreation =
-                new ButtonNavigationCommandDescryptor("OptionCreation", optionCreationBmp, ShowOptionCreation, CanShowOptionCreation, "ZENROLIX20227",
+                new ButtonNavigationCommandDescryptor("OptionCreation", optionCreationBmp, ShowOptionCreation, CanShowOptionCreation, "FOXX20227",
                                              Key.None);
             toRet.Add(optionCreation);
 
@@ -230,17 +229,17 @@ namespace VeltaLor.ZenroLix.OrderEntryModule
                             "FunctionCode", _authorizationService.CurrentUser.LoginID);
                     FoxViewBase o = null;
 
-                    if (string.IsNullOrEmpty(oeScreen) || oeScreen == "ZENROLIX20125")
+                    if (string.IsNullOrEmpty(oeScreen) || oeScreen == "FOXX20125")
                     {
                         o = _container.Resolve<OrderEntryView>();
-                        ((OrderEntryViewModel)o.Model).OrderSide = OrderSide.OrderBuy;
+                        ((OrderEntryViewModel)o.Model).OrderSide = OrderSide.Buy;
                     }
-                    else if(oeScreen == "ZENROLIX20129")
+                    else if(oeScreen == "FOXX20129")
                     {
                         o = _container.Resolve<DetailedOrderEntry>();
-                        ((DetailedOrderEntryViewModel)o.Model).OrderSide = OrderSide.OrderBuy;
+                        ((DetailedOrderEntryViewModel)o.Model).OrderSide = OrderSide.Buy;
                     }
-                    else if (oeScreen == "ZENROLIX20128")
+                    else if (oeScreen == "FOXX20128")
                     {
                         o = _container.Resolve<QuickOrderEntryView>();
                     }
@@ -265,17 +264,17 @@ namespace VeltaLor.ZenroLix.OrderEntryModule
                             "FunctionCode", _authorizationService.CurrentUser.LoginID);
                     FoxViewBase o = null;
 
-                    if (string.IsNullOrEmpty(oeScreen) || oeScreen == "ZENROLIX20125")
+                    if (string.IsNullOrEmpty(oeScreen) || oeScreen == "FOXX20125")
                     {
                         o = _container.Resolve<OrderEntryView>();
-                        ((OrderEntryViewModel)o.Model).OrderSide = OrderSide.OrderSell;
+                        ((OrderEntryViewModel)o.Model).OrderSide = OrderSide.Sell;
                     }
-                    else if(oeScreen == "ZENROLIX20129")
+                    else if(oeScreen == "FOXX20129")
                     {
                         o = _container.Resolve<DetailedOrderEntry>();
-                        ((DetailedOrderEntryViewModel)o.Model).OrderSide = OrderSide.OrderSell;
+                        ((DetailedOrderEntryViewModel)o.Model).OrderSide = OrderSide.Sell;
                     }
-                    else if (oeScreen == "ZENROLIX20128")
+                    else if (oeScreen == "FOXX20128")
                     {
                         o = _container.Resolve<QuickOrderEntryView>();
                     }

@@ -1,4 +1,4 @@
-namespace VeltaLor.ZenroLix.OrderEntryModule
+namespace VeltaLor.FoxX.OrderEntryModule
 {
    public class OrderEntryOption
     {

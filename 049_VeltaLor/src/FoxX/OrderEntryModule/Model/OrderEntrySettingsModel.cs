@@ -2,7 +2,6 @@ using System;
 using System.Windows.Media;
 using VeltaLor.Infrastructure.DataStructures;
 using VeltaLor.Infrastructure;
-using VeltaLor.FoxX.TradingModelInfrastructure.Factories;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 

@@ -20,7 +20,6 @@ using VeltaLor.Infrastructure.Linking.Interfaces;
 using VeltaLor.Infrastructure.Localization;
 using VeltaLor.Infrastructure.Models;
 using VeltaLor.Infrastructure.PrismExtensions;
-using VeltaLor.Infrastructure.ValidationRules;
 using VeltaLor.LogInInfrastructure.Services;
 
 namespace VeltaLor.FoxX.OrderEntryModule.Options

@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using VeltaLor.FoxX.OrderEntryModule.Orders;
 using VeltaLor.FoxX.OrderEntryModule.ViewModels;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.TradingModelInfrastructure.Enums;

@@ -1,12 +1,12 @@
 using System;
 using System.Windows;
-using VeltaLor.FoxX.OrderEntryModule.Orders;
 using VeltaLor.FoxX.OrderEntryModule.ViewModels;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
 using VeltaLor.Infrastructure.Linking;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
+using VeltaLor.FoxX.OrderEntryModule.Model;
 
 namespace VeltaLor.FoxX.OrderEntryModule.PersistenceObjects
 {

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
-using VeltaLor.FoxX.OrderEntryModule.Models;
 using VeltaLor.FoxX.OrderEntryModule.Views;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed;
@@ -12,10 +11,8 @@ using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models;
 using VeltaLor.Infrastructure;
-using VeltaLor.Infrastructure.Extensions.Strings;
 using VeltaLor.Infrastructure.Localization;
 using VeltaLor.Infrastructure.Models;
-using VeltaLor.Infrastructure.Models.XAMLPropertiesForMarkup;
 using VeltaLor.Infrastructure.PrismExtensions;
 
 namespace VeltaLor.FoxX.OrderEntryModule.ViewModels

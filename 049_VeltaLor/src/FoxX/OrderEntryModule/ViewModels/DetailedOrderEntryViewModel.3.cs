@@ -76,7 +76,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 				base.OnPropertyChanged("IsAddConditionEnabled");
 				if (this.ScreenMode == ScreenMode.Trading && !this._isFromClientPortfolioCached && ((value != null && this.SettingsModel != null) || (value == null && (this.SettingsModel == null || (this.SettingsModel != null && !this.SettingsModel.IsCachingPortfolios)))))
 				{
-					this._cachedOrderDetails.Portfolio = value;
+					_cachedOrderDetails.Portfolio = value;
 					this._isFromClientPortfolioCached = false;
 				}
 				if (this.CanLoadCoreBankInfo())
@@ -308,7 +308,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 					new OrderContract
 					{
 						ID = value.ContractNumber,
-						RemainingQuantity = 0L
+						RemainingQuantity = 0
 					}
 				};
 				base.OnPropertyChanged("OrderContracts");
@@ -341,9 +341,9 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 					}
 					else if (value.IsStopOrder)
 					{
-						if (!base.IsDetailedSectionExpanded)
+						if (!this.IsDetailedSectionExpanded)
 						{
-							base.IsDetailedSectionExpanded = true;
+							this.IsDetailedSectionExpanded = true;
 						}
 						this.StopLossTriggerPrice = decimal.Zero;
 						this.OrderDetails.StopLossDirection = this.StopLosDirections[0];

@@ -18,34 +18,14 @@ using VeltaLor.Infrastructure.Linking;
 using VeltaLor.Infrastructure.Linking.Interfaces;
 using VeltaLor.Infrastructure.Models;
 using VeltaLor.Infrastructure.PrismExtensions;
-using VeltaLor.Infrastructure.Utilities.QueuedBackgroundWorker;
-using VeltaLor.ClientSearchModule.ViewModels;
-using VeltaLor.LogInModule.Services;
+using VeltaLor.Infrastructure.Utilities;
 using VeltaLor.FoxX.TradingInfrastructure;
 using VeltaLor.FoxX.TradingInfrastructure.Events;
-using VeltaLor.FoxX.TradingInfrastructure.Services.Interfaces;
 using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
-using VeltaLor.FoxX.TradingModelInfrastructure.EventArguments;
-using VeltaLor.FoxX.TradingModelInfrastructure.Models.Bank;
-using VeltaLor.FoxX.TradingModelInfrastructure.Models.Client;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
-using VeltaLor.FoxX.TradingModelInfrastructure.Models.MarketWatch;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
-using VeltaLor.FoxX.TradingModelInfrastructure.Models.Symbol;
-using VeltaLor.FoxX.TradingModelInfrastructure.Models.User;
-using VeltaLor.FoxX.TradingModelInfrastructure.Services.Interfaces;
-using VeltaLor.FoxX.TradingModelInfrastructure.Services.PriceService.Interfaces;
-using VeltaLor.FoxX.TradingModelInfrastructure.StaticValidatorHelper;
-using VeltaLor.FoxX.OrderEntryInfrastructure.Constants;
-using VeltaLor.FoxX.OrderEntryInfrastructure.Events;
 using VeltaLor.FoxX.OrderEntryModule.PersistenceObjects;
-using VeltaLor.FoxX.OrderEntryInfrastructure.Views;
-using VeltaLor.FoxX.OrderEntryInfrastructure.ViewModels.Interfaces;
-using VeltaLor.WorkspaceManagerInfrastructure.Services.Contracts;
 using System.Windows.Threading;
-using VeltaLor.FoxX.ReportingInfrastructure.Constants;
-using VeltaLor.FoxX.ReportingInfrastructure.Events;
-using VeltaLor.FoxX.OrderEntryModule.Services;
 using System.IO;
 using VeltaLor.WindowsManagerServiceFacade;
 
@@ -90,25 +70,25 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             {
                 _statusWarnningConfirmation = "1";
                 _dispatcher.BeginInvoke(new Action(() =>
-                ShowStatusWarnningConfirmation(message: replyMessage, isStock: false, isWarningTransaction: false)));
+                ShowStatusWarnningConfirmation(message: replyMessage, defaultButtonNo: false, wrapText: false)));
             }
             else if ("INSIDER".Equals(replyCode))
             {
                 _statusWarnningConfirmation = "2";
                 _dispatcher.BeginInvoke(new Action(() =>
-                ShowStatusWarnningConfirmation(message: replyMessage, isStock: false, isWarningTransaction: false)));
+                ShowStatusWarnningConfirmation(message: replyMessage, defaultButtonNo: false, wrapText: false)));
             }
             else if ("TICKET".Equals(replyCode))
             {
                 _statusWarnningConfirmation = "3";
                 _dispatcher.BeginInvoke(new Action(() =>
-                ShowStatusWarnningConfirmation(message: replyMessage, isStock: true, isWarningTransaction: false)));
+                ShowStatusWarnningConfirmation(message: replyMessage, defaultButtonNo: false, wrapText: true)));
             }
             else if ("TR".Equals(replyCode))
             {
                 _statusWarnningConfirmation = "4";
                 _dispatcher.BeginInvoke(new Action(() =>
-                ShowStatusWarnningConfirmation(message: replyMessage, isStock: false, isWarningTransaction: true)));
+                ShowStatusWarnningConfirmation(message: replyMessage, defaultButtonNo: true, wrapText: false)));
             }
             isPlacingOrder = false;
         }

@@ -12,18 +12,9 @@ using Infragistics.Windows.Editors;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.PubSubEvents;
 using VeltaLor.FoxX.ClientSearchModule.ViewModels;
-using VeltaLor.FoxX.OrderEntryInfrastructure.Services;
-using VeltaLor.FoxX.OrderEntryModule.Managers;
 using VeltaLor.FoxX.OrderEntryModule.PersistenceObjects;
-using VeltaLor.FoxX.OrderEntryModule.PubSubEvents;
-using VeltaLor.FoxX.OrderEntryModule.Services;
 using VeltaLor.FoxX.OrderEntryModule.Views;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
-using VeltaLor.FoxX.ReportingInfrastructure.InfragisticsServerServices;
-using VeltaLor.FoxX.ReportingInfrastructure.Interfaces;
-using VeltaLor.FoxX.ReportingInfrastructure.PubSubEvents.Models;
-using VeltaLor.FoxX.TradingInfrastructure.PubSubEvents;
-using VeltaLor.FoxX.TradingInfrastructure.Service_References.F2XOrderManager;
 using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
@@ -34,11 +25,8 @@ using VeltaLor.Infrastructure.Linking;
 using VeltaLor.Infrastructure.Linking.Interfaces;
 using VeltaLor.Infrastructure.Models;
 using VeltaLor.Infrastructure.PrismExtensions;
-using VeltaLor.WindowsManagerServiceFacade.PublishedDataContracts;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.WorkSpace;
-using ExecType = VeltaLor.FoxX.TradingInfrastructure.Service_References.F2XOrderManager.ExecType;
 using OrderSide = VeltaLor.FoxX.TradingModelInfrastructure.Enums.OrderSide;
-using TimeInForce = VeltaLor.FoxX.TradingModelInfrastructure.Enums.TimeInForce;
 
 namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 {

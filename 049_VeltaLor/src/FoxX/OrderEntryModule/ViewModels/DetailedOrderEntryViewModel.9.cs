@@ -19,11 +19,7 @@ using VeltaLor.Infrastructure.Linking;
 using VeltaLor.Infrastructure.Linking.Interfaces;
 using VeltaLor.FoxX.TradingInfrastructure.Services;
 using VeltaLor.FoxX.ClientSearchModule.Views;
-using VeltaLor.FoxX.ClientSearchModule.Services;
 using VeltaLor.Infrastructure.Utilities;
-using VeltaLor.FoxX.LogInModule.Model;
-using VeltaLor.FoxX.TradingModelInfrastructure.Factories;
-using VeltaLor.FoxX.TradingModelInfrastructure.Models.Enum;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
 
 namespace VeltaLor.FoxX.OrderEntryModule.ViewModels

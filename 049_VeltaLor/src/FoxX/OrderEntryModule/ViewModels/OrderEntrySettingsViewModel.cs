@@ -4,19 +4,15 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using VeltaLor.FoxX.ClientSearchModule.ViewModels;
-using VeltaLor.FoxX.OrderEntryInfrastructure.Events;
-using VeltaLor.FoxX.OrderEntryInfrastructure.Factories;
-using VeltaLor.FoxX.OrderEntryInfrastructure.Models.SearchCriteria;
 using VeltaLor.FoxX.OrderEntryModule.Views;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.DataStructures;
 using VeltaLor.Infrastructure.Localization;
-using VeltaLor.Infrastructure.Predicates;
 using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.WorkSpace;
-using VeltaLor.WorkspaceManagerInfrastructure.ViewModels;
+using VeltaLor.FoxX.OrderEntryModule.Model;
 
 namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 {

@@ -12,12 +12,9 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Unity;
 using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
-using VeltaLor.FoxX.OrderEntryInfrastructure.Events;
 using VeltaLor.FoxX.OrderEntryModule.PersistenceObjects;
-using VeltaLor.FoxX.OrderEntryModule.Services;
 using VeltaLor.FoxX.OrderEntryModule.Views;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
-using VeltaLor.FoxX.ReportingInfrastructure.Model;
 using VeltaLor.FoxX.TradingInfrastructure.Services;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
@@ -32,21 +29,17 @@ using VeltaLor.Infrastructure.Linking.Interfaces;
 using VeltaLor.Infrastructure.Localization;
 using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.Infrastructure.Utilities;
-using VeltaLor.LogInInfrastructure.Enums;
 using VeltaLor.LogInInfrastructure.Models;
 using VeltaLor.LogInInfrastructure.Services;
-using VeltaLor.WorkspaceManagerInfrastructure.Enums;
 using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models;
 using ILogger = VeltaLor.Infrastructure.Logging.ILogger;
-using VeltaLor.FoxX.OrderEntryModule.PersistenceObjects.OrdersPreview;
 using VeltaLor.FoxX.TradingModelInfrastructure;
-using VeltaLor.Infrastructure.Models.Localization;
 using OrderSide = VeltaLor.FoxX.TradingModelInfrastructure.Enums.OrderSide;
 using Symbol = VeltaLor.FoxX.PricingModelInfrastructure.Models.Symbol;
 using Custodian = VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio.Custodian;
 using CashAccount = VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio.CashAccount;
-using VeltaLor.FoxX.ClientSearchModule.Services;
+using VeltaLor.FoxX.OrderEntryModule.Model;
 
 namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 {
@@ -576,7 +569,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
             if (value != null)
             {
-                var workerParams = new { ClientObj = SelectedClient, FromLinking = fromLinking };
+                var workerParams = new ResultWrapper<Client, bool>(SelectedClient, fromLinking);
 
                 _updateClientDataWorker.RunAsync(UpdateClientDataAsync, workerParams,
                                                  UpdateClientDataWorkerComleted);

@@ -10,15 +10,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using VeltaLor.Common;
-using VeltaLor.Common.Commands;
 using VeltaLor.FoxX.ClientSearchModule.Dialogs;
 using VeltaLor.FoxX.OrderEntryModule.ViewModels;
 using VeltaLor.FoxX.PricingModelInfrastructure;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
 using VeltaLor.Infrastructure;
-using VeltaLor.Infrastructure.Common;
 using VeltaLor.Infrastructure.Constants;
 using VeltaLor.Infrastructure.ContextMenu;
 using VeltaLor.Infrastructure.Controls;
@@ -28,7 +25,6 @@ using VeltaLor.Infrastructure.Controls.FoxDateTimePicker;
 using VeltaLor.Infrastructure.Controls.FoxNatMidProgressBar;
 using VeltaLor.Infrastructure.Controls.FoxXXamMaskedEditor;
 using VeltaLor.Infrastructure.Controls.PopupWindow;
-using VeltaLor.Infrastructure.ExceptionHandling.Exceptions;
 using VeltaLor.Infrastructure.PrismExtensions;
 
 namespace VeltaLor.FoxX.OrderEntryModule.Views

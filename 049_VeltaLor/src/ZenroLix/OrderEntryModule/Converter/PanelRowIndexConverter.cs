@@ -2,9 +2,9 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Data;
-using VeltaLor.ZenroLix.OrderEntryModule.ViewModels;
+using VeltaLor.FoxX.OrderEntryModule.ViewModels;
 
-namespace VeltaLor.ZenroLix.OrderEntryModule.Converter
+namespace VeltaLor.FoxX.OrderEntryModule.Converter
 {
     public class PanelRowIndexConverter : IValueConverter
     {

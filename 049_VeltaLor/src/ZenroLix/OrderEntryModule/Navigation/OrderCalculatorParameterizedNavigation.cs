@@ -5,18 +5,16 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Unity;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.ContextMenu;
-using VeltaLor.Infrastructure.Extensions;
 using VeltaLor.LogInInfrastructure.Services;
-using VeltaLor.Extensions;
-using VeltaLor.ZenroLix.OrderEntryModule.Options;
-using VeltaLor.ZenroLix.OrderEntryModule.Views;
-using VeltaLor.ZenroLix.OrderEntryModule.ViewModels;
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Services;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Enums;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp;
+using VeltaLor.FoxX.OrderEntryModule.Options;
+using VeltaLor.FoxX.OrderEntryModule.Views;
+using VeltaLor.FoxX.OrderEntryModule.ViewModels;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
+using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Services;
 
-namespace VeltaLor.ZenroLix.OrderEntryModule.Navigation
+namespace VeltaLor.FoxX.OrderEntryModule.Navigation
 {
     public class OrderCalculatorParameterizedNavigation
     {
@@ -26,7 +24,7 @@ namespace VeltaLor.ZenroLix.OrderEntryModule.Navigation
         private readonly ILogInStateManagerService _logInStateManagerService;
         private readonly ILookupsService _lookupService;
 
-        private const string OrderEntryResx = @"VeltaLor.ZenroLix.OrderEntryModule.Properties.Resources";
+        private const string OrderEntryResx = @"VeltaLor.FoxX.OrderEntryModule.Properties.Resources";
         private const string OrderCalculatorKey = "OrderCalculator";
         private const string OrderCalculatorArgsKey = "OrderCalculatorArgs";
 
@@ -60,7 +58,7 @@ namespace VeltaLor.ZenroLix.OrderEntryModule.Navigation
                         Text = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(OrderEntryResx, OrderCalculatorKey),
                         ArabicText = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(OrderEntryResx, OrderCalculatorKey, new System.Globalization.CultureInfo("ar")),
                         Command = OpenOrderCalculatorInnerCommand,
-                        FunctionCode = "ZENROLIX20225"
+                        FunctionCode = "FOXX20225"
                     };
                 }
 
@@ -93,7 +91,7 @@ namespace VeltaLor.ZenroLix.OrderEntryModule.Navigation
                         newModel.PurchasePower = orderEntryModel.PurchasePower;
                         newModel.IsCreateOrderMode = orderEntryModel.ScreenMode == ScreenMode.Edit;
 
-                        newModel.OrderCalculatorDetails.Price = orderEntryModel.Price ?? 0.0;
+                        newModel.OrderCalculatorDetails.Price = orderEntryModel.Price ?? 0m;
 
                         newModel.SelectedOrderCalculatorType = (OrderCalculatorType) _lookupService.GetLookup<OrderCalculatorType>().FirstOrDefault(x => x.Name.ToLower() == orderEntryModel.SelectedOrderSide.ID.ToLower());
                         newModel.CalculatorConsumer = orderEntryModel;
@@ -106,7 +104,7 @@ namespace VeltaLor.ZenroLix.OrderEntryModule.Navigation
                         newModel.Portfolio = detailedOrderEntryViewModel.Portfolio;
                         newModel.IsCreateOrderMode = detailedOrderEntryViewModel.ScreenMode == ScreenMode.Edit;
 
-                        newModel.OrderCalculatorDetails.Price = detailedOrderEntryViewModel.Price ?? 0.0;
+                        newModel.OrderCalculatorDetails.Price = detailedOrderEntryViewModel.Price ?? 0m;
 
                         newModel.SelectedOrderCalculatorType = (OrderCalculatorType) _lookupService.GetLookup<OrderCalculatorType>().FirstOrDefault(x => x.Name.ToLower() == detailedOrderEntryViewModel.SelectedOrderSide.ID.ToLower());
                         newModel.CalculatorConsumer = detailedOrderEntryViewModel;

@@ -1,17 +1,15 @@
 using System;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Unity;
-using VeltaLor.Extensions;
-using VeltaLor.ZenroLix.OrderEntryModule.Options;
-using VeltaLor.ZenroLix.OrderEntryModule.ViewModels;
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Services;
+using VeltaLor.FoxX.OrderEntryModule.Options;
+using VeltaLor.FoxX.OrderEntryModule.ViewModels;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.ContextMenu;
-using VeltaLor.Infrastructure.Extensions;
 using VeltaLor.LogInInfrastructure.Services;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Services;
 
-namespace VeltaLor.ZenroLix.OrderEntryModule.Navigation
+namespace VeltaLor.FoxX.OrderEntryModule.Navigation
 {
     public class SymbolFilterParameterizedNavigation
     {
@@ -22,7 +20,7 @@ namespace VeltaLor.ZenroLix.OrderEntryModule.Navigation
         private readonly ILogInStateManagerService _logInStateManagerService;
         private readonly ILookupsService _lookupService;
 
-        private const string OrderEntryResx = @"VeltaLor.ZenroLix.OrderEntryModule.Properties.Resources";
+        private const string OrderEntryResx = @"VeltaLor.FoxX.OrderEntryModule.Properties.Resources";
         private const string SymbolFilterKey = "SymbolFilter";
         private const string SymbolFilterArgsKey = "SymbolFilterArgs";
 
@@ -56,7 +54,7 @@ namespace VeltaLor.ZenroLix.OrderEntryModule.Navigation
                         Text = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(OrderEntryResx, SymbolFilterKey),
                         ArabicText = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(OrderEntryResx, SymbolFilterKey, new System.Globalization.CultureInfo("ar")),
                         Command = OpenSymbolFilterInnerCommand,
-                        FunctionCode = "ZENROLIX20226"
+                        FunctionCode = "FOXX20226"
                     };
                 }
 

@@ -1,4 +1,4 @@
-namespace VeltaLor.ZenroLix.OrderEntryModule.SearchServiceReference {
+namespace VeltaLor.FoxX.OrderEntryModule.SearchServiceReference {
     using System;
     
     
@@ -8,26 +8,26 @@ namespace VeltaLor.ZenroLix.OrderEntryModule.SearchServiceReference {
         
         [System.ServiceModel.OperationContractAttribute(Action="urn:search", ReplyAction="urn:searchResponse")]
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
-        [System.ServiceModel.FaultContractAttribute(typeof(VeltaLor.ZenroLix.OrderEntryModule.SearchServiceReference.Exception1), Action="urn:searchException", Name="Exception")]
-        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(VeltaLor.ZenroLix.OrderEntryModule.SearchServiceReference.BaseRequest))]
-        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(VeltaLor.ZenroLix.OrderEntryModule.SearchServiceReference.SaveFutureOptionRsponse))]
-        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(VeltaLor.ZenroLix.OrderEntryModule.SearchServiceReference.ReuterRequest))]
+        [System.ServiceModel.FaultContractAttribute(typeof(VeltaLor.FoxX.OrderEntryModule.SearchServiceReference.Exception1), Action="urn:searchException", Name="Exception")]
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(VeltaLor.FoxX.OrderEntryModule.SearchServiceReference.BaseRequest))]
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(VeltaLor.FoxX.OrderEntryModule.SearchServiceReference.SaveFutureOptionRsponse))]
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(VeltaLor.FoxX.OrderEntryModule.SearchServiceReference.ReuterRequest))]
         [return: System.ServiceModel.MessageParameterAttribute(Name="return")]
-        VeltaLor.ZenroLix.OrderEntryModule.SearchServiceReference.searchResponse search(VeltaLor.ZenroLix.OrderEntryModule.SearchServiceReference.searchRequest request);
+        VeltaLor.FoxX.OrderEntryModule.SearchServiceReference.searchResponse search(VeltaLor.FoxX.OrderEntryModule.SearchServiceReference.searchRequest request);
         
         [System.ServiceModel.OperationContractAttribute(Action="urn:search", ReplyAction="urn:searchResponse")]
-        System.Threading.Tasks.Task<VeltaLor.ZenroLix.OrderEntryModule.SearchServiceReference.searchResponse> searchAsync(VeltaLor.ZenroLix.OrderEntryModule.SearchServiceReference.searchRequest request);
+        System.Threading.Tasks.Task<VeltaLor.FoxX.OrderEntryModule.SearchServiceReference.searchResponse> searchAsync(VeltaLor.FoxX.OrderEntryModule.SearchServiceReference.searchRequest request);
         
         [System.ServiceModel.OperationContractAttribute(Action="urn:save", ReplyAction="urn:saveResponse")]
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
-        [System.ServiceModel.FaultContractAttribute(typeof(VeltaLor.ZenroLix.OrderEntryModule.SearchServiceReference.Exception1), Action="urn:saveException", Name="Exception")]
-        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(VeltaLor.ZenroLix.OrderEntryModule.SearchServiceReference.BaseRequest))]
-        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(VeltaLor.ZenroLix.OrderEntryModule.SearchServiceReference.SaveFutureOptionRsponse))]
-        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(VeltaLor.ZenroLix.OrderEntryModule.SearchServiceReference.ReuterRequest))]
+        [System.ServiceModel.FaultContractAttribute(typeof(VeltaLor.FoxX.OrderEntryModule.SearchServiceReference.Exception1), Action="urn:saveException", Name="Exception")]
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(VeltaLor.FoxX.OrderEntryModule.SearchServiceReference.BaseRequest))]
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(VeltaLor.FoxX.OrderEntryModule.SearchServiceReference.SaveFutureOptionRsponse))]
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(VeltaLor.FoxX.OrderEntryModule.SearchServiceReference.ReuterRequest))]
         [return: System.ServiceModel.MessageParameterAttribute(Name="return")]
-        VeltaLor.ZenroLix.OrderEntryModule.SearchServiceReference.saveResponse save(VeltaLor.ZenroLix.OrderEntryModule.SearchServiceReference.saveRequest request);
+        VeltaLor.FoxX.OrderEntryModule.SearchServiceReference.saveResponse save(VeltaLor.FoxX.OrderEntryModule.SearchServiceReference.saveRequest request);
         
         [System.ServiceModel.OperationContractAttribute(Action="urn:save", ReplyAction="urn:saveResponse")]
-        System.Threading.Tasks.Task<VeltaLor.ZenroLix.OrderEntryModule.SearchServiceReference.saveResponse> saveAsync(VeltaLor.ZenroLix.OrderEntryModule.SearchServiceReference.saveRequest request);
+        System.Threading.Tasks.Task<VeltaLor.FoxX.OrderEntryModule.SearchServiceReference.saveResponse> saveAsync(VeltaLor.FoxX.OrderEntryModule.SearchServiceReference.saveRequest request);
     }
 }

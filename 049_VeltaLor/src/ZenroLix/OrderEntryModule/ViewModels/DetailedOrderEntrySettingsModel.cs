@@ -5,11 +5,12 @@ using System.Collections.Generic;
 
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Models;
+using VeltaLor.FoxX.OrderEntryModule.Model;
 
 
 #endregion
 
-namespace VeltaLor.ZenroLix.OrderEntryModule.ViewModels
+namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 {
     #region DetailedOrderEntrySettingsModel
     [Serializable]
@@ -76,7 +77,7 @@ namespace VeltaLor.ZenroLix.OrderEntryModule.ViewModels
 
         #region Fields
 
-        private const string OrderEntryModuleResourceName = "VeltaLor.ZenroLix.OrderEntryModule.Properties.Resources";
+        private const string OrderEntryModuleResourceName = "VeltaLor.FoxX.OrderEntryModule.Properties.Resources";
 
         private int _dateColumn;
         private int _dateRow;

@@ -1,8 +1,7 @@
 using Microsoft.Practices.Prism.Commands;
-using VeltaLor.ZenroLix.TradingInfrastructure.Menus;
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Services;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp;
-using VeltaLor.ZenroLix.OrderEntryModule.Views;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
+using VeltaLor.FoxX.OrderEntryModule.Views;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.DataStructures;
 using VeltaLor.Infrastructure.Localization;
@@ -15,17 +14,17 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using FontFamily = System.Windows.Media.FontFamily;
 
-namespace VeltaLor.ZenroLix.OrderEntryModule.ViewModels
+namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 {
     public class DetailedOrderEntrySettingsViewModel : ViewModelBase
     {
         private readonly LocalizationService _localizationService;
         private readonly ILookupsService _tradingLookupsService;
         private readonly DetailedOrderEntryViewModel _detailedOrderEntryViewModel;
-        private const string OrderEntryModuleResourceName = "VeltaLor.ZenroLix.OrderEntryModule.Properties.Resources";
+        private const string OrderEntryModuleResourceName = "VeltaLor.FoxX.OrderEntryModule.Properties.Resources";
         private Color BuySellDefaultColor;
 
         public DetailedOrderEntrySettingsViewModel(DetailedOrderEntryViewModel orderEntryViewModel, LocalizationService localizationService, ILookupsService lookupsService)
@@ -81,7 +80,7 @@ namespace VeltaLor.ZenroLix.OrderEntryModule.ViewModels
         private void LoadValues(DetailedOrderEntrySettingsModel settings)
         {
             _defaultFillTerms = _tradingLookupsService.GetLookup<OrderFillTerm>().ToArray().Select(item => (OrderFillTerm)item).ToList();
-            _defaultOrderPeriods = _tradingLookupsService.GetLookup<VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models.OrderPeriod>().ToArray().Select(item => (VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models.OrderPeriod)item).OrderBy(period => period.ID).ToList();
+            _defaultOrderPeriods = _tradingLookupsService.GetLookup<VeltaLor.FoxX.TradingLookupsInfrastructure.Models.OrderPeriod>().ToArray().Select(item => (VeltaLor.FoxX.TradingLookupsInfrastructure.Models.OrderPeriod)item).OrderBy(period => period.ID).ToList();
             DefaultBuyOrderTypes = _tradingLookupsService.GetLookup<OrderType>().ToArray().Select(item => (OrderType)item).Where(item => item.IsBuy).ToList();
             DefaultSellOrderTypes = _tradingLookupsService.GetLookup<OrderType>().ToArray().Select(item => (OrderType)item).Where(item => item.IsSell).ToList();
             Fonts = System.Windows.Media.Fonts.SystemFontFamilies.ToList();
@@ -385,8 +384,8 @@ namespace VeltaLor.ZenroLix.OrderEntryModule.ViewModels
 
         #region Property - DefaultOrderPeriods
 
-        private List<VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models.OrderPeriod> _defaultOrderPeriods = new List<VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models.OrderPeriod>();
-        public List<VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models.OrderPeriod> DefaultOrderPeriods
+        private List<VeltaLor.FoxX.TradingLookupsInfrastructure.Models.OrderPeriod> _defaultOrderPeriods = new List<VeltaLor.FoxX.TradingLookupsInfrastructure.Models.OrderPeriod>();
+        public List<VeltaLor.FoxX.TradingLookupsInfrastructure.Models.OrderPeriod> DefaultOrderPeriods
         {
             get { return _defaultOrderPeriods; }
             set
@@ -400,8 +399,8 @@ namespace VeltaLor.ZenroLix.OrderEntryModule.ViewModels
 
         #region Property - SelectedDefaultOrderPeriod
 
-        private VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models.OrderPeriod _selectedDefaultOrderPeriod;
-        public VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models.OrderPeriod SelectedDefaultOrderPeriod
+        private VeltaLor.FoxX.TradingLookupsInfrastructure.Models.OrderPeriod _selectedDefaultOrderPeriod;
+        public VeltaLor.FoxX.TradingLookupsInfrastructure.Models.OrderPeriod SelectedDefaultOrderPeriod
         {
             get { return _selectedDefaultOrderPeriod; }
             set

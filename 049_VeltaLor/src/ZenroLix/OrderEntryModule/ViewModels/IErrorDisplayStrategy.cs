@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 
-namespace VeltaLor.ZenroLix.OrderEntryModule.ViewModels
+namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 {
     public interface IErrorDisplayStrategy
     {

@@ -1,7 +1,7 @@
 using System.Windows;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Order;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
 
-namespace VeltaLor.ZenroLix.OrderEntryModule.ViewModels
+namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 {
     public interface IOrderCalculator
     {

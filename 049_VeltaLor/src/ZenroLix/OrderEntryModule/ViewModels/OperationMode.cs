@@ -1,6 +1,6 @@
 using System.Windows;
 
-namespace VeltaLor.ZenroLix.OrderEntryModule.ViewModels
+namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 {
     internal enum OperationMode
     {

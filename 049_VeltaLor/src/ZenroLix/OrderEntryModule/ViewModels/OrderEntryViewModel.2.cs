@@ -6,16 +6,15 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.Prism.Logging;
-using VeltaLor.ZenroLix.OrderEntryModule.PersistenceObjects;
-using VeltaLor.ZenroLix.OrderEntryModule.Views;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models;
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Enums;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Order;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Portofolio;
+using VeltaLor.FoxX.OrderEntryModule.PersistenceObjects;
+using VeltaLor.FoxX.OrderEntryModule.Views;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
+using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.ContextMenu;
-using VeltaLor.Infrastructure.Extensions;
 using VeltaLor.Infrastructure.Linking;
 using VeltaLor.Infrastructure.Linking.Interfaces;
 using VeltaLor.Infrastructure.Models;
@@ -23,10 +22,10 @@ using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.AttachedProperties;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.WorkSpace;
 using Image = System.Windows.Controls.Image;
-using OrderSide = VeltaLor.ZenroLix.TradingModelInfrastructure.Enums.OrderSide;
-using ScreenMode = VeltaLor.ZenroLix.TradingModelInfrastructure.Enums.ScreenMode;
+using OrderSide = VeltaLor.FoxX.TradingModelInfrastructure.Enums.OrderSide;
+using VeltaLor.FoxX.OrderEntryModule.Model;
 
-namespace VeltaLor.ZenroLix.OrderEntryModule.ViewModels
+namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 {
 	public partial class OrderEntryViewModel : SavableViewModel<OrderEntryPersistenceObject>, IDataErrorInfo, ILinkable, IOrderCalculator
 	{
@@ -503,7 +502,7 @@ namespace VeltaLor.ZenroLix.OrderEntryModule.ViewModels
 				}
 				var conditionCard = new ConditionCardView(this);
 				var ExpressionsContainer = (WrapPanel)conditionCard.FindName("ExpressionsContainer");
-				BindConditionText(lastCondition.ExpressionsInCondition, ExpressionsInputsContainer: ExpressionsContainer);
+				BindConditionText(lastCondition.ExpressionsInCondition, ExpressionsContainer);
 
 				Btn_EditCondition = (Image)conditionCard.FindName("Btn_EditCondition");
 				Btn_EditCondition.MouseUp += OnEditExpression;
@@ -528,7 +527,7 @@ namespace VeltaLor.ZenroLix.OrderEntryModule.ViewModels
 			{
 				//check the condition number
 				var ExpressionsContainer = (WrapPanel)((ConditionCardView)(conditionsContainer.Children[selectedConditionIndex])).FindName("ExpressionsContainer");
-				BindConditionText(ExpressionsInCondition, ExpressionsInputsContainer: ExpressionsContainer);
+				BindConditionText(ExpressionsInCondition, ExpressionsContainer);
 			}
 			catch (Exception ex)
 			{

@@ -5,21 +5,20 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
-using VeltaLor.ZenroLix.OrderEntryInfrastructure.ViewModels;
-using VeltaLor.ZenroLix.OrderEntryModule.PersistenceObjects;
-using VeltaLor.ZenroLix.PricingModelInfrastructure.Models;
-using VeltaLor.ZenroLix.TradingInfrastructure.Services;
-using VeltaLor.ZenroLix.TradingLookupsInfrastructure.Models;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Enums;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Order;
-using VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Portofolio;
+using VeltaLor.FoxX.OrderEntryModule.PersistenceObjects;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models;
+using VeltaLor.FoxX.TradingInfrastructure.Services;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
+using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Constants;
 using VeltaLor.Infrastructure.Linking.Interfaces;
 using VeltaLor.Infrastructure.PrismExtensions;
 
-namespace VeltaLor.ZenroLix.OrderEntryModule.ViewModels
+namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 {
     public partial class OrderEntryViewModel : SavableViewModel<OrderEntryPersistenceObject>, IDataErrorInfo, VeltaLor.Infrastructure.Linking.Interfaces.ILinkable, IOrderCalculator
     {
@@ -253,7 +252,7 @@ namespace VeltaLor.ZenroLix.OrderEntryModule.ViewModels
             set;
         }
 
-        public VeltaLor.ZenroLix.TradingModelInfrastructure.Models.Portofolio.Portfolio Portfolio
+        public VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio.Portfolio Portfolio
         {
 
             get
@@ -363,7 +362,7 @@ namespace VeltaLor.ZenroLix.OrderEntryModule.ViewModels
             }
         }
 
-        public VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp.OrderOriginatorDomainLookup SelectedOrderOriginarator
+        public VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp.OrderOriginatorDomainLookup SelectedOrderOriginarator
         {
             get { return OrderDetails.OrderOriginatorId; }
             set
@@ -374,7 +373,7 @@ namespace VeltaLor.ZenroLix.OrderEntryModule.ViewModels
         }
 
 
-        public VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp.StopLossOrderField SelectedStopLossOrderField
+        public VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp.StopLossOrderField SelectedStopLossOrderField
         {
             get
             {
@@ -388,7 +387,7 @@ namespace VeltaLor.ZenroLix.OrderEntryModule.ViewModels
                 OnPropertyChanged("SelectedStopLossOrderField");
             }
         }
-        public VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp.StopLossDirection SelectedStopLossDirection
+        public VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp.StopLossDirection SelectedStopLossDirection
         {
             get
             {
@@ -540,7 +539,7 @@ namespace VeltaLor.ZenroLix.OrderEntryModule.ViewModels
                 return Visibility.Collapsed;
             }
         }
-        public VeltaLor.ZenroLix.TradingModelInfrastructure.Models.LookUp.OrderType OrderType
+        public VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp.OrderType OrderType
         {
             get
             {

@@ -7,12 +7,12 @@ using System.Windows.Input;
 using DragDropEffects = System.Windows.DragDropEffects;
 using DataObject = System.Windows.DataObject;
 using Infragistics.Controls.Editors;
-using VeltaLor.ZenroLix.OrderEntryModule.ViewModels;
-using VeltaLor.ZenroLix.OrderEntryModule.UI;
+using VeltaLor.FoxX.OrderEntryModule.ViewModels;
 using VeltaLor.Infrastructure.Controls.PopupWindow;
 using VeltaLor.Infrastructure.PrismExtensions;
+using VeltaLor.FoxX.OrderEntryModule.UI;
 
-namespace VeltaLor.ZenroLix.OrderEntryModule.Views
+namespace VeltaLor.FoxX.OrderEntryModule.Views
 {
 	/// <summary>
 	/// Interaction logic for DetailedOrderEntrySettings.xaml

@@ -1,7 +1,7 @@
 using System.Windows.Controls;
-using VeltaLor.ZenroLix.OrderEntryModule.ViewModels;
+using VeltaLor.FoxX.OrderEntryModule.ViewModels;
 
-namespace VeltaLor.ZenroLix.OrderEntryModule.Views
+namespace VeltaLor.FoxX.OrderEntryModule.Views
 {
 	/// <summary>
 	/// Interaction logic for ExpressionUserControl.xaml

@@ -1,26 +1,26 @@
 using System;
 using System.Windows;
 using Infragistics.Windows.Editors;
-using VeltaLor.ZenroLix.OrderEntryModule.ViewModels;
+using VeltaLor.FoxX.OrderEntryModule.ViewModels;
 using VeltaLor.Infrastructure.Controls.AutoCompleteBox;
 using VeltaLor.Infrastructure.PrismExtensions;
 using System.Globalization;
 using VeltaLor.Infrastructure;
-using VeltaLor.ZenroLix.TradingInfrastructure;
-using VeltaLor.ZenroLix.ClientSearchModule.Dialogs;
+using VeltaLor.FoxX.TradingInfrastructure;
+using VeltaLor.FoxX.ClientSearchModule.Dialogs;
 using VeltaLor.Infrastructure.Controls.PopupWindow;
 
-namespace VeltaLor.ZenroLix.OrderEntryModule.Views
+namespace VeltaLor.FoxX.OrderEntryModule.Views
 {
 	/// <summary>
 	/// Interaction logic for OrdercalculatorView.xaml
 	/// </summary>
 	public partial class OrderCalculatorView
 	{
-		private const string OrderEntryResx = "VeltaLor.ZenroLix.OrderEntryModule.Properties.Resources";
+		private const string OrderEntryResx = "VeltaLor.FoxX.OrderEntryModule.Properties.Resources";
         private const string ClientsearchKey = "clientsearch";
 		public const bool IsOnlineOnly = true;
-        public const string FunctionCode = "ZENROLIX20225";
+        public const string FunctionCode = "FOXX20225";
 		private readonly OrderCalculatorViewModel _viewModel;
 
 		public OrderCalculatorView(OrderCalculatorViewModel viewModel)
@@ -42,11 +42,11 @@ namespace VeltaLor.ZenroLix.OrderEntryModule.Views
 		{
 			var dialog = new ClientSearchDialog { Window = Window };
 			dialog.DialogResultCreated += DialogDialogResultCreated;
-            new ZenroLixPopup(InfrastructureFacade.Instance.Localization.GetResourceValue<string>(OrderEntryResx, ClientsearchKey, new CultureInfo("ar"), null),
+            new FoxXPopup(InfrastructureFacade.Instance.Localization.GetResourceValue<string>(OrderEntryResx, ClientsearchKey, new CultureInfo("ar"), null),
                 InfrastructureFacade.Instance.Localization.GetResourceValue<string>(OrderEntryResx, ClientsearchKey, new CultureInfo("en"), null),
                      new Size(dialog.Width, dialog.Height), System.Windows.Controls.Primitives.PlacementMode.Center)
             {
-                ZenroLixPopupContent = dialog,
+                FoxXPopupContent = dialog,
                 PlacementTarget = _viewModel.View
             }
             .ShowDialog();
