@@ -60,7 +60,7 @@ namespace VeltaLor.Infrastructure.PrismExtensions
                 }
 
                 List<Type> moduleTypes = GetLoadableTypes(assembly)
-                    .Where(t => t.IsClass && !t.IsAbstract && typeof(IModule).IsAssignableFrom(t))
+                    .Where(IsModuleType)
                     .ToList();
                 string assemblyName = assembly.GetName().Name;
                 foreach (Type moduleType in moduleTypes)
@@ -101,6 +101,19 @@ namespace VeltaLor.Infrastructure.PrismExtensions
             if (name.StartsWith(ZenroLixPrefix, StringComparison.Ordinal))
                 return FoxXPrefix + name.Substring(ZenroLixPrefix.Length);
             return null;
+        }
+
+        private static bool IsModuleType(Type type)
+        {
+            try
+            {
+                return type.IsClass && !type.IsAbstract && typeof(IModule).IsAssignableFrom(type);
+            }
+            catch (TypeLoadException)
+            {
+                // A type whose base cannot load (one built on a UI library that is absent) is no module.
+                return false;
+            }
         }
 
         private static IEnumerable<Type> GetLoadableTypes(Assembly assembly)

@@ -33,6 +33,26 @@ namespace VeltaLor.Tests.Infrastructure
         }
 
         [Fact]
+        public void EveryModuleTheShellShipsIsFoundAndItsDependenciesResolve()
+        {
+            // The shell's build lays the module assemblies in Modules/ beside VeltaLor.Shell.exe.
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(dir.FullName, "082_VeltaLorShell")))
+                dir = dir.Parent;
+            var folder = Path.Combine(dir.FullName, "082_VeltaLorShell", "bin", "Debug", "Modules");
+
+            var modules = new InnerModuleInfoLoader().GetModuleInfos(folder);
+            var catalog = new FoxModuleCatalog();
+            foreach (var module in modules)
+                catalog.AddModule(module);
+            catalog.Validate();
+
+            foreach (var name in new[] { "VeltaLor.FoxX.OrderEntryModule", "VeltaLor.FoxX.PricingModule", "VeltaLor.FoxX.TradingModule",
+                                         "VeltaLor.FoxX.InstitutionalTradingModule", "VeltaLor.FoxX.MaintainOrderModule", "VeltaLor.LayoutManagerModule" })
+                Assert.Contains(modules, m => m.ModuleName == name);
+        }
+
+        [Fact]
         public void ValidateRejectsCyclesAndMissingModulesAndAcceptsAnOrderedGraph()
         {
             var good = new FoxModuleCatalog();
