@@ -1,0 +1,81 @@
+using System;
+using System.Linq;
+using System.ServiceModel;
+using Microsoft.Practices.Unity;
+using VeltaLor.FoxX.ClientServicesInfrastructure.Services;
+using VeltaLor.FoxX.TradingCommunicationModule.ClientServiceReference;
+using VeltaLor.FoxX.TradingInfrastructure.Services;
+using VeltaLor.Tests.Trading;
+using Xunit;
+
+namespace VeltaLor.Tests.Clients
+{
+    /// <summary>Plain stand-in of the client service: clients found by the asked name, and three cash accounts over two core accounts.</summary>
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
+    public class ClientSearchServiceStandIn : clientservicePortType
+    {
+        public searchClientsResponse searchClients(searchClientsRequest request)
+        {
+            var name = request.request.clientSearchRequestModel.clientName;
+            return new searchClientsResponse { @return = new ClientSearchResponse { replyCode = "0", clientSearchModels = new[] { new ClientSearchModel { clientID = "ID-" + name, latinName = name, arabicName = name } } } };
+        }
+
+        public getLinkedCachAccountResponse getLinkedCachAccount(getLinkedCachAccountRequest request)
+        {
+            var client = request.request.clientID;
+            Func<string, string, CoreCashAccountModel> row = (core, cash) => new CoreCashAccountModel { coreAccount = core, coreLatinName = "Core " + core, cashAccount = client + cash, priority = "1" };
+            return new getLinkedCachAccountResponse { @return = new CoreCashAccountResponse { replyCode = "0", cashAccountModel = new[] { row("K1", "-A"), row("K2", "-C"), row("K1", "-B") } } };
+        }
+
+        public getAccountBalanceResponse getAccountBalance(getAccountBalanceRequest request) => throw new NotSupportedException();
+        public getRegionsResponse getRegions(getRegionsRequest request) => throw new NotSupportedException();
+        public getclientDocumetResponse getclientDocumet(getclientDocumetRequest request) => throw new NotSupportedException();
+        public transferTransactionResponse transferTransaction(transferTransactionRequest1 request) => throw new NotSupportedException();
+        public getFeedbackTemplatesResponse getFeedbackTemplates(getFeedbackTemplatesRequest request) => throw new NotSupportedException();
+        public getClientInformationResponse getClientInformation(getClientInformationRequest request) => throw new NotSupportedException();
+        public updateClientInformationResponse updateClientInformation(updateClientInformationRequest1 request) => throw new NotSupportedException();
+        public getCountriesResponse getCountries(getCountriesRequest request) => throw new NotSupportedException();
+        public getClientsDetailsResponse getClientsDetails(getClientsDetailsRequest request) => throw new NotSupportedException();
+        public submitFeedBackResponse submitFeedBack(submitFeedBackRequest1 request) => throw new NotSupportedException();
+        public getClientIDsResponse getClientIDs(getClientIDsRequest request) => throw new NotSupportedException();
+        public getCitiesResponse getCities(getCitiesRequest request) => throw new NotSupportedException();
+        public addClientDocumetResponse addClientDocumet(addClientDocumetRequest request) => throw new NotSupportedException();
+    }
+
+    public class ClientSearchAndBankTransferTests : IDisposable
+    {
+        private readonly TradingTestBed _bed = new TradingTestBed();
+
+        public ClientSearchAndBankTransferTests()
+        {
+            _bed.Host<clientservicePortType, clientservicePortTypeClient>(new ClientSearchServiceStandIn(), "clientserviceHttpSoap11Endpoint",
+                _bed.Container.Resolve<IPortfolioServiceConnector>(), "_clientServiceClient");
+        }
+
+        public void Dispose()
+        {
+            _bed.Dispose();
+        }
+
+        [Fact]
+        public void AClientIsFoundByNameAsClientSearchAsksForIt()
+        {
+            var found = _bed.Container.Resolve<IClientService>().FindClients(null, "Salem", null, null, null, null, null, null, null, null, null, null, null, null, null);
+
+            var client = Assert.Single(found);
+            Assert.Equal("ID-Salem", client.ID);
+            Assert.Equal("Salem", client.EnglishFullName);
+        }
+
+        [Fact]
+        public void TheBankTransfersLinkedCashAccountsAreGroupedUnderTheirCoreAccounts()
+        {
+            var linked = _bed.Container.Resolve<IClientService>().GetLinkedCachAccount("C9");
+
+            Assert.Equal(new[] { "K1", "K2" }, linked.Select(l => l.CoreBankAccount.ID));
+            Assert.Equal(new[] { "C9-A", "C9-B" }, linked[0].CashAccountList.Select(c => c.ID));
+            Assert.Equal(new[] { "C9-C" }, linked[1].CashAccountList.Select(c => c.ID));
+            Assert.Equal("Core K1", linked[0].CoreBankAccount.EnglishFullName);
+        }
+    }
+}
