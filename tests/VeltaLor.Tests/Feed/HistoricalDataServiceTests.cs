@@ -1,0 +1,29 @@
+using System;
+using Microsoft.Practices.Unity;
+using VeltaLor.FoxX.FeedInfrastructure.Services;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed;
+using Xunit;
+
+namespace VeltaLor.Tests.Feed
+{
+    public class HistoricalDataServiceTests
+    {
+        [Fact]
+        public void TradesStoredInTheLocalStoreAreReadBackByMarketAndRequestTypeWithTheirSymbol()
+        {
+            var container = FeedTestBed.Container("HDS", "S1");
+            var service = container.Resolve<IHistoricalDataService>();
+            var criteria = new SearchCriteria { MarketId = "HDS" };
+            service.DeleteAllItems<TradeFeedModel>(RequestType.History, criteria);
+
+            service.InsertItem(new TradeFeedModel { ID = "S1", MarketID = "HDS", TradePrice = 12.5m, TradeQuantity = 40, ExecutionTime = new DateTime(2024, 3, 4, 10, 0, 0) }, RequestType.History);
+            service.InsertItem(new TradeFeedModel { ID = "S1", MarketID = "HDS", TradePrice = 13m, TradeQuantity = 7, ExecutionTime = new DateTime(2024, 3, 4, 11, 0, 0) }, RequestType.Today);
+
+            var trade = Assert.Single(service.GetAllItems<TradeFeedModel>(RequestType.History, SortType.Descending, criteria));
+            Assert.Equal(12.5m, trade.TradePrice);
+            Assert.Equal(40, trade.TradeQuantity);
+            Assert.Equal(new DateTime(2024, 3, 4, 10, 0, 0), trade.ExecutionTime);
+            Assert.Equal("S1", trade.Symbol.ID);
+        }
+    }
+}
