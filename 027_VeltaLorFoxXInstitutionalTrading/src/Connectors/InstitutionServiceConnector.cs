@@ -776,6 +776,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingCom.Connectors
             ticket.Guarantee = tk.guarantee;
             ticket.TotalExecutedValue = tk.total_executed_value ?? 0 ;
             ticket.TicketNumber = tk.ticketNumber;
+            ticket.ID = tk.ticketNumber;
             ticket.MasterTicketNumber = tk.masterTicketNumber;
             ticket.IsProrated = tk.proratedTicket;
             ticket.ExceedTicketQuantity = tk.exceedTicketQuatity;

@@ -33,7 +33,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
             {
                 tradingReponse = _institutionServiceConnector.AcceptTicket(brokerID, ticketNumber);
             }
-            catch (WSSecurityException ws)
+            catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
                 TradingReponse tradingReponse1 = new TradingReponse();
                 tradingReponse1.OperationResult = OperationResult.Error;
@@ -63,7 +63,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
             {
                 tradingReponse = _institutionServiceConnector.RejectTicket(brokerID,ticketNumber);
             }
-            catch (WSSecurityException ws)
+            catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
                 TradingReponse tradingReponse1 = new TradingReponse();
                 tradingReponse1.OperationResult = OperationResult.Error;
@@ -93,7 +93,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
             {
                 createdTicket = _institutionServiceConnector.CreateTicket(ticket, out message , out replyCode);
             }
-            catch (WSSecurityException ws)
+            catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
                 message = ws.Message;
                 replyCode = null;
@@ -119,7 +119,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
             {
                 modifiedTicket = _institutionServiceConnector.ModifyTicket(ticket, warningConfirmationCode);
             }
-            catch (WSSecurityException ws)
+            catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
                 modifiedTicket = new InstitutionalWarningResponse();
                 modifiedTicket.ReplyMessage = ws.Message;
@@ -146,7 +146,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
             {
                 deletedTicket = _institutionServiceConnector.DeleteTicket(ticketNumber);
             }
-            catch (WSSecurityException ws)
+            catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
                 TradingReponse tradingReponse = new TradingReponse();
                 tradingReponse.OperationResult = OperationResult.Error;
@@ -174,7 +174,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
             {
                 cancelledTicket = _institutionServiceConnector.CancelTicket(ticketNumber,password);
             }
-            catch (WSSecurityException ws)
+            catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
                 TradingReponse tradingReponse = new TradingReponse();
                 tradingReponse.OperationResult = OperationResult.Error;
@@ -202,7 +202,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
             {
                 closeTicket = _institutionServiceConnector.CloseTicket(ticketNumber);
             }
-            catch (WSSecurityException ws)
+            catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
                 TradingReponse tradingReponse = new TradingReponse();
                 tradingReponse.OperationResult = OperationResult.Error;
@@ -230,7 +230,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
             {
                 ticketActivated = _institutionServiceConnector.ActivateTicket(ticketNumber);
             }
-            catch (WSSecurityException ws)
+            catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
                 TradingReponse tradingReponse = new TradingReponse();
                 tradingReponse.OperationResult = OperationResult.Error;
@@ -258,7 +258,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
             {
                 suspendTicket = _institutionServiceConnector.SuspendTicket(ticketNumber, password);
             }
-            catch (WSSecurityException ws)
+            catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
                 TradingReponse tradingReponse = new TradingReponse();
                 tradingReponse.OperationResult = OperationResult.Error;
@@ -306,7 +306,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
                 availableTickets = _institutionServiceConnector.GetTickets(ticketMonitorModel);
 
             }
-            catch (WSSecurityException ws)
+            catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
                 ILogInStateManagerService loginStateManagerService =
                    VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
@@ -327,7 +327,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
             {
                 subTickets = _institutionServiceConnector.GetSubTickets(masterTicketNumber);
             }
-            catch (WSSecurityException ws)
+            catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
                 ILogInStateManagerService loginStateManagerService =
                    VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
@@ -350,7 +350,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
                   availableTickets = _institutionServiceConnector.GetTickets(ticketMonitorModel);
               
             }
-            catch (WSSecurityException ws)
+            catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
                 ILogInStateManagerService loginStateManagerService =
                    VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
@@ -372,7 +372,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
             {
                 attachResult = _institutionServiceConnector.AttachDetachOrder(attachType, orderIDs, ticketNumber, warningConfirmationCode);
             }
-            catch (WSSecurityException ws)
+            catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
                 InstitutionalWarningResponse tradingReponse = new InstitutionalWarningResponse();
                 tradingReponse.OperationResult = OperationResult.Error;
@@ -449,7 +449,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
                 }
                 
             }
-            catch (WSSecurityException ws)
+            catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
                 ILogInStateManagerService loginStateManagerService =
                    VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
@@ -471,7 +471,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
                 ticket = _institutionServiceConnector.GetTicketByTicketNumber(ticketNumber);
 
             }
-            catch (WSSecurityException ws)
+            catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
                 ILogInStateManagerService loginStateManagerService =
                    VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();

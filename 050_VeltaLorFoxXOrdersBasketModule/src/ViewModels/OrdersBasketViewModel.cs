@@ -722,7 +722,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 						_openOrderEntryCommandArgs.CurrentConditionalOrder.OrderDetails.OrderType = CurrentConditionalOrder.OrderDetails.OrderType;
 						_openOrderEntryCommandArgs.Symbol = AllSymbols.FirstOrDefault((Symbol x) => ((BaseModel)x).ShortName == ((BaseModel)CurrentConditionalOrder_Copy.OrderDetails.Symbol).EnglishShortName);
 						_openOrderEntryCommandArgs.SelectedRecord = ((CurrentConditionalOrder_Copy.OrderDetails == null) ? null : ClientList.FirstOrDefault((Client c) => ((BaseModel)c).ID == CurrentConditionalOrder_Copy.OrderDetails.ClientID));
-						_openOrderEntryCommandArgs.PortfolioID = ((CurrentConditionalOrder_Copy.OrderDetails == null || CurrentConditionalOrder_Copy.OrderDetails.Portfolio == null) ? ((int?)null) : ((BaseModel)CurrentConditionalOrder_Copy.OrderDetails.Portfolio).ID);
+						_openOrderEntryCommandArgs.PortfolioID = ((CurrentConditionalOrder_Copy.OrderDetails == null || CurrentConditionalOrder_Copy.OrderDetails.Portfolio == null) ? ((string)null) : ((BaseModel)CurrentConditionalOrder_Copy.OrderDetails.Portfolio).ID);
 					}
 				}
 				else if (CurrentOrder != null)
@@ -730,7 +730,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 					_openOrderEntryCommandArgs.CurrentOrder = (OrderDetails)((BaseModel)CurrentOrder).Clone();
 					_openOrderEntryCommandArgs.Symbol = CurrentOrder.Symbol;
 					_openOrderEntryCommandArgs.SelectedRecord = ((CurrentOrder == null) ? null : ClientList.FirstOrDefault((Client c) => ((BaseModel)c).ID == CurrentOrder.ClientID));
-					_openOrderEntryCommandArgs.PortfolioID = ((CurrentOrder == null || CurrentOrder.Portfolio == null) ? ((int?)null) : ((BaseModel)CurrentOrder.Portfolio).ID);
+					_openOrderEntryCommandArgs.PortfolioID = ((CurrentOrder == null || CurrentOrder.Portfolio == null) ? ((string)null) : ((BaseModel)CurrentOrder.Portfolio).ID);
 				}
 				return _openOrderEntryCommandArgs;
 			}

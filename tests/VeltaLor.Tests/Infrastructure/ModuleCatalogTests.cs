@@ -48,7 +48,7 @@ namespace VeltaLor.Tests.Infrastructure
             catalog.Validate();
 
             foreach (var name in new[] { "VeltaLor.FoxX.OrderEntryModule", "VeltaLor.FoxX.PricingModule", "VeltaLor.FoxX.TradingModule",
-                                         "VeltaLor.FoxX.InstitutionalTradingModule", "VeltaLor.FoxX.MaintainOrderModule", "VeltaLor.LayoutManagerModule" })
+                                         "VeltaLor.FoxX.InstitutionalTradingModule", "VeltaLor.FoxX.MaintainOrderModule", "VeltaLor.FoxX.OrdersBasketModule", "VeltaLor.LayoutManagerModule" })
                 Assert.Contains(modules, m => m.ModuleName == name);
         }
 
