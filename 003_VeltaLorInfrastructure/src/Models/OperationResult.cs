@@ -1,13 +1,13 @@
 namespace VeltaLor.Infrastructure.Models
 {
     /// <summary>
-    /// Outcome of a business operation.
+    /// Outcome of a business operation. The callers name success under several names; they are one value.
     /// </summary>
     public enum OperationResult
     {
         NonSuccess,
         Success,
-        OK,
+        OK = Success,
         Fail,
         Failure,
         Failed,
@@ -15,8 +15,8 @@ namespace VeltaLor.Infrastructure.Models
         ERROR,
         NO_ERROR,
         InternalError,
-        Succeeded,
+        Succeeded = Success,
         Incomplete,
-        Valid
+        Valid = Success
     }
 }
