@@ -159,6 +159,14 @@ namespace VeltaLor.Tests.Reports
             _host = new ServiceHost(_service, new Uri(Address));
             _host.AddServiceEndpoint(typeof(reportsservicePortType), new BasicHttpBinding(), "");
             _host.Open();
+            // The service makes a client from the App.config endpoint on every call. Mono's WCF config lookup reads the
+            // types of each loaded assembly once: it throws the first time it meets one naming a WPF type and skips that
+            // assembly afterwards, so the first calls in a run fail whichever test makes them. Let them fail here.
+            for (var tries = 0; ; tries++)
+            {
+                try { new reportsservicePortTypeClient("reportsserviceHttpSoap11Endpoint").Abort(); break; }
+                catch (System.Reflection.ReflectionTypeLoadException) when (tries < 50) { }
+            }
 
             var container = new UnityContainer();
             container.RegisterInstance(new LocalizationService());
