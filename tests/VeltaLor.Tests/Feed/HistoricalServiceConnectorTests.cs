@@ -39,6 +39,9 @@ namespace VeltaLor.Tests.Feed
         {
             var host = new ServiceHost(new HistoryServiceStandIn(), new Uri(Address));
             host.AddServiceEndpoint(typeof(HistoryServicePortType), new BasicHttpBinding(), "");
+            // Mono opens its help page on a transaction-flow binding whose listener leaves a completed ambient
+            // transaction on this thread, which later breaks Transaction.Current (as read by SQLite connections).
+            host.Description.Behaviors.Find<System.ServiceModel.Description.ServiceDebugBehavior>().HttpHelpPageEnabled = false;
             host.Open();
             try
             {

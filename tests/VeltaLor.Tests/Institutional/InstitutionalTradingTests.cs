@@ -268,6 +268,8 @@ namespace VeltaLor.Tests.Institutional
             private static AvailableTicketsRequest Map(TicketMonitor criteria)
             {
                 var container = new UnityContainer();
+                // The status names are read in the facade's language, whatever container an earlier test left there.
+                VeltaLor.Infrastructure.InfrastructureFacade.Instance.Localization = new VeltaLor.Infrastructure.Localization.LocalizationService();
                 return new InstitutionalTradingComMapper(container, null, null, null, null).MapToAvailableTicketsRequest(criteria);
             }
 

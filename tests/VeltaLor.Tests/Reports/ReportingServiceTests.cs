@@ -158,6 +158,9 @@ namespace VeltaLor.Tests.Reports
         {
             _host = new ServiceHost(_service, new Uri(Address));
             _host.AddServiceEndpoint(typeof(reportsservicePortType), new BasicHttpBinding(), "");
+            // Mono opens its help page on a transaction-flow binding whose listener leaves a completed ambient
+            // transaction on this thread, which later breaks Transaction.Current (as read by SQLite connections).
+            _host.Description.Behaviors.Find<System.ServiceModel.Description.ServiceDebugBehavior>().HttpHelpPageEnabled = false;
             _host.Open();
             // The service makes a client from the App.config endpoint on every call. Mono's WCF config lookup reads the
             // types of each loaded assembly once: it throws the first time it meets one naming a WPF type and skips that

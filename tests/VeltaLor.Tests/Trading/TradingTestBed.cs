@@ -97,6 +97,9 @@ namespace VeltaLor.Tests.Trading
             var address = Server + endpoint.Replace("HttpSoap11Endpoint", "") + "." + endpoint + "/";
             var host = new ServiceHost(standIn, new Uri(address));
             host.AddServiceEndpoint(typeof(TContract), new BasicHttpBinding(), "");
+            // Mono opens its help page on a transaction-flow binding whose listener leaves a completed ambient
+            // transaction on this thread, which later breaks Transaction.Current (as read by SQLite connections).
+            host.Description.Behaviors.Find<System.ServiceModel.Description.ServiceDebugBehavior>().HttpHelpPageEnabled = false;
             host.Open();
             _hosts.Add(host);
             // Mono's WCF looks the configured contract up through every loaded assembly's types, which

@@ -57,6 +57,9 @@ namespace VeltaLor.Tests.WatchLists
         {
             _host = new ServiceHost(new UserProfileServiceStandIn(), new Uri(Address));
             _host.AddServiceEndpoint(typeof(userprofileservicePortType), new BasicHttpBinding(), "");
+            // Mono opens its help page on a transaction-flow binding whose listener leaves a completed ambient
+            // transaction on this thread, which later breaks Transaction.Current (as read by SQLite connections).
+            _host.Description.Behaviors.Find<System.ServiceModel.Description.ServiceDebugBehavior>().HttpHelpPageEnabled = false;
             _host.Open();
 
             var container = new UnityContainer();
