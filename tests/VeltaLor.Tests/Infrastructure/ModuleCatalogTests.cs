@@ -58,8 +58,10 @@ namespace VeltaLor.Tests.Infrastructure
             var good = new FoxModuleCatalog();
             good.AddModule(new ModuleInfo("A", typeof(object).AssemblyQualifiedName, "B"));
             good.AddModule(new ModuleInfo("B", typeof(object).AssemblyQualifiedName));
+            var splash = new TestSplash();
+            InfrastructureFacade.Instance.Splash = splash;
             good.Validate();
-            Assert.Equal(2, ((TestSplash)InfrastructureFacade.Instance.Splash).ProgressMax);
+            Assert.Equal(2, splash.ProgressMax);
 
             var cycle = new FoxModuleCatalog();
             cycle.AddModule(new ModuleInfo("A", typeof(object).AssemblyQualifiedName, "B"));
