@@ -1,13 +1,16 @@
 namespace VeltaLor.Infrastructure.Models
 {
     /// <summary>
-    /// Outcome of a business operation. The callers name success under several names; they are one value.
+    /// Outcome of a business operation. The callers name success under several names; they are one value,
+    /// 0, as the connectors that cast a reply (0 OK, 1 error) to it imply.
     /// </summary>
     public enum OperationResult
     {
-        NonSuccess,
         Success,
         OK = Success,
+        Succeeded = Success,
+        Valid = Success,
+        NonSuccess,
         Fail,
         Failure,
         Failed,
@@ -15,8 +18,6 @@ namespace VeltaLor.Infrastructure.Models
         ERROR,
         NO_ERROR,
         InternalError,
-        Succeeded = Success,
-        Incomplete,
-        Valid = Success
+        Incomplete
     }
 }
