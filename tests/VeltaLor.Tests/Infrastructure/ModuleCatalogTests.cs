@@ -13,6 +13,8 @@ namespace VeltaLor.Tests.Infrastructure
         public ModuleCatalogTests()
         {
             InfrastructureFacade.Instance.Splash = new TestSplash();
+            // As at start-up: no connection state yet, so the catalog reports its module count to the splash.
+            InfrastructureFacade.Instance.Container = new Microsoft.Practices.Unity.UnityContainer();
         }
 
         [Fact]
