@@ -34,7 +34,7 @@ namespace VeltaLor.Infrastructure.DataStructures
         public int? ChangeDirection
         {
             get { return _changeDirection; }
-            private set
+            set
             {
                 _changeDirection = value;
                 OnPropertyChanged("ChangeDirection");
