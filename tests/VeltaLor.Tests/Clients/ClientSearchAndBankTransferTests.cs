@@ -10,36 +10,22 @@ using Xunit;
 
 namespace VeltaLor.Tests.Clients
 {
-    /// <summary>Plain stand-in of the client service: clients found by the asked name, and three cash accounts over two core accounts.</summary>
+    /// <summary>The client service stand-in, also answering clients found by the asked name, and three cash accounts over two core accounts.</summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
-    public class ClientSearchServiceStandIn : clientservicePortType
+    public class ClientSearchServiceStandIn : ClientServiceStandIn, clientservicePortType
     {
-        public searchClientsResponse searchClients(searchClientsRequest request)
+        searchClientsResponse clientservicePortType.searchClients(searchClientsRequest request)
         {
             var name = request.request.clientSearchRequestModel.clientName;
             return new searchClientsResponse { @return = new ClientSearchResponse { replyCode = "0", clientSearchModels = new[] { new ClientSearchModel { clientID = "ID-" + name, latinName = name, arabicName = name } } } };
         }
 
-        public getLinkedCachAccountResponse getLinkedCachAccount(getLinkedCachAccountRequest request)
+        getLinkedCachAccountResponse clientservicePortType.getLinkedCachAccount(getLinkedCachAccountRequest request)
         {
             var client = request.request.clientID;
             Func<string, string, CoreCashAccountModel> row = (core, cash) => new CoreCashAccountModel { coreAccount = core, coreLatinName = "Core " + core, cashAccount = client + cash, priority = "1" };
             return new getLinkedCachAccountResponse { @return = new CoreCashAccountResponse { replyCode = "0", cashAccountModel = new[] { row("K1", "-A"), row("K2", "-C"), row("K1", "-B") } } };
         }
-
-        public getAccountBalanceResponse getAccountBalance(getAccountBalanceRequest request) => throw new NotSupportedException();
-        public getRegionsResponse getRegions(getRegionsRequest request) => throw new NotSupportedException();
-        public getclientDocumetResponse getclientDocumet(getclientDocumetRequest request) => throw new NotSupportedException();
-        public transferTransactionResponse transferTransaction(transferTransactionRequest1 request) => throw new NotSupportedException();
-        public getFeedbackTemplatesResponse getFeedbackTemplates(getFeedbackTemplatesRequest request) => throw new NotSupportedException();
-        public getClientInformationResponse getClientInformation(getClientInformationRequest request) => throw new NotSupportedException();
-        public updateClientInformationResponse updateClientInformation(updateClientInformationRequest1 request) => throw new NotSupportedException();
-        public getCountriesResponse getCountries(getCountriesRequest request) => throw new NotSupportedException();
-        public getClientsDetailsResponse getClientsDetails(getClientsDetailsRequest request) => throw new NotSupportedException();
-        public submitFeedBackResponse submitFeedBack(submitFeedBackRequest1 request) => throw new NotSupportedException();
-        public getClientIDsResponse getClientIDs(getClientIDsRequest request) => throw new NotSupportedException();
-        public getCitiesResponse getCities(getCitiesRequest request) => throw new NotSupportedException();
-        public addClientDocumetResponse addClientDocumet(addClientDocumetRequest request) => throw new NotSupportedException();
     }
 
     public class ClientSearchAndBankTransferTests : IDisposable
