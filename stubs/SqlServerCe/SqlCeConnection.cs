@@ -51,8 +51,7 @@ namespace System.Data.SqlServerCe
             var compact = new DbConnectionStringBuilder { ConnectionString = connectionString };
             object dataSource, lockTimeout;
             compact.TryGetValue("Data Source", out dataSource);
-            // SQL Server Compact's connections take no part in an ambient transaction.
-            var sqlite = new SqliteConnectionStringBuilder { DataSource = (string)dataSource, FailIfMissing = true, Enlist = false };
+            var sqlite = new SqliteConnectionStringBuilder { DataSource = (string)dataSource, FailIfMissing = true };
             // "default lock timeout" is in milliseconds; SQLite waits on a locked file for whole seconds.
             if (compact.TryGetValue("default lock timeout", out lockTimeout))
                 sqlite.DefaultTimeout = (int)Math.Ceiling(Convert.ToInt32(lockTimeout) / 1000.0);
