@@ -235,9 +235,11 @@ namespace VeltaLor.Infrastructure
             return entry.Location;
         }
 
+        /// <summary>The calling module's folder, Modules\&lt;module assembly&gt; beside the exe, where its pictures lie.</summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public string GetModuleResourcesExecutionPath()
         {
-            return AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
+            return System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Modules", Assembly.GetCallingAssembly().GetName().Name);
         }
 
         public string GetCurrentReleaseVersion()

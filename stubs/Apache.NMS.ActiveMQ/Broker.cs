@@ -18,10 +18,10 @@ namespace Apache.NMS.ActiveMQ
 
         private sealed class DestinationState
         {
-            public readonly List<MessageConsumer> Consumers = new List<MessageConsumer>();
-            public readonly List<ActiveMQMessage> Pending = new List<ActiveMQMessage>();
-            public readonly Dictionary<string, MessageConsumer> Groups = new Dictionary<string, MessageConsumer>();
-            public int Next;
+            internal readonly List<MessageConsumer> Consumers = new List<MessageConsumer>();
+            internal readonly List<ActiveMQMessage> Pending = new List<ActiveMQMessage>();
+            internal readonly Dictionary<string, MessageConsumer> Groups = new Dictionary<string, MessageConsumer>();
+            internal int Next;
         }
 
         internal static Broker For(Uri brokerUri)

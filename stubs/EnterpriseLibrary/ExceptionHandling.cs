@@ -36,9 +36,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.ExceptionHandling
         /// </summary>
         public static bool HandleException(Exception exceptionToHandle, string policyName)
         {
-            if (exceptionToHandle == null)
-                throw new ArgumentNullException("exceptionToHandle");
-
             ExceptionPolicyData policy = ExceptionHandlingSettings.GetPolicy(policyName);
             ExceptionTypeData entry = null;
             for (Type type = exceptionToHandle.GetType(); type != null && entry == null; type = type.BaseType)

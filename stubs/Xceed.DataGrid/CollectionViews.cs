@@ -41,8 +41,6 @@ namespace Xceed.Wpf.DataGrid
 
         private static IList AsList(IEnumerable source)
         {
-            if (source == null)
-                throw new ArgumentNullException("source");
             return source as IList ?? source.Cast<object>().ToList();
         }
 

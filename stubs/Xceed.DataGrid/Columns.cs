@@ -270,9 +270,6 @@ namespace Xceed.Wpf.DataGrid
 
         protected override void InsertItem(int index, ColumnBase item)
         {
-            if (item == null)
-                throw new ArgumentNullException("item");
-
             // A column declared for a field replaces the one created for it automatically.
             var existing = this[item.FieldName];
             if (existing != null && existing.IsAutoCreated && !item.IsAutoCreated)

@@ -204,8 +204,6 @@ namespace Xceed.Wpf.DataGrid
 
         public static DataGridContext GetDataGridContext(DependencyObject obj)
         {
-            if (obj == null)
-                throw new ArgumentNullException("obj");
             return (DataGridContext)obj.GetValue(DataGridContextProperty);
         }
 
@@ -263,16 +261,12 @@ namespace Xceed.Wpf.DataGrid
         /// <summary>Stores the chosen settings of the columns, their sort and the grouping.</summary>
         public void SaveUserSettings(SettingsRepository settingsRepository, UserSettings settings)
         {
-            if (settingsRepository == null)
-                throw new ArgumentNullException("settingsRepository");
             settingsRepository.Capture(this, settings);
         }
 
         /// <summary>Gives the columns, the sort and the grouping back the settings stored earlier.</summary>
         public void LoadUserSettings(SettingsRepository settingsRepository, UserSettings settings)
         {
-            if (settingsRepository == null)
-                throw new ArgumentNullException("settingsRepository");
             _layoutSuspended++;
             try
             {
@@ -826,26 +820,7 @@ namespace Xceed.Wpf.DataGrid
             RebuildFixedHeaders();
             var tableView = View as TableView;
             SetCurrentValue(AlternationCountProperty, tableView != null && tableView.IsAlternatingRowStyleEnabled ? 2 : 0);
-            ApplyTheme(View == null ? null : View.Theme);
             OnColumnsLayoutChanged();
-        }
-
-        private void ApplyTheme(Theme theme)
-        {
-            var keys = new[] { HeaderBackgroundKey, RowBackgroundKey, AlternateRowBackgroundKey, SelectionBackgroundKey, GridLineBrushKey, ForegroundKey };
-            if (theme == null)
-            {
-                foreach (var key in keys)
-                    Resources.Remove(key);
-                return;
-            }
-
-            Resources[HeaderBackgroundKey] = theme.HeaderBackground;
-            Resources[RowBackgroundKey] = theme.RowBackground;
-            Resources[AlternateRowBackgroundKey] = theme.AlternateRowBackground;
-            Resources[SelectionBackgroundKey] = theme.SelectionBackground;
-            Resources[GridLineBrushKey] = theme.GridLineBrush;
-            Resources[ForegroundKey] = theme.Foreground;
         }
 
         /// <summary>Shows the view's header templates above the rows, then the default column title row when the view uses it.</summary>

@@ -1,6 +1,6 @@
 /*
  * Wraps an Operand value for condition building and gives it a display name, which ToString also
- * returns. Off and any other unlisted value show as empty text; And and Or show localized text
+ * returns. NONE and any other unlisted value show as empty text; AND and OR show localized text
  * from the infrastructure resource file.
  */
 using System;
@@ -20,13 +20,13 @@ namespace VeltaLor.Infrastructure.ConditionBuilding
             {
                 switch (Operand)
                 {
-                    case Operand.Off:
+                    case Operand.NONE:
                         return "";
-                    case Operand.And:
+                    case Operand.AND:
                         // The resource is looked up on every read, so the text follows the current
                         // localization.
                         return InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.Infrastructure.Resources.Resources", "And");
-                    case Operand.Or:
+                    case Operand.OR:
                         return InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.Infrastructure.Resources.Resources", "Or"); 
                     default:
                         return "";

@@ -18,7 +18,7 @@ namespace VeltaLor.Infrastructure.ConditionBuilding
             {
                 switch (Operator)
                 {
-                    case Operator.Equal:
+                    case Operator.EqualTo:
                         return "=";
                     case Operator.GreaterThan:
                         return ">";

@@ -16,6 +16,26 @@ namespace VeltaLor.Infrastructure.PrismExtensions
 {
     internal class FoxModuleDependencySolver : ModuleDependencySolver
     {
+        private readonly ListDictionary<string, string> dependencyMatrix = new ListDictionary<string, string>();
+        private readonly List<string> knownModules = new List<string>();
+
+        // The catalog fills the graph through these, so Solve reads what was added.
+        public new int ModuleCount
+        {
+            get { return knownModules.Count; }
+        }
+
+        public new void AddModule(string name)
+        {
+            dependencyMatrix.Add(name);
+            knownModules.Add(name);
+        }
+
+        public new void AddDependency(string dependingModule, string dependentModule)
+        {
+            dependencyMatrix.Add(dependingModule, dependentModule);
+            dependencyMatrix.Add(dependentModule);
+        }
 
         /// <summary>
         /// Returns entries not in skip whose every dependency is already in skip. Example: with A

@@ -16,8 +16,6 @@ namespace Microsoft.Practices.Prism.Commands
 
         protected DelegateCommandBase(Action<object> executeMethod, Func<object, bool> canExecuteMethod)
         {
-            if (executeMethod == null)
-                throw new ArgumentNullException("executeMethod");
             this.executeMethod = executeMethod;
             this.canExecuteMethod = canExecuteMethod;
         }

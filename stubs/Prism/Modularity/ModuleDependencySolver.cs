@@ -13,10 +13,10 @@ namespace Microsoft.Practices.Prism.Modularity
     public class ModuleDependencySolver
     {
         /// <summary>Each added module and dependency, with the names it depends on.</summary>
-        protected readonly ListDictionary<string, string> dependencyMatrix = new ListDictionary<string, string>();
+        private readonly ListDictionary<string, string> dependencyMatrix = new ListDictionary<string, string>();
 
         /// <summary>The names given to AddModule.</summary>
-        protected readonly List<string> knownModules = new List<string>();
+        private readonly List<string> knownModules = new List<string>();
 
         public int ModuleCount
         {

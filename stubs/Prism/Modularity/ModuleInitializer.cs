@@ -23,10 +23,6 @@ namespace Microsoft.Practices.Prism.Modularity
 
         public ModuleInitializer(IServiceLocator serviceLocator, ILoggerFacade loggerFacade)
         {
-            if (serviceLocator == null)
-                throw new ArgumentNullException("serviceLocator");
-            if (loggerFacade == null)
-                throw new ArgumentNullException("loggerFacade");
             this.serviceLocator = serviceLocator;
             this.loggerFacade = loggerFacade;
         }

@@ -28,12 +28,6 @@ namespace Microsoft.Practices.Prism.Modularity
 
         public ModuleManager(IModuleInitializer moduleInitializer, IModuleCatalog moduleCatalog, ILoggerFacade loggerFacade)
         {
-            if (moduleInitializer == null)
-                throw new ArgumentNullException("moduleInitializer");
-            if (moduleCatalog == null)
-                throw new ArgumentNullException("moduleCatalog");
-            if (loggerFacade == null)
-                throw new ArgumentNullException("loggerFacade");
             this.moduleInitializer = moduleInitializer;
             this.moduleCatalog = moduleCatalog;
             this.loggerFacade = loggerFacade;

@@ -15,8 +15,6 @@ namespace Xceed.Wpf.DataGrid.Export
     {
         protected ExporterBase(DataGridControl dataGridControl)
         {
-            if (dataGridControl == null)
-                throw new ArgumentNullException("dataGridControl");
             DataGridControl = dataGridControl;
             IncludeColumnHeaders = true;
         }

@@ -130,12 +130,6 @@ namespace Xceed.Wpf.DataGrid.Views
     {
         private readonly ObservableCollection<SurfaceConfiguration> _defaultSurfaceConfigurations = new ObservableCollection<SurfaceConfiguration>();
 
-        protected MultiSurfaceTheme()
-            : base(System.Windows.Media.Color.FromRgb(0x30, 0x30, 0x30), System.Windows.Media.Colors.Black, System.Windows.Media.Color.FromRgb(0x18, 0x18, 0x18),
-                   System.Windows.Media.Color.FromRgb(0x3A, 0x6E, 0xA5), System.Windows.Media.Color.FromRgb(0x40, 0x40, 0x40), System.Windows.Media.Colors.WhiteSmoke)
-        {
-        }
-
         public ObservableCollection<SurfaceConfiguration> DefaultSurfaceConfigurations
         {
             get { return _defaultSurfaceConfigurations; }

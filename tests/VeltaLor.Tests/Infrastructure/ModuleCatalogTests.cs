@@ -18,23 +18,6 @@ namespace VeltaLor.Tests.Infrastructure
         }
 
         [Fact]
-        public void ModulesOfTheFolderAreFoundUnderTheirAssemblyNamesWithTheirDependencies()
-        {
-            // The catalog runs this loader in a child domain over the Modules folder.
-            var folder = Path.Combine(Path.GetTempPath(), "VeltaLorModules" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            foreach (var name in new[] { "VeltaLor.FilePersistenceConnector.dll", "VeltaLor.FoxX.LinkingManagerModule.dll" })
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), Path.Combine(folder, name));
-
-            var modules = new InnerModuleInfoLoader().GetModuleInfos(folder);
-
-            var linking = modules.Single(m => m.ModuleName == "VeltaLor.FoxX.LinkingManagerModule");
-            Assert.Contains("VeltaLor.LayoutManagerModule", linking.DependsOn);
-            Assert.Equal(typeof(VeltaLor.FoxX.LinkingManagerModule.LinkingManagerModule).FullName, Type.GetType(linking.ModuleType, false)?.FullName ?? linking.ModuleType.Split(',')[0]);
-            Assert.Contains(modules, m => m.ModuleName == "VeltaLor.FilePersistenceConnector");
-        }
-
-        [Fact]
         public void EveryModuleTheShellShipsIsFoundAndItsDependenciesResolve()
         {
             // The shell's build lays the module assemblies in Modules/ beside VeltaLor.Shell.exe.

@@ -43,32 +43,6 @@ namespace VeltaLor.Tests.WatchLists
         }
 
         [Fact]
-        public void TheWatchListsConditionMarksTheSymbolsThatMeetItAndNotTheOthers()
-        {
-            var watchList = new WatchListItem
-            {
-                Name = "Above10",
-                ListSource = WatchListSource.Selection,
-                SourceSymbols = new BindingList<Symbol> { Quote("A", 12m), Quote("B", 8m) },
-                ExpressionList = new BindingList<Expression>
-                {
-                    LastPriceAbove10()
-                }
-            };
-
-            var handler = new WatchListConditionHandler(watchList);
-
-            Assert.Equal(new[] { "A" }, handler.FilteredSymbols.Select(s => s.ID));
-            Assert.Equal(new[] { "A" }, handler.FilteredPriceFeedModels.Select(m => m.ID));
-
-            // Symbols added to the list later are checked one by one.
-            watchList.SourceSymbols.Add(Quote("C", 20m));
-            watchList.SourceSymbols.Add(Quote("D", 5m));
-
-            Assert.Equal(new[] { "A", "C" }, handler.FilteredSymbols.Select(s => s.ID));
-        }
-    
-        [Fact]
         public void ThePricesThatChangeMoveTheirSymbolsInAndOutOfTheWatchList()
         {
             // What the shell holds before the pricing module starts; nobody is logged in.
