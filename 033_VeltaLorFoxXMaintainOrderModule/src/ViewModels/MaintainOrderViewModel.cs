@@ -2243,14 +2243,14 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
         {
             if (CurrentOrder != null && CurrentOrder.OrderStatus != null)
             {
-                string title = CurrentOrder.OrderStatus.ActivationState.Equals(ActivationAction.Activate) ? InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "ActivateConfirmation") : InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "SuspendConfirmation");
+                string title = CurrentOrder.OrderStatus.ActivationState.Equals(ActivationAction.MoveToActive) ? InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "ActivateConfirmation") : InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "SuspendConfirmation");
                 string message = CurrentOrder + "";
                 // Modal Yes/No box; the order's string form is the message body.
                 if (CustomMessageBox.ShowMessage(title, message, MessageBoxButton.YesNo, View) == MessageBoxResult.Yes)
                 {
-                    // Example: an order whose status has ActivationState Activate sends "A";
+                    // Example: an order whose status has ActivationState MoveToActive sends "A";
                     // any other state sends "S".
-                    string action = CurrentOrder.OrderStatus.ActivationState.Equals(ActivationAction.Activate) ? "A" : "S";
+                    string action = CurrentOrder.OrderStatus.ActivationState.Equals(ActivationAction.MoveToActive) ? "A" : "S";
                     var object2Pass = new { OrderNumber = CurrentOrder.OrderNumber, ClientId = CurrentOrder.ClientID, Password = "No Password needed to be removed", action };
                     ActivateOrderAsync(object2Pass);
                 }
@@ -2336,7 +2336,7 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
             {
                 ConfirmationMessage = message + "\n" + CurrentOrder
             };
-            string title = CurrentOrder.OrderStatus.ActivationState.Equals(ActivationAction.Activate) ? InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "ActivateConfirmation") : InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "SuspendConfirmation");
+            string title = CurrentOrder.OrderStatus.ActivationState.Equals(ActivationAction.MoveToActive) ? InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "ActivateConfirmation") : InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "SuspendConfirmation");
             dialog.DialogResultCreated += HandelInsiderWarningConfirmation;
             new FoxXPopup(title, title, new Size(dialog.Width, dialog.Height), PlacementMode.Center)
             {
@@ -2362,7 +2362,7 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
 
                 // Reuses the current grid row, so the order is the one still selected when the
                 // user answers.
-                string action = CurrentOrder.OrderStatus.ActivationState.Equals(ActivationAction.Activate) ? "A" : "S";
+                string action = CurrentOrder.OrderStatus.ActivationState.Equals(ActivationAction.MoveToActive) ? "A" : "S";
                 var object2Pass = new
                 {
                     OrderNumber = CurrentOrder.OrderNumber,

@@ -5,12 +5,13 @@ using Microsoft.Practices.Unity;
 using VeltaLor.FoxX.ClientServicesInfrastructure.Services;
 using VeltaLor.FoxX.TradingCommunicationModule.ClientServiceReference;
 using VeltaLor.FoxX.TradingInfrastructure.Services;
+using VeltaLor.Infrastructure.Models;
 using VeltaLor.Tests.Trading;
 using Xunit;
 
 namespace VeltaLor.Tests.Clients
 {
-    /// <summary>The client service stand-in, also answering clients found by the asked name, and three cash accounts over two core accounts.</summary>
+    /// <summary>The client service stand-in, also answering clients found by the asked name, three cash accounts over two core accounts, and transfers up to 1000.</summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
     public class ClientSearchServiceStandIn : ClientServiceStandIn, clientservicePortType
     {
@@ -25,6 +26,13 @@ namespace VeltaLor.Tests.Clients
             var client = request.request.clientID;
             Func<string, string, CoreCashAccountModel> row = (core, cash) => new CoreCashAccountModel { coreAccount = core, coreLatinName = "Core " + core, cashAccount = client + cash, priority = "1" };
             return new getLinkedCachAccountResponse { @return = new CoreCashAccountResponse { replyCode = "0", cashAccountModel = new[] { row("K1", "-A"), row("K2", "-C"), row("K1", "-B") } } };
+        }
+
+        transferTransactionResponse clientservicePortType.transferTransaction(transferTransactionRequest1 request)
+        {
+            var transfer = request.request;
+            var message = transfer.clientID + ": " + transfer.firstAccount + " -> " + transfer.secondAccount + " " + transfer.transferAmount + " " + transfer.latinNarrative;
+            return new transferTransactionResponse { @return = new BaseResponse { replyCode = transfer.transferAmount <= 1000m ? "00" : "51", replyMessage = message } };
         }
     }
 
@@ -62,6 +70,18 @@ namespace VeltaLor.Tests.Clients
             Assert.Equal(new[] { "C9-A", "C9-B" }, linked[0].CashAccountList.Select(c => c.ID));
             Assert.Equal(new[] { "C9-C" }, linked[1].CashAccountList.Select(c => c.ID));
             Assert.Equal("Core K1", linked[0].CoreBankAccount.EnglishFullName);
+        }
+
+        [Fact]
+        public void ATransferFromACoreAccountToALinkedCashAccountSucceedsOnlyOnReplyDoubleZero()
+        {
+            var clients = _bed.Container.Resolve<IClientService>();
+            string message;
+
+            Assert.Equal(OperationResult.Success, clients.TransferTransaction("C9", "K1", "C9-A", 250m, "rent", "ar", out message));
+            Assert.Equal("C9: K1 -> C9-A 250 rent", message);
+
+            Assert.Equal(OperationResult.Error, clients.TransferTransaction("C9", "K1", "C9-A", 5000m, "rent", "ar", out message));
         }
     }
 }
