@@ -17,6 +17,7 @@ using VeltaLor.FoxX.ClientServicesInfrastructure.Services;
 using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.ReportingCommunicationModule.ReportingService;
+using VeltaLor.FoxX.ReportingInfrastructure.Models;
 using VeltaLor.FoxX.ReportingInfrastructure.Services;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
@@ -25,11 +26,15 @@ using VeltaLor.Infrastructure.Constants;
 using VeltaLor.Infrastructure.Utilities.Connectors;
 using VeltaLor.LogInInfrastructure.Models;
 using VeltaLor.LogInInfrastructure.Services;
+using DebitTransactionModel = VeltaLor.FoxX.ReportingInfrastructure.Models.DebitTransactionModel;
+using OrderConfirmationSlipModel = VeltaLor.FoxX.ReportingInfrastructure.Models.OrderConfirmationSlipModel;
+using OrderState = VeltaLor.FoxX.ReportingInfrastructure.Models.OrderState;
+using PortfolioTransactionModel = VeltaLor.FoxX.ReportingInfrastructure.Models.PortfolioTransactionModel;
+using StatementPeriodTransactionModel = VeltaLor.FoxX.ReportingInfrastructure.Models.StatementPeriodTransactionModel;
+using TradingSummaryTransactionModel = VeltaLor.FoxX.ReportingInfrastructure.Models.TradingSummaryTransactionModel;
 
 namespace VeltaLor.FoxX.ReportingCommunicationModule
 {
-    using VeltaLor.FoxX.ReportingInfrastructure.Models;
-
     /// <summary>
     /// Has no fields. Every collaborator, including the session id, is read from the container at
     /// the time of each call, so a session that changes between two calls is picked up by the

@@ -11,6 +11,9 @@ namespace VeltaLor.Infrastructure.ConditionBuilding
         Or,
         NONE = Off,
         AND = And,
-        OR = Or
+        OR = Or,
+        BaseOperand = Off,
+        AndOperand = And,
+        OrOperand = Or
     }
 }

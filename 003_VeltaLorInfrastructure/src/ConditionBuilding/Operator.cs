@@ -1,7 +1,7 @@
 namespace VeltaLor.Infrastructure.ConditionBuilding
 {
     /// <summary>
-    /// Comparison operator of a condition row. Equality stands under two names; they are one value.
+    /// Comparison operator of a condition row. The callers name some operators under two names; they are one value.
     /// </summary>
     public enum Operator
     {
@@ -10,6 +10,9 @@ namespace VeltaLor.Infrastructure.ConditionBuilding
         GreaterThan,
         GreaterThanOrEqual,
         LessThan,
-        LessThanOrEqual
+        LessThanOrEqual,
+        GeaterThan = GreaterThan,
+        GeaterThanEqual = GreaterThanOrEqual,
+        LessThanEqual = LessThanOrEqual
     }
 }

@@ -13,6 +13,7 @@ namespace VeltaLor.Infrastructure.Models
         NonSuccess,
         Fail,
         Failure,
+        Faliure = Failure,
         Failed,
         Error,
         ERROR,

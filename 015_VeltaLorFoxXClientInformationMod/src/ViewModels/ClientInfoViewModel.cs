@@ -1239,7 +1239,7 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
 
         private void CellFocus()
         {
-            Application.Current.Dispatcher.BeginInvoke(
+            Dispatcher.BeginInvoke(
             DispatcherPriority.ApplicationIdle,
             new Action<object>(retrieve_rows_Focus),
             SelectedDocModel);

@@ -12,6 +12,8 @@ namespace VeltaLor.FoxX.ClientInformationModule.Views
     /// </summary>
     public partial class ClientInfoView
     {
+        public const string FunctionCode = "FOXX30110";
+
         private readonly ClientInfoViewModel _viewModel;
         private readonly DelegateCommand<object> _filterCommand;
         private readonly DelegateCommand<object> _settingsCommand;

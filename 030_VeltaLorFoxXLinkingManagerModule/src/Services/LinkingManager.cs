@@ -9,7 +9,8 @@ namespace VeltaLor.FoxX.LinkingManagerModule.Services
 {
     /// <summary>
     /// Joins the screens that share a link context. A screen becomes known here when it tells of its
-    /// link context or of a changed linking object; closed screens drop out once collected.
+    /// link context or of a changed linking object; closed screens drop out once collected. A link made
+    /// on screen (LinkContextChangedEvent) gives a screen with no link context a new one.
     /// </summary>
     public class LinkingManager : ILinkingManager
     {
@@ -21,9 +22,41 @@ namespace VeltaLor.FoxX.LinkingManagerModule.Services
         public void NotifyLinkContextChange(ViewModelBase viewModel)
         {
             var linkable = viewModel as ILinkable;
-            if (linkable == null)
-                return;
+            if (linkable != null)
+                TakeLinkedObjects(linkable);
+        }
 
+        /// <summary>
+        /// Subscriber of LinkContextChangedEvent, which the panes publish for a screen the user has just
+        /// linked.
+        /// </summary>
+        public void OnLinkContextChanged(ViewModelBase viewModel)
+        {
+            var linkable = viewModel as ILinkable;
+            if (linkable != null)
+                JoinLinkContext(linkable);
+        }
+
+        /// <summary>
+        /// A linked screen joins its link context; one with none yet starts a new one, numbered after
+        /// the highest in use.
+        /// </summary>
+        public void JoinLinkContext(ILinkable linkable)
+        {
+            if (linkable.SelectedLinkContext == null)
+            {
+                _linkables.RemoveAll(r => !r.IsAlive);
+                int id = _linkables.Select(r => r.Target as ILinkable)
+                                   .Where(l => l != null && l.SelectedLinkContext != null)
+                                   .Select(l => l.SelectedLinkContext.ID)
+                                   .DefaultIfEmpty(0).Max() + 1;
+                linkable.SelectedLinkContext = new LinkContext { ID = id, ResourceKey = "LinkContext" };
+            }
+            TakeLinkedObjects(linkable);
+        }
+
+        private void TakeLinkedObjects(ILinkable linkable)
+        {
             Register(linkable);
             foreach (var other in GetLinked(linkable))
             {

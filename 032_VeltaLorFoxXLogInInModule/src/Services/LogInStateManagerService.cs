@@ -10,6 +10,7 @@ using System.Windows.Controls.Primitives;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Unity;
 using VeltaLor.FoxX.LogInInModule.Security;
+using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.ConnectionState;
 using VeltaLor.Infrastructure.ConnectionState.Events;
@@ -38,6 +39,7 @@ namespace VeltaLor.FoxX.LogInInModule.Services
         private readonly object _sessionLock = new object();
         private Timer _heartBeatTimer;
         private LogInSession _logInSession;
+        private LoginCredentials _firstLogInCredentials;
         private LogInState _logInState = LogInState.None;
         private bool _reLoggingIn;
 
@@ -73,6 +75,7 @@ namespace VeltaLor.FoxX.LogInInModule.Services
         public LogInSession CreateLogInSession(string msg = null)
         {
             _logInSession = null;
+            _firstLogInCredentials = null;
             SetLogInState(LogInState.NotAuthenticated);
             ReadServerCertificate();
             if (!ShowLogInView(msg))
@@ -92,30 +95,53 @@ namespace VeltaLor.FoxX.LogInInModule.Services
             {
                 return InfrastructureFacade.Instance.Localization.GetResourceValue<string>(LogInModuleResx, "EmptyUserNameOrPassword");
             }
-            var credentials = new LoginCredentials
+            return LogIn(new LoginCredentials
             {
                 LoginId = loginId,
                 Password = password,
                 Language = Constants.WebServiceLang,
                 ChannelId = Constants.ChannelId,
                 SymmetricKey = MessageInspector._AESKeyToken
-            };
+            }, false);
+        }
+
+        /// <summary>
+        /// A first log in the server answers by asking for a new password opens the change password
+        /// screen, which sends it with the log in again (LoginFirstTime, through ChangePassword).
+        /// </summary>
+        private string LogIn(LoginCredentials credentials, bool firstTime)
+        {
             User user;
             LoginResult loginResult;
             try
             {
-                user = _container.Resolve<ILogInService>().Login(credentials, false, out loginResult);
+                var logInService = _container.Resolve<ILogInService>();
+                user = firstTime ? logInService.LoginFirstTime(credentials, out loginResult) : logInService.Login(credentials, false, out loginResult);
             }
             catch (Exception ex)
             {
                 InfrastructureFacade.Instance.HandleException(ex);
                 return InfrastructureFacade.Instance.Localization.GetResourceValue<string>(LogInModuleResx, "CannotConnect");
             }
+            if (!firstTime && loginResult.LoginOpertionResult == LoginOpertionResult.FirstLogin)
+            {
+                _firstLogInCredentials = credentials;
+                try
+                {
+                    return ShowFirstLogInView() ? null : loginResult.Message;
+                }
+                catch (Exception ex)
+                {
+                    InfrastructureFacade.Instance.HandleException(ex);
+                    return loginResult.Message;
+                }
+            }
             if (loginResult.LoginOpertionResult != LoginOpertionResult.Sucess || user == null || string.IsNullOrEmpty(user.SessionId))
             {
                 return loginResult.Message;
             }
-            user.Password = password;
+            _firstLogInCredentials = null;
+            user.Password = firstTime ? credentials.NewPassword : credentials.Password;
             StartSession(user);
             return null;
         }
@@ -126,6 +152,8 @@ namespace VeltaLor.FoxX.LogInInModule.Services
             {
                 CurrentUser = user;
                 Constants.LogedInUserName = user.LoginID;
+                Constants.SESSION_FOR_DEMO = user.SessionId;
+                Constants.CLIENT_PASSWORD_FOR_DEMO = user.Password;
                 SessionId = user.SessionId;
                 ClientId = user.ClientId;
                 SymmetricKey = MessageInspector.SymmetricKey;
@@ -134,10 +162,29 @@ namespace VeltaLor.FoxX.LogInInModule.Services
                 IsLoggedIn = true;
                 _logInSession = new LogInSession { User = user, Online = true };
             }
+            LoadMarketStructure(user.LoginID);
             _eventAggregator.GetEvent<BeforeLogedInEvent>().Publish(user);
             SetLogInState(LogInState.Online);
             _eventAggregator.GetEvent<UserLogedInEvent>().Publish(user);
             StartHeartBeats(user.HeartBeatInterval);
+        }
+
+        /// <summary>
+        /// The markets kept from the user's last session, then the server's latest, before anything
+        /// that reads them hears of the log in.
+        /// </summary>
+        private void LoadMarketStructure(string loginId)
+        {
+            try
+            {
+                var marketStructure = _container.Resolve<IMarketStructure>();
+                marketStructure.LoadMarketStructure(loginId);
+                marketStructure.RefreshMarketStructure(loginId);
+            }
+            catch (Exception ex)
+            {
+                InfrastructureFacade.Instance.HandleException(ex);
+            }
         }
 
         public void LogOut()
@@ -226,8 +273,20 @@ namespace VeltaLor.FoxX.LogInInModule.Services
             SetLogInState(LogInState.Offline);
         }
 
+        /// <summary>
+        /// Changes the session's password; while a first log in waits for its new password, sends
+        /// it with that log in instead.
+        /// </summary>
         public bool ChangePassword(SecureString password, SecureString newPassword, out string message)
         {
+            var firstLogInCredentials = _firstLogInCredentials;
+            if (!IsLoggedIn && firstLogInCredentials != null)
+            {
+                firstLogInCredentials.Password = password;
+                firstLogInCredentials.NewPassword = newPassword;
+                message = LogIn(firstLogInCredentials, true);
+                return message == null;
+            }
             return _container.Resolve<ILogInService>().ChangePassword(SessionId, password, newPassword, out message) == OperationResult.Success;
         }
 
@@ -365,12 +424,11 @@ namespace VeltaLor.FoxX.LogInInModule.Services
         }
 
         /// <summary>
-        /// A screen can work while the client holds a link to the server: logged in and online, or
-        /// at the log in, before the user is authenticated.
+        /// A screen can work while the client holds a live session with the server.
         /// </summary>
         public bool IsOnline(Type viewModelType)
         {
-            return _logInState == LogInState.Online || _logInState == LogInState.NotAuthenticated;
+            return _logInState == LogInState.Online;
         }
 
         public FunctionCode GetFunctionCode(Type type)
@@ -435,6 +493,16 @@ namespace VeltaLor.FoxX.LogInInModule.Services
                 return (bool)dispatcher.Invoke(new Func<string, bool>(ShowLogInView), msg);
             }
             var view = new LogInView(LogIn) { Message = msg };
+            var popup = new FoxXPopup(string.Empty, string.Empty, new Size(view.Width, view.Height), PlacementMode.Center)
+            {
+                FoxXPopupContent = view
+            };
+            return popup.ShowDialog() == true;
+        }
+
+        private bool ShowFirstLogInView()
+        {
+            var view = new ChangePasswordScreen(new ChangePasswordViewModel(OpenMode.FirstLogIn, this));
             var popup = new FoxXPopup(string.Empty, string.Empty, new Size(view.Width, view.Height), PlacementMode.Center)
             {
                 FoxXPopupContent = view

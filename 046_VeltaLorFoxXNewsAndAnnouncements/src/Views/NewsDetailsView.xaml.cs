@@ -7,6 +7,8 @@ namespace VeltaLor.FoxX.NewsAndAnnouncementsModule.Views
     /// </summary>
     public partial class NewsDetailsView : UserControl
     {
+        public const string FunctionCode = NewsAndAnnouncementsView.FunctionCode;
+
         public NewsDetailsView()
         {
             InitializeComponent();

@@ -1,5 +1,5 @@
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
-using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
+using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
 
 namespace VeltaLor.FoxX.TradingInfrastructure.Models
 {
@@ -20,7 +20,10 @@ namespace VeltaLor.FoxX.TradingInfrastructure.Models
 
         public decimal? OrderAmount { get; set; }
 
-        public OrderType OrderType { get; set; }
+        /// <summary>
+        /// The side calculated for, take (buy) or hit (sell); the connector sends its number.
+        /// </summary>
+        public OrderSide OrderType { get; set; }
 
         public Symbol Symbol { get; set; }
     }

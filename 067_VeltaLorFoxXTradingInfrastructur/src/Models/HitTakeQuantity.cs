@@ -10,7 +10,6 @@ namespace VeltaLor.FoxX.TradingInfrastructure.Models
         public decimal? Fees { get; set; }
         public decimal? InVatAmount { get; set; }
         public decimal? OrderAmount { get; set; }
-        public string OrderNO { get; set; }
         public decimal? OutVatAmount { get; set; }
         public decimal? Price { get; set; }
         public long Quantity { get; set; }

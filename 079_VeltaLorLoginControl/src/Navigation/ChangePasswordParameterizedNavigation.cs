@@ -2,7 +2,7 @@
  * Provides a shared, localized menu command that opens the change password screen in a centered
  * popup. The GlobalCommand is built on first access and cached, with its text read from resources
  * in the current culture and in Arabic. It can run only when the arguments carry a window and a
- * non-null "ChangePasswordArgs" entry, the user is not yet authenticated, and the login state
+ * non-null "ChangePasswordArgs" entry, the user is past the log in, and the login state
  * service reports the change password screen as online. Running it resolves the view model through
  * Unity, places the view in a popup, and sends any exception to the shared handler.
  */
@@ -59,7 +59,7 @@ namespace VeltaLor.LoginControl.Navigation
         {
             // The checks short-circuit from left to right, so e is tested before e.Window and
             // e.Data, and the key's presence is tested before the indexer reads it.
-            return e != null && e.Window != null && e.Data.ContainsKey(ChangePasswordArgsKey) && _logInStateManagerService.LogInState == LogInState.NotAuthenticated  && e.Data[ChangePasswordArgsKey]!=null && _logInStateManagerService.IsOnline(typeof(ChangePasswordScreen));
+            return e != null && e.Window != null && e.Data.ContainsKey(ChangePasswordArgsKey) && _logInStateManagerService.LogInState != LogInState.NotAuthenticated  && e.Data[ChangePasswordArgsKey]!=null && _logInStateManagerService.IsOnline(typeof(ChangePasswordScreen));
         }
         private void ExecuteOpenChangePasswordGlobalCommand(GlobalCommandEventArgs e)
         {

@@ -16,7 +16,7 @@ namespace VeltaLor.LogInInfrastructure.Services
         None = 4,
         Trying = TryingConnecting,  // the state converter's names for the two trying states
         PartiallyOffline = TryingReConnecting,
-        NotAuthenticated = 5    // not logged in yet; the change password screen may open only then
+        NotAuthenticated = 5    // not logged in yet: the log in view is open
     }
 
     public interface ILogInStateManagerService

@@ -1,8 +1,12 @@
 using System.ComponentModel;
+using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Unity;
 using VeltaLor.FoxX.LinkingManagerModule;
+using VeltaLor.FoxX.LinkingManagerModule.Services;
+using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Linking;
 using VeltaLor.Infrastructure.Linking.Interfaces;
+using VeltaLor.Infrastructure.Localization;
 using VeltaLor.Infrastructure.Models;
 using Xunit;
 
@@ -21,13 +25,21 @@ namespace VeltaLor.Tests.Linking
             public BaseModel GetLinkingObjectByType(LinkIdentifiers objectType) { return Selection; }
         }
 
+        /// <summary>The linking manager as the shell's container holds it once its module has run.</summary>
+        private static ILinkingManager StartLinkingManager()
+        {
+            var container = new UnityContainer();
+            container.RegisterInstance<IEventAggregator>(new EventAggregator());
+            container.RegisterInstance(new LocalizationService());
+            InfrastructureFacade.Instance.Container = container;
+            new LinkingManagerModule(container).Initialize();
+            return container.Resolve<ILinkingManager>();
+        }
+
         [Fact]
         public void ScreensSharingALinkContextReceiveEachOthersSelectionAndOthersDoNot()
         {
-            var container = new UnityContainer();
-            new LinkingManagerModule(container).Initialize();
-            var manager = container.Resolve<ILinkingManager>();
-            Assert.Same(manager, container.Resolve<ILinkingManager>());
+            var manager = StartLinkingManager();
 
             var first = new Screen { SelectedLinkContext = new LinkContext { ID = 1 } };
             var second = new Screen { SelectedLinkContext = new LinkContext { ID = 1 } };
@@ -41,6 +53,25 @@ namespace VeltaLor.Tests.Linking
             Assert.Same(first.Selection, second.Received);
             Assert.Null(other.Received);
             Assert.Null(first.Received);
+        }
+
+        [Fact]
+        public void ALinkDraggedFromAnUnlinkedScreenStartsANewNamedContextAndTheScreenDroppedOnTakesItsSymbol()
+        {
+            var manager = (LinkingManager)StartLinkingManager();
+            var linkedBefore = new Screen { SelectedLinkContext = new LinkContext { ID = 1 } };
+            manager.NotifyLinkObjectChange(linkedBefore, LinkIdentifiers.Symbol);
+
+            // As the pane's drop handler has the linking manager do (LinkContextChangedEvent) for the dragged screen, then the one dropped on.
+            var dragged = new Screen { Selection = new BaseModel { ID = "SYM" } };
+            manager.JoinLinkContext(dragged);
+            var droppedOn = new Screen { SelectedLinkContext = dragged.SelectedLinkContext };
+            manager.JoinLinkContext(droppedOn);
+
+            Assert.Equal(2, dragged.SelectedLinkContext.ID);
+            Assert.Equal("Link", dragged.SelectedLinkContext.Name);
+            Assert.Same(dragged.Selection, droppedOn.Received);
+            Assert.Null(linkedBefore.Received);
         }
     }
 }

@@ -14,19 +14,23 @@ using Xunit;
 
 namespace VeltaLor.Tests.LogIn
 {
-    /// <summary>Plain stand-in of the authentication service: accepts USER1 with the password "secret".</summary>
+    /// <summary>
+    /// Plain stand-in of the authentication service: accepts USER1 with the password "secret", and USER2 with
+    /// "first" once the log in brings the new password "fresh" (asking for it, reply code 1, until then).
+    /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
     public class AuthenticationServiceStandIn : authenticationservicePortType
     {
         public loginResponse1 login(loginRequest1 request)
         {
             var r = request.request;
-            var accepted = r.loginID == "USER1" && r.password == "secret";
+            var accepted = r.loginID == "USER1" && r.password == "secret" || r.loginID == "USER2" && r.password == "first" && r.newPassword == "fresh";
+            var mustChange = r.loginID == "USER2" && r.password == "first" && string.IsNullOrEmpty(r.newPassword);
             return new loginResponse1
             {
                 @return = accepted
                     ? new LoginResponse { replyCode = "0", sessionID = "S-" + r.symmetricKey, clientId = "C1", latinFullName = "User One", loginType = "C" }
-                    : new LoginResponse { replyCode = "-2", replyMessage = "Invalid password" }
+                    : new LoginResponse { replyCode = mustChange ? "1" : "-2", replyMessage = mustChange ? "Choose a new password" : "Invalid password" }
             };
         }
 

@@ -7,6 +7,7 @@ using VeltaLor.FoxX.TradingCommunicationModule.BasketOrderService;
 using VeltaLor.FoxX.TradingCommunicationModule.OrderServiceReference;
 using VeltaLor.FoxX.TradingInfrastructure.Services;
 using VeltaLor.FoxX.TradingInfrastructure.Utils;
+using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
@@ -18,7 +19,7 @@ using Xunit;
 
 namespace VeltaLor.Tests.OrderEntry
 {
-    /// <summary>The order service stand-in, also answering the order calculator and cross orders from the request.</summary>
+    /// <summary>The order service stand-in, also answering the order calculator, hit or take and cross orders from the request.</summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
     public class CalculatorAndCrossOrderStandIn : OrderServiceStandIn, orderservicePortType
     {
@@ -32,6 +33,17 @@ namespace VeltaLor.Tests.OrderEntry
             ConnectorsHandlings.SetSpecifiedFields(result);
             var response = new CalculateHitTakeQuantityResponse { calculatedHitTakeQuantityModel = result, replyCode = "0" };
             return new callOrderCalculatorResponse { @return = response };
+        }
+
+        calculateHitTakeAmountResponse orderservicePortType.calculateHitTakeAmount(calculateHitTakeAmountRequest request)
+        {
+            // A take (buy, "0") meets the offers at 10, a hit (sell, "1") the bids at 8.
+            var query = request.request;
+            var price = query.orderType == "1" ? 8m : 10m;
+            var quantity = (long)Math.Floor(query.orderAmount / price);
+            var result = new CalculateHitTakeQuantityModel { quantity = quantity, price = price, tradingAmount = quantity * price };
+            ConnectorsHandlings.SetSpecifiedFields(result);
+            return new calculateHitTakeAmountResponse { @return = new CalculateHitTakeQuantityResponse { calculatedHitTakeQuantityModel = result, replyCode = "0" } };
         }
 
         placeCrossOrderResponse orderservicePortType.placeCrossOrder(placeCrossOrderRequest request)
@@ -119,6 +131,22 @@ namespace VeltaLor.Tests.OrderEntry
             Assert.Equal(990m, result.TradeAmount);
             Assert.Equal(9.9m, result.Fees);
             Assert.Equal(30m, result.Price);
+        }
+
+        [Fact]
+        public void AHitOrTakeSendsItsSideAndTakesTheQuantityAndPriceTheServerWorksOut()
+        {
+            // As OrderEntryViewModel.CalculateHitTake asks it: the screen's trading amount, sold (hit) on the product.
+            var criteria = new FoxX.TradingInfrastructure.Models.CalculateHitTakeQuantityCriteria { ClientID = "C1", Market = new MarketModel { ID = "3" }, OrderAmount = 1000m, OrderType = OrderSide.Sell, Symbol = new Symbol { ID = "SYM" } };
+            string message;
+            var hit = _trading.CalculateHitTakeAmount(criteria, out message);
+
+            Assert.Equal(OperationResult.OK, hit.OperationResult);
+            Assert.Equal(125, hit.Quantity);
+            Assert.Equal(8m, hit.Price);
+
+            criteria.OrderType = OrderSide.Buy;
+            Assert.Equal(100, _trading.CalculateHitTakeAmount(criteria, out message).Quantity);
         }
 
         [Fact]

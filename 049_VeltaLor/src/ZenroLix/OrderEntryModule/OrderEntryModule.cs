@@ -70,6 +70,7 @@ namespace VeltaLor.FoxX.OrderEntryModule
             contextMenuService.RegisterCommand(_orderEntryParameterizedNavigation.OpenOrderEntryInDuplicateOrderModeGlobalCommand);
             contextMenuService.RegisterCommand(orderCalculatorParameterizedNavigation.OpenOrderCalculatorGlobalCommand);
             contextMenuService.RegisterCommand(symbolFilterParameterizedNavigation.OpenSymbolFilterGlobalCommand);
+            contextMenuService.RegisterCommand(_container.Resolve<OpenAddNewCoNavigtion>().OpenAddNewCoGlobalCommand);
         }
 
         public override void Initialize()
@@ -232,12 +233,12 @@ namespace VeltaLor.FoxX.OrderEntryModule
                     if (string.IsNullOrEmpty(oeScreen) || oeScreen == "FOXX20125")
                     {
                         o = _container.Resolve<OrderEntryView>();
-                        ((OrderEntryViewModel)o.Model).OrderSide = OrderSide.Buy;
+                        ((OrderEntryViewModel)o.Model).OrderSide = OrderSide.OrderBuy;
                     }
                     else if(oeScreen == "FOXX20129")
                     {
                         o = _container.Resolve<DetailedOrderEntry>();
-                        ((DetailedOrderEntryViewModel)o.Model).OrderSide = OrderSide.Buy;
+                        ((DetailedOrderEntryViewModel)o.Model).OrderSide = OrderSide.OrderBuy;
                     }
                     else if (oeScreen == "FOXX20128")
                     {
@@ -267,12 +268,12 @@ namespace VeltaLor.FoxX.OrderEntryModule
                     if (string.IsNullOrEmpty(oeScreen) || oeScreen == "FOXX20125")
                     {
                         o = _container.Resolve<OrderEntryView>();
-                        ((OrderEntryViewModel)o.Model).OrderSide = OrderSide.Sell;
+                        ((OrderEntryViewModel)o.Model).OrderSide = OrderSide.OrderSell;
                     }
                     else if(oeScreen == "FOXX20129")
                     {
                         o = _container.Resolve<DetailedOrderEntry>();
-                        ((DetailedOrderEntryViewModel)o.Model).OrderSide = OrderSide.Sell;
+                        ((DetailedOrderEntryViewModel)o.Model).OrderSide = OrderSide.OrderSell;
                     }
                     else if (oeScreen == "FOXX20128")
                     {

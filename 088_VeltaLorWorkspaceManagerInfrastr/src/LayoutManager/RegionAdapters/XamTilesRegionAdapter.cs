@@ -11,6 +11,7 @@ using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.AttachedProperties;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.WorkSpace;
 using VeltaLor.WorkspaceManagerInfrastructure.Linking;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.CustomControls.Tile;
+using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Template;
 using Colors = System.Windows.Media.Colors;
 using Control = System.Windows.Controls.Control;
 using ItemsControl = System.Windows.Controls.ItemsControl;
@@ -140,6 +141,11 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.RegionAdapters
 
                     newTile.SetBinding(Tile.HeaderProperty, headerbinding);
                 }
+
+                // The header carries the linking handle; a handle dropped on the tile links its screen.
+                newTile.HeaderTemplate = (DataTemplate)new HeaderTemplates()["TileHeaderTemplate"];
+                newTile.AllowDrop = true;
+                newTile.Drop += DraggingData.LinkOnDrop;
 
                 newTile.CloseButtonVisibility = Visibility.Visible;
                 newTile.CloseAction = TileCloseAction.RemoveItem;

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
+using Bindable.Linq;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Commands;
 using ModulusFE;

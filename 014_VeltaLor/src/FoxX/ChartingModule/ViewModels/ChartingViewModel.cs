@@ -230,11 +230,11 @@ namespace VeltaLor.FoxX.ChartingModule.ViewModels
             var index = _selectedItem as Index;
             List<ITickItem> items;
             if (index != null)
-                items = historicalDataService.GetItemsFromDate<IndexFeedModel>(IsIntraday(_chartPeriod) ? RequestType.Intraday : RequestType.History, SortType.Ascending, fromDate, symbols).Cast<ITickItem>().ToList();
+                items = historicalDataService.GetItemsFromDate<IndexFeedModel>(IsIntraday(_chartPeriod) ? RequestType.Intraday : RequestType.History, SortType.Desc, fromDate, symbols).Cast<ITickItem>().ToList();
             else if (IsIntraday(_chartPeriod))
-                items = historicalDataService.GetItemsFromDate<TradeFeedModel>(RequestType.Intraday, SortType.Ascending, fromDate, symbols).Cast<ITickItem>().ToList();
+                items = historicalDataService.GetItemsFromDate<TradeFeedModel>(RequestType.Intraday, SortType.Desc, fromDate, symbols).Cast<ITickItem>().ToList();
             else
-                items = historicalDataService.GetItemsFromDate<SymbolPriceFeedModel>(RequestType.History, SortType.Ascending, fromDate, symbols).Cast<ITickItem>().ToList();
+                items = historicalDataService.GetItemsFromDate<SymbolPriceFeedModel>(RequestType.History, SortType.Desc, fromDate, symbols).Cast<ITickItem>().ToList();
             View.DataSource = new ObservableCollection<ITickItem>(items);
 
             var symbol = _selectedItem as Symbol;
@@ -243,9 +243,24 @@ namespace VeltaLor.FoxX.ChartingModule.ViewModels
                 _liveItem.PropertyChanged += LiveItemPropertyChanged;
         }
 
+        /// <summary>
+        /// Adds each index value, and each trade of a symbol once its volume is set: an intraday chart
+        /// gets the trade with its own volume, a daily one the day's bar.
+        /// </summary>
         private void LiveItemPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if ((e.PropertyName == "LastPrice" || e.PropertyName == "IndexCurrentValue") && View != null && View.DataSource != null)
+            if (View == null || View.DataSource == null)
+                return;
+            var priceFeed = sender as SymbolPriceFeedModel;
+            if (priceFeed != null && e.PropertyName == "LastVolumeTraded")
+                View.DataSource.Add(!IsIntraday(_chartPeriod) ? (ITickItem)priceFeed : new TradeFeedModel
+                {
+                    Symbol = (Symbol)_selectedItem,
+                    ExecutionTime = priceFeed.TimeStamp,
+                    TradePrice = priceFeed.Price,
+                    TradeQuantity = priceFeed.LastVolumeTraded ?? 0
+                });
+            else if (e.PropertyName == "IndexCurrentValue")
                 View.DataSource.Add((ITickItem)sender);
         }
 

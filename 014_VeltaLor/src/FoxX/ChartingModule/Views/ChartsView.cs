@@ -34,7 +34,7 @@ namespace VeltaLor.FoxX.ChartingModule.Views {
     using ModulusFE.LineStudies;
     using ModulusFE.Interfaces;
     public partial class ChartsView : FoxViewBase {
-        public static readonly DependencyProperty ChartSymbolProperty = DependencyProperty.Register("ChartSymbol", typeof(AutoCompleSearchableBase), typeof(ChartsView), new FrameworkPropertyMetadata(null));
+        public static readonly DependencyProperty ChartSymbolProperty = DependencyProperty.Register("ChartSymbol", typeof(AutoCompleSearchableBase), typeof(ChartsView), new FrameworkPropertyMetadata(null, OnChartSymbolChanged));
 
         [Serializable]
         public class SerializableChartableSymbol {
@@ -327,6 +327,17 @@ namespace VeltaLor.FoxX.ChartingModule.Views {
             set {
                 SetValue(ChartSymbolProperty, value);
             }
+        }
+
+        private static void OnChartSymbolChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
+            var view = (ChartsView)d;
+            if (view._mainPanel == null) {
+                return;
+            }
+            foreach (var suffix in new[] { ".open", ".low", ".high", ".close", ".volume" }) {
+                view.StockChartX.RemoveSeries(view.StockChartX.Symbol + suffix);
+            }
+            view.InitializeStockChartXSymbolSeries();
         }
 
         private void Localization_PropertyChanged(object sender, PropertyChangedEventArgs e) {

@@ -1,8 +1,13 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Commands;
 using VeltaLor.FoxX.ClientSearchModule.Views;
 using VeltaLor.FoxX.ClientServicesInfrastructure.Services;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.ClientInformation;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
 using VeltaLor.Infrastructure.ContextMenu;
 using VeltaLor.Infrastructure.PrismExtensions;
@@ -16,12 +21,14 @@ namespace VeltaLor.FoxX.ClientSearchModule.ViewModels
     public class ClientSearchViewModel : ViewModelBase
     {
         private readonly IClientService _clientService;
+        private readonly ILookupsService _lookupsService;
         private List<Client> _clients;
         private Client _selectedClient;
 
-        public ClientSearchViewModel(IClientService clientService)
+        public ClientSearchViewModel(IClientService clientService, ILookupsService lookupsService)
         {
             _clientService = clientService;
+            _lookupsService = lookupsService;
             SearchCommand = new DelegateCommand<object>(o => Search());
         }
 
@@ -41,6 +48,24 @@ namespace VeltaLor.FoxX.ClientSearchModule.ViewModels
         public string Phone { get; set; }
         public string Mobile { get; set; }
         public string Email { get; set; }
+        public IDType SelectedIDType { get; set; }
+        public ClientStatus SelectedStatus { get; set; }
+        public City SelectedCity { get; set; }
+
+        public BindingList<BaseLookup> IDTypes
+        {
+            get { return _lookupsService.GetLookup<IDType>(); }
+        }
+
+        public BindingList<BaseLookup> Statuses
+        {
+            get { return _lookupsService.GetLookup<ClientStatus>(); }
+        }
+
+        public BindingList<BaseLookup> Cities
+        {
+            get { return _lookupsService.GetLookup<City>(); }
+        }
 
         public List<Client> Clients
         {
@@ -59,7 +84,7 @@ namespace VeltaLor.FoxX.ClientSearchModule.ViewModels
             IsBusy = true;
             try
             {
-                Clients = _clientService.FindClients(CashAccountNumber, ClientName, MarketAccountNumber, IDNumber, null, Address, ClientID, Email, Mobile, Phone, PostOfficeBox, PostalCode, null, null, InvestorId);
+                Clients = _clientService.FindClients(CashAccountNumber, ClientName, MarketAccountNumber, IDNumber, SelectedIDType, Address, ClientID, Email, Mobile, Phone, PostOfficeBox, PostalCode, SelectedStatus, SelectedCity, InvestorId);
             }
             finally
             {

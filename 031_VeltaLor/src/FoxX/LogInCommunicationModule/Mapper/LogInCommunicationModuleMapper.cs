@@ -34,6 +34,7 @@ namespace VeltaLor.FoxX.LogInCommunicationModule.Mapper
         {
             var user = _container.Resolve<User>();
             user.ID = loginId;
+            user.LoginID = loginId.ToUpper();
             user.ArabicFullName = loginResponse.arabicFullName;
             user.EnglishFullName = loginResponse.latinFullName;
 

@@ -7,13 +7,13 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using Microsoft.Practices.Prism.Events;
+using VeltaLor.FoxX.LogInInModule.Services;
 using VeltaLor.Infrastructure.Constants;
 using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Services;
 using static VeltaLor.FoxX.OrderEntryModule.Options.OptionCreationViewModel;
 using VeltaLor.FoxX.OrderEntryModule.SearchServiceReference;
 using VeltaLor.Infrastructure;
-using VeltaLor.FoxX.LogInInModule.Services;
 
 namespace VeltaLor.FoxX.OrderEntryModule.Options
 {

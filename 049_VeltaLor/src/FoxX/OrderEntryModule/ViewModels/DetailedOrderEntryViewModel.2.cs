@@ -60,7 +60,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                 return
                     new BindingList<StopLossOrderField>(
                         new BindingList<StopLossOrderField>(Array.ConvertAll(_tradingLookupsService.GetLookup<StopLossOrderField>().ToArray(), item => (StopLossOrderField)item))
-                            .Where(filed => filed.IsBuy && OrderSide.Equals(OrderSide.Buy) || filed.Isell && OrderSide.Equals(OrderSide.Sell))
+                            .Where(filed => filed.IsBuy && OrderSide.Equals(OrderSide.BuyOrder) || filed.Isell && OrderSide.Equals(OrderSide.SellOrder))
                             .ToList());
             }
         }

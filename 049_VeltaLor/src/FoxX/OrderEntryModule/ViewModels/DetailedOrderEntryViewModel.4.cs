@@ -125,7 +125,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
         void SaveBasketOrdersWorkerDoWork(object sender, DoWorkEventArgs e)
         {
             var message = "";
-            var result = OperationResult.Failure;
+            var result = OperationResult.Faliure;
             try
             {
                 if (!string.IsNullOrEmpty(OrderDetails.BasketOrderNumber))

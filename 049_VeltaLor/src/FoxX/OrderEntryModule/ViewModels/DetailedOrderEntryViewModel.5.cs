@@ -82,13 +82,13 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             {
                 _statusWarnningConfirmation = "3";
                 _dispatcher.BeginInvoke(new Action(() =>
-                ShowStatusWarnningConfirmation(message: replyMessage, defaultButtonNo: false, wrapText: true)));
+                ShowStatusWarnningConfirmation(message: replyMessage, defaultButtonNo: true, wrapText: false)));
             }
             else if ("TR".Equals(replyCode))
             {
                 _statusWarnningConfirmation = "4";
                 _dispatcher.BeginInvoke(new Action(() =>
-                ShowStatusWarnningConfirmation(message: replyMessage, defaultButtonNo: true, wrapText: false)));
+                ShowStatusWarnningConfirmation(message: replyMessage, defaultButtonNo: false, wrapText: true)));
             }
             isPlacingOrder = false;
         }

@@ -367,11 +367,36 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
         public DelegateCommand<OrderDetails> OrderCalculatorCommand
         {
-            get
-            {
-                return _orderCalculatorCommand ?? (_orderCalculatorCommand =
-                    new DelegateCommand<OrderDetails>(ExecuteOrderCalculatorCommand, CanExecuteOrderCalculatorCommand));
-            }
+            get { return _orderCalculatorCommand; }
+        }
+
+        public ICommand ClearCommand
+        {
+            get { return _clearCommand; }
+        }
+
+        public RoutedCommand PlaceNewOrderUICommand
+        {
+            get { return _placeNewOrderUICommand ?? (_placeNewOrderUICommand = BindUICommand("PlaceNewOrderCommand", _placeNewOrderCommand)); }
+        }
+
+        public RoutedCommand SimulateUICommand
+        {
+            get { return _simulateUICommand ?? (_simulateUICommand = BindUICommand("SimulateCommand", _simulateCommand)); }
+        }
+
+        /// <summary>
+        /// A button's routed command, run on the screen's order by the view model's command, as the report
+        /// command is; the view asks again whether it can run whenever its input changes.
+        /// </summary>
+        private RoutedCommand BindUICommand(string name, DelegateCommand<OrderDetails> command)
+        {
+            var uiCommand = new RoutedCommand(name, typeof(DetailedOrderEntryViewModel));
+            var commandBinding = new CommandBinding(uiCommand);
+            commandBinding.CanExecute += (sender, e) => e.CanExecute = command.CanExecute(OrderDetails);
+            commandBinding.Executed += (sender, e) => command.Execute(OrderDetails);
+            OwnerView.CommandBindings.Add(commandBinding);
+            return uiCommand;
         }
 
         #endregion
@@ -380,6 +405,12 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
         private void ShowOrderConfirmationDialog()
         {
+            // The place sends the order as it stood when confirmed, simulated before or not.
+            _beforeConfirmationOrderDetails = OrderDetails.Clone() as OrderDetails;
+            if (isConditionalOrder)
+            {
+                _saveConditionalDetails = new COSaveConditionalOrderModel { OrderDetails = _beforeConfirmationOrderDetails, conditionsListModel = GlobalConditionsDectionary, isActive = SelectedConditionStatus == "Active" ? "true" : "false", itemExpiryDate = ValidityDate, validityPeriod = ValidityPeriod };
+            }
             ShowConfirmationDialog("placementmsg", HandelOrderConfirmation);
         }
 

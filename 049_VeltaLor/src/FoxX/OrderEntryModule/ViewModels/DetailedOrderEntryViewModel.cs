@@ -240,6 +240,9 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             _savetoBasketOrdersWorker.DoWork += SaveBasketOrdersWorkerDoWork;
             _savetoBasketOrdersWorker.RunWorkerCompleted += _savetoBasketOrdersWorker_RunWorkerCompleted;
             _reportCommand = new DelegateCommand<OrderDetails>(ExecuteReportCommand, CanExecuteReportCommand);
+            _placeNewOrderCommand = new DelegateCommand<OrderDetails>(ExecutePlaceNewOrderCommand, CanExecutePlaceNewOrderCommand);
+            _simulateCommand = new DelegateCommand<OrderDetails>(ExecuteSimulateCommand, CanExecuteSimulateCommand);
+            _orderCalculatorCommand = new DelegateCommand<OrderDetails>(ExecuteOrderCalculatorCommand, CanExecuteOrderCalculatorCommand);
             _clearCommand = new DelegateCommand(ClearCommandExecuted, ClearCommandCanExecute);
             _bestPriceCommand = new DelegateCommand(BestPriceCommandExecuted, BestPriceCommandCanExecute);
 

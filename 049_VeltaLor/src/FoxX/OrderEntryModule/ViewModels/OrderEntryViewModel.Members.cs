@@ -805,6 +805,12 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
         private void ShowOrderConfirmationDialog()
         {
+            // The place sends the order as it stood when confirmed, simulated before or not.
+            _beforeConfirmationOrderDetails = OrderDetails.Clone() as OrderDetails;
+            if (isConditionalOrder)
+            {
+                _saveConditionalDetails = new COSaveConditionalOrderModel { OrderDetails = _beforeConfirmationOrderDetails, conditionsListModel = GlobalConditionsDectionary, isActive = SelectedConditionStatus == "Active" ? "true" : "false", itemExpiryDate = ValidityDate, validityPeriod = ValidityPeriod };
+            }
             ShowConfirmationDialog(ScreenMode == ScreenMode.New ? "placementmsg" : "modmsg", HandelOrderConfirmation);
         }
 
@@ -850,8 +856,8 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
         #region Hit / take
 
         /// <summary>
-        /// Asks the trading service for the amounts of a hit or take order of the current trading amount;
-        /// a refusal shows its message.
+        /// Asks the trading service for the quantity and price of a hit or take order of the current trading
+        /// amount and puts them on the order; a refusal shows its message.
         /// </summary>
         private void CalculateHitTake(object sender, DoWorkEventArgs doWorkEventArgs)
         {
@@ -865,7 +871,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                     CashAccountNumber = CashAccount == null ? null : CashAccount.ID,
                     Market = Symbol == null ? null : Symbol.Market,
                     OrderAmount = TradingAmount,
-                    OrderType = OrderType,
+                    OrderType = OrderSide,
                     Symbol = Symbol
                 };
                 var hitTakeQuantity = _tradingService.CalculateHitTakeAmount(criteria, out message);
@@ -874,7 +880,19 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                     doWorkEventArgs.Cancel = true;
                     return;
                 }
-                ResponseText = hitTakeQuantity != null && hitTakeQuantity.OperationResult == OperationResult.OK ? string.Empty : message;
+                if (hitTakeQuantity != null && hitTakeQuantity.OperationResult == OperationResult.OK)
+                {
+                    Price = hitTakeQuantity.Price;
+                    Quantity = hitTakeQuantity.Quantity;
+                    FeesAmount = hitTakeQuantity.Fees.GetValueOrDefault();
+                    VatAmount = hitTakeQuantity.VatAmount;
+                    OrderAmount = hitTakeQuantity.OrderAmount.GetValueOrDefault();
+                    ResponseText = string.Empty;
+                }
+                else
+                {
+                    ResponseText = message;
+                }
             }
             catch (Exception ex)
             {

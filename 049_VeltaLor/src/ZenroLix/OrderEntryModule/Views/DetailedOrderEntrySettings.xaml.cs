@@ -8,9 +8,9 @@ using DragDropEffects = System.Windows.DragDropEffects;
 using DataObject = System.Windows.DataObject;
 using Infragistics.Controls.Editors;
 using VeltaLor.FoxX.OrderEntryModule.ViewModels;
+using VeltaLor.FoxX.OrderEntryModule.UI;
 using VeltaLor.Infrastructure.Controls.PopupWindow;
 using VeltaLor.Infrastructure.PrismExtensions;
-using VeltaLor.FoxX.OrderEntryModule.UI;
 
 namespace VeltaLor.FoxX.OrderEntryModule.Views
 {

@@ -174,7 +174,7 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
                 var errors = new string[] { };
                 if (ValidateCondition(expression, out errors))
                 {
-                    if ((expression.OperandType != null) && expression.OperandType.Operand != VeltaLor.Infrastructure.ConditionBuilding.Operand.Off)
+                    if ((expression.OperandType != null) && expression.OperandType.Operand != VeltaLor.Infrastructure.ConditionBuilding.Operand.BaseOperand)
                     {
                         expressionString.Append(expression.OperandType.Operand.ToString().ToLower());
                         expressionString.Append(" ");
@@ -199,7 +199,7 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
             StringBuilder expressionString = new StringBuilder();
             foreach (Expression expression in expressions)
             {
-                if ((expression.OperandType != null) && expression.OperandType.Operand != VeltaLor.Infrastructure.ConditionBuilding.Operand.Off)
+                if ((expression.OperandType != null) && expression.OperandType.Operand != VeltaLor.Infrastructure.ConditionBuilding.Operand.BaseOperand)
                 {
                     expressionString.Append(expression.OperandType.Operand.ToString().ToLower());
                     expressionString.Append(" ");
@@ -239,17 +239,17 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
                     int i = 0;
                     if (expressionArray[i].ToUpper().Equals("AND"))
                     {
-                        expression.OperandType = new OperandType() { Operand = Operand.And };
+                        expression.OperandType = new OperandType() { Operand = Operand.AndOperand };
                         i++;
                     }
                     else if (expressionArray[i].ToUpper().Equals("OR"))
                     {
-                        expression.OperandType = new OperandType() { Operand = VeltaLor.Infrastructure.ConditionBuilding.Operand.Or };
+                        expression.OperandType = new OperandType() { Operand = VeltaLor.Infrastructure.ConditionBuilding.Operand.OrOperand };
                         i++;
                     }
                     else
                     {
-                        expression.OperandType = new OperandType() { Operand = VeltaLor.Infrastructure.ConditionBuilding.Operand.Off };
+                        expression.OperandType = new OperandType() { Operand = VeltaLor.Infrastructure.ConditionBuilding.Operand.BaseOperand };
                     }
                     // An ID that is not among the numeric columns leaves Field null instead of
                     // failing, so that row later fails ValidateCondition.
@@ -304,13 +304,13 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
             {
                 case VeltaLor.Infrastructure.ConditionBuilding.Operator.Equal:
                     return "=";
-                case VeltaLor.Infrastructure.ConditionBuilding.Operator.GreaterThan:
+                case VeltaLor.Infrastructure.ConditionBuilding.Operator.GeaterThan:
                     return ">";
-                case VeltaLor.Infrastructure.ConditionBuilding.Operator.GreaterThanOrEqual:
+                case VeltaLor.Infrastructure.ConditionBuilding.Operator.GeaterThanEqual:
                     return ">=";
                 case VeltaLor.Infrastructure.ConditionBuilding.Operator.LessThan:
                     return "<";
-                case VeltaLor.Infrastructure.ConditionBuilding.Operator.LessThanOrEqual:
+                case VeltaLor.Infrastructure.ConditionBuilding.Operator.LessThanEqual:
                     return "<=";
                 default:
                     return "";
@@ -327,13 +327,13 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
                 case "=":
                     return VeltaLor.Infrastructure.ConditionBuilding.Operator.Equal;
                 case ">":
-                    return VeltaLor.Infrastructure.ConditionBuilding.Operator.GreaterThan;
+                    return VeltaLor.Infrastructure.ConditionBuilding.Operator.GeaterThan;
                 case ">=":
-                    return VeltaLor.Infrastructure.ConditionBuilding.Operator.GreaterThanOrEqual;
+                    return VeltaLor.Infrastructure.ConditionBuilding.Operator.GeaterThanEqual;
                 case "<":
                     return VeltaLor.Infrastructure.ConditionBuilding.Operator.LessThan;
                 case "<=":
-                    return VeltaLor.Infrastructure.ConditionBuilding.Operator.LessThanOrEqual;
+                    return VeltaLor.Infrastructure.ConditionBuilding.Operator.LessThanEqual;
                 default:
                     return VeltaLor.Infrastructure.ConditionBuilding.Operator.Equal;
             }

@@ -10,7 +10,9 @@ using VeltaLor.Infrastructure;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.AttachedProperties;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.CustomControls.Docking;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Events;
+using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Template;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.WorkSpace;
+using VeltaLor.WorkspaceManagerInfrastructure.Linking;
 
 namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.RegionAdapters.Docking
 {
@@ -69,6 +71,10 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.RegionAdapters.D
                 pane.SetBinding(HeaderedContentControl.HeaderProperty,
                     new Binding("DisplayName") { Source = viewMetaData.View.Model, Mode = BindingMode.OneWay });
             }
+            // The header carries the linking handle; a handle dropped on the pane links its screen.
+            pane.HeaderTemplate = (DataTemplate)new HeaderTemplates()["DockHeaderTemplate"];
+            pane.AllowDrop = true;
+            pane.Drop += DraggingData.LinkOnDrop;
             pane.Closed += (sender, e) =>
             {
                 if (region.Views.Contains(view))
