@@ -36,6 +36,7 @@ using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Controls;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.RegionAdapters;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.RegionAdapters.Docking;
 using VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Services;
+using VeltaLor.WorkspaceManagerInfrastructure.Navigation.Events;
 
 namespace VeltaLor.Shell
 {
@@ -253,6 +254,9 @@ namespace VeltaLor.Shell
             _logInStateManagerService = Container.Resolve<ILogInStateManagerService>();
             IRegionManager rMgr;
             View = _windowsManagerService.CreatePage(true, true, out rMgr) as ShellViewBase;
+
+            // The shell puts the navigation controls in its ribbon from now on, as they are authorized.
+            Container.Resolve<IEventAggregator>().GetEvent<ShellInitializedEvent>().Publish(true);
             
             InfrastructureFacade.Instance.ThreadDispatcher.DoEvents();
             return View;

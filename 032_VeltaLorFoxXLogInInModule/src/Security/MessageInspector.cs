@@ -186,7 +186,8 @@ namespace VeltaLor.FoxX.LogInInModule.Security
                     InfrastructureFacade.Instance.Logger.Log(adjustedmsg, Category.Info, Priority.Medium, this.MessageInspectorRecievedLogName);
                 }
 
-                string msgType = openTag.Split(new char[] { ' ' })[0].Split(new char[] { ':' })[1];
+                string[] tagName = openTag.Split(new char[] { ' ' })[0].Split(new char[] { ':' });
+                string msgType = tagName[tagName.Length - 1];
                 string filesPath = @"C:\Users\jdoe\AppData\Local\Temp\tmpC223.tmp";
 
                 if (System.IO.File.Exists(System.IO.Path.Combine(filesPath, msgType + ".txt")))

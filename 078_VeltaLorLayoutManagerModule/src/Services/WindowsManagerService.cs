@@ -1300,7 +1300,7 @@ namespace VeltaLor.LayoutManagerModule.Services
 
             CacheManager<string>.SaveByContext("LastLangUsed", this.GetType().Name, workSpace.CurrentLang, false, string.Empty); // lang will be the same for all app users
             CacheManager<string>.SaveByContext("LastThemeApplied", this.GetType().Name, workSpace.CurrentTheme, false, string.Empty); // underline theme will be the same for all app users
-            CacheManager<string>.SaveByContext("LastLangUsed", this.GetType().Name, workSpace.CurrentLang, false, string.Empty); // lang will be the same for all app users
+            CacheManager<string>.SaveByContext("LastNumbersLangUsed", this.GetType().Name, workSpace.NumbersLang, false, string.Empty); // numbers lang will be the same for all app users
 
             _evantAggregator.GetEvent<WorkSpaceSavingFinishedEvent>().Publish(workSpace);
 

@@ -141,6 +141,8 @@ namespace VeltaLor.ShellControls.Templates
         {
             // Target and placement are set before IsOpen so the Opened handler can find the shell;
             // a second click closes the menu.
+            // The menu's items bind to the commands of the shell view model behind the button.
+            MainContextMenu.DataContext = ((FrameworkElement)sender).DataContext;
             MainContextMenu.PlacementTarget = sender as UIElement;
             MainContextMenu.Placement = PlacementMode.Bottom;
             MainContextMenu.IsOpen = !MainContextMenu.IsOpen;

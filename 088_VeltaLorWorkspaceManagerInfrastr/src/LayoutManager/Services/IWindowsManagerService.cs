@@ -65,6 +65,8 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Services
         ICommand CloseToolBarViewCommand { get; }
         int RemoveToolBarView(IViewbase view, bool fireClosing);
         void RemoveViewFromWindow(IViewbase view);
+
+        void CloseWindow(Page window);
         bool CanInsertViewToWindowToolBar(Page containingWindow);
         int GetViewsCountByType(System.Type viewType, Page window);
         void ClearWorkSpace(WorkSpace.WorkSpace workSpace);

@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.ServiceModel;
+using System.Threading;
+using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
+using VeltaLor.FoxX.LogInInModule.Security;
+using VeltaLor.FoxX.ReportingCommunicationModule.ReportingService;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
+using VeltaLor.Infrastructure;
+using VeltaLor.Infrastructure.Constants;
+using VeltaLor.Infrastructure.Localization;
+using VeltaLor.Infrastructure.Logging;
+using VeltaLor.Infrastructure.Theming.Exceptions;
+using VeltaLor.Tests.Reports;
+using Xunit;
+
+namespace VeltaLor.Tests.Shell
+{
+    /// <summary>The shell's App.config and log4net.Config, as the program reads them.</summary>
+    public class ShellConfigurationTests
+    {
+        [Fact]
+        public void HandledExceptionsGoThroughTheNamedPoliciesIntoTheExceptionsLog()
+        {
+            // Each policy the code names is configured and deals with the exception itself.
+            foreach (var policy in new[] { InfrastructureFacade.ExceptionPolicyName, "Shell Exception Policy" })
+                Assert.False(ExceptionPolicy.HandleException(new ThemingException("Error Applying Ribbon Theme: "), policy));
+
+            // The shell starts its own logger; the level lets Exception entries through.
+            InfrastructureFacade.Instance.Logger = new Log4NetLogger();
+            var marker = Guid.NewGuid().ToString();
+            InfrastructureFacade.Instance.HandleException(new InvalidOperationException(marker));
+            InfrastructureFacade.Instance.HandleException(new InvalidOperationException(marker));
+
+            var log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs", Environment.MachineName, "exceptions.log");
+            for (var tries = 0; tries < 100 && !Read(log).Contains(marker); tries++)
+                Thread.Sleep(100);
+            Assert.Contains(marker, Read(log));
+        }
+
+        [Fact]
+        public void PricesAreWrittenWithThePriceFormatsDigits()
+        {
+            InfrastructureFacade.Instance.Localization = new LocalizationService();
+            var order = new OrderDetails { OrderType = new OrderType { ID = OrderType.LimitOrderId, IsBuy = true }, Price = 12.5m };
+
+            Assert.Contains(": 12.50", order.ToString());
+            Assert.Equal(1000, Constants.OrderEntryPriceFormatTruncateFactor);
+        }
+
+        [Fact]
+        public void TheClientEndpointsRunTheLogInModulesMessageInspector()
+        {
+            const string address = "http://127.0.0.1:8080/server/services/reportsservice.reportsserviceHttpSoap11Endpoint/";
+            var host = new ServiceHost(new ReportsServiceStandIn(), new Uri(address));
+            host.AddServiceEndpoint(typeof(reportsservicePortType), new BasicHttpBinding(), "");
+            host.Description.Behaviors.Find<System.ServiceModel.Description.ServiceDebugBehavior>().HttpHelpPageEnabled = false;
+            host.Open();
+            ResetTimer heartBeat = MessageInspector.ResetTimer;
+            var resets = 0;
+            MessageInspector.ResetTimer = () => resets++;
+            try
+            {
+                // As in the reports tests: Mono's first configured clients in a run fail on the WPF assemblies.
+                reportsservicePortTypeClient client;
+                for (var tries = 0; ; tries++)
+                {
+                    try { client = new reportsservicePortTypeClient("reportsserviceHttpSoap11Endpoint"); break; }
+                    catch (System.Reflection.ReflectionTypeLoadException) when (tries < 50) { }
+                }
+
+                InvoiceReportResponse reply = client.getInvoiceReport(new InvoiceReportRequest { clientId = "C1", sessionID = "S1" });
+
+                Assert.Equal(1, resets);
+                Assert.Equal("0", reply.replyCode);
+            }
+            finally
+            {
+                MessageInspector.ResetTimer = heartBeat;
+                host.Close();
+            }
+        }
+
+        private static string Read(string path)
+        {
+            if (!File.Exists(path))
+                return string.Empty;
+            using (var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                return reader.ReadToEnd();
+        }
+    }
+}
