@@ -213,6 +213,11 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers
                                            FeedMessageTypes.ProjectedOpenPrice, 
                                            new BaseFeedSubscriber(this,FeedMessageTypes.ProjectedOpenPrice)
                                                {SourceTypes = LogicalTypes}
+                                       },
+                                       {
+                                           FeedMessageTypes.SummaryFeed,
+                                           new BaseFeedSubscriber(this,FeedMessageTypes.SummaryFeed)
+                                               {SourceTypes = LogicalTypes}
                                        }
         };
             _openedConnections = new List<IConnection>();

@@ -2,15 +2,18 @@ namespace VeltaLor.FoxX.FeedInfrastructure.Models
 {
     public enum FeedConnectionState
     {
-        Connecting=0,
-        Connected=1,
-        Disconnected=2,
+        CONNECTING=0,
+        CONNECTED=1,
+        DISCONNECTED=2,
         IDLE=3,
         RepeaterMode,
         Error,
         Pending,
         Unavailable,
         WaitingSnapshot,
-        NotActivated
+        NotActivated,
+        Connecting = CONNECTING,
+        Connected = CONNECTED,
+        Disconnected = DISCONNECTED
     }
 }

@@ -2,11 +2,13 @@ namespace VeltaLor.FoxX.FeedInfrastructure.Services
 {
     public enum SortType
     {
-        Ascending,
-        Descending,
+        Asc,
+        Desc,
         None,
         Sequence,
         SessionHigh,
-        SortDescending = Descending
+        Ascending = Asc,
+        Descending = Desc,
+        SortDescending = Desc
     }
 }

@@ -47,7 +47,7 @@ namespace VeltaLor.FoxX.FeedModule.SnapShot
             _marketStructureService = marketStructureService;
             _historyDataService = historyDataService;
             _lookupsService = lookupsService;
-            foreach (var item in Enum.GetValues(typeof(FeedMessageTypes)))
+            foreach (var item in Enum.GetValues(typeof(FeedMessageTypes)).Cast<FeedMessageTypes>().Distinct())
             {
                 updatesMap.Add((FeedMessageTypes) item, new BlockingCollection<BaseFeedModel>());
                 var type = (FeedMessageTypes)item;
@@ -275,7 +275,7 @@ namespace VeltaLor.FoxX.FeedModule.SnapShot
            if (InfrastructureFacade.IsXbap)
            {
                _snapShot = new Dictionary<FeedMessageTypes, Dictionary<string, Dictionary<string, BaseFeedModel>>>();
-                foreach (var item in Enum.GetValues(typeof(FeedMessageTypes)))
+                foreach (var item in Enum.GetValues(typeof(FeedMessageTypes)).Cast<FeedMessageTypes>().Distinct())
                 {
                     _snapShot.Add((FeedMessageTypes)item, new Dictionary<string, Dictionary<string, BaseFeedModel>>());
                 }
@@ -286,7 +286,7 @@ namespace VeltaLor.FoxX.FeedModule.SnapShot
                                                                          typeof(SnapShotHolder).Name, Constants.LogedInUserName) == null)
            {
                _snapShot = new Dictionary<FeedMessageTypes, Dictionary<string, Dictionary<string, BaseFeedModel>>>();
-               foreach (var item in Enum.GetValues(typeof(FeedMessageTypes)))
+               foreach (var item in Enum.GetValues(typeof(FeedMessageTypes)).Cast<FeedMessageTypes>().Distinct())
                {
                    _snapShot.Add((FeedMessageTypes)item, new Dictionary<string, Dictionary<string, BaseFeedModel>>());
                }
@@ -451,7 +451,7 @@ namespace VeltaLor.FoxX.FeedModule.SnapShot
             var marketModels = _marketStructureService.MarketModels; //market structure models
        
             Dictionary<FeedMessageTypes, Dictionary<string, Dictionary<string, BaseFeedModel>>> updatedSnapShot = new Dictionary<FeedMessageTypes, Dictionary<string, Dictionary<string, BaseFeedModel>>>();
-            foreach (var item in Enum.GetValues(typeof(FeedMessageTypes)))
+            foreach (var item in Enum.GetValues(typeof(FeedMessageTypes)).Cast<FeedMessageTypes>().Distinct())
             {
                 updatedSnapShot.Add((FeedMessageTypes)item, new Dictionary<string, Dictionary<string, BaseFeedModel>>());
                 foreach (var marketModel in marketModels)

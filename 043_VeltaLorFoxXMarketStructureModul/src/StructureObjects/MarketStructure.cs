@@ -373,7 +373,7 @@ namespace VeltaLor.FoxX.MarketStructureModule.StructureObjects
         {
             if (marketModel != null)
             {
-                foreach (FeedMessageTypes feedMessageType in Enum.GetValues(typeof(FeedMessageTypes)) )
+                foreach (FeedMessageTypes feedMessageType in Enum.GetValues(typeof(FeedMessageTypes)).Cast<FeedMessageTypes>().Distinct())
                 {
                     if (marketModel.SupportedMessageTypes.GetValueOrDefault().HasFlag(feedMessageType))
                     {
@@ -709,7 +709,7 @@ namespace VeltaLor.FoxX.MarketStructureModule.StructureObjects
 
         public BindingList<Symbol> GetFeedSymbols(FeedMessageTypes supportedMessageTypes)
         {
-            var messageTypes = Enum.GetValues(typeof(FeedMessageTypes));
+            var messageTypes = Enum.GetValues(typeof(FeedMessageTypes)).Cast<FeedMessageTypes>().Distinct();
             var symbols = new BindingList<Symbol>();
             foreach (FeedMessageTypes feedMessageType in messageTypes)
             {
@@ -732,7 +732,7 @@ namespace VeltaLor.FoxX.MarketStructureModule.StructureObjects
 
         public BindingList<Index> GetFeedIndices(FeedMessageTypes supportedMessageTypes = FeedMessageTypes.Snapshot)
         {
-            var messageTypes = Enum.GetValues(typeof(FeedMessageTypes));
+            var messageTypes = Enum.GetValues(typeof(FeedMessageTypes)).Cast<FeedMessageTypes>().Distinct();
             var indices = new BindingList<Index>();
             foreach (FeedMessageTypes feedMessageType in messageTypes)
             {

@@ -75,8 +75,21 @@ namespace VeltaLor.FoxX.TimeAndSalesModule.ViewModels
             {
                 _currentSymbolsState = value;
                 OnPropertyChanged("CurrentSymbolsState");
+                OnPropertyChanged("AllSymbols");
                 ClearTrades();
             }
+        }
+
+        /// <summary>The view's all-symbols check: every symbol of the market, or the selected one.</summary>
+        public bool AllSymbols
+        {
+            get { return CurrentSymbolsState == SymbolsState.All; }
+            set { CurrentSymbolsState = value ? SymbolsState.All : SymbolsState.Single; }
+        }
+
+        public BindingList<Symbol> Symbols
+        {
+            get { return _marketStructure.GetFeedSymbols(FeedMessageTypes.Trade); }
         }
 
         public Symbol SelectedSymbol

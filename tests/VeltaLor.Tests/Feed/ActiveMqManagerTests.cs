@@ -49,8 +49,7 @@ namespace VeltaLor.Tests.Feed
 
             // ActiveMqManager reads BaseDirectory + "FeedConfiguration.xml"; under the test host BaseDirectory has no trailing separator.
             var configuration = AppDomain.CurrentDomain.BaseDirectory + "FeedConfiguration.xml";
-            if (!File.Exists(configuration))
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FeedConfiguration.xml"), configuration);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FeedConfiguration.xml"), configuration, true);
             new ActiveMQConnectorModule(container).Initialize();
             var info = new FeedServerInfo { Url = BrokerUrl, SecurityContext = (ISecurityContext)container.Resolve(streamingServersManager.GetNestedType("BrokerSecurityContext")) };
             container.Resolve<IStreamingServerConnector>(new ParameterOverride("feedServerInfo", info)).Login();

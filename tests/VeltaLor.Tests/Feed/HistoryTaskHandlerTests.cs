@@ -32,8 +32,7 @@ namespace VeltaLor.Tests.Feed
             var criteria = new SearchCriteria { MarketId = "HTH" };
             store.DeleteAllItems<SymbolPriceFeedModel>(RequestType.MaxDateInFeedServer, criteria);
             var configuration = AppDomain.CurrentDomain.BaseDirectory + "FeedConfiguration.xml";
-            if (!File.Exists(configuration))
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FeedConfiguration.xml"), configuration);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FeedConfiguration.xml"), configuration, true);
             new ActiveMQConnectorModule(container).Initialize();
             var info = new FeedServerInfo { Url = BrokerUrl };
             var manager = container.Resolve<IStreamingServerConnector>(new ParameterOverride("feedServerInfo", info));

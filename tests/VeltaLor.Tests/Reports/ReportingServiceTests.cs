@@ -181,6 +181,7 @@ namespace VeltaLor.Tests.Reports
             InfrastructureFacade.Instance.Container = container;
             new MarketStructureCom(container).Initialize();
             new MarketStructureModule(container).Initialize();
+            container.RegisterInstance<VeltaLor.FoxX.FeedInfrastructure.Services.IStreamingServersManager>(new VeltaLor.Tests.Trading.ConverterRegistry());
             new TradingCommunicationModule(container).Initialize();
             new ClientServicesModule().Initialize();
             new ReportingCommunicationModule().Initialize();

@@ -81,6 +81,7 @@ namespace VeltaLor.Tests.Trading
             InfrastructureFacade.Instance.Container = Container;
             new MarketStructureCom(Container).Initialize();
             new MarketStructureModule(Container).Initialize();
+            Container.RegisterInstance<FoxX.FeedInfrastructure.Services.IStreamingServersManager>(new ConverterRegistry());
             new FoxX.TradingCommunicationModule.TradingCommunicationModule(Container).Initialize();
             new TradingModule(Container).Initialize();
             new ClientServicesModule().Initialize();

@@ -101,8 +101,8 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
             FillTradesRequestMsg();
             var consumer = DoRequest(false, requestTextMessage);
             var res = RetrieveMessage<String>(consumer, EndIntradayTodayMessageKey);
-            var lastFeedSequence = SourceFeedMessageTypesSequences[FeedMessageTypes.Trades];
-            var feedFirstSequence = this.GetNextFeedSequeces()[FeedMessageTypes.Trades];
+            var lastFeedSequence = SourceFeedMessageTypesSequences[FeedMessageTypes.TradeFeedMessages];
+            var feedFirstSequence = this.GetNextFeedSequeces()[FeedMessageTypes.TradeFeedMessages];
             HandleTradesIntradayToday(res, lastFeedSequence, feedFirstSequence);
         }
 
@@ -113,8 +113,8 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
             FillIndicesRequestMsg();
             var consumer = DoRequest(false, requestTextMessage);
             var res = RetrieveMessage<String>(consumer, EndIntradayTodayMessageKey);
-            var lastFeedSequence = SourceFeedMessageTypesSequences[FeedMessageTypes.Index];
-            var feedFirstSequence = this.GetNextFeedSequeces()[FeedMessageTypes.Index];
+            var lastFeedSequence = SourceFeedMessageTypesSequences[FeedMessageTypes.MarketStatisticsFeedMessages];
+            var feedFirstSequence = this.GetNextFeedSequeces()[FeedMessageTypes.MarketStatisticsFeedMessages];
             HandleIndicesIntradayToday(res, lastFeedSequence, feedFirstSequence);
         }
 
@@ -125,8 +125,8 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
             FillNewsRequestMsg();
             var consumer = DoRequest(false, requestTextMessage);
             var res = RetrieveMessage<String>(consumer, EndIntradayTodayMessageKey);
-            var lastFeedSequence = SourceFeedMessageTypesSequences[FeedMessageTypes.Announcement];
-            var feedFirstSequence = this.GetNextFeedSequeces()[FeedMessageTypes.Announcement];
+            var lastFeedSequence = SourceFeedMessageTypesSequences[FeedMessageTypes.NewsFeedMessages];
+            var feedFirstSequence = this.GetNextFeedSequeces()[FeedMessageTypes.NewsFeedMessages];
             HandleAnnouncementsIntradayToday(res, lastFeedSequence, feedFirstSequence);
         }
 
@@ -135,7 +135,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
             FillRequestTextMessageProperties();
             requestTextMessage.Properties.SetString(MessageTypeKey, TradesTIDMessageTypeValue);
             requestTextMessage.Properties.SetString(MarketIdPropertyKey, SourceInfo.LogicalSourceId);
-            requestTextMessage.Properties.SetString(MessageSequenceKey, SourceFeedMessageTypesSequences[FeedMessageTypes.Trades].ToString() ?? "");
+            requestTextMessage.Properties.SetString(MessageSequenceKey, SourceFeedMessageTypesSequences[FeedMessageTypes.TradeFeedMessages].ToString() ?? "");
         }
 
         private void FillIndicesRequestMsg()
@@ -143,7 +143,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
             FillRequestTextMessageProperties();
             requestTextMessage.Properties.SetString(MessageTypeKey, IndicesTIDMessageTypeValue);
             requestTextMessage.Properties.SetString(MarketIdPropertyKey, SourceInfo.LogicalSourceId);
-            requestTextMessage.Properties.SetString(MessageSequenceKey, SourceFeedMessageTypesSequences[FeedMessageTypes.Index].ToString() ?? "");
+            requestTextMessage.Properties.SetString(MessageSequenceKey, SourceFeedMessageTypesSequences[FeedMessageTypes.MarketStatisticsFeedMessages].ToString() ?? "");
 
         }
 
@@ -151,7 +151,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
         {
             FillRequestTextMessageProperties();
             requestTextMessage.Properties.SetString(MessageTypeKey, NewsTIDMessageTypeValue);
-            requestTextMessage.Properties.SetString(MessageSequenceKey, SourceFeedMessageTypesSequences[FeedMessageTypes.Announcement].ToString() ?? "");
+            requestTextMessage.Properties.SetString(MessageSequenceKey, SourceFeedMessageTypesSequences[FeedMessageTypes.NewsFeedMessages].ToString() ?? "");
             requestTextMessage.Properties.SetString(SourceInfo.LogicalIdType == SourceInfo.IdType.MarketId ? MarketIdPropertyKey : SourceIdKey, SourceInfo.LogicalSourceId);
             if (SourceInfo.Categories != null)
             {

@@ -3,7 +3,8 @@ using System;
 namespace VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Enums
 {
 	// Each name is a message type a market's server may list (parsed by name into SupportedMessageTypes),
-	// so each has its own flag: Enum.GetValues over this type fills dictionaries keyed by every member.
+	// so each has its own flag, except an alias of one type (Quote = DepthByPrice): loops over
+	// Enum.GetValues that fill dictionaries keyed by the members take distinct values.
 	[Flags]
 	public enum FeedMessageTypes : long
 	{
@@ -29,7 +30,7 @@ namespace VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Enums
 		Security = 1L << 19,
 		INSTRUMENTS_MESSAGE = 1L << 20,
 		InstrumentType = 1L << 21,
-		Quote = 1L << 22,
+		Quote = DepthByPrice,
 		BasicQuote = 1L << 23,
 		FullData = 1L << 24,
 		MktData = 1L << 25,

@@ -32,6 +32,13 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.ConditionalOrderServiceRefere
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [DesignerCategory("code")]
     [XmlType(Namespace="http://model.base.knet.com/xsd")]
+    [XmlInclude(typeof(OrderResponse))]
+    [XmlInclude(typeof(ConditionalOrderResponse))]
+    [XmlInclude(typeof(ActivateSuspendCOResponse))]
+    [XmlInclude(typeof(DeleteConditionalOrderResponse))]
+    [XmlInclude(typeof(GetBasketOrderConditionsResponse))]
+    [XmlInclude(typeof(GetCOOrdersResponse))]
+    [XmlInclude(typeof(SendNowConditionalOrdersResponse))]
     public partial class BaseResponse : object, INotifyPropertyChanged {
         private string replyCodeField;
         private string replyMessageField;
