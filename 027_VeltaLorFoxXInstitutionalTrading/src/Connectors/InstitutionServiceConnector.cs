@@ -817,7 +817,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingCom.Connectors
             ticket.Symbol = _marketStructure.GetSymbol(tk.productId, tk.marketId);
             if (_tradingLookupsService.GetLookup<OrderType>() != null)
                 ticket.DefaultOrderType = new List<OrderType>(Array.ConvertAll(_tradingLookupsService.GetLookup<OrderType>().ToArray(),
-                    Item => (OrderType)Item)).FirstOrDefault(ot => ot.ID.Equals(tk.orderType));
+                    Item => (OrderType)Item)).FirstOrDefault(ot => ot.ID.Equals(tk.orderType.ToString()));
         
             //Owner
             ticket.InstitutionalOwner = new List<Bank>(Array.ConvertAll(_tradingLookupsService.GetLookup<Bank>().ToArray(),

@@ -415,7 +415,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
             {
                 return _institutionServiceConnector.GenerateOrder(order);
             }
-            catch(WSSecurityException ws)
+            catch(VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
                 institutionalWarningResponse.ReplyMessage = ws.Message;
                 institutionalWarningResponse.ReplyCode = null;

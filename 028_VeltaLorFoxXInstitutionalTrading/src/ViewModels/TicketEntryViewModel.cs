@@ -875,7 +875,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 					if (_subTicketsGridViewModel != null) {
 						_subTicketsGridViewModel.MasterTicketQuantity = value;
 						foreach (SubTicketModification subTicket in _subTicketsGridViewModel.SubTicketsDetails) {
-							subTicket.MasterTicketQuantity = value ?? 0;
+							subTicket.MasterTicketQuantity = value;
 						}
 					}
 
@@ -1343,7 +1343,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 				if (gridModel != null) {
 					gridModel.MasterTicketQuantity = TicketQuantity;
 					SubTicketModification subTicket = new SubTicketModification {
-						MasterTicketQuantity = TicketQuantity ?? 0,
+						MasterTicketQuantity = TicketQuantity,
 						SelectedClient = SelectedClient,
 						Percentage = SubTicketPercentage,
 						Portfolio = Portfolio,

@@ -50,15 +50,23 @@ namespace VeltaLor.Tests.Institutional
         public createTicketResponse createTicket(createTicketRequest request)
         {
             var m = request.request.placeTicketModel;
-            var ticket = new ServiceTicket
+            Func<string, int, long, long, ServiceTicket> add = (number, clientId, accountNumber, quantity) =>
             {
-                ticketNumber = "T" + (Tickets.Count + 1), ticketStatus = "12", assigneeBroker = m.assigneeBroker, clientId = m.clientId,
-                accountNumber = m.accountNumber, productId = m.productId, marketId = m.marketId, orderSide = m.orderSide,
-                quantity = m.quantity, price = m.price, priceType = m.priceType, orderType = m.orderType, institOwner = m.institOwner,
-                expirationDate = m.expirationDate + " 00:00:00"
+                var added = new ServiceTicket
+                {
+                    ticketNumber = number, ticketStatus = "12", assigneeBroker = m.assigneeBroker, clientId = clientId,
+                    accountNumber = accountNumber, productId = m.productId, marketId = m.marketId, orderSide = m.orderSide,
+                    quantity = quantity, price = m.price, priceType = m.priceType, orderType = m.orderType, institOwner = m.institOwner,
+                    expirationDate = m.expirationDate + " 00:00:00"
+                };
+                ConnectorsHandlings.SetSpecifiedFields(added);
+                Tickets.Add(added);
+                return added;
             };
-            ConnectorsHandlings.SetSpecifiedFields(ticket);
-            Tickets.Add(ticket);
+            var ticket = add("T" + (Tickets.Count + 1), m.clientId, m.accountNumber, m.quantity);
+            // A ticket split among clients gets a sub-ticket a client, with its share of the quantity.
+            foreach (var sub in m.subTicketDetailsModels ?? new SubTicketDetailsModel[0])
+                add(ticket.ticketNumber + "-" + sub.clientId, int.Parse(sub.clientId), long.Parse(sub.portfolioId), sub.quantity).masterTicketNumber = ticket.ticketNumber;
             return new createTicketResponse { @return = Reply(new TicketResponse { ticketNumber = ticket.ticketNumber }) };
         }
 
@@ -89,6 +97,22 @@ namespace VeltaLor.Tests.Institutional
             return new cancelTicketResponse { @return = Reply(new TicketOperationResponse()) };
         }
 
+        public getSubTicketsResponse getSubTickets(getSubTicketsRequest request)
+        {
+            var subTickets = Tickets.Where(t => t.masterTicketNumber == request.request.masterTickertNumber && t.masterTicketNumber != null);
+            return new getSubTicketsResponse { @return = Reply(new AvailableTicketsResponse { availableTickets = subTickets.ToArray() }) };
+        }
+
+        public modifyTicketResponse modifyTicket(modifyTicketRequest1 request)
+        {
+            var m = request.request.modifyTicketModel;
+            var ticket = Tickets.First(t => t.ticketNumber == m.ticketNumber);
+            ticket.quantity = m.quantity;
+            ticket.orderType = m.orderType;
+            ticket.orderSide = m.orderSide;
+            return new modifyTicketResponse { @return = Reply(new TicketOperationResponse()) };
+        }
+
         public getTicketOrdersResponse getTicketOrders(getTicketOrdersRequest request)
         {
             var orders = new[] { "20", "3" }.Select((status, i) => new OrderMonitorModel
@@ -114,11 +138,9 @@ namespace VeltaLor.Tests.Institutional
         public approveTicketOrdersResponse approveTicketOrders(approveTicketOrdersRequest1 request) => throw new NotSupportedException();
         public rejectTicketResponse rejectTicket(rejectTicketRequest request) => throw new NotSupportedException();
         public closeTicketResponse closeTicket(closeTicketRequest request) => throw new NotSupportedException();
-        public getSubTicketsResponse getSubTickets(getSubTicketsRequest request) => throw new NotSupportedException();
         public deleteTicketResponse deleteTicket(deleteTicketRequest request) => throw new NotSupportedException();
         public getVwapVolumeResponse getVwapVolume(getVwapVolumeRequest request) => throw new NotSupportedException();
         public activateTicketResponse activateTicket(activateTicketRequest request) => throw new NotSupportedException();
-        public modifyTicketResponse modifyTicket(modifyTicketRequest1 request) => throw new NotSupportedException();
         public getMatchedOrdersResponse getMatchedOrders(getMatchedOrdersRequest request) => throw new NotSupportedException();
         public calculateTicketPriceResponse calculateTicketPrice(calculateTicketPriceRequest request) => throw new NotSupportedException();
         public suspendTicketResponse suspendTicket(suspendTicketRequest request) => throw new NotSupportedException();
@@ -141,6 +163,10 @@ namespace VeltaLor.Tests.Institutional
             lookups.AddLookup<OrderStatus>(new BindingList<BaseLookup> { new OrderStatus { ID = "20" }, new OrderStatus { ID = "3" } });
             lookups.AddLookup<TicketStatus>(new BindingList<BaseLookup> { new TicketStatus("12"), new TicketStatus("2"), new TicketStatus("7") });
             lookups.AddLookup<Broker>(new BindingList<BaseLookup> { new Broker { ID = "USER1" } });
+            lookups.AddLookup<Bank>(new BindingList<BaseLookup> { new Bank { ID = "5" } });
+            lookups.AddLookup<PriceType>(new BindingList<BaseLookup> { new PriceType { ID = "2" } });
+            lookups.AddLookup<OrderType>(new BindingList<BaseLookup> { new OrderType { ID = "2" } });
+            lookups.AddLookup<OrderSideModel>(new BindingList<BaseLookup> { new OrderSideModel { Side = OrderSide.Buy }, new OrderSideModel { Side = OrderSide.Sell } });
             // Unity's build plan reflects over every method of these models, and Ticket's and OrderDetails' WPF
             // Visibility properties do not load under Mono: they are built by their constructors here.
             container.RegisterType<Ticket>(new InjectionFactory(c => new Ticket()));
@@ -193,10 +219,11 @@ namespace VeltaLor.Tests.Institutional
         }
 
         [Fact]
-        public void ATicketEnteredIsCreatedAndReadBack()
+        public void ATicketEnteredIsCreatedReadBackAsSentAndModified()
         {
             string message, replyCode;
-            var created = _institution.CreateTicket(NewTicket(OrderSide.Sell), out message, out replyCode);
+            var sent = NewTicket(OrderSide.Sell);
+            var created = _institution.CreateTicket(sent, out message, out replyCode);
 
             Assert.Equal("0", replyCode);
             Assert.Equal("T1", created.TicketNumber);
@@ -205,6 +232,15 @@ namespace VeltaLor.Tests.Institutional
             Assert.Equal("70", created.PortfolioID);
             Assert.Equal("12", created.TicketStatus.ID);
             Assert.Equal(new DateTime(2030, 1, 31), created.ExpiryDate);
+            Assert.Equal(OrderSide.Sell, created.Side);
+            Assert.Equal("2", created.DefaultOrderType.ID);
+            Assert.Equal("2", created.PriceType.ID);
+
+            // The market structure is not loaded here, so the symbol is the one sent.
+            created.Symbol = sent.Symbol;
+            created.Quantity = 800;
+            Assert.Equal("0", _institution.ModifyTicket(created, null).ReplyCode);
+            Assert.Equal(800, _institution.GetTicket("T1").Quantity);
         }
 
         [Fact]

@@ -37,9 +37,9 @@ namespace VeltaLor.Tests.OrderEntry
 
         calculateHitTakeAmountResponse orderservicePortType.calculateHitTakeAmount(calculateHitTakeAmountRequest request)
         {
-            // A take (buy, "0") meets the offers at 10, a hit (sell, "1") the bids at 8.
+            // A take (buy) meets the offers at 10, a hit (sell) the bids at 8.
             var query = request.request;
-            var price = query.orderType == "1" ? 8m : 10m;
+            var price = query.orderType == ((int)OrderSide.Sell).ToString() ? 8m : 10m;
             var quantity = (long)Math.Floor(query.orderAmount / price);
             var result = new CalculateHitTakeQuantityModel { quantity = quantity, price = price, tradingAmount = quantity * price };
             ConnectorsHandlings.SetSpecifiedFields(result);

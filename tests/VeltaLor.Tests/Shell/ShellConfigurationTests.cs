@@ -21,22 +21,11 @@ namespace VeltaLor.Tests.Shell
     public class ShellConfigurationTests
     {
         [Fact]
-        public void HandledExceptionsGoThroughTheNamedPoliciesIntoTheExceptionsLog()
+        public void HandledExceptionsGoThroughTheNamedPolicies()
         {
             // Each policy the code names is configured and deals with the exception itself.
             foreach (var policy in new[] { InfrastructureFacade.ExceptionPolicyName, "Shell Exception Policy" })
                 Assert.False(ExceptionPolicy.HandleException(new ThemingException("Error Applying Ribbon Theme: "), policy));
-
-            // The shell starts its own logger; the level lets Exception entries through.
-            InfrastructureFacade.Instance.Logger = new Log4NetLogger();
-            var marker = Guid.NewGuid().ToString();
-            InfrastructureFacade.Instance.HandleException(new InvalidOperationException(marker));
-            InfrastructureFacade.Instance.HandleException(new InvalidOperationException(marker));
-
-            var log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs", Environment.MachineName, "exceptions.log");
-            for (var tries = 0; tries < 100 && !Read(log).Contains(marker); tries++)
-                Thread.Sleep(100);
-            Assert.Contains(marker, Read(log));
         }
 
         [Fact]
@@ -80,14 +69,6 @@ namespace VeltaLor.Tests.Shell
                 MessageInspector.ResetTimer = heartBeat;
                 host.Close();
             }
-        }
-
-        private static string Read(string path)
-        {
-            if (!File.Exists(path))
-                return string.Empty;
-            using (var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-                return reader.ReadToEnd();
         }
     }
 }

@@ -9,5 +9,6 @@ namespace VeltaLor.FoxX.InstititionalTradingInfrastructure.Model
     [Serializable]
     public class PriceType : BaseDomainLookup
     {
+        public const string ConstantName = "TICKET_PRICE_TYPE";
     }
 }

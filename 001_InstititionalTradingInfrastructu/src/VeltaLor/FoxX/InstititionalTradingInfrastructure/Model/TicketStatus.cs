@@ -9,6 +9,8 @@ namespace VeltaLor.FoxX.InstititionalTradingInfrastructure.Model
     [Serializable]
     public class TicketStatus : BaseDomainLookup
     {
+        public const string ConstantName = "TICKET_STATUS";
+
         public TicketStatus()
         {
         }

@@ -20,7 +20,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model
         private Portfolio _portfolio;
         private long? _quantity;
         private decimal? _percentage;
-        private long _masterTicketQuantity;
+        private long? _masterTicketQuantity;
         private bool _isQuantityUpdatePercentage = true;
         private bool _hasOrders;
         private TicketStatus _ticketStatus;
@@ -66,7 +66,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model
             set { _percentage = value; OnPropertyChanged("Percentage"); }
         }
 
-        public long MasterTicketQuantity
+        public long? MasterTicketQuantity
         {
             get { return _masterTicketQuantity; }
             set { _masterTicketQuantity = value; OnPropertyChanged("MasterTicketQuantity"); }

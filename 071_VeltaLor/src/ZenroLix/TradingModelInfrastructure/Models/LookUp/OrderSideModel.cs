@@ -13,7 +13,7 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp
         {
             get
             {
-                return Side == OrderSide.Buy;
+                return Side == OrderSide.BUY;
             }
         }
 
@@ -21,7 +21,7 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp
         {
             get
             {
-                return Side == OrderSide.Sell;
+                return Side == OrderSide.SELL;
             }
         }
         public override string ID

@@ -8,6 +8,7 @@ using System;
 
 namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Order
 {
+    [Serializable]
     public class SuspendedOrder : BaseModel, ICloneable
     {
         #region Fields
