@@ -1128,7 +1128,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
             {
                 var defaultTitle = InfrastructureFacade.Instance.Localization.GetResourceValue<String>(ResourceName, "ticketOrdersMonitoring");
                 var ticketSelected = InfrastructureFacade.Instance.Localization.GetResourceValue<String>(ResourceName, "ticketNumber");
-                var title = Ticket == null ? defaultTitle : ticketSelected + ": " + Ticket.TicketNumber + ", " + InfrastructureFacade.Instance.Localization.GetResourceValue<String>(ResourceName, Ticket.Side.ToString().ToLower());
+                var title = Ticket == null ? defaultTitle : ticketSelected + ": " + Ticket.TicketNumber + ", " + InfrastructureFacade.Instance.Localization.GetResourceValue<String>(ResourceName, Ticket.Side == OrderSide.Sell ? "sell" : "buy");
                 if ((Ticket != null) && (Ticket.Symbol != null))
                 {
                     title = title + ", " + Ticket.Symbol.FullName;

@@ -7,6 +7,8 @@ using System.Reflection;
 using System.Threading;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
+using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
 using VeltaLor.Infrastructure.Models;
 
 namespace VeltaLor.ZenroLix.TradingLookupsModule.Services
@@ -105,6 +107,11 @@ namespace VeltaLor.ZenroLix.TradingLookupsModule.Services
             AddLookup(typeof(Broker), new BindingList<BaseLookup>(_connector.GetBrokers().Cast<BaseLookup>().ToList()), "");
             AddLookup(typeof(City), new BindingList<BaseLookup>(_connector.GetCities().Cast<BaseLookup>().ToList()), "");
             AddLookup(typeof(Bank), new BindingList<BaseLookup>(_connector.GetBanks().Cast<BaseLookup>().ToList()), "");
+            AddLookup(typeof(OrderSideModel), new BindingList<BaseLookup>
+            {
+                new OrderSideModel { Side = OrderSide.Buy, EnglishFullName = "Buy", EnglishShortName = "Buy", ArabicFullName = "\u0634\u0631\u0627\u0621", ArabicShortName = "\u0634\u0631\u0627\u0621" },
+                new OrderSideModel { Side = OrderSide.Sell, EnglishFullName = "Sell", EnglishShortName = "Sell", ArabicFullName = "\u0628\u064a\u0639", ArabicShortName = "\u0628\u064a\u0639" }
+            }, "");
             AddLookup(typeof(ChannelSetup), new BindingList<BaseLookup> { _connector.GetChannelSetup() }, ChannelID.Fix);
             _exchangeRates = _connector.GetExchageRates();
             FillCOlookups();

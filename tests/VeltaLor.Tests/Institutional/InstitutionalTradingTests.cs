@@ -16,16 +16,21 @@ using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Services;
 using VeltaLor.FoxX.InstitutionalTradingModule.Services;
 using VeltaLor.FoxX.InstititionalTradingInfrastructure.Model;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
+using VeltaLor.FoxX.TradingLookupsCommunication;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
 using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
 using VeltaLor.Infrastructure.Models;
+using VeltaLor.Infrastructure.Utilities;
 using VeltaLor.Infrastructure.Utilities.Connectors;
 using VeltaLor.Tests.Trading;
 using VeltaLor.ZenroLix.TradingLookupsModule.Services;
 using Xunit;
+using LookupsClient = VeltaLor.FoxX.TradingLookupsCommunication.TradingLookupsServiceReference.lookupsservicePortTypeClient;
+using LookupsPortType = VeltaLor.FoxX.TradingLookupsCommunication.TradingLookupsServiceReference.lookupsservicePortType;
 using ServiceTicket = VeltaLor.FoxX.InstitutionalTradingCom.institutionServiceReference.Ticket;
 using Ticket = VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model.Ticket;
 using TicketStatus = VeltaLor.FoxX.InstititionalTradingInfrastructure.Model.TicketStatus;
@@ -297,6 +302,43 @@ namespace VeltaLor.Tests.Institutional
             var generated = _institution.GenerateOrder(order);
             Assert.Equal("0", generated.ReplyCode);
             Assert.Equal("O2", generated.Warnings.Single().OrderNumber);
+        }
+
+        [Fact]
+        public void LookupsLoadEveryDomainAndParameterTheAssembliesDeclare()
+        {
+            new TradingLookupsCommunicationModule(_bed.Container).Initialize();
+            var connector = _bed.Container.Resolve<ILookupsServiceConnector>();
+            var conditional = _bed.Container.Resolve<IConditionalLookupsServiceConnector>();
+            _bed.Host<LookupsPortType, LookupsClient>(new TicketLookupsServiceStandIn(), "lookupsserviceHttpSoap11Endpoint", connector, "_serviceClient");
+            // The conditional-order lookups come from the same service.
+            conditional.GetType().GetField("_serviceClient", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(conditional,
+                new VeltaLor.FoxX.TradingLookupsCommunication.CoditionalOrdersLookupsServiceReference.lookupsservicePortTypeClient(new BasicHttpBinding(),
+                    new EndpointAddress(TradingTestBed.Server + "lookupsservice.lookupsserviceHttpSoap11Endpoint/")));
+            var lookups = new TradingLookupsService(connector, conditional);
+
+            lookups.GetLookupsListFromAssemblies(AppDomain.CurrentDomain);
+
+            Assert.Equal(new[] { "1", "2" }, lookups.GetLookup<PriceType>().Select(p => p.ID));
+            Assert.Equal(new[] { "12", "2" }, ((TicketStatusGroup)lookups.GetLookup<TicketStatusGroup>().Single()).TicketStatusList);
+            Assert.True(((UpdateInfoApproveParameter)lookups.GetLookup<UpdateInfoApproveParameter>("3").Single()).IsAutoApproved);
+            Assert.Equal("USER1", lookups.GetLookup<Broker>().Single().ID);
+            Assert.Equal(new[] { "Buy", "Sell" }, lookups.GetLookup<OrderSideModel>().Select(s => s.ID));
+        }
+
+        [Fact]
+        public void SelectedSuspendedOrdersAreCopiedForAGroupApproval()
+        {
+            var selected = new List<SuspendedOrder>
+            {
+                new SuspendedOrder { OrderNumber = "9", SerialNumber = "1", Symbol = new Symbol { ID = "1010", MarketID = "3" }, Broker = new Broker { ID = "USER1" } }
+            };
+
+            var copy = selected.Clone() as List<SuspendedOrder>;
+
+            Assert.Equal("9-1", copy.Single().ID);
+            Assert.Equal("1010", copy.Single().Symbol.ID);
+            Assert.NotSame(selected[0], copy[0]);
         }
 
         public class Mapper

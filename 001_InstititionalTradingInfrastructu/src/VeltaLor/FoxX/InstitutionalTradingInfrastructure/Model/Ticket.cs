@@ -1346,7 +1346,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model
             {
                 text += InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourcesFileName, "marketId") + ": " + Symbol.MarketID + ", " + InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourcesFileName, "SymbolID") + ": " + Symbol.ID + ", \n";
             }
-            text += InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourcesFileName, "side") + ": " + InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourcesFileName, Side.ToString().ToLower());
+            text += InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourcesFileName, "side") + ": " + InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourcesFileName, Side == OrderSide.Sell ? "sell" : "buy");
             if (DefaultOrderType != null)
             {
                 text += ", " + InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourcesFileName, "tickettype") + ": " + DefaultOrderType.FullName;

@@ -28,7 +28,7 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp
         {
             get
             {
-                return string.Format("{0}",Side);
+                return IsBuy ? "Buy" : IsSell ? "Sell" : string.Format("{0}",Side);
             }
         }
     }
