@@ -30,7 +30,7 @@ namespace VeltaLor.Shell
     /// (the application's one for the main shell); the modules' navigation controls are put in its
     /// navigation region as the navigation service authorizes them and taken away when it withdraws
     /// them; the main menu's items run the windows manager's, the navigation service's, the
-    /// language and the registered commands; the wait cursor shows while any busy task runs.
+    /// language and the registered commands, and the layout item switches the window's layout; the wait cursor shows while any busy task runs.
     /// </summary>
     public class ShellViewModel : ShellViewModelBase
     {
@@ -45,6 +45,7 @@ namespace VeltaLor.Shell
         private readonly Dictionary<INavigationCommandDescryptor, UIElement> _navigationControls = new Dictionary<INavigationCommandDescryptor, UIElement>();
         private ShellView _view;
         private int _busyTasks;
+        private LayoutType _currentLayoutType;
 
         public ShellViewModel(IWindowsManagerService windowsManagerService, ILogInStateManagerService logInStateManagerService,
             INavigationService navigationService, IContextMenuService contextMenuService, IEventAggregator eventAggregator)
@@ -61,6 +62,7 @@ namespace VeltaLor.Shell
             CreateNewWindowCommand = new DelegateCommand<object>(o => _windowsManagerService.CreateWindow(false, _logInStateManagerService.CurrentUser).Show());
             ShowWindowsManagerCommand = new DelegateCommand<object>(o => ExecuteNavigationCommand("Windows Manager"));
             ShowSettingsCommand = new DelegateCommand<object>(o => ExecuteNavigationCommand("SettingsWindow"));
+            ShowWorkSpacesManagerCommand = new DelegateCommand<object>(o => ExecuteNavigationCommand("WorkSpacesManager"));
             SaveWorkSpaceCommand = new DelegateCommand<object>(o => _windowsManagerService.SaveCurrentWorkSpace());
             SaveWorkSpaceAsCommand = new DelegateCommand<object>(SaveWorkSpaceAs);
             ResetWorkSpaceCommand = new DelegateCommand<object>(o => _windowsManagerService.ResetCurrentWorkSpace(_logInStateManagerService.CurrentUser));
@@ -74,7 +76,19 @@ namespace VeltaLor.Shell
 
         public override IRegionManager OperationgRegionManager { get; set; }
 
-        public override LayoutType CurrentLayoutType { get; set; }
+        /// <summary>
+        /// The layout of the window's content region; set from the main menu, it switches the region's adapter.
+        /// </summary>
+        public override LayoutType CurrentLayoutType
+        {
+            get { return _currentLayoutType; }
+            set
+            {
+                _currentLayoutType = value;
+                if (View != null)
+                    _windowsManagerService.ChangeWindowAdaptiveregionAdapterType(View, value);
+            }
+        }
 
         /// <summary>
         /// The window of this model; the regions named in it are created in OperationgRegionManager.
@@ -99,6 +113,7 @@ namespace VeltaLor.Shell
         public ICommand CreateNewWindowCommand { get; private set; }
         public ICommand ShowWindowsManagerCommand { get; private set; }
         public ICommand ShowSettingsCommand { get; private set; }
+        public ICommand ShowWorkSpacesManagerCommand { get; private set; }
         public ICommand SaveWorkSpaceCommand { get; private set; }
         public ICommand SaveWorkSpaceAsCommand { get; private set; }
         public ICommand ResetWorkSpaceCommand { get; private set; }
