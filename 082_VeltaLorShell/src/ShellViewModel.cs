@@ -30,7 +30,8 @@ namespace VeltaLor.Shell
     /// (the application's one for the main shell); the modules' navigation controls are put in its
     /// navigation region as the navigation service authorizes them and taken away when it withdraws
     /// them; the main menu's items run the windows manager's, the navigation service's, the
-    /// language and the registered commands, and the layout item switches the window's layout; the wait cursor shows while any busy task runs.
+    /// language and the registered commands, and the layout item switches the window's layout; the
+    /// wait cursor shows while any busy task runs.
     /// </summary>
     public class ShellViewModel : ShellViewModelBase
     {
