@@ -126,15 +126,7 @@ namespace VeltaLor.FoxX.LogInInModule.Services
             if (!firstTime && loginResult.LoginOpertionResult == LoginOpertionResult.FirstLogin)
             {
                 _firstLogInCredentials = credentials;
-                try
-                {
-                    return ShowFirstLogInView() ? null : loginResult.Message;
-                }
-                catch (Exception ex)
-                {
-                    InfrastructureFacade.Instance.HandleException(ex);
-                    return loginResult.Message;
-                }
+                return ShowFirstLogInView() ? null : loginResult.Message;
             }
             if (loginResult.LoginOpertionResult != LoginOpertionResult.Sucess || user == null || string.IsNullOrEmpty(user.SessionId))
             {
@@ -274,8 +266,8 @@ namespace VeltaLor.FoxX.LogInInModule.Services
         }
 
         /// <summary>
-        /// Changes the session's password; while a first log in waits for its new password, sends
-        /// it with that log in instead.
+        /// Changes the session's password and keeps the new one where its readers read it; while a
+        /// first log in waits for its new password, sends it with that log in instead.
         /// </summary>
         public bool ChangePassword(SecureString password, SecureString newPassword, out string message)
         {
@@ -287,7 +279,13 @@ namespace VeltaLor.FoxX.LogInInModule.Services
                 message = LogIn(firstLogInCredentials, true);
                 return message == null;
             }
-            return _container.Resolve<ILogInService>().ChangePassword(SessionId, password, newPassword, out message) == OperationResult.Success;
+            if (_container.Resolve<ILogInService>().ChangePassword(SessionId, password, newPassword, out message) != OperationResult.Success)
+            {
+                return false;
+            }
+            CurrentUser.Password = newPassword;
+            Constants.CLIENT_PASSWORD_FOR_DEMO = newPassword;
+            return true;
         }
 
         public void ToggleConnectionState()

@@ -336,6 +336,8 @@ namespace VeltaLor.FoxX.MarketStructureModule.StructureObjects
             _tradingSymbols = new BindingList<Symbol>();
             _tradingIndices = new BindingList<Index>();
             _tradingMarkets = new ObservableCollection<MarketModel>();
+            _symbolDictionary.Clear();
+            _indicesDictionary.Clear();
         }
 
         private void InitializeFeedDataContainers()

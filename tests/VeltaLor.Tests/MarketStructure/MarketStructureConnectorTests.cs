@@ -16,16 +16,18 @@ using Xunit;
 
 namespace VeltaLor.Tests.MarketStructure
 {
-    /// <summary>Plain stand-in of the market structure service: answers from the request with the reply code the test sets.</summary>
+    /// <summary>Plain stand-in of the market structure service: answers from the request with the reply code and product name the test sets.</summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
     public class MarketStructureServiceStandIn : marketstructureservicePortType
     {
         public string ReplyCode = "0";
         public string ReplyMessage;
+        public string ProductName = "First";
 
         public getMarketStructureResponse getMarketStructure(getMarketStructureRequest request)
         {
-            var market = new MarketModel { ID = "M-" + request.request.language, enFullName = "Market of session " + request.request.sessionID };
+            var market = new MarketModel { ID = "M-" + request.request.language, enFullName = "Market of session " + request.request.sessionID,
+                products = new[] { new ProductModel { ID = "P1", enFullName = ProductName, currencyID = "1" } } };
             return new getMarketStructureResponse
             {
                 @return = new MarketStructureResponse
