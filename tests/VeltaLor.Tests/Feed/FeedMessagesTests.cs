@@ -325,6 +325,27 @@ namespace VeltaLor.Tests.Feed
         }
 
         [Fact]
+        public void BothDepthScreensFillForAMarketWhoseFeedTopicIsNotItsId()
+        {
+            var structure = _feed.Container.Resolve<IMarketStructure>();
+            var markets = new MarketStructureModel(true);
+            markets.MarketModels.Add(new MarketModel { ID = "10", MbpRowCount = 1, MboRowCount = 1, Indices = new List<Index>(), DeletedSymbols = new List<Symbol>(), Symbols = new List<Symbol> { new Symbol { ID = "S10", MarketID = "10" } } });
+            structure.MergeMarketModel(markets);
+            _feed.Container.Resolve<ISnapShotService>().PopulateMarketStructure();
+            var source = new SourceInfo { LogicalSourceId = "10", TopicName = "MAIN", LogicalIdType = SourceInfo.IdType.Market, Activated = true, IsPricesFeedSuported = true };
+            _feed.Connector.Start(source);
+            var symbol = structure.GetSymbol("S10", "10");
+            _feed.Server.Images["MarketByPrice"] = _feed.Server.Images["MarketDepthByOrderFeed"] = "PRODUCT_ID=S10;REGULAR_BID_PRICE_0=3.1;REGULAR_BID_VOLUME_0=40";
+            foreach (var screenType in new[] { FeedMessageTypes.DepthByPrice, FeedMessageTypes.DepthByOrder })
+                ((IFeedRegisterationService)_feed.Connector).RegisterInFeed(symbol, screenType, GetHashCode());
+
+            Func<bool> filled = () => new object[] { symbol.DepthByPriceFeedModel, symbol.DepthByOrderFeedModel }.All(m => FeedMessagesFixture.HasAll(m, "BidModels[0].Price=3.1;BidModels[0].Quantity=40"));
+            for (int i = 0; i < 100 && !filled(); i++)
+                Thread.Sleep(100);
+            Assert.True(filled());
+        }
+
+        [Fact]
         public void TheStringBasedIntradayTodayHandlerStoresTheTradesIndicesAndNewsLinesByTheirCatalogs()
         {
             var store = _feed.Container.Resolve<IHistoricalDataService>();

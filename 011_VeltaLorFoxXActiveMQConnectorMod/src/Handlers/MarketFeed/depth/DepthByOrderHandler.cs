@@ -79,8 +79,8 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed.depth
                     tempIndexMap.Add(indexer++, indexedName);
                 }
 
-                mBOIndexMaps.TryAdd(sourceInfo.TopicName, tempIndexMap);
-                mBOConfigurationModels.TryAdd(sourceInfo.TopicName,  mBOConfigurationModel);   
+                mBOIndexMaps.TryAdd(sourceInfo.LogicalSourceId, tempIndexMap);
+                mBOConfigurationModels.TryAdd(sourceInfo.LogicalSourceId,  mBOConfigurationModel);   
             }
             catch
             {

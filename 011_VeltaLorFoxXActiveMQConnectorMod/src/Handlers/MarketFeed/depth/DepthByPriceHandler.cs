@@ -58,8 +58,8 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed.depth
                     indexNameDictionary.Add(i++,name);
                 }
 
-                mBPIndexMaps.TryAdd(sourceInfo.TopicName, indexNameDictionary);
-                mBPConfigurationModels.TryAdd(sourceInfo.TopicName, mbpConfigurationModel);
+                mBPIndexMaps.TryAdd(sourceInfo.LogicalSourceId, indexNameDictionary);
+                mBPConfigurationModels.TryAdd(sourceInfo.LogicalSourceId, mbpConfigurationModel);
             }
             catch
             {
