@@ -18,10 +18,12 @@ using Portfolio = VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio.Por
 
 namespace VeltaLor.Tests.Clients
 {
-    /// <summary>The portfolio service stand-in, also answering the portfolio positioning of the asked account.</summary>
+    /// <summary>The portfolio service stand-in, also answering the portfolio positioning of the asked account, its cash raised by what was transferred to it.</summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
     public class PositioningStandIn : PortfolioServiceStandIn, portfolioservicePortType
     {
+        public decimal Transferred;
+
         getClientPorfolioPositioningResponse portfolioservicePortType.getClientPorfolioPositioning(getClientPorfolioPositioningRequest request)
         {
             var account = request.request.accountNumber;
@@ -30,7 +32,7 @@ namespace VeltaLor.Tests.Clients
             {
                 accountNumber = account,
                 portfolioBalance = new FoxX.TradingCommunicationModule.PortfolioService.PortfolioBalance { purchasePower = account * 100 },
-                cashAccountsDetails = new[] { new CashAccountDetails { cashAccountNumber = request.request.clientID + "-" + account, clearBalance = account * 10 } },
+                cashAccountsDetails = new[] { new CashAccountDetails { cashAccountNumber = request.request.clientID + "-" + account, clearBalance = account * 10 + Transferred } },
                 portfolioHoldingDetails = new[] { holding }
             };
             ConnectorsHandlings.SetSpecifiedFields(holding);
@@ -80,11 +82,12 @@ namespace VeltaLor.Tests.Clients
     public class ClientInformationAndPositioningTests : IDisposable
     {
         private readonly TradingTestBed _bed = new TradingTestBed();
+        private readonly PositioningStandIn _positioning = new PositioningStandIn();
 
         public ClientInformationAndPositioningTests()
         {
             var connector = _bed.Container.Resolve<IPortfolioServiceConnector>();
-            _bed.Host<portfolioservicePortType, portfolioservicePortTypeClient>(new PositioningStandIn(), "portfolioserviceHttpSoap11Endpoint", connector, "_portofolioServiceClient");
+            _bed.Host<portfolioservicePortType, portfolioservicePortTypeClient>(_positioning, "portfolioserviceHttpSoap11Endpoint", connector, "_portofolioServiceClient");
             _bed.Host<clientservicePortType, clientservicePortTypeClient>(new ClientInformationStandIn(), "clientserviceHttpSoap11Endpoint", connector, "_clientServiceClient");
         }
 
@@ -98,12 +101,17 @@ namespace VeltaLor.Tests.Clients
         {
             var client = new Client { ID = "C1" };
             client.Portfolios.Add(new Portfolio(_bed.Container) { ID = "7" });
-            var positioning = _bed.Container.Resolve<ITradingService>().UpdatePortfolioData(client, client.Portfolios[0], true);
+            var trading = _bed.Container.Resolve<ITradingService>();
+            var positioning = trading.UpdatePortfolioData(client, client.Portfolios[0], true);
 
             Assert.Equal(700m, positioning.PortfolioBalance.PurchasePower);
             Assert.Equal("C1-7", positioning.CashAccountDetails.Single().CashAccountNumber);
             Assert.Equal(7m, positioning.PortfolioHoldingDetails.Single().AverageCost);
             Assert.Same(positioning, client.Portfolios.Single());
+
+            // A refresh after a transfer shows the new cash.
+            _positioning.Transferred = 2500;
+            Assert.Equal(2570m, trading.UpdatePortfolioData(client, positioning, true).CashAccountDetails.Single().ClearBalance);
         }
 
         [Fact]

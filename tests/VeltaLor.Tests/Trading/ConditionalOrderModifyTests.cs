@@ -12,7 +12,7 @@ using Xunit;
 
 namespace VeltaLor.Tests.Trading
 {
-    /// <summary>Plain stand-in of the conditional order service's modify: prices the modified order it is sent.</summary>
+    /// <summary>Plain stand-in of the conditional order service's modify: prices the modified order it is sent, and refuses one that names no order.</summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
     public class ConditionalOrderModifyStandIn : conditionalOrderServicePortType
     {
@@ -22,7 +22,7 @@ namespace VeltaLor.Tests.Trading
             var amount = order.quantity * order.price;
             return new modifyConditionalOrdersResponse { @return = new ConditionalOrderResponse
             {
-                replyCode = "C", replyMessage = "modified " + order.conditionalBasketOrderNumber, orderNumber = order.productID + "-" + order.quantity,
+                replyCode = string.IsNullOrEmpty(order.conditionalBasketOrderNumber) ? "E" : "C", replyMessage = "modified " + order.conditionalBasketOrderNumber, orderNumber = order.productID + "-" + order.quantity,
                 orderAmount = amount, orderAmountSpecified = true, orderFees = amount / 100, orderFeesSpecified = true,
                 orderTradeAmount = amount + amount / 100, orderTradeAmountSpecified = true
             } };
@@ -52,13 +52,14 @@ namespace VeltaLor.Tests.Trading
                 _bed.Container.Resolve<IConditionalOrderServiceConnector>(), "_serviceClient");
             var order = new COSaveConditionalOrderModel
             {
-                OrderDetails = new OrderDetails { ClientID = "C1", Symbol = new Symbol { ID = "S1" }, Quantity = 10, Price = 9.5m },
+                OrderDetails = new OrderDetails { BasketOrderNumber = "CO1", ClientID = "C1", Symbol = new Symbol { ID = "S1" }, Quantity = 10, Price = 9.5m },
                 conditionsListModel = new ObservableCollection<COGlobalConditionModel>()
             };
             string message, replyCode;
             _bed.Container.Resolve<ITradingService>().ModifyConditionalOrder(order, "", "", TradingTestBed.Password("pw"), false, out message, out replyCode);
 
             Assert.Equal("C", replyCode);
+            Assert.Equal("modified CO1", message);
             Assert.Equal(OperationResult.Success, order.OperationResult);
             Assert.Equal("S1-10", order.OrderDetails.OrderNumber);
             Assert.Equal(95m, order.OrderDetails.OrderAmount);

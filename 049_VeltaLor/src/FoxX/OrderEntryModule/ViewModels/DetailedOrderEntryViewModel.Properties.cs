@@ -87,7 +87,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
         public OrderSideModel SelectedOrderSide
         {
-            get { return _selectedOrderSide; }
+            get { return _selectedOrderSide ?? OrderSides.FirstOrDefault(side => side.IsBuy == IsBuy); }
             set
             {
                 _selectedOrderSide = value;

@@ -386,6 +386,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Mappers
             if (baseOrder == null) return null;
 
             var orderDetails = baseOrder.OrderDetails;
+            saveConditionalOrderModel.conditionalBasketOrderNumber = orderDetails.BasketOrderNumber;
             saveConditionalOrderModel.contractNumber = orderDetails.ContractNumber;
             if (IsFieldHasValue(orderDetails.Custodian))
                 saveConditionalOrderModel.custodianID = orderDetails.Custodian.ID ?? "";

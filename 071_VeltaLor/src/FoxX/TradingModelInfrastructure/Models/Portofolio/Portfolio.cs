@@ -279,7 +279,7 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio
             portfolioToUpdate.IdCanBeInt = portfolio.IdCanBeInt;
             if (portfolio.MarketAccounts != null)
                 portfolioToUpdate.MarketAccounts = portfolio.MarketAccounts;
-            if (portfolio.CashAccountDetails != null)
+            if (portfolio.CashAccountDetails != null && portfolioToUpdate.CashAccountDetails == null)
                 portfolioToUpdate.CashAccountDetails = portfolio.CashAccountDetails;
             portfolioToUpdate.PortfolioPosiningLastUpdateTime = portfolio.PortfolioPosiningLastUpdateTime;
             if (portfolio.PortfolioSymbols != null)
