@@ -419,9 +419,6 @@ namespace VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed
                     ArabicShortName = ArabicShortName,
                     ChangeDirection = ChangeDirection,
                     ChangePercent = ChangePercent,
-                    ColoredChangePercent = ColoredChangePercent,
-                    ColoredIndexCurrentValue = ColoredIndexCurrentValue,
-                    ColoredNetChange = ColoredNetChange,
                     DeltaChangePercent = DeltaChangePercent,
                     DeltaHighPrice = DeltaHighPrice,
                     DeltaIndexCurrentValue = DeltaIndexCurrentValue,
@@ -448,6 +445,10 @@ namespace VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed
                     TotalValue = TotalValue,
                     TotalVolume = TotalVolume,
                     MessageTime = MessageTime,
+                    // Shared with the copy only once its values are set, so that setting them leaves the live colours as they are.
+                    ColoredChangePercent = ColoredChangePercent,
+                    ColoredIndexCurrentValue = ColoredIndexCurrentValue,
+                    ColoredNetChange = ColoredNetChange,
                     OperationResult =  OperationResult
                 };
         }

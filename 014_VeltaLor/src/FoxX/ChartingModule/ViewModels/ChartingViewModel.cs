@@ -8,6 +8,7 @@ using Microsoft.Practices.Unity;
 using ModulusFE;
 using VeltaLor.FoxX.ChartingModule.Views;
 using VeltaLor.FoxX.FeedInfrastructure.Services;
+using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed;
 using VeltaLor.Infrastructure;
@@ -25,6 +26,7 @@ namespace VeltaLor.FoxX.ChartingModule.ViewModels
         private ChartPeriods _chartPeriod = ChartPeriods.D11;
         private DateTime? _fromDate;
         private INotifyPropertyChanged _liveItem;
+        private ObservableCollection<AutoCompleSearchableBase> _allSymbols;
         private Color _chartBackgroundColor;
         private Color _crossHairsColor;
         private Color _gridStrokeColor;
@@ -55,6 +57,22 @@ namespace VeltaLor.FoxX.ChartingModule.ViewModels
                 _selectedItem = value;
                 OnPropertyChanged("SelectedItem");
                 LoadData();
+            }
+        }
+
+        /// <summary>
+        /// The market structure's symbols and indices, offered to the chart's symbol boxes.
+        /// </summary>
+        public ObservableCollection<AutoCompleSearchableBase> AllSymbols
+        {
+            get
+            {
+                if (_allSymbols == null)
+                {
+                    var marketStructure = InfrastructureFacade.Instance.Container.Resolve<IMarketStructure>();
+                    _allSymbols = new ObservableCollection<AutoCompleSearchableBase>(marketStructure.TradingSymbols.Concat<AutoCompleSearchableBase>(marketStructure.TradingIndices));
+                }
+                return _allSymbols;
             }
         }
 
@@ -244,24 +262,29 @@ namespace VeltaLor.FoxX.ChartingModule.ViewModels
         }
 
         /// <summary>
-        /// Adds each index value, and each trade of a symbol once its volume is set: an intraday chart
-        /// gets the trade with its own volume, a daily one the day's bar.
+        /// Adds each trade of a symbol once its volume is set, and each index message once its time is set
+        /// (a copy, with the message's own value and volume): an intraday chart gets the trade with its own
+        /// volume, a daily one the day's bar. The feed raises these on its thread; the point is added on the view's.
         /// </summary>
         private void LiveItemPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (View == null || View.DataSource == null)
                 return;
             var priceFeed = sender as SymbolPriceFeedModel;
+            ITickItem item = null;
             if (priceFeed != null && e.PropertyName == "LastVolumeTraded")
-                View.DataSource.Add(!IsIntraday(_chartPeriod) ? (ITickItem)priceFeed : new TradeFeedModel
+                item = !IsIntraday(_chartPeriod) ? (ITickItem)priceFeed : new TradeFeedModel
                 {
                     Symbol = (Symbol)_selectedItem,
                     ExecutionTime = priceFeed.TimeStamp,
                     TradePrice = priceFeed.Price,
                     TradeQuantity = priceFeed.LastVolumeTraded ?? 0
-                });
-            else if (e.PropertyName == "IndexCurrentValue")
-                View.DataSource.Add((ITickItem)sender);
+                };
+            else if (e.PropertyName == "MessageTime")
+                item = (ITickItem)((IndexFeedModel)sender).Clone();
+            var dataSource = View.DataSource;
+            if (item != null)
+                View.Dispatcher.BeginInvoke(new Action(() => dataSource.Add(item)));
         }
 
         private void ReleaseLiveItem()
