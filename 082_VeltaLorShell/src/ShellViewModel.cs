@@ -38,6 +38,7 @@ namespace VeltaLor.Shell
         private const string NavigationRegion = "NavigationRegion";
         private const string ChangePasswordFunctionCode = "FOXX00000";
         private const string ChangePasswordArgsKey = "ChangePasswordArgs";
+        private const string ShellControlsResx = "VeltaLor.ShellControls.Properties.Resources";
 
         private readonly IWindowsManagerService _windowsManagerService;
         private readonly ILogInStateManagerService _logInStateManagerService;
@@ -248,8 +249,6 @@ namespace VeltaLor.Shell
             args.Data.Add(ChangePasswordArgsKey, this);
             _contextMenuService.Execute(args, ChangePasswordFunctionCode);
         }
-
-        private const string ShellControlsResx = "VeltaLor.ShellControls.Properties.Resources";
 
         #endregion
     }

@@ -197,7 +197,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
                         }
 
                         break;
-                    case TickertOrderTypesEnum.TicketAcceptedOrders:
+                    case TickertOrderTypesEnum.TicketAcceptedOrdersType:
                         //Accepted
                         if (!String.IsNullOrEmpty(obj.TicketNumber) && obj.OrderStatus.ID == "20")
                         {
@@ -218,7 +218,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
                             _uiDispatcher.Invoke(() => Orders.Remove(existingOrderModel));
                         }
                         break;
-                    case TickertOrderTypesEnum.TicketMatchingOrders:
+                    case TickertOrderTypesEnum.TicketMatchingOrdersType:
                         //matching
                         if (String.IsNullOrEmpty(obj.TicketNumber) && IsMatchingOder(obj))
                         {
@@ -457,13 +457,13 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
                 {
                     case TickertOrderTypesEnum.TicketOrders:
                         //detach
-                        response = _institutionService.AttachDetachOrder(AttachType.DetachOrder, symbols, Ticket.TicketNumber, _warningConfirmationCode);
+                        response = _institutionService.AttachDetachOrder(AttachType.Detach, symbols, Ticket.TicketNumber, _warningConfirmationCode);
                         break;
-                    case TickertOrderTypesEnum.TicketMatchingOrders:
+                    case TickertOrderTypesEnum.TicketMatchingOrdersType:
                         //attach
-                        response = _institutionService.AttachDetachOrder(AttachType.AttachOrders, symbols, Ticket.TicketNumber, _warningConfirmationCode);
+                        response = _institutionService.AttachDetachOrder(AttachType.Attach, symbols, Ticket.TicketNumber, _warningConfirmationCode);
                         break;
-                    case TickertOrderTypesEnum.TicketAcceptedOrders:
+                    case TickertOrderTypesEnum.TicketAcceptedOrdersType:
                         //place
                         response = _institutionService.PlaceTicketOrdes(Ticket.TicketNumber, symbols);
                         break;
@@ -571,7 +571,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
                     if (!InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>().HasAction("FOX0999", "8"))
                         return false;
                     break;
-                case TickertOrderTypesEnum.TicketMatchingOrders: //attach
+                case TickertOrderTypesEnum.TicketMatchingOrdersType: //attach
                     if (!InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>().HasAction("FOX0999", "2"))
                         return false;
                     break;
@@ -882,7 +882,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
             get
             {
                 var baseModel = new BaseBusiness();
-                baseModel.ID = TickertOrderTypesEnum.TicketAcceptedOrders.ToString();
+                baseModel.ID = TickertOrderTypesEnum.TicketAcceptedOrdersType.ToString();
                 baseModel.EnglishFullName = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "TicketAcceptedOrdersType", new CultureInfo("en"));
                 baseModel.ArabicFullName = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "TicketAcceptedOrdersType", new CultureInfo("ar"));
                 return baseModel;
@@ -894,7 +894,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
             get
             {
                 var baseModel = new BaseBusiness();
-                baseModel.ID = TickertOrderTypesEnum.TicketMatchingOrders.ToString();
+                baseModel.ID = TickertOrderTypesEnum.TicketMatchingOrdersType.ToString();
                 baseModel.ArabicFullName = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "TicketMatchingOrdersType", new CultureInfo("ar"));
                 baseModel.EnglishFullName = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "TicketMatchingOrdersType", new CultureInfo("en"));
                 return baseModel;
@@ -935,10 +935,10 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
                     case TickertOrderTypesEnum.TicketOrders:  //detach
                         value = "deattachOrders";
                         break;
-                    case TickertOrderTypesEnum.TicketAcceptedOrders: //place
+                    case TickertOrderTypesEnum.TicketAcceptedOrdersType: //place
                         value = "placeOrders";
                         break;
-                    case TickertOrderTypesEnum.TicketMatchingOrders: //attach
+                    case TickertOrderTypesEnum.TicketMatchingOrdersType: //attach
                         value = "attachOrders";
                         break;
                     default:
@@ -960,10 +960,10 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
                     case TickertOrderTypesEnum.TicketOrders:  //detach
                         value = "deattachOrders";
                         break;
-                    case TickertOrderTypesEnum.TicketAcceptedOrders: //place
+                    case TickertOrderTypesEnum.TicketAcceptedOrdersType: //place
                         value = "placeOrders";
                         break;
-                    case TickertOrderTypesEnum.TicketMatchingOrders: //attach
+                    case TickertOrderTypesEnum.TicketMatchingOrdersType: //attach
                         value = "attachOrders";
                         break;
                     default:

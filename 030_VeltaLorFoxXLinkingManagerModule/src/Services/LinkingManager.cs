@@ -41,7 +41,7 @@ namespace VeltaLor.FoxX.LinkingManagerModule.Services
         /// A linked screen joins its link context; one with none yet starts a new one, numbered after
         /// the highest in use.
         /// </summary>
-        public void JoinLinkContext(ILinkable linkable)
+        private void JoinLinkContext(ILinkable linkable)
         {
             if (linkable.SelectedLinkContext == null)
             {

@@ -109,8 +109,8 @@ namespace VeltaLor.ZenroLix.TradingLookupsModule.Services
             AddLookup(typeof(Bank), new BindingList<BaseLookup>(_connector.GetBanks().Cast<BaseLookup>().ToList()), "");
             AddLookup(typeof(OrderSideModel), new BindingList<BaseLookup>
             {
-                new OrderSideModel { Side = OrderSide.Buy, EnglishFullName = "Buy", EnglishShortName = "Buy", ArabicFullName = "\u0634\u0631\u0627\u0621", ArabicShortName = "\u0634\u0631\u0627\u0621" },
-                new OrderSideModel { Side = OrderSide.Sell, EnglishFullName = "Sell", EnglishShortName = "Sell", ArabicFullName = "\u0628\u064a\u0639", ArabicShortName = "\u0628\u064a\u0639" }
+                new OrderSideModel { Side = OrderSide.Buy, EnglishFullName = "Buy", EnglishShortName = "Buy", ArabicFullName = "شراء", ArabicShortName = "شراء" },
+                new OrderSideModel { Side = OrderSide.Sell, EnglishFullName = "Sell", EnglishShortName = "Sell", ArabicFullName = "بيع", ArabicShortName = "بيع" }
             }, "");
             AddLookup(typeof(ChannelSetup), new BindingList<BaseLookup> { _connector.GetChannelSetup() }, ChannelID.Fix);
             _exchangeRates = _connector.GetExchageRates();

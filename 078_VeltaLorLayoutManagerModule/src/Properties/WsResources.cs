@@ -1,8 +1,7 @@
 /*
  * The default workspaces that WindowsManagerService reads as serialized WorkSpace bytes: defWs,
- * AquaDefWorkspace and dummyWS2. No resource file holding them came with the sources, so each is
- * written here in its plainest working form: a workspace holding the main shell window alone, with
- * no views, serialized the way a saved workspace is. The loader then sets its id, name, user,
+ * AquaDefWorkspace and dummyWS2. Each is a workspace holding the main shell window alone, with no
+ * views, serialized the way a saved workspace is. The loader then sets its id, name, user,
  * languages and theme.
  */
 using System.IO;

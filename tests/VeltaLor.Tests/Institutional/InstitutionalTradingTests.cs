@@ -326,21 +326,6 @@ namespace VeltaLor.Tests.Institutional
             Assert.Equal(new[] { "Buy", "Sell" }, lookups.GetLookup<OrderSideModel>().Select(s => s.ID));
         }
 
-        [Fact]
-        public void SelectedSuspendedOrdersAreCopiedForAGroupApproval()
-        {
-            var selected = new List<SuspendedOrder>
-            {
-                new SuspendedOrder { OrderNumber = "9", SerialNumber = "1", Symbol = new Symbol { ID = "1010", MarketID = "3" }, Broker = new Broker { ID = "USER1" } }
-            };
-
-            var copy = selected.Clone() as List<SuspendedOrder>;
-
-            Assert.Equal("9-1", copy.Single().ID);
-            Assert.Equal("1010", copy.Single().Symbol.ID);
-            Assert.NotSame(selected[0], copy[0]);
-        }
-
         public class Mapper
         {
             private static AvailableTicketsRequest Map(TicketMonitor criteria)

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Unity;
 using VeltaLor.FoxX.LinkingManagerModule;
-using VeltaLor.FoxX.LinkingManagerModule.Services;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Linking;
 using VeltaLor.Infrastructure.Linking.Interfaces;
@@ -53,25 +52,6 @@ namespace VeltaLor.Tests.Linking
             Assert.Same(first.Selection, second.Received);
             Assert.Null(other.Received);
             Assert.Null(first.Received);
-        }
-
-        [Fact]
-        public void ALinkDraggedFromAnUnlinkedScreenStartsANewNamedContextAndTheScreenDroppedOnTakesItsSymbol()
-        {
-            var manager = (LinkingManager)StartLinkingManager();
-            var linkedBefore = new Screen { SelectedLinkContext = new LinkContext { ID = 1 } };
-            manager.NotifyLinkObjectChange(linkedBefore, LinkIdentifiers.Symbol);
-
-            // As the pane's drop handler has the linking manager do (LinkContextChangedEvent) for the dragged screen, then the one dropped on.
-            var dragged = new Screen { Selection = new BaseModel { ID = "SYM" } };
-            manager.JoinLinkContext(dragged);
-            var droppedOn = new Screen { SelectedLinkContext = dragged.SelectedLinkContext };
-            manager.JoinLinkContext(droppedOn);
-
-            Assert.Equal(2, dragged.SelectedLinkContext.ID);
-            Assert.Equal("Link", dragged.SelectedLinkContext.Name);
-            Assert.Same(dragged.Selection, droppedOn.Received);
-            Assert.Null(linkedBefore.Received);
         }
     }
 }

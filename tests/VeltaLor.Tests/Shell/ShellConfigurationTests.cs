@@ -1,8 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.ServiceModel;
 using System.Threading;
-using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
+using Microsoft.Practices.Prism.Logging;
 using VeltaLor.FoxX.LogInInModule.Security;
 using VeltaLor.FoxX.ReportingCommunicationModule.ReportingService;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
@@ -20,12 +21,32 @@ namespace VeltaLor.Tests.Shell
     /// <summary>The shell's App.config and log4net.Config, as the program reads them.</summary>
     public class ShellConfigurationTests
     {
-        [Fact]
-        public void HandledExceptionsGoThroughTheNamedPolicies()
+        /// <summary>Keeps what the program logs.</summary>
+        private class RecordingLogger : ILogger
         {
-            // Each policy the code names is configured and deals with the exception itself.
-            foreach (var policy in new[] { InfrastructureFacade.ExceptionPolicyName, "Shell Exception Policy" })
-                Assert.False(ExceptionPolicy.HandleException(new ThemingException("Error Applying Ribbon Theme: "), policy));
+            public readonly List<string> Entries = new List<string>();
+            public void Log(string message, Category category, Priority priority) { Entries.Add(message); }
+            public void Log(string message, Category category, Priority priority, string fileName) { Entries.Add(fileName + ": " + message); }
+        }
+
+        [Fact]
+        public void AHandledExceptionIsLoggedOnceByTheConfiguredPolicy()
+        {
+            var logger = InfrastructureFacade.Instance.Logger;
+            var recorder = new RecordingLogger();
+            InfrastructureFacade.Instance.Logger = recorder;
+            try
+            {
+                var exception = new ThemingException("Error Applying Ribbon Theme: ");
+                InfrastructureFacade.Instance.HandleException(exception);
+
+                // A policy missing from App.config would log its own error and the exception again as not handled.
+                Assert.Equal(new[] { "exceptions.log: " + exception }, recorder.Entries);
+            }
+            finally
+            {
+                InfrastructureFacade.Instance.Logger = logger;
+            }
         }
 
         [Fact]

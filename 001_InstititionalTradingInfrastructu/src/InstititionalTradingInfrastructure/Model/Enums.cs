@@ -5,13 +5,17 @@ namespace InstititionalTradingInfrastructure.Model
     public enum AttachType
     {
         [StringValue("A")] AttachOrders,
-        [StringValue("D")] DetachOrder
+        [StringValue("D")] DetachOrder,
+        [StringValue("A")] Attach = AttachOrders,
+        [StringValue("D")] Detach = DetachOrder
     }
 
     public enum TickertOrderTypesEnum
     {
         TicketOrders,
         TicketAcceptedOrders,
-        TicketMatchingOrders
+        TicketMatchingOrders,
+        TicketAcceptedOrdersType = TicketAcceptedOrders,
+        TicketMatchingOrdersType = TicketMatchingOrders
     }
 }

@@ -98,11 +98,6 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             get { return _orderTypes; }
         }
 
-        public OrderDetails OrderDetails
-        {
-            get { return _orderDetails; }
-        }
-
         public Client SelectedClient
         {
             get { return _selectedClient; }

@@ -98,8 +98,7 @@ namespace Infragistics.Controls.Charts
     /// </summary>
     public enum TickMarkEdgeAlignment
     {
-        InnerEdge,
-        OuterEdge
+        InnerEdge
     }
 
     /// <summary>

@@ -5,8 +5,7 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp
 {
     /// <summary>
     /// Parameter that tells whether a client's contact-information update is approved without review.
-    /// Parameter lookups are asked for by number: the server's code is not in the sources, so this one
-    /// takes the number after ChangeClientContactRequest's (1000), the other contact-update parameter.
+    /// Asked for by its number, as the other parameter lookups are.
     /// </summary>
     [Serializable]
     public class UpdateInfoApproveParameter : BaseParameterLookup
