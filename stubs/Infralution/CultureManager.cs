@@ -1,6 +1,6 @@
 /*
  * Stand-in for Infralution.Localization.Wpf, written for this project: CultureManager keeps the
- * application's UI culture and looks resources up by the base name of a .resx
+ * application's UI culture and looks resources up, whatever the key's case, by the base name of a .resx
  * ("Some.Module.Properties.Resources") in whichever loaded assembly embeds it.
  */
 using System;
@@ -75,7 +75,7 @@ namespace Infralution.Localization.Wpf
                 if (assembly == null)
                     return null;   // not cached: the module may be loaded later
 
-                manager = new ResourceManager(resxName, assembly);
+                manager = new ResourceManager(resxName, assembly) { IgnoreCase = true };   // callers ask for one key in two spellings
                 _resourceManagers[resxName] = manager;
                 return manager;
             }
