@@ -295,7 +295,7 @@ namespace Xceed.Wpf.Controls
 
         try
         {
-          SelectedDate = new DateTime( value.Value, bindedDate.Value.Month, bindedDate.Value.Day );
+          SelectedDate = new DateTime( value.Value, bindedDate.Value.Month, Math.Min( bindedDate.Value.Day, DateTime.DaysInMonth( value.Value, bindedDate.Value.Month ) ) );
         }
         catch
         {
@@ -331,7 +331,7 @@ namespace Xceed.Wpf.Controls
 
         try
         {
-          SelectedDate = new DateTime( bindedDate.Value.Year, value.Value, bindedDate.Value.Day );
+          SelectedDate = new DateTime( bindedDate.Value.Year, value.Value, Math.Min( bindedDate.Value.Day, DateTime.DaysInMonth( bindedDate.Value.Year, value.Value ) ) );
         }
         catch
         {
