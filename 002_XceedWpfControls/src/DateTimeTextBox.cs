@@ -174,7 +174,7 @@ namespace Xceed.Wpf.Controls
 
       value = null;
 
-      DateTimeFormatInfo dateTimeFormatInfo = this.GetActiveFormatProvider() as DateTimeFormatInfo;
+      DateTimeFormatInfo dateTimeFormatInfo = DateTimeFormatInfo.GetInstance( this.GetActiveFormatProvider() );
       DateTimeFormatInfo dateTimeFormatInfoInstance = DateTimeFormatInfo.GetInstance( dateTimeFormatInfo );
 
       string activeFormatSpecifier = this.FormatSpecifier;
@@ -369,6 +369,7 @@ namespace Xceed.Wpf.Controls
           case 'f':
           case 'g':
           case 'z':
+            ++position;
             continue;
 
           case '\'':
