@@ -111,9 +111,13 @@ namespace Xceed.Wpf.Controls
 
       //Test the current text.
       string text = this.Text;
-      bool isInvalid;
+      object value;
       // Only the invalid flag matters here; the parsed value is discarded.
-      this.GetValueFromText( text, out isInvalid );
+      bool isInvalid = !this.TryParse( text, numberStyles, this.GetActiveFormatProvider(), out value );
+      if( isInvalid && ( ( numberStyles & NumberStyles.Integer ) != NumberStyles.Integer ) )
+      {
+        isInvalid = !base.QueryValueFromTextCore( text, out value );
+      }
 
 
       if( isInvalid )
