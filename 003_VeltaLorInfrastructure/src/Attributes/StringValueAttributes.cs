@@ -28,7 +28,7 @@ namespace VeltaLor.Infrastructure.Attributes
             foreach (Enum value in Enum.GetValues(enumType))
             {
                 var compareString = value.GetStringValue();
-                if (compareString.ToLower() == stringValue.ToLower())
+                if (compareString != null && compareString.ToLower() == stringValue.ToLower())
                     return value;
 
             }
