@@ -58,9 +58,8 @@ namespace VeltaLor.Infrastructure.Controls.Buttons
                 return;
 
             var v = (double) li.Content;
-            // The step is truncated to int only for the zero test: Value 10 with step -5 gives 5,
-            // step 0 gives 0, and step 0.5 also truncates to 0 and resets Value.
-            Value = (int) v == 0 ? 0 : Value + v;
+            // Value 10 with step -5 gives 5, and step 0 resets Value to 0.
+            Value = v == 0 ? 0 : Value + v;
         }
 
         private static void ValuesListPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
@@ -141,17 +140,16 @@ namespace VeltaLor.Infrastructure.Controls.Buttons
 
         private static void FillSingedValuesList(NumericSplitButton button)
         {
-            // A null or empty ValuesList returns before the clear, so entries built earlier stay
-            // in the list.
+            // A null or empty ValuesList leaves the list empty.
+            button._signedValuesList.Clear();
             if (button.ValuesList == null || button.ValuesList.Count <= 0)
                 return;
 
-            button._signedValuesList.Clear();
-            // Positive steps go in descending order, but the negatives follow the original
-            // ValuesList order: {1, 5, 2} gives 5, 2, 1, 0, -1, -5, -2.
+            // Positive steps go in descending order, then 0, then the negatives in descending
+            // order: {1, 5, 2} gives 5, 2, 1, 0, -1, -2, -5.
             button.ValuesList.OrderByDescending(v => v).ToList().ForEach(v => button._signedValuesList.Add(v));
             button._signedValuesList.Add(0);
-            button.ValuesList.ForEach(v => button._signedValuesList.Add(-v));
+            button.ValuesList.OrderBy(v => v).ToList().ForEach(v => button._signedValuesList.Add(-v));
             // As a BindingList, the source lets the list box pick up later Clear and Add calls
             // when the list is rebuilt.
             button.ListValues.ItemsSource = button.SingedValuesList;
