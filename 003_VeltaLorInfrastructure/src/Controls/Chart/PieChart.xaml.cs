@@ -54,10 +54,10 @@ namespace VeltaLor.Infrastructure.Controls.Chart
         }
 
         /// <summary>
-        /// Keeps the series in step with the list: ItemAdded appends the point built from
-        /// list[e.NewIndex], ItemDeleted removes the point at that index, and ItemChanged removes
-        /// it and reinserts a new one at the same index. Reset and ItemMoved change nothing, and
-        /// any other change type throws ArgumentOutOfRangeException.
+        /// Keeps the series in step with the list: ItemAdded inserts the point built from
+        /// list[e.NewIndex] at that index, ItemDeleted removes the point at that index, and ItemChanged removes
+        /// it and reinserts a new one at the same index. Reset rebuilds all points from the list, ItemMoved
+        /// changes nothing, and any other change type throws ArgumentOutOfRangeException.
         /// </summary>
         private void PointsListChanged(object sender, ListChangedEventArgs e)
         {
@@ -69,7 +69,7 @@ namespace VeltaLor.Infrastructure.Controls.Chart
             {
                 case ListChangedType.ItemAdded:
                     var dp = GetDataPoint(list[e.NewIndex], this);
-                    AddPoint(dp);
+                    InsertPoint(e.NewIndex, dp);
                     break;
                 case ListChangedType.ItemDeleted:
                     RemovePoint(e.NewIndex);
@@ -80,6 +80,9 @@ namespace VeltaLor.Infrastructure.Controls.Chart
                     InsertPoint(e.NewIndex, dp);
                     break;
                 case ListChangedType.Reset:
+                    Seires.DataPoints.Clear();
+                    for (var i = 0; i < list.Count; i++)
+                        AddPoint(GetDataPoint(list[i], this));
                     break;
                 case ListChangedType.ItemMoved:
                     break;
@@ -96,6 +99,14 @@ namespace VeltaLor.Infrastructure.Controls.Chart
                 return;
 
             pieChart.Seires.DataPoints.Clear();
+
+            if (e.OldValue != null)
+            {
+                var oldEvt = e.OldValue.GetType().GetEvent("ListChanged");
+                var oldMethod = pieChart.GetType().GetMethod("PointsListChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static);
+                if (oldEvt != null && oldMethod != null)
+                    oldEvt.RemoveEventHandler(e.OldValue, Delegate.CreateDelegate(oldEvt.EventHandlerType, pieChart, oldMethod));
+            }
 
             if (e.NewValue is IList)
             {
