@@ -4,7 +4,7 @@
  * subscribes to the shared localization object's PropertyChanged, so the message switches between
  * the English and Arabic texts and the flow direction follows the language. Every close path goes
  * through CloseDialog, which removes that subscription. In password mode the yes and option
- * buttons first run EncryptPass, which may replace the typed text with its encrypted form, and
+ * buttons first run EncryptPass on a typed password, which may swap it for its encrypted form, and
  * they refuse to close while the facade's check on the password holds. Focus goes to the password
  * box, the No button or the Yes button, in that order of priority.
  */
@@ -251,9 +251,12 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
 
         void ConfirmationDialog_GotFocus( object sender, RoutedEventArgs e )
         {
-            // GotFocus is routed, so it also fires when a child control takes focus, and
-            // HandleFocus then moves focus to the preferred control.
-            this.HandleFocus( );
+            // GotFocus is routed, so it also fires when a child control takes focus; only focus
+            // landing on the dialog itself is moved to the preferred control.
+            if ( e.OriginalSource == this )
+            {
+                this.HandleFocus( );
+            }
         }
 
         /// <summary>
@@ -284,8 +287,13 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
             // Flow direction follows the facade on every change notification, whatever property
             // changed.
             this.FlowDirection = InfrastructureFacade.Instance.Localization.FlowDirection;
-            // When the language is neither English nor Arabic, the message is left as it was;
-            // assigning through ConfirmationMessage applies wrapping to the new text.
+            // When neither language text is set, or the language is neither English nor Arabic,
+            // the message is left as it was; assigning through ConfirmationMessage applies
+            // wrapping to the new text.
+            if ( this.ConfirmationMessageEn == null && this.ConfirmationMessageAr == null )
+            {
+                return;
+            }
             if ( InfrastructureFacade.Instance.Localization.IsEnglish)
             {
                
@@ -319,8 +327,11 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
             // Set before the password check, so a refused click still leaves Confirmed true.
             this.Confirmed = true;
             // Encryption runs before the check, so the check and any later reader of Password see
-            // the encrypted text when encryption is enabled.
-            this.EncryptPass( );
+            // the encrypted text when encryption is enabled; an empty password is left empty.
+            if ( !this._passWordMode || this.txtPassword.SecurePassword.Length > 0 )
+            {
+                this.EncryptPass( );
+            }
             // While the facade's comparison of the password against null holds, the dialog stays
             // open and the box gets a thick border in a resource brush; typing clears it through
             // PasswordChanged.
@@ -392,7 +403,10 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
             // Mirrors btnYes_Click, but records the choice in OptionButtonPressed and raises
             // OptionButtontDialogResult instead.
             this.OptionButtonPressed = true;
-            this.EncryptPass( );
+            if ( !this._passWordMode || this.txtPassword.SecurePassword.Length > 0 )
+            {
+                this.EncryptPass( );
+            }
             if ( this._passWordMode && InfrastructureFacade.Instance.CompareSecureString( null, this.Password ) )
             {
                 //Invalid input indication, you can do any drastic behavior here
