@@ -4,8 +4,8 @@
  * Buttons, which collapses the unused buttons, show the popup and read Result once ShowDialog
  * returns. The instance is its own DataContext, so the XAML binds the text to Message and the text
  * style to MessageBoxStyle. Language changes reported by the shared localization object select the
- * Arabic or English text again. Each button stores its result and closes through CloseDialog,
- * which drops the language subscription.
+ * Arabic or English text again when those are set. Each button stores its result and closes
+ * through CloseDialog, which drops the language subscription.
  */
 using System.ComponentModel;
 using System.Windows;
@@ -74,7 +74,7 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
                 this.FlowDirection = FlowDirection.RightToLeft;
             }
             // Runs before any object initializer, while both language texts are still null, so it
-            // sets Message to null; ShowMessage assigns the real text afterwards.
+            // leaves Message null; ShowMessage assigns the real text afterwards.
             this.SetLanguagesProperties( );
             this.Loaded += CustomMessageBoxLoaded;
         }
@@ -105,13 +105,17 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
         private void Localization_PropertyChanged( object sender, PropertyChangedEventArgs e )
         {
             this.FlowDirection = InfrastructureFacade.Instance.Localization.FlowDirection;
-            // Message is replaced with Message_ar or Message_en on every notification, however it
-            // was set before.
+            // Message is replaced with Message_ar or Message_en on every notification when either
+            // language text is set; a single message is kept as it is.
             this.SetLanguagesProperties( );
         }
 
         private void SetLanguagesProperties( )
         {
+            if ( this.Message_ar == null && this.Message_en == null )
+            {
+                return;
+            }
             // Arabic picks Message_ar; any other language, English included, picks Message_en.
             this.Message = InfrastructureFacade.Instance.Localization.IsArabic
                           ? this.Message_ar
@@ -260,7 +264,7 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
             FoxViewBase view = null,
             bool disablePlacementTargetOnPopup = false)
         {
-            // The initializer runs after the constructor, so Message here replaces the null set
+            // The initializer runs after the constructor, so Message here replaces the null left
             // there; the popup size is taken from this instance's Width and Height.
             var messShow = new CustomMessageBox
             {
