@@ -5,7 +5,7 @@
  * CloseConfirmation, unsubscribes from localization changes and passes Confirmed to
  * FireDialogClosing. Caption setters look up resource keys in English or Arabic, and language
  * changes swap in ConfirmationMessageEn or ConfirmationMessageAr. Yes and the option button run
- * EncryptPass before checking the password, and the dialog stays open when that check fails.
+ * EncryptPass on a typed password before checking it, and the dialog stays open if the check fails.
  */
 using System;
 using System.ComponentModel;
@@ -193,7 +193,8 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
         /// </summary>
         private void ConfirmationDialog_GotFocus(object sender, RoutedEventArgs e)
         {
-            HandleFocus();
+            if (e.OriginalSource == this)
+                HandleFocus();
         }
 
         /// <summary>
@@ -219,8 +220,11 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
         private void Localization_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // Any localization property change reapplies the flow direction and the message; a
-            // language that is neither English nor Arabic leaves the message unchanged.
+            // language that is neither English nor Arabic, or no language text, leaves the message
+            // unchanged.
             FlowDirection = InfrastructureFacade.Instance.Localization.FlowDirection;
+            if (ConfirmationMessageEn == null && ConfirmationMessageAr == null)
+                return;
 
             if (InfrastructureFacade.Instance.Localization.IsEnglish)
             {
@@ -264,7 +268,8 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
             // Runs before the check, so with encryption enabled the comparison sees the encrypted
             // text; the PasswordChanged this causes clears any old highlight before a new one is
             // drawn.
-            EncryptPass();
+            if (!_passWordMode || txtPassword.SecurePassword.Length > 0)
+                EncryptPass();
 
             if (_passWordMode && InfrastructureFacade.Instance.CompareSecureString(null, Password))
             {
@@ -340,7 +345,8 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
             // already held, which is false unless set earlier; callers recognize this path by
             // OptionButtonPressed and OptionButtontDialogResult.
             OptionButtonPressed = true;
-            EncryptPass();
+            if (!_passWordMode || txtPassword.SecurePassword.Length > 0)
+                EncryptPass();
 
             if (_passWordMode && InfrastructureFacade.Instance.CompareSecureString(null, Password))
             {
