@@ -4,8 +4,9 @@
  * SelectionChanged copies the selected item into SelectedFont or SelectedFontSize, raises
  * PropertyChanged, and then raises the matching direct routed event. On each localization change
  * the control swaps the font item template, resets its direction and rebinds both lists while
- * keeping the current selections. Unloaded removes the localization subscription, but it detaches
- * the selection handlers only when the view model reports that its view is closing.
+ * keeping the current selections. Unloaded removes the localization subscription until Loaded
+ * restores it, but it detaches the selection handlers only when the view model reports that its
+ * view is closing.
  */
 using System.Collections.Generic;
 using System.Windows;
@@ -53,8 +54,18 @@ namespace VeltaLor.Infrastructure.Controls.FoxCommenSettingsControl
             SettingFontSize.SelectionChanged += FontSize_SelectionChanged;
 
             this.Unloaded += FoxCommenSettingsControl_Unloaded;
+            this.Loaded += FoxCommenSettingsControl_Loaded;
 
             ApplyDataTemplate();
+        }
+
+        private void FoxCommenSettingsControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (!DesignerProperties.GetIsInDesignMode(this))
+            {
+                InfrastructureFacade.Instance.Localization.PropertyChanged -= Localization_PropertyChanged;
+                InfrastructureFacade.Instance.Localization.PropertyChanged += Localization_PropertyChanged;
+            }
         }
 
         private void FoxCommenSettingsControl_Unloaded(object sender, RoutedEventArgs e)
@@ -223,6 +234,11 @@ namespace VeltaLor.Infrastructure.Controls.FoxCommenSettingsControl
 
         private void FontSize_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            if (SettingFontSize.SelectedItem == null)
+            {
+                return;
+            }
+
             this.SelectedFontSize = (double)SettingFontSize.SelectedItem;
             RaiseEvent(new RoutedEventArgs(FontSizeSelectionChangedEvent));
         }
