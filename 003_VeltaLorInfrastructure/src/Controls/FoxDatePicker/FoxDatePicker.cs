@@ -2,8 +2,8 @@
  * Extends the standard date picker so that its direction follows the shared localization setting,
  * its empty-text hint appears in English or Arabic according to that direction, and Enter in the
  * text box still reaches handlers. The constructor subscribes to selection and localization
- * changes, and Unloaded removes both subscriptions. The hint is refreshed when the template is
- * applied and after every date change.
+ * changes, Unloaded removes both subscriptions and Loaded restores them. The hint is refreshed
+ * when the template is applied and after every date change.
  */
 using System;
 using System.ComponentModel;
@@ -21,6 +21,7 @@ namespace VeltaLor.Infrastructure.Controls.FoxDatePicker
         {            
             this.SelectedDateChanged += new EventHandler<SelectionChangedEventArgs>(DateChanged);
             this.Unloaded += new RoutedEventHandler(FoxDatePickerUnloaded);
+            this.Loaded += new RoutedEventHandler(FoxDatePickerLoaded);
             InfrastructureFacade.Instance.Localization.PropertyChanged += Localization_PropertyChanged;
         }
 
@@ -65,6 +66,14 @@ namespace VeltaLor.Infrastructure.Controls.FoxDatePicker
         private void DateChanged(object sender, SelectionChangedEventArgs e)
         {
             UpdateWatermark();
+        }
+
+        private void FoxDatePickerLoaded(object sender, RoutedEventArgs e)
+        {
+            SelectedDateChanged -= new EventHandler<SelectionChangedEventArgs>(DateChanged);
+            SelectedDateChanged += new EventHandler<SelectionChangedEventArgs>(DateChanged);
+            InfrastructureFacade.Instance.Localization.PropertyChanged -= Localization_PropertyChanged;
+            InfrastructureFacade.Instance.Localization.PropertyChanged += Localization_PropertyChanged;
         }
 
         private void FoxDatePickerUnloaded(object sender, RoutedEventArgs e)
