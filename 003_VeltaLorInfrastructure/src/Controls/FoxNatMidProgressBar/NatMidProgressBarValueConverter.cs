@@ -44,9 +44,9 @@ namespace VeltaLor.Infrastructure.Controls.FoxNatMidProgressBar
             rect.UpdateLayout();//Call UpdateLayout to force recalculation of the delayed layout
             var maxMdiffMinM = maxValue - minValue;
             // Fraction of the range the value covers: with min 0, max 200 and value 50 this is
-            // 0.25, so on a 400-wide bar the offset is 100. Equal min and max give a zero divisor,
-            // so this double is infinite or NaN.
-            var scale = (double)(Value - minValue) / maxMdiffMinM;
+            // 0.25, so on a 400-wide bar the offset is 100. Equal min and max would give a zero
+            // divisor, so the scale is then taken as 0.
+            var scale = maxMdiffMinM == 0 ? 0d : (double)(Value - minValue) / maxMdiffMinM;
 
             if (Value >= minValue && Value <= maxValue)
             {
