@@ -31,17 +31,16 @@ namespace VeltaLor.Infrastructure.Controls.FoxProgressBar
             // yields NaN or infinity.
             var normalizedVal = (MyVal - Min) / Range;
 
-            // Bounds are exclusive, so exactly 0, 0.333, 0.666 or 1, or anything outside 0 to 1,
-            // matches no branch and the fill keeps its previous brush.
-            if (normalizedVal > 0 && normalizedVal < 0.333)
+            // Anything outside 0 to 1 matches no branch and the fill keeps its previous brush.
+            if (normalizedVal >= 0 && normalizedVal < 0.333)
             {
                 pth.Fill = (SolidColorBrush)InfrastructureFacade.Instance.GetResource("FoxX_ProgressBarValue_Range1Brush");
             }
-            else if (normalizedVal > 0.333 && normalizedVal < 0.666)
+            else if (normalizedVal >= 0.333 && normalizedVal < 0.666)
             {
                 pth.Fill = (SolidColorBrush)InfrastructureFacade.Instance.GetResource("FoxX_ProgressBarValue_Range2Brush");
             }
-            else if (normalizedVal > 0.666 && normalizedVal < 1)
+            else if (normalizedVal >= 0.666 && normalizedVal <= 1)
             {
                 pth.Fill = (SolidColorBrush)InfrastructureFacade.Instance.GetResource("FoxX_ProgressBarValue_Range3Brush");
             }
