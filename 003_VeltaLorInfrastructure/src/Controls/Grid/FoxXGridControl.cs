@@ -166,7 +166,7 @@ namespace VeltaLor.Infrastructure.Controls.Grid
 
         public void BuildContextMenuItem()
         {
-            if (_parentView.Model.CommandMenuItems.Count.Equals(0))
+            if (_parentView == null || _parentView.Model.CommandMenuItems.Count.Equals(0))
             {
                 if (this.Name == "SaveOrdersGridCo")
                 {
