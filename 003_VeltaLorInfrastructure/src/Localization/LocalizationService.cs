@@ -17,13 +17,18 @@ namespace VeltaLor.Infrastructure.Localization
 
         private List<string> _languages = new List<string>();
 
+        private DelegateCommand<string> _languageCommand;
+        private DelegateCommand<string> _englishNumbersCommand;
+
         public LocalizationService()
         {
             _languages.Add("English");
             _languages.Add("Arabic");
 
-            GlobalCommands.ShellLanguageCommand = new DelegateCommand<string>(SwitchLanguage, CanSwitchLanguage);
-            GlobalCommands.ShellEnglishNumbersLanguageCommand = new DelegateCommand<string>(EnglishNumbersCommand, CanEnglishNumbersCommand);
+            _languageCommand = new DelegateCommand<string>(SwitchLanguage, CanSwitchLanguage);
+            _englishNumbersCommand = new DelegateCommand<string>(EnglishNumbersCommand, CanEnglishNumbersCommand);
+            GlobalCommands.ShellLanguageCommand = _languageCommand;
+            GlobalCommands.ShellEnglishNumbersLanguageCommand = _englishNumbersCommand;
 
             SwitchLanguage(Constants.DefaultLanuage);
         }
@@ -128,6 +133,9 @@ namespace VeltaLor.Infrastructure.Localization
 
 
             OnPropertyChanged("FlowDirection");
+
+            _languageCommand.RaiseCanExecuteChanged();
+            _englishNumbersCommand.RaiseCanExecuteChanged();
         }
 
         private void EnglishNumbersCommand(string args)
