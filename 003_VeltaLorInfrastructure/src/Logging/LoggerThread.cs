@@ -170,23 +170,11 @@ namespace VeltaLor.Infrastructure.Logging
             try
             {
                 
-                // The first message that passes the level check only finds and configures the
-                // appender, leaving its File as configured. From the next message on, the folder
-                // is built from that original File plus the machine name, and optionally the date.
+                // The first message that passes the level check finds and configures the
+                // appender. The folder is built from its original File plus the machine name,
+                // and optionally the date.
                 // An entry for trades.log then goes to that folder followed by trades.log.
-                if(rfa != null)
-                {
-                    if (_logFolderPath == null)
-                    {
-                        if(Constants.Constants.ArchivingLogs)
-                            _logFolderPath = rfa.File + @"\" + Environment.MachineName + " " + DateTime.Now.Day.ToString("d2") + "_" + DateTime.Now.Month.ToString("d2") + "_" + DateTime.Now.Year.ToString() + @"\";
-                        else
-                            _logFolderPath = rfa.File + @"\" + Environment.MachineName + @"\";
-                    }
-
-                    ((FileAppender)rfa).File = _logFolderPath + info.FileName;
-                }
-                else
+                if(rfa == null)
                 {
                     // If no appender is named RollingFileAppender the lookup yields null, and the
                     // next line throws into the empty catch. rfa then stays null, and the lookup
@@ -200,6 +188,16 @@ namespace VeltaLor.Infrastructure.Logging
                     rfa.MaximumFileSize = "100000KB";
                     rfa.MaxSizeRollBackups = 0;
                 }
+
+                if (_logFolderPath == null)
+                {
+                    if(Constants.Constants.ArchivingLogs)
+                        _logFolderPath = rfa.File + @"\" + Environment.MachineName + " " + DateTime.Now.Day.ToString("d2") + "_" + DateTime.Now.Month.ToString("d2") + "_" + DateTime.Now.Year.ToString() + @"\";
+                    else
+                        _logFolderPath = rfa.File + @"\" + Environment.MachineName + @"\";
+                }
+
+                ((FileAppender)rfa).File = _logFolderPath + info.FileName;
 
                 // Reapplies the options so the changed File and settings take effect before this
                 // entry is written.
