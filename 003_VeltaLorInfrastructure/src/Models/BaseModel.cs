@@ -190,6 +190,14 @@ namespace VeltaLor.Infrastructure.Models
             set
             {
                 _shortName = value;
+                if (InfrastructureFacade.Instance.Localization.IsEnglish)
+                {
+                    EnglishShortName = value;
+                }
+                else
+                {
+                    ArabicShortName = value;
+                }
             }
         }
 
@@ -407,7 +415,7 @@ namespace VeltaLor.Infrastructure.Models
                             continue;
                         }
                     }
-                    if (property.GetType().Equals(typeof(BaseModel)))
+                    if (viewValue is BaseModel && loadedValue is BaseModel)
                     {
                         (viewValue as BaseModel).UpdatePropertiesAndLists(loadedValue as BaseModel, usedObjects);
                     }
