@@ -59,7 +59,15 @@ namespace VeltaLor.Infrastructure.Persistence
                 using (MemoryStream ms = new MemoryStream(dictionaryBytes))
                 {
                     var bf = new BinaryFormatter();
-                    var obj = bf.Deserialize(ms) as object;
+                    object obj = null;
+                    try
+                    {
+                        obj = bf.Deserialize(ms);
+                    }
+                    catch (System.Exception ex)
+                    {
+                        InfrastructureFacade.Instance.HandleException(ex);
+                    }
                     
                     if (obj is Dictionary<string, BindingList<object>>)
                     {
@@ -77,7 +85,15 @@ namespace VeltaLor.Infrastructure.Persistence
                 using (MemoryStream ms = new MemoryStream(dictionaryBytes))
                 {
                     var bf = new BinaryFormatter();
-                    var obj = bf.Deserialize(ms) as object;
+                    object obj = null;
+                    try
+                    {
+                        obj = bf.Deserialize(ms);
+                    }
+                    catch (System.Exception ex)
+                    {
+                        InfrastructureFacade.Instance.HandleException(ex);
+                    }
 
                     if (obj is List<string>)
                     {
@@ -543,9 +559,10 @@ namespace VeltaLor.Infrastructure.Persistence
 
         public static void RefreshEncryptedCache(string oldKey, string newKey, string userName, IPersistenceConnector persistenceManager = null)
         {
+            lock (lockObject)
             foreach (string dictionaryKey in _userIdentifiersDictionary.Keys)
             {
-                if (dictionaryKey.Contains(userName))
+                if (dictionaryKey.StartsWith((string.IsNullOrEmpty(userName) ? _allUserFolder : userName) + "_|_", StringComparison.Ordinal))
                 {
                     string[] tokens = dictionaryKey.Trim().Split(new string[] { "_|_" }, StringSplitOptions.RemoveEmptyEntries);
                     if (tokens.Length == 2)
@@ -580,10 +597,15 @@ namespace VeltaLor.Infrastructure.Persistence
 
         public int Compare(StorageKey x, StorageKey y)
         {
-            if (x.Identifier == y.Identifier && x.PersistedTypeName == y.PersistedTypeName && x.Username == y.Username)
+            if (object.Equals(x.Identifier, y.Identifier) && x.PersistedTypeName == y.PersistedTypeName && x.Username == y.Username)
                 return 0;
 
-            return 1;
+            int result = string.CompareOrdinal(x.PersistedTypeName, y.PersistedTypeName);
+            if (result == 0)
+                result = string.CompareOrdinal(x.Username, y.Username);
+            if (result == 0)
+                result = string.CompareOrdinal(Convert.ToString(x.Identifier), Convert.ToString(y.Identifier));
+            return result == 0 ? 1 : result;
         }
 
         #endregion
