@@ -104,7 +104,7 @@ namespace VeltaLor.Infrastructure.Persistence.Helpers
             // values by plain value equality.
             if (!CompareSettingsEquality(settings1["UserSettings"] as byte[], settings2["UserSettings"] as byte[])
                 || (bool)settings1["InAutoFitMode"] != (bool)settings2["InAutoFitMode"]
-                || (ColumnStretchMode)settings1["ColumnStretchMode"] != (ColumnStretchMode)settings2["ColumnStretchMode"])
+                || (settings1.ContainsKey("ColumnStretchMode") && (ColumnStretchMode)settings1["ColumnStretchMode"] != (ColumnStretchMode)settings2["ColumnStretchMode"]))
                 return false;
 
             return true;
