@@ -61,7 +61,7 @@ namespace VeltaLor.Infrastructure.PrismExtensions
             if (!Directory.Exists(ModulePath))
             {
                 MessageBox.Show(ModulePath);
-                throw new InvalidOperationException(string.Format(CultureInfo.CurrentCulture, "DirectoryNotFound" + ModulePath + "$$$", ModulePath));
+                throw new InvalidOperationException(string.Format(CultureInfo.CurrentCulture, "DirectoryNotFound{0}$$$", ModulePath));
             }
 
 
@@ -81,11 +81,12 @@ namespace VeltaLor.Infrastructure.PrismExtensions
 
                 loadedAssemblies.AddRange(paths);
                 // paths is a deferred query, so it is enumerated again here and still yields every
-                // location while loadedAssemblies shrinks; each pass drops other entries
-                // containing this path's backslash-prefixed file name.
+                // location while loadedAssemblies shrinks; each pass for a path still kept drops other
+                // entries containing this path's backslash-prefixed file name.
                 foreach (var item in paths)
                 {
-                    loadedAssemblies.RemoveAll((string x) => x != item && x.Contains(item.Substring(item.LastIndexOf("\\"))));
+                    if (loadedAssemblies.Contains(item))
+                        loadedAssemblies.RemoveAll((string x) => x != item && x.Contains(item.Substring(item.LastIndexOf("\\"))));
                 }
 
                 Type loaderType = typeof(InnerModuleInfoLoader);
