@@ -1,7 +1,7 @@
 /*
  * Orders module names by dependency and checks that the graph has no cycle and no dependency that
  * is neither a known module nor a loaded assembly. Solve repeatedly collects entries whose
- * dependencies are all collected, then reverses the list; names beyond the known modules are
+ * dependencies are all collected, so each comes after what it depends on; names beyond the known modules are
  * matched against loaded assemblies before a missing-module error is raised.
  */
 using System;
@@ -89,7 +89,6 @@ namespace VeltaLor.Infrastructure.PrismExtensions
                     throw new CyclicDependencyFoundException("CyclicDependencyFound");
                 skip.AddRange(leaves);
             }
-            skip.Reverse();
             if (skip.Count() > knownModules.Count)
             {
                 List<string> tmpList = new List<string>();
@@ -108,7 +107,7 @@ namespace VeltaLor.Infrastructure.PrismExtensions
                     throw new ModularityException(mod, string.Format(CultureInfo.CurrentCulture, "DependencyOnMissingModule", mod));
                 }
             }
-            return knownModules.ToArray();
+            return skip.ToArray();
         }
     }
 }
