@@ -491,6 +491,13 @@ namespace VeltaLor.Infrastructure.PrismExtensions
             // Walks up the visual parents of child. A ComboBoxItem is first swapped for its
             // ComboBox, because dropdown items live in a popup whose visual tree does not lead
             // back to the screen.
+            // Content elements such as a Hyperlink have no visual parent, so the walk starts from
+            // their nearest logical ancestor that is not a content element.
+            while (child is ContentElement)
+                child = LogicalTreeHelper.GetParent(child);
+            if (child == null)
+                return false;
+
             if (child == parent)
                 return true;
 
@@ -528,6 +535,7 @@ namespace VeltaLor.Infrastructure.PrismExtensions
                 var method = new Task(() => methodBody());
 
                 method.Start();
+                method.ContinueWith((t) => this.Dispatcher.BeginInvoke(new Action(() => InfrastructureFacade.Instance.HandleException(t.Exception))), TaskContinuationOptions.OnlyOnFaulted);
 
                 // Si el metodo tarda mas de 500Ms, pone el wait
                 method.Wait(500);
@@ -592,35 +600,42 @@ namespace VeltaLor.Infrastructure.PrismExtensions
         /// <param name="callback">The callback.</param>
         public void CallLongRunningMethod<T>(Func<T> methodBody, Action<T> callback = null)
         {
-            // This overload queues EndBusyTask when the work completes whether or not it showed
-            // the overlay, and it queues StartBusyTask without checking IsBusy.
+            // This overload queues EndBusyTask when the work completes only if it showed the
+            // overlay, and it shows the overlay only when the model is not already busy.
             Task newThreadForLongRunningMethod = new Task<T>(() =>
             {
                 // Run a long running method
                 var methodT = new Task<T>(methodBody);
                 methodT.Start();
+                methodT.ContinueWith((m) => this.Dispatcher.BeginInvoke(new Action(() => InfrastructureFacade.Instance.HandleException(m.Exception))), TaskContinuationOptions.OnlyOnFaulted);
 
                 // Si el metodoT tarda mas de 500Ms, pone el wait
                 methodT.Wait(500);
+                bool startedBusy = false;
                 if (!methodT.IsCompleted)
                 {
-                    this.Dispatcher.BeginInvoke(new Action(StartBusyTask));
+                    startedBusy = this.Dispatcher.Invoke<bool>(() => { return Model != null && !Model.IsBusy; });
+                    if (startedBusy)
+                        this.Dispatcher.BeginInvoke(new Action(StartBusyTask));
                 }
                 if (callback != null)
                 {
                     // The callback runs in a continuation off the UI thread and receives
-                    // methodT.Result, which rethrows if the work failed. It is not ordered against
+                    // methodT.Result, only when the work succeeded. It is not ordered against
                     // the EndBusyTask continuation.
                     methodT.ContinueWith((m) =>
                     {
                         callback(methodT.Result);
-                    });
+                    }, TaskContinuationOptions.OnlyOnRanToCompletion);
                 }
 
-                methodT.ContinueWith((m) =>
+                if (startedBusy)
                 {
-                    this.Dispatcher.BeginInvoke(new Action(this.EndBusyTask));
-                });
+                    methodT.ContinueWith((m) =>
+                    {
+                        this.Dispatcher.BeginInvoke(new Action(this.EndBusyTask));
+                    });
+                }
 
                 // Reading Result blocks the outer task until the work finishes; the value goes
                 // nowhere, because the caller only starts the outer task.
@@ -691,7 +706,7 @@ namespace VeltaLor.Infrastructure.PrismExtensions
                                     if (inputGesture is KeyGesture && !CheckKeyRegisteredInView((inputGesture as KeyGesture).Key))
                                     {
                                         // Check command key gesture and call
-                                        if ((inputGesture as KeyGesture).Key == e.Key || (e.Key == Key.System && e.SystemKey == (inputGesture as KeyGesture).Key))
+                                        if (((inputGesture as KeyGesture).Key == e.Key || (e.Key == Key.System && e.SystemKey == (inputGesture as KeyGesture).Key)) && (inputGesture as KeyGesture).Modifiers == e.KeyboardDevice.Modifiers)
                                         {
                                             // With a null target, the routed command starts its
                                             // route at the element that has keyboard focus.
@@ -864,12 +879,13 @@ namespace VeltaLor.Infrastructure.PrismExtensions
                         if (InfrastructureFacade.Instance.Localization.FlowDirection == FlowDirection.RightToLeft)
                             ContentPane.SetValue(FlowDirectionProperty, aux);                        
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-                        // Printing failures are swallowed once the flow direction has been
-                        // restored.
+                        // Printing failures go to the application's handler once the flow
+                        // direction has been restored.
                         if (InfrastructureFacade.Instance.Localization.FlowDirection == FlowDirection.RightToLeft)
                             ContentPane.SetValue(FlowDirectionProperty, aux);                        
+                        InfrastructureFacade.Instance.HandleException(ex);
                     }
                 }
             }
