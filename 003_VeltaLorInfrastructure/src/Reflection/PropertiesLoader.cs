@@ -126,7 +126,7 @@ namespace VeltaLor.Infrastructure.Reflection
 
                             try
                             {
-                                sourcePropValue = destinationProp.GetValue(source, null);
+                                sourcePropValue = destinationProp.GetValue(destination, null);
                             }
                             catch
                             {
@@ -157,6 +157,10 @@ namespace VeltaLor.Infrastructure.Reflection
                                         destinationList.Add(item);
                                     }
                                 }
+                            }
+                            else if (destinationPropValue != null && (destinationPropValue.GetType().GetProperties().Length == 0 || destinationPropValue is string || destinationPropValue == source || callStack.Contains(destinationPropValue)))
+                            {
+                                destinationProp.SetValue(destination, destinationPropValue, null);
                             }
                             else
                             {
