@@ -30,19 +30,17 @@ namespace VeltaLor.Infrastructure.Specification
             set
             {
                 _specification = value;
+                this._sourceCollection.ListChanged -= new ListChangedEventHandler(sourcecollection_ListChanged);
                 if (_specification != null)
                 {
                     this._sourceCollection.ListChanged += new ListChangedEventHandler(sourcecollection_ListChanged);
-                }
-                else
-                {
-                    this._sourceCollection.ListChanged -= new ListChangedEventHandler(sourcecollection_ListChanged);
                 }
             }
         } 
 
         private BindingList<T> _sourceCollection;
         private BindingList<T> _filteredResult;
+        private List<T> _matchingItems = new List<T>();
 
         public SpecificationCollectionSearchManager(BindingList<T> sourceCollection, Specification<T> specification)
         {
@@ -79,12 +77,14 @@ namespace VeltaLor.Infrastructure.Specification
                     if (this._filteredResult != null && this._specification.MatchingCriteria.Compile().Invoke(this._sourceCollection[e.NewIndex]))
                     {
                         this._filteredResult.Add(this._sourceCollection[e.NewIndex]);
+                        this._matchingItems.Add(this._sourceCollection[e.NewIndex]);
                         this.OnResultListChanged();
                     }
                     break;
                 case ListChangedType.ItemChanged:
                     if (!this._specification.MatchingCriteria.Compile().Invoke(this._sourceCollection[e.NewIndex]))
                     {
+                        this._matchingItems.Remove(this._sourceCollection[e.NewIndex]);
                         if (this._filteredResult != null && this._filteredResult.Contains(this._sourceCollection[e.NewIndex]))
                         {
                             this._filteredResult.Remove(this._sourceCollection[e.NewIndex]);
@@ -92,12 +92,25 @@ namespace VeltaLor.Infrastructure.Specification
                             this.OnResultListChanged();
                         }
                     }
+                    else if (this._filteredResult != null && !this._matchingItems.Contains(this._sourceCollection[e.NewIndex]))
+                    {
+                        this._matchingItems.Add(this._sourceCollection[e.NewIndex]);
+                        this._filteredResult.Add(this._sourceCollection[e.NewIndex]);
+                        this.OnPropertyChanged(e);
+                        this.OnResultListChanged();
+                    }
                     break;
                 case ListChangedType.ItemDeleted:
-                    if (this._filteredResult != null && this._filteredResult.Contains(this._sourceCollection[e.NewIndex]))
+                    if (this._filteredResult != null)
                     {
-                        this._filteredResult.Remove(this._sourceCollection[e.NewIndex]);
-                        this.OnResultListChanged();
+                        this._matchingItems.RemoveAll(item => !this._sourceCollection.Contains(item));
+                        List<T> removed = this._filteredResult.Where(item => !this._sourceCollection.Contains(item)).ToList();
+                        if (removed.Count > 0)
+                        {
+                            foreach (T item in removed)
+                                this._filteredResult.Remove(item);
+                            this.OnResultListChanged();
+                        }
                     }
                     break;
             }
@@ -128,7 +141,9 @@ namespace VeltaLor.Infrastructure.Specification
                 return this._filteredResult;
             }
 
-            return this._filteredResult = new BindingList<T>(this._specification.SatisfyingElementsFrom(this._sourceCollection.AsQueryable()).ToList());
+            this._filteredResult = new BindingList<T>(this._specification.SatisfyingElementsFrom(this._sourceCollection.AsQueryable()).ToList());
+            this._matchingItems = this._filteredResult.ToList();
+            return this._filteredResult;
         }
     }
 }
