@@ -98,7 +98,7 @@ namespace VeltaLor.Infrastructure.Theming.Models
 
         public override int GetHashCode()
         {
-            return this.Theme.ThemeKey.GetHashCode();
+            return this.Theme.ThemeKey.ToLower().Trim().GetHashCode();
         }
     }
 }
