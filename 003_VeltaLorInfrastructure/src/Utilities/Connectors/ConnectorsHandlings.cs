@@ -101,8 +101,9 @@ namespace VeltaLor.Infrastructure.Utilities.Connectors
                     return memStream;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                InfrastructureFacade.Instance.HandleException(ex);
             }
 
             return null;
@@ -269,7 +270,7 @@ namespace VeltaLor.Infrastructure.Utilities.Connectors
         public static string EncodeTo64(string toEncode)
         {
             byte[] toEncodeAsBytes
-                  = System.Text.ASCIIEncoding.ASCII.GetBytes(toEncode);
+                  = System.Text.Encoding.UTF8.GetBytes(toEncode);
             string returnValue
                   = System.Convert.ToBase64String(toEncodeAsBytes);
             return returnValue;
@@ -278,7 +279,7 @@ namespace VeltaLor.Infrastructure.Utilities.Connectors
         public static string DecodeFrom64(string encodedData)
         {
             byte[] encodedDataAsBytes = System.Convert.FromBase64String(encodedData);
-            string returnValue = System.Text.ASCIIEncoding.ASCII.GetString(encodedDataAsBytes);
+            string returnValue = System.Text.Encoding.UTF8.GetString(encodedDataAsBytes);
             return returnValue;
         }
     }
