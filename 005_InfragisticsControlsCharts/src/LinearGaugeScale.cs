@@ -311,6 +311,13 @@ namespace Infragistics.Controls.Charts
             if (oldValue != null)
             {
                 oldValue.CollectionChanged -= this.HandleCollectionChanged;
+                foreach (LinearGaugeLabelGroup oldLabelSet in oldValue)
+                {
+                    if (oldLabelSet != null)
+                    {
+                        oldLabelSet.LabelAdding -= this.labelSet_LabelAdding;
+                    }
+                }
             }
             if (newValue != null)
             {
@@ -554,6 +561,12 @@ namespace Infragistics.Controls.Charts
 
         private void labelSet_LabelAdding(object sender, LabelAddingEventArgs e)
         {
+            LinearGaugeLabelGroup senderSet = sender as LinearGaugeLabelGroup;
+            if (senderSet != null && (this.LabelGroups == null || !this.LabelGroups.Contains(senderSet)))
+            {
+                senderSet.LabelAdding -= this.labelSet_LabelAdding;
+                return;
+            }
             if (LabelAdding != null)
             {
                 LabelAdding(this, e);
@@ -595,22 +608,27 @@ namespace Infragistics.Controls.Charts
                 return;
             }
 
+            if (this.TickMarkGroups != null)
             foreach (LinearGaugeTickMarkGroup r in this.TickMarkGroups)
             {
                 r.Draw();
             }
+            if (this.LabelGroups != null)
             foreach (LinearGaugeLabelGroup lst in this.LabelGroups)
             {
                 lst.Draw();
             }
+            if (this.BarMarkers != null)
             foreach (GaugeBarMarkerBase m in this.BarMarkers)
             {
                 m.Invalidate();
             }
+            if (this.Needles != null)
             foreach (GaugeNeedleBase pt in this.Needles)
             {
                 pt.Invalidate();
             }
+            if (this.Ranges != null)
             foreach (LinearGaugeRange rng in this.Ranges)
             {
                 rng.InvalidateMeasure();
@@ -712,6 +730,7 @@ namespace Infragistics.Controls.Charts
                     }
                     needle.RenderTransform = transforms;
 
+                    needle.SizeChanged -= new SizeChangedEventHandler(this.needle_SizeChanged);
                     needle.SizeChanged += new SizeChangedEventHandler(this.needle_SizeChanged);
                     canvas.Children.Add(needle);
                     this.RefreshNeedle(needle);
