@@ -152,6 +152,11 @@ namespace Infragistics.Controls.Charts
             if (oldValue != null)
             {
                 oldValue.CollectionChanged -= HandleCollectionChanged;
+                foreach (RadialGaugeLabelGroup oldLabelSet in oldValue)
+                {
+                    if (oldLabelSet != null)
+                        oldLabelSet.LabelAdding -= labelSet_LabelAdding;
+                }
             }
             if (newValue != null)
             {
@@ -210,6 +215,12 @@ namespace Infragistics.Controls.Charts
         #region LabelAdding
         private void labelSet_LabelAdding(object sender, LabelAddingEventArgs e)
         {
+            RadialGaugeLabelGroup senderSet = sender as RadialGaugeLabelGroup;
+            if (senderSet != null && (this.LabelGroups == null || !this.LabelGroups.Contains(senderSet)))
+            {
+                senderSet.LabelAdding -= labelSet_LabelAdding;
+                return;
+            }
             if (LabelAdding != null)
             {
                 this.LabelAdding(this, e);
@@ -343,6 +354,7 @@ namespace Infragistics.Controls.Charts
                     canv.Children.Add(needle);
 
                     RefreshNeedle(needle);
+                    needle.SizeChanged -= needle_SizeChanged;
                     needle.SizeChanged += new SizeChangedEventHandler(needle_SizeChanged);
                 }
                 else
@@ -630,21 +642,25 @@ namespace Infragistics.Controls.Charts
             if (!this.IsValidScale)
                 return;
 
+            if (this.TickMarkGroups != null)
             foreach (RadialGaugeTickMarkGroup c in this.TickMarkGroups)
             {
                 c.Draw();
             }
 
+            if (this.LabelGroups != null)
             foreach (RadialGaugeLabelGroup c in this.LabelGroups)
             {
                 c.Draw();
             }
 
+            if (this.Ranges != null)
             foreach (RadialGaugeRange c in this.Ranges)
             {
                 c.InvalidateMeasure();
             }
 
+            if (this.Needles != null)
             foreach (RadialGaugeNeedle needle in this.Needles)
             {
                 needle.Invalidate();
