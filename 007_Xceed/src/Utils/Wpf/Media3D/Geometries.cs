@@ -33,10 +33,10 @@ namespace Xceed.Utils.Wpf.Media3D
           positions.Freeze();
 
           Vector3DCollection normals = new Vector3DCollection( 4 );
-          normals.Add( new Vector3D( 0, 1, 0 ) );
-          normals.Add( new Vector3D( 0, 1, 0 ) );
-          normals.Add( new Vector3D( 0, 1, 0 ) );
-          normals.Add( new Vector3D( 0, 1, 0 ) );
+          normals.Add( new Vector3D( 0, 0, 1 ) );
+          normals.Add( new Vector3D( 0, 0, 1 ) );
+          normals.Add( new Vector3D( 0, 0, 1 ) );
+          normals.Add( new Vector3D( 0, 0, 1 ) );
           normals.Freeze();
 
           Int32Collection indices = new Int32Collection( 6 );
