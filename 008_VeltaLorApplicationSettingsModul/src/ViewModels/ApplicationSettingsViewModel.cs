@@ -37,6 +37,12 @@ namespace VeltaLor.ApplicationSettingsModule.ViewModels
             foreach(var window in SettingsWindows)
             {
                 var settingsWindow = window.Model as ISettingsWindow;
+                if ((settingsWindow != null) && !settingsWindow.ValidateSettingsInputs())
+                    return;
+            }
+            foreach(var window in SettingsWindows)
+            {
+                var settingsWindow = window.Model as ISettingsWindow;
                 if ((settingsWindow != null) && (settingsWindow.ValidateSettingsInputs()))
                 {
                     settingsWindow.SaveSettings();
