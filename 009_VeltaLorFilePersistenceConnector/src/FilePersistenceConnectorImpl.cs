@@ -223,7 +223,7 @@ namespace VeltaLor.FilePersistenceConnector
 							}
 							else
 							{
-								Save(sb + @"\" + strKey, file);
+								return Save(sb + @"\" + strKey, file);
 							}
 
 							index++;
