@@ -163,6 +163,11 @@ namespace VeltaLor.FoxX.AccountInformationReportModule.ViewModels
         private void UpdateClientDataWorkerComleted(object result, Exception error)
         {
             View.EndBusyTask();
+            if (error != null)
+            {
+                InfrastructureFacade.Instance.HandleException(error);
+                ShowCustomMessageBox(MessageBoxButton.OK, error.Message, DisplayName, DisplayName);
+            }
 
             OnPropertyChanged("SelectedClient");
 
@@ -221,6 +226,13 @@ namespace VeltaLor.FoxX.AccountInformationReportModule.ViewModels
             {
                 _portfolioDetails = value;
                 OnPropertyChanged("PortfolioDetails");
+                if (_portfolioDetails == null)
+                {
+                    PortfolioBaseCurrency = null;
+                    Markets = null;
+                    OnPropertyChanged("CashAccounts");
+                    return;
+                }
 
                 var parameter = new
                 {
@@ -237,6 +249,11 @@ namespace VeltaLor.FoxX.AccountInformationReportModule.ViewModels
         private void UpdatePortofolioDataWorkerCompleted(object result, Exception error)
         {
             View.EndBusyTask();
+            if (error != null)
+            {
+                InfrastructureFacade.Instance.HandleException(error);
+                return;
+            }
 
             PortfolioBaseCurrency = _portfolioDetails!=null? _portfolioDetails.Currency:null;
 
@@ -439,10 +456,19 @@ namespace VeltaLor.FoxX.AccountInformationReportModule.ViewModels
             MarketModel market = SelectedMarket;
             CashAccountDetail cashAccount = SelectedCashAccount;
             Currency currency = PortfolioBaseCurrency;
-            SelectedClient = null; PortfolioDetails = null; SelectedMarket = null; SelectedCashAccount = null; PortfolioBaseCurrency = null;
-            SelectedClient = client; PortfolioDetails = portfolio; SelectedMarket = market; SelectedCashAccount = cashAccount; PortfolioBaseCurrency = currency;
+            _selectedClient = null; _portfolioDetails = null; _selectedMarket = null; _selectedCashAccount = null; _portfolioBaseCurrency = null; RaiseSelectionChanged();
+            _selectedClient = client; _portfolioDetails = portfolio; _selectedMarket = market; _selectedCashAccount = cashAccount; _portfolioBaseCurrency = currency; RaiseSelectionChanged();
             if (View.reportViewer1 != null && CanGenerate && InfrastructureFacade.Instance.IsFoxXOnline)
                 GenerateReportAsync();
+        }
+
+        private void RaiseSelectionChanged()
+        {
+            OnPropertyChanged("SelectedClient");
+            OnPropertyChanged("PortfolioDetails");
+            OnPropertyChanged("SelectedMarket");
+            OnPropertyChanged("SelectedCashAccount");
+            OnPropertyChanged("PortfolioBaseCurrency");
         }
         #endregion
 
