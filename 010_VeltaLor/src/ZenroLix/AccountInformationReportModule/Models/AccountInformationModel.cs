@@ -208,7 +208,7 @@ namespace VeltaLor.FoxX.AccountInformationReportModule.Models
 
            if (_cashAccount != null)
            {
-               if (_cashAccount.ID.Equals("total"))
+               if (_cashAccount.ID.Equals("total") && _balance != null)
                {
                    result.Add(new CustomizedCashAccount()
                    {
