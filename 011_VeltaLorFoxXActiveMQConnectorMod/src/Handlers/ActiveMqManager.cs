@@ -486,7 +486,16 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers
                 connection.NonBlockingRedelivery = true;
             }
             conn.ExceptionListener += ConnectionExceptionOccured;
-            conn.Start();
+            try
+            {
+                conn.Start();
+            }
+            catch
+            {
+                conn.ExceptionListener -= ConnectionExceptionOccured;
+                try { conn.Dispose(); } catch { }
+                throw;
+            }
             lock (_openedConnections)
             {
                 _openedConnections.Add(conn);
@@ -737,8 +746,8 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers
             {
                 if (!sourceInfo.Activated || (FeedConnectionState.Connecting == sourceInfo.ConnectionInfo || FeedConnectionState.Connected == sourceInfo.ConnectionInfo))
                     return;
+                sourceInfo.ConnectionInfo = FeedConnectionState.Connecting;
             }
-            sourceInfo.ConnectionInfo = FeedConnectionState.Connecting;
 
             Parallel.ForEach(_feedSubscribers.Values.Where(feedSubscriber => feedSubscriber.SourceTypes.Contains(sourceInfo.LogicalIdType))
                 , (feedSubscriber) =>
@@ -747,7 +756,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers
                 });
             sourceInfo.ConnectionInfo = FeedConnectionState.Connected;
             var dataDownloaders = new List<Action> { () => DeleteArchivedTodayData(sourceInfo), () => GetHistoricalData(sourceInfo) };
-            Parallel.ForEach(dataDownloaders, (a) => a.Invoke());
+            dataDownloaders.ForEach(a => a.Invoke());
 
         }
         public void GetHistoricalData(SourceInfo sourceInfo)
@@ -809,6 +818,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers
                     ShutDownConnection(connection);
                 }
                 _openedConnections.Clear();
+                _marketFeedConnection = null;
             }
         }
 

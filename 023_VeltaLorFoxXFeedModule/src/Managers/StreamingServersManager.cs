@@ -243,7 +243,7 @@ namespace VeltaLor.FoxX.FeedModule.Managers
                             if (!feedConnector.FeedServerInfo.SourcesInfos.Contains(source))
                                 feedConnector.FeedServerInfo.SourcesInfos.Add(source);
 
-                            if (feedConnector.IsFeedConnectionEstablished)
+                            if (feedConnector.IsFeedConnectionEstablished || !start)
                             {
                                 if (start)
                                 {
