@@ -81,14 +81,21 @@ namespace Apache.NMS.ActiveMQ
                 throw new InvalidOperationException("The connection is closed.");
         }
 
-        internal ActiveMQDestination CreateTemporaryQueue()
+        internal ActiveMQTempQueue CreateTemporaryQueue()
         {
             CheckOpen();
-            var queue = new ActiveMQQueue("ID:temp-queue:" + Guid.NewGuid().ToString("N")) { IsTemporary = true };
+            var queue = new ActiveMQTempQueue(this, "ID:temp-queue:" + Guid.NewGuid().ToString("N"));
             lock (_temporaryQueues)
                 _temporaryQueues.Add(queue);
             Broker.CreateTemporaryQueue(queue);
             return queue;
+        }
+
+        internal void DeleteTemporaryQueue(ActiveMQTempQueue queue)
+        {
+            lock (_temporaryQueues)
+                _temporaryQueues.Remove(queue);
+            Broker.DeleteTemporaryQueue(queue);
         }
 
         internal void Remove(Session session)
@@ -137,7 +144,7 @@ namespace Apache.NMS.ActiveMQ
             return new MessageProducer(Connection, (ActiveMQDestination)destination);
         }
 
-        public IDestination CreateTemporaryQueue()
+        public ITemporaryQueue CreateTemporaryQueue()
         {
             return Connection.CreateTemporaryQueue();
         }
@@ -322,6 +329,11 @@ namespace Apache.NMS.ActiveMQ
             copy.ReadOnlyBody = true;
             copy.ReadOnlyProperties = true;
             _connection.Broker.Send(copy);
+        }
+
+        /// <summary>A producer holds nothing on the in-process broker.</summary>
+        public void Close()
+        {
         }
     }
 }

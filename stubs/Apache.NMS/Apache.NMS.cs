@@ -35,7 +35,7 @@ namespace Apache.NMS
         IMessageConsumer CreateConsumer(IDestination destination);
         IMessageConsumer CreateConsumer(IDestination destination, string selector);
         IMessageProducer CreateProducer(IDestination destination);
-        IDestination CreateTemporaryQueue();
+        ITemporaryQueue CreateTemporaryQueue();
         ITextMessage CreateTextMessage();
         void Close();
     }
@@ -52,10 +52,16 @@ namespace Apache.NMS
     public interface IMessageProducer
     {
         void Send(IMessage message);
+        void Close();
     }
 
     public interface IDestination
     {
+    }
+
+    public interface ITemporaryQueue : IDestination
+    {
+        void Delete();
     }
 
     public interface IMessage

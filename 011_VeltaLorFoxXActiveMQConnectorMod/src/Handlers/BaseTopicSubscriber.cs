@@ -105,6 +105,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers
                     {
                         return;
                     }
+                    ActiveMqSession?.Close();
                     ActiveMqSession = ActiveMqConnection.CreateSession();
                     try
                     {
@@ -117,6 +118,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers
                     catch (Exception e)
                     {
                         InfrastructureFacade.Instance.Logger.Log(e.Message, Category.Exception, Priority.High);
+                        ActiveMqSession.Close();
                     }
 
                 }
@@ -151,7 +153,8 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers
          public virtual void HandleMessage(IMessage message)
          {
              var textMessage = message as ActiveMQTextMessage;
-             Decrypt(textMessage);
+             if (textMessage != null)
+                 Decrypt(textMessage);
 
 
              LogMessage(textMessage, false);
@@ -206,24 +209,24 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers
                                      propertyInfo.SetValue(feedObject, bool.Parse(value), null);
                                      break;
                                  case "int":
-                                     propertyInfo.SetValue(feedObject, (int)decimal.Parse(value), null);
+                                     propertyInfo.SetValue(feedObject, (int)decimal.Parse(value, CultureInfo.InvariantCulture), null);
                                      break;
                                  case "int32":
-                                     propertyInfo.SetValue(feedObject, (int)decimal.Parse(value), null);
+                                     propertyInfo.SetValue(feedObject, (int)decimal.Parse(value, CultureInfo.InvariantCulture), null);
                                      break;
                                  case "int64":
-                                     propertyInfo.SetValue(feedObject, (long)decimal.Parse(value), null);
+                                     propertyInfo.SetValue(feedObject, (long)decimal.Parse(value, CultureInfo.InvariantCulture), null);
                                      break;
                                  case "string":
                                      propertyInfo.SetValue(feedObject, value, null);
                                      break;
                                  case "double":
-                                     propertyInfo.SetValue(feedObject, double.Parse(value), null);
+                                     propertyInfo.SetValue(feedObject, double.Parse(value, CultureInfo.InvariantCulture), null);
                                      break;
                                  case "decimal":
                                      {
                                          decimal price;
-                                         if (decimal.TryParse(value, out price))
+                                         if (decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out price))
                                          {
                                              propertyInfo.SetValue(feedObject, price, null);
                                          }
@@ -234,7 +237,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers
                                      }
                                      break;
                                  case "long":
-                                     propertyInfo.SetValue(feedObject, (long)decimal.Parse(value), null);
+                                     propertyInfo.SetValue(feedObject, (long)decimal.Parse(value, CultureInfo.InvariantCulture), null);
                                      break;
                                  case "datetime":
 
@@ -276,9 +279,10 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers
              if (!DateTime.TryParseExact(value, foxField.Format, null, DateTimeStyles.None, out result))
              {
                  //Try to parse without specifying the format
-                 if (Debugger.IsAttached)
+                 if (!Debugger.IsAttached || CultureInfo.GetCultures(CultureTypes.AllCultures).FirstOrDefault(ci => DateTime.TryParse(value, ci, DateTimeStyles.None, out result)) == null)
                  {
-                    CultureInfo.GetCultures(CultureTypes.AllCultures).FirstOrDefault(ci => DateTime.TryParse(value, ci, DateTimeStyles.None, out result));
+                    LogTransformationError(textMessage, foxField, value, propertyInfo);
+                    return;
                   }
               }
               propertyInfo.SetValue(feedObject, result, null);
@@ -563,11 +567,14 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers
              if (connection.IsStarted)
              {
                  ISession session = connection.CreateSession();
-
-                 var replyToQueue = session.CreateTemporaryQueue();
+                 ITemporaryQueue replyToQueue = null;
+                 IMessageConsumer consumer = null;
+                 try
+                 {
+                 replyToQueue = session.CreateTemporaryQueue();
 
                  IMessageProducer producer = session.CreateProducer(queue);
-                 IMessageConsumer consumer = session.CreateConsumer(replyToQueue);
+                 consumer = session.CreateConsumer(replyToQueue);
 
                  //creation of the request for service catalog
                  ITextMessage requestMessage = session.CreateTextMessage();
@@ -587,9 +594,6 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers
 
                  var catalogText = (ActiveMQTextMessage)consumer.Receive(ActiveMqManager.CatalogTimeOutSpan);
 
-                 consumer.Close();
-                 session.Close();
-
                  if (catalogText == null)
                  {
                      ActiveMqManager.Logger.Log("For Topic  " + sourceInfo.TopicName + ": " + sourceInfo.LogicalSourceId + " and Message "
@@ -602,6 +606,13 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers
                  var newCatalog = ActiveMqManager.GetCatalog(catalogText.Text);
                  if (newCatalog != null && newCatalog.serviceCatalog != null)
                      return newCatalog.serviceCatalog.FirstOrDefault();
+                 }
+                 finally
+                 {
+                     consumer?.Close();
+                     replyToQueue?.Delete();
+                     session.Close();
+                 }
              }
 
              return null;
@@ -642,7 +653,10 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers
                      }
                  }
              }
-             catch { }
+             catch (Exception e)
+             {
+                 InfrastructureFacade.Instance.Logger.Log(e.Message, Category.Exception, Priority.High);
+             }
              if (appMessage != null) { appMessage.MessgeFields = indexedMessageFileds.ToArray(); } 
              return appMessage;
            

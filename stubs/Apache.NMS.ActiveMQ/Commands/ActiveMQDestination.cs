@@ -1,5 +1,5 @@
 // Stand-in for the destinations of Apache.NMS.ActiveMQ (not served by any registry here): the topics and
-// queues the ActiveMQ connector (011) names, and the temporary reply queues its sessions create.
+// queues the ActiveMQ connector (011) names, and the temporary reply queues its sessions create and delete.
 using Apache.NMS;
 
 namespace Apache.NMS.ActiveMQ.Commands
@@ -15,7 +15,7 @@ namespace Apache.NMS.ActiveMQ.Commands
 
         internal abstract bool IsTopic { get; }
 
-        /// <summary>Set on the reply queues a session creates; they live as long as their connection.</summary>
+        /// <summary>Set on the reply queues a session creates; they live until deleted or their connection closes.</summary>
         internal bool IsTemporary { get; set; }
 
         /// <summary>The broker keeps one entry per kind and name.</summary>
@@ -45,5 +45,22 @@ namespace Apache.NMS.ActiveMQ.Commands
         }
 
         internal override bool IsTopic => false;
+    }
+
+    /// <summary>A reply queue of a connection; Delete removes it from the broker before its connection closes.</summary>
+    internal sealed class ActiveMQTempQueue : ActiveMQQueue, ITemporaryQueue
+    {
+        private readonly Connection _connection;
+
+        internal ActiveMQTempQueue(Connection connection, string name) : base(name)
+        {
+            _connection = connection;
+            IsTemporary = true;
+        }
+
+        public void Delete()
+        {
+            _connection.DeleteTemporaryQueue(this);
+        }
     }
 }
