@@ -36,7 +36,8 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.DBFeed
 			}
 			catch (Exception exception)
 			{
-                ActiveMqManager.Logger.Log($"Topice Name= {this.Topic.TopicName} , excpetion in HandleMessage Text = {textMessage.Text} Exception: {exception.InnerException}", Microsoft.Practices.Prism.Logging.Category.Exception, Microsoft.Practices.Prism.Logging.Priority.High);
+                VeltaLor.Infrastructure.InfrastructureFacade.Instance.HandleException(exception);
+                ActiveMqManager.Logger.Log($"Topice Name= {this.Topic.TopicName} , excpetion in HandleMessage Text = {textMessage.Text} Exception: {exception}", Microsoft.Practices.Prism.Logging.Category.Exception, Microsoft.Practices.Prism.Logging.Priority.High);
             }
 
 
