@@ -181,9 +181,9 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed.depth
             {
                         RegistrationsMap.Keys.Where(symbol => symbol.MarketID.Equals(source.LogicalSourceId)).ToList().ForEach(symbol =>
                         {
-                            var consumerInfo = RegistrationsMap[symbol];
+                            ConsumerInfoModel consumerInfo;
 
-                            if (consumerInfo.Consumer != null)
+                            if (RegistrationsMap.TryGetValue(symbol, out consumerInfo) && consumerInfo.Consumer != null)
                             {
                                 consumerInfo.Consumer.Close();
                             }
@@ -195,6 +195,8 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed.depth
         public override void HandleMessage(IMessage message)
         {
             var activeMqTextMessage = (message as ActiveMQTextMessage);
+            if (activeMqTextMessage == null)
+                return;
             Decrypt(activeMqTextMessage);
             
             LogMessage(activeMqTextMessage, false);
