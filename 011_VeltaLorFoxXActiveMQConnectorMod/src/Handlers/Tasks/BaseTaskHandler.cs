@@ -53,6 +53,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks
             var consumer = DoRequest(encrypted, requestMessage);
             var message = (ActiveMQTextMessage)consumer.Receive(ActiveMqManager.MessageTimeOutSpan);
             consumer.Close();
+            DeleteReplyQueue();
             LogBaseTypeResponse(message);
             return message;
         }
@@ -73,6 +74,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks
             requestTextMessage.NMSReplyTo = temporaryQueue;
             requestTextMessage.NMSCorrelationID = ActiveMqManager.CorrelationIdCounter;
             producer.Send(requestTextMessage);
+            producer.Close();
             return consumer;
         }
 
@@ -82,9 +84,10 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks
             {
                 var message = consumer.Receive(ActiveMqManager.MessageTimeOutSpan);
                 LogBaseTypeResponse(message);
-                if (message.Properties.Contains(endMessageKey))
+                if (message == null || message.Properties.Contains(endMessageKey))
                 {
                     consumer.Close();
+                    DeleteReplyQueue();
                     break;
                 }
                 var txtMessage = ((ITextMessage)message).Text;
@@ -100,6 +103,13 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks
                         yield return obj;
                 }
             }
+        }
+
+        private void DeleteReplyQueue()
+        {
+            var temporaryQueue = requestTextMessage.NMSReplyTo as ITemporaryQueue;
+            if (temporaryQueue != null)
+                temporaryQueue.Delete();
         }
 
         private void LogBaseTypeRequest()
