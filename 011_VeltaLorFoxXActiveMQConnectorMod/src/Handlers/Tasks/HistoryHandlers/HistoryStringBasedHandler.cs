@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Apache.NMS;
 using VeltaLor.FoxX.FeedInfrastructure.Models;
 using VeltaLor.FoxX.FeedInfrastructure.Services;
@@ -120,22 +121,22 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.HistoryHandlers
                     };
                     try
                     {
-                        symbolFeedModel.ChangePercentage = !string.IsNullOrEmpty(symbolInfoArray[3]) ? decimal.Parse(symbolInfoArray[3]) : (Decimal?)null;
-                        symbolFeedModel.HighPrice = !string.IsNullOrEmpty(symbolInfoArray[5]) ? decimal.Parse(symbolInfoArray[5]) : (Decimal?)null;
-                        symbolFeedModel.LastPrice = !string.IsNullOrEmpty(symbolInfoArray[6]) ? decimal.Parse(symbolInfoArray[6]) : (Decimal?)null;
-                        symbolFeedModel.LowPrice = !string.IsNullOrEmpty(symbolInfoArray[7]) ? decimal.Parse(symbolInfoArray[7]) : (Decimal?)null;
-                        symbolFeedModel.NetChange = !string.IsNullOrEmpty(symbolInfoArray[8]) ? decimal.Parse(symbolInfoArray[8]) : (Decimal?)null;
+                        symbolFeedModel.ChangePercentage = !string.IsNullOrEmpty(symbolInfoArray[3]) ? decimal.Parse(symbolInfoArray[3], CultureInfo.InvariantCulture) : (Decimal?)null;
+                        symbolFeedModel.HighPrice = !string.IsNullOrEmpty(symbolInfoArray[5]) ? decimal.Parse(symbolInfoArray[5], CultureInfo.InvariantCulture) : (Decimal?)null;
+                        symbolFeedModel.LastPrice = !string.IsNullOrEmpty(symbolInfoArray[6]) ? decimal.Parse(symbolInfoArray[6], CultureInfo.InvariantCulture) : (Decimal?)null;
+                        symbolFeedModel.LowPrice = !string.IsNullOrEmpty(symbolInfoArray[7]) ? decimal.Parse(symbolInfoArray[7], CultureInfo.InvariantCulture) : (Decimal?)null;
+                        symbolFeedModel.NetChange = !string.IsNullOrEmpty(symbolInfoArray[8]) ? decimal.Parse(symbolInfoArray[8], CultureInfo.InvariantCulture) : (Decimal?)null;
                         symbolFeedModel.NumberOfTrades = !string.IsNullOrEmpty(symbolInfoArray[10]) ? int.Parse(symbolInfoArray[10]) : (int?)null;
-                        symbolFeedModel.OpenPrice = !string.IsNullOrEmpty(symbolInfoArray[11]) ? decimal.Parse(symbolInfoArray[11]) : (Decimal?)null;
-                        symbolFeedModel.TotalTradeValue = !string.IsNullOrEmpty(symbolInfoArray[12]) ? decimal.Parse(symbolInfoArray[12]) : (Decimal?)null;
+                        symbolFeedModel.OpenPrice = !string.IsNullOrEmpty(symbolInfoArray[11]) ? decimal.Parse(symbolInfoArray[11], CultureInfo.InvariantCulture) : (Decimal?)null;
+                        symbolFeedModel.TotalTradeValue = !string.IsNullOrEmpty(symbolInfoArray[12]) ? decimal.Parse(symbolInfoArray[12], CultureInfo.InvariantCulture) : (Decimal?)null;
                         symbolFeedModel.TotalVolumeTraded = !string.IsNullOrEmpty(symbolInfoArray[13]) ? long.Parse(symbolInfoArray[13]) : (long?)null;
-                        symbolFeedModel.YesterdayClosingPrice = !string.IsNullOrEmpty(symbolInfoArray[14]) ? decimal.Parse(symbolInfoArray[14]) : (Decimal?)null;
+                        symbolFeedModel.YesterdayClosingPrice = !string.IsNullOrEmpty(symbolInfoArray[14]) ? decimal.Parse(symbolInfoArray[14], CultureInfo.InvariantCulture) : (Decimal?)null;
                         symbolFeedModel.TradeTime = DateTime.ParseExact(symbolInfoArray[4], "dd'/'MM'/'yyyy HH:mm:ss", null);
 
                         if(symbolInfoArray.Length > 15)
                         {
-                            symbolFeedModel.IndicativePrice = !string.IsNullOrEmpty(symbolInfoArray[15]) ? decimal.Parse(symbolInfoArray[15]) : (Decimal?)null;
-                            symbolFeedModel.IndicativeVolume = !string.IsNullOrEmpty(symbolInfoArray[16]) ? long.Parse(symbolInfoArray[16]) : (long?)null;
+                            symbolFeedModel.IndicativePrice = !string.IsNullOrEmpty(symbolInfoArray[15]) ? decimal.Parse(symbolInfoArray[15], CultureInfo.InvariantCulture) : (Decimal?)null;
+                            symbolFeedModel.IndicativeVolume = symbolInfoArray.Length > 16 && !string.IsNullOrEmpty(symbolInfoArray[16]) ? long.Parse(symbolInfoArray[16]) : (long?)null;
                         }
 
                     }
@@ -164,15 +165,15 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.HistoryHandlers
                             ID = indexInfoArray[1],
                             ChangeDirection = indexInfoArray[3],
                             IsAggregate = true,
-                            HighPrice = !string.IsNullOrEmpty(indexInfoArray[5]) ? decimal.Parse(indexInfoArray[5]) : (Decimal?)null,
-                            LowPrice = !string.IsNullOrEmpty(indexInfoArray[6]) ? decimal.Parse(indexInfoArray[6]) : (Decimal?)null,
-                            IndexCurrentValue = !string.IsNullOrEmpty(indexInfoArray[7]) ? decimal.Parse(indexInfoArray[7]) : (Decimal?)null,
-                            NetChange = !string.IsNullOrEmpty(indexInfoArray[8]) ? decimal.Parse(indexInfoArray[8]) : (Decimal?)null,
-                            ChangePercent = !string.IsNullOrEmpty(indexInfoArray[9]) ? decimal.Parse(indexInfoArray[9]) : (Decimal?)null,
-                            InitialOpenValue = !string.IsNullOrEmpty(indexInfoArray[10]) ? decimal.Parse(indexInfoArray[10]) : (Decimal?)null,
-                            TotalValue = !string.IsNullOrEmpty(indexInfoArray[11]) ? decimal.Parse(indexInfoArray[11]) : (Decimal?)null,
-                            TotalVolume = !string.IsNullOrEmpty(indexInfoArray[12]) ? decimal.Parse(indexInfoArray[12]) : (Decimal?)null,
-                            PreviouslyClosed = !string.IsNullOrEmpty(indexInfoArray[13]) ? decimal.Parse(indexInfoArray[13]) : (Decimal?)null,
+                            HighPrice = !string.IsNullOrEmpty(indexInfoArray[5]) ? decimal.Parse(indexInfoArray[5], CultureInfo.InvariantCulture) : (Decimal?)null,
+                            LowPrice = !string.IsNullOrEmpty(indexInfoArray[6]) ? decimal.Parse(indexInfoArray[6], CultureInfo.InvariantCulture) : (Decimal?)null,
+                            IndexCurrentValue = !string.IsNullOrEmpty(indexInfoArray[7]) ? decimal.Parse(indexInfoArray[7], CultureInfo.InvariantCulture) : (Decimal?)null,
+                            NetChange = !string.IsNullOrEmpty(indexInfoArray[8]) ? decimal.Parse(indexInfoArray[8], CultureInfo.InvariantCulture) : (Decimal?)null,
+                            ChangePercent = !string.IsNullOrEmpty(indexInfoArray[9]) ? decimal.Parse(indexInfoArray[9], CultureInfo.InvariantCulture) : (Decimal?)null,
+                            InitialOpenValue = !string.IsNullOrEmpty(indexInfoArray[10]) ? decimal.Parse(indexInfoArray[10], CultureInfo.InvariantCulture) : (Decimal?)null,
+                            TotalValue = !string.IsNullOrEmpty(indexInfoArray[11]) ? decimal.Parse(indexInfoArray[11], CultureInfo.InvariantCulture) : (Decimal?)null,
+                            TotalVolume = !string.IsNullOrEmpty(indexInfoArray[12]) ? decimal.Parse(indexInfoArray[12], CultureInfo.InvariantCulture) : (Decimal?)null,
+                            PreviouslyClosed = !string.IsNullOrEmpty(indexInfoArray[13]) ? decimal.Parse(indexInfoArray[13], CultureInfo.InvariantCulture) : (Decimal?)null,
                             MessageTime = DateTime.ParseExact(indexInfoArray[4], "dd'/'MM'/'yyyy HH:mm:ss", null)
                         };
                         HistoricalDataService.InsertItem(newIndex, RequestType.MaxDateInFeedServer, (string[])null);
