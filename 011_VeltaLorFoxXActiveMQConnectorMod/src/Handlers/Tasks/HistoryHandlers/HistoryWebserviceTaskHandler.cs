@@ -83,7 +83,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.HistoryHandlers
             {
                 var marketId = SourceInfo.LogicalSourceId;
 
-                var maxDate = HistoricalDataService.GetMaxDate<NewsFeedModel>(RequestType.History,
+                var maxDate = HistoricalDataService.GetMaxDate<IndexFeedModel>(RequestType.History,
                                                                               new SearchCriteria {MarketId = marketId});
 
                 var historyRequestDate = HandleHistoryRequestDate(maxDate, "dd'/'MM'/'yyyy HH:mm:ss");
