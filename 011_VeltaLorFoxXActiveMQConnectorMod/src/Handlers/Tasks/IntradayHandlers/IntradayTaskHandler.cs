@@ -42,9 +42,14 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayHandlers
             {
                 session = connection.CreateSession();
 
-                DownloadIntradayData();
-
-                session.Close();
+                try
+                {
+                    DownloadIntradayData();
+                }
+                finally
+                {
+                    session.Close();
+                }
             }
         }
 
