@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using Apache.NMS;
@@ -59,6 +60,9 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
             var producer = responseSession.CreateProducer(queue);
             var consumer = responseSession.CreateConsumer(responseTempQueue);
             var textMessage = responseSession.CreateTextMessage();
+            ActiveMQTextMessage resposeMessage;
+            try
+            {
             textMessage.Properties.SetString(RequestTypePropertyKey, "SC");
             textMessage.Properties.SetBool("ENCRYPTED", false);
             textMessage.Properties.SetString("TOPIC_NAME", SourceInfo.TopicName);
@@ -70,9 +74,20 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
             textMessage.NMSCorrelationID = ActiveMqManager.CorrelationIdCounter;
             producer.Send(textMessage);
 
-            var resposeMessage = (ActiveMQTextMessage)consumer.Receive(ActiveMqManager.CatalogTimeOutSpan);
-            consumer.Close();
-            responseSession.Close();
+            resposeMessage = (ActiveMQTextMessage)consumer.Receive(ActiveMqManager.CatalogTimeOutSpan);
+            }
+            finally
+            {
+                consumer.Close();
+                try
+                {
+                    responseTempQueue.Delete();
+                }
+                finally
+                {
+                    responseSession.Close();
+                }
+            }
             if (resposeMessage == null)
             {
                 ActiveMqManager.Logger.Log("For Topic  " + SourceInfo.TopicName + ": " + SourceInfo.LogicalSourceId + " and Message " + messageType + " From: " + ActiveMqManager.FeedServerInfo.Url + " The Catalog cannot be null. In order to proceed with Fox the catalog must have a value. the request sent is: " + textMessage, Category.Debug, Priority.Low, "PRICING_SERVER_CATALOG.LOG");
@@ -96,25 +111,31 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
 
         private void DownloadIntradayTodayTrades()
         {
+            if (!SourceFeedMessageTypesSequences.ContainsKey(FeedMessageTypes.TradeFeedMessages)) return;
             requestTextMessage = session.CreateTextMessage();
             activeMQManager.AddMessageGroup(SourceInfo.FeedGroupId, requestTextMessage);
             FillTradesRequestMsg();
             var consumer = DoRequest(false, requestTextMessage);
             var res = RetrieveMessage<String>(consumer, EndIntradayTodayMessageKey);
             var lastFeedSequence = SourceFeedMessageTypesSequences[FeedMessageTypes.TradeFeedMessages];
-            var feedFirstSequence = this.GetNextFeedSequeces()[FeedMessageTypes.TradeFeedMessages];
+            var nextFeedSequences = this.GetNextFeedSequeces();
+            if (nextFeedSequences == null) return;
+            var feedFirstSequence = nextFeedSequences[FeedMessageTypes.TradeFeedMessages];
             HandleTradesIntradayToday(res, lastFeedSequence, feedFirstSequence);
         }
 
         private void DownloadIntradayTodayIndices()
         {
+            if (!SourceFeedMessageTypesSequences.ContainsKey(FeedMessageTypes.MarketStatisticsFeedMessages)) return;
             requestTextMessage = session.CreateTextMessage();
             activeMQManager.AddMessageGroup(SourceInfo.FeedGroupId, requestTextMessage);
             FillIndicesRequestMsg();
             var consumer = DoRequest(false, requestTextMessage);
             var res = RetrieveMessage<String>(consumer, EndIntradayTodayMessageKey);
             var lastFeedSequence = SourceFeedMessageTypesSequences[FeedMessageTypes.MarketStatisticsFeedMessages];
-            var feedFirstSequence = this.GetNextFeedSequeces()[FeedMessageTypes.MarketStatisticsFeedMessages];
+            var nextFeedSequences = this.GetNextFeedSequeces();
+            if (nextFeedSequences == null) return;
+            var feedFirstSequence = nextFeedSequences[FeedMessageTypes.MarketStatisticsFeedMessages];
             HandleIndicesIntradayToday(res, lastFeedSequence, feedFirstSequence);
         }
 
@@ -126,7 +147,9 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
             var consumer = DoRequest(false, requestTextMessage);
             var res = RetrieveMessage<String>(consumer, EndIntradayTodayMessageKey);
             var lastFeedSequence = SourceFeedMessageTypesSequences[FeedMessageTypes.NewsFeedMessages];
-            var feedFirstSequence = this.GetNextFeedSequeces()[FeedMessageTypes.NewsFeedMessages];
+            var nextFeedSequences = this.GetNextFeedSequeces();
+            if (nextFeedSequences == null) return;
+            var feedFirstSequence = nextFeedSequences[FeedMessageTypes.NewsFeedMessages];
             HandleAnnouncementsIntradayToday(res, lastFeedSequence, feedFirstSequence);
         }
 
@@ -295,25 +318,25 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
                                 propInfo.SetValue(model, Boolean.Parse(fieldValue), null);
                                 break;
                             case "int":
-                                propInfo.SetValue(model, (Int32)decimal.Parse(fieldValue), null);
+                                propInfo.SetValue(model, (Int32)decimal.Parse(fieldValue, CultureInfo.InvariantCulture), null);
                                 break;
                             case "int32":
-                                propInfo.SetValue(model, (Int32)decimal.Parse(fieldValue), null);
+                                propInfo.SetValue(model, (Int32)decimal.Parse(fieldValue, CultureInfo.InvariantCulture), null);
                                 break;
                             case "int64":
-                                propInfo.SetValue(model, (Int64)decimal.Parse(fieldValue), null);
+                                propInfo.SetValue(model, (Int64)decimal.Parse(fieldValue, CultureInfo.InvariantCulture), null);
                                 break;
                             case "string":
                                 propInfo.SetValue(model, fieldValue, null);
                                 break;
                             case "double":
-                                propInfo.SetValue(model, Double.Parse(fieldValue), null);
+                                propInfo.SetValue(model, Double.Parse(fieldValue, CultureInfo.InvariantCulture), null);
                                 break;
                             case "decimal":
-                                propInfo.SetValue(model, decimal.Parse(fieldValue), null);
+                                propInfo.SetValue(model, decimal.Parse(fieldValue, CultureInfo.InvariantCulture), null);
                                 break;
                             case "long":
-                                propInfo.SetValue(model, (long)decimal.Parse(fieldValue), null);
+                                propInfo.SetValue(model, (long)decimal.Parse(fieldValue, CultureInfo.InvariantCulture), null);
                                 break;
                             case "datetime":
                                 propInfo.SetValue(model, DateTime.ParseExact(fieldValue, mappingItem.Format, null), null);
