@@ -29,11 +29,17 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
         public override void DoTask()
         {
             SourceFeedMessageTypesSequences = GetSequences();
-            if (this.connection.IsStarted)
+            if (SourceFeedMessageTypesSequences != null && this.connection.IsStarted)
             {
                 session = connection.CreateSession();
-                DownloadIntradayToday();
-                session.Close();
+                try
+                {
+                    DownloadIntradayToday();
+                }
+                finally
+                {
+                    session.Close();
+                }
             }
         }
 
