@@ -29,7 +29,8 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
             {
                 intradayAllMarketsModel intradayResult = ActiveMqManager.GetObjectFromString<intradayAllMarketsModel>(responseTextMessage.Text);
                 Dictionary<FeedMessageTypes, long> nextFeedMessageTypesSequences = GetNextFeedSequeces();
-                HandelInradayTodayData(intradayResult, nextFeedMessageTypesSequences);
+                if (nextFeedMessageTypesSequences != null)
+                    HandelInradayTodayData(intradayResult, nextFeedMessageTypesSequences);
 
             }
         }
@@ -153,9 +154,17 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
                     {
 
                         IOrderedEnumerable<indexIntradayModel> orderedWithmessageNo = indicesIntraday1.indexModel.OrderBy(model => model.messageSeq);
-                        IndexFeedModel firstIndexModel = GetIndexModel(orderedWithmessageNo.ElementAt(0), indicesIntraday1.indexId, marketId);
-                        IndexFeedModel PreviousIndexModel = (IndexFeedModel)HistoricalDataService.GetPerviousModel<IndexFeedModel>(RequestType.InsertItemIntraday, FeedInfrastructure.Services.SortType.Sequence, firstIndexModel.SequenceNumber, new SearchCriteria() { Id = firstIndexModel.ID, MarketId = firstIndexModel.MarketID  });
-                        decimal? PreviousMarketVolume = PreviousIndexModel==null ? 0 : PreviousIndexModel.TotalVolume;
+                        decimal? PreviousMarketVolume = 0;
+                        try
+                        {
+                            IndexFeedModel firstIndexModel = GetIndexModel(orderedWithmessageNo.ElementAt(0), indicesIntraday1.indexId, marketId);
+                            IndexFeedModel PreviousIndexModel = (IndexFeedModel)HistoricalDataService.GetPerviousModel<IndexFeedModel>(RequestType.InsertItemIntraday, FeedInfrastructure.Services.SortType.Sequence, firstIndexModel.SequenceNumber, new SearchCriteria() { Id = firstIndexModel.ID, MarketId = firstIndexModel.MarketID  });
+                            PreviousMarketVolume = PreviousIndexModel==null ? 0 : PreviousIndexModel.TotalVolume;
+                        }
+                        catch (Exception exception)
+                        {
+                            InfrastructureFacade.Instance.HandleException(exception);
+                        }
                         foreach (indexIntradayModel indexModel in orderedWithmessageNo)
                         {
                             try
@@ -175,7 +184,6 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
                             }
                             catch (Exception exception)
                             {
-                                PreviousMarketVolume = 0;
                                 InfrastructureFacade.Instance.HandleException(exception);
                             }
                         }
