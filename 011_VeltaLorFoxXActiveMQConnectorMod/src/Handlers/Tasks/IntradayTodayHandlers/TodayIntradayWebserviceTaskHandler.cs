@@ -32,6 +32,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
         public void DoTask()
         {
             SourceFeedMessageTypesSequences = GetSequences();
+            if (SourceFeedMessageTypesSequences == null) return;
             DownloadIntradayToday();
         }
 
@@ -47,10 +48,13 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
         private void DownloadIntradayTodayTrades()
         {
             var marketId = SourceInfo.LogicalSourceId;
+            if (!SourceFeedMessageTypesSequences.ContainsKey(FeedMessageTypes.TradeReport)) return;
             var lastLogin = SourceFeedMessageTypesSequences[FeedMessageTypes.TradeReport].ToString() ?? "";
             var intradayTodayTrades = _historicalService.GetTodayTrades(lastLogin, marketId, SourceInfo.IsDelayed);
             var lastFeedSequence = SourceFeedMessageTypesSequences[FeedMessageTypes.TradeReport];
-            var feedFirstSequence = GetNextFeedSequeces()[FeedMessageTypes.TradeReport];
+            var nextFeedSequences = GetNextFeedSequeces();
+            if (nextFeedSequences == null) return;
+            var feedFirstSequence = nextFeedSequences[FeedMessageTypes.TradeReport];
             HandleTradesIntradayToday(intradayTodayTrades, lastFeedSequence, feedFirstSequence);
         }
 
@@ -70,7 +74,9 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
             var categories = SourceInfo.Categories != null ? SourceInfo.Categories.Aggregate("", (current, category) => current + category + ",") : null;
             var intradayTodayNewsMessages = _historicalService.GetTodayNews(lastLogin, marketId, source, categories);
             var lastFeedSequence = SourceFeedMessageTypesSequences[FeedMessageTypes.NewsReport];
-            var feedFirstSequence = GetNextFeedSequeces()[FeedMessageTypes.NewsReport];
+            var nextFeedSequences = GetNextFeedSequeces();
+            if (nextFeedSequences == null) return;
+            var feedFirstSequence = nextFeedSequences[FeedMessageTypes.NewsReport];
             HandleAnnouncementsIntradayToday(intradayTodayNewsMessages, lastFeedSequence, feedFirstSequence);
         }
 
