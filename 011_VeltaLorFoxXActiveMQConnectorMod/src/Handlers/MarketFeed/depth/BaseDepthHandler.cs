@@ -154,7 +154,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed.depth
                             {
                                 if (IsConnectionActive && consumerInfo.Consumer != null)
                                 {
-                                    consumerInfo.Consumer.Close();
+                                    CloseConsumer(consumerInfo.Consumer);
                                 }
                                 return null;
                             }, null, (o, exception) =>
@@ -185,7 +185,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed.depth
 
                             if (RegistrationsMap.TryGetValue(symbol, out consumerInfo) && consumerInfo.Consumer != null)
                             {
-                                consumerInfo.Consumer.Close();
+                                CloseConsumer(consumerInfo.Consumer);
                             }
 
                         });

@@ -27,6 +27,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed
         protected const string ItemIdPropertyKey = "PRODUCT_ID";
         protected ISnapShotService SnapShotHolder;
         private readonly Dictionary<string, Dictionary<string, IMessageConsumer>> _topicsMarketsConsumerDictonery;
+        private readonly Dictionary<IMessageConsumer, ISession> _consumerSessions = new Dictionary<IMessageConsumer, ISession>();
         public List<IdType> SourceTypes { get; set; }
         protected FeedMessageTypes FeedMessageType;
         protected internal bool HasFullImage { get; set; }
@@ -76,11 +77,15 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed
         {
             new Thread(() =>
            {
-               if (_topicsMarketsConsumerDictonery.ContainsKey(source.TopicName) && _topicsMarketsConsumerDictonery[source.TopicName]
-                        .ContainsKey(source.LogicalSourceId))
+               lock (_topicsMarketsConsumerDictonery)
                {
-                   var consumer = _topicsMarketsConsumerDictonery[source.TopicName]?[source.LogicalSourceId];
-                   consumer?.Close();
+                   if (_topicsMarketsConsumerDictonery.ContainsKey(source.TopicName) && _topicsMarketsConsumerDictonery[source.TopicName]
+                            .ContainsKey(source.LogicalSourceId))
+                   {
+                       var consumer = _topicsMarketsConsumerDictonery[source.TopicName]?[source.LogicalSourceId];
+                       if (consumer != null)
+                           CloseConsumer(consumer);
+                   }
                }
            })
             { IsBackground = true }.Start();
@@ -148,9 +153,25 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed
                 catch (Exception e)
                 {
                     ActiveMqManager.Logger.Log("Exception while getting the full image for market " + source.LogicalSourceId + " , Message Type " + MessageType + " , exception=" + e, Category.Exception, Priority.High);
+                    break;
                 }
             }
+            CloseRequestResources(consumer, producer, tempQueue);
             return models;
+        }
+
+        private void CloseRequestResources(IMessageConsumer consumer, IMessageProducer producer, ITemporaryQueue tempQueue)
+        {
+            try
+            {
+                consumer.Close();
+                producer.Close();
+                tempQueue.Delete();
+            }
+            catch (Exception e)
+            {
+                ActiveMqManager.Logger.Log("Exception while closing full image request resources, exception=" + e, Category.Exception, Priority.High);
+            }
         }
 
         protected virtual BaseFeedModel GetFullImage(SourceInfo sourceInfo, string itemId, out ActiveMQTextMessage fullImageMessage)
@@ -200,6 +221,10 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed
                 ActiveMqManager.Logger.Log("Exception while getting the full image for Topic Name= " + sourceInfo.TopicName + " , Message Type " + MessageType + " , item id " + itemId, Category.Exception, Priority.High);
                 fullImageMessage = null;
             }
+            finally
+            {
+                CloseRequestResources(consumer, producer, tempQueue);
+            }
             return baseFeedModel;
         }
 
@@ -209,14 +234,22 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed
                 return;
             SnapShotHolder.ClearFeedModels(FeedMessageType, source.LogicalSourceId);
             var destination = new ActiveMQTopic(source.TopicName);
-            var consumer = ActiveMqConnection.CreateSession().CreateConsumer(destination, "MESSAGE_TYPE = '" + MessageType + "'" + GetSourceIdSelector(source));
+            var session = ActiveMqConnection.CreateSession();
+            var consumer = session.CreateConsumer(destination, "MESSAGE_TYPE = '" + MessageType + "'" + GetSourceIdSelector(source));
             consumer.Listener += HandleMessage;
-            if (!_topicsMarketsConsumerDictonery.ContainsKey(source.TopicName))
+            lock (_topicsMarketsConsumerDictonery)
             {
-                _topicsMarketsConsumerDictonery.Add(source.TopicName, new Dictionary<string, IMessageConsumer>());
+                if (!_topicsMarketsConsumerDictonery.ContainsKey(source.TopicName))
+                {
+                    _topicsMarketsConsumerDictonery.Add(source.TopicName, new Dictionary<string, IMessageConsumer>());
+                }
+                IMessageConsumer replaced;
+                if (_topicsMarketsConsumerDictonery[source.TopicName].TryGetValue(source.LogicalSourceId, out replaced))
+                    _consumerSessions.Remove(replaced);
+                _topicsMarketsConsumerDictonery[source.TopicName].Remove(source.LogicalSourceId);
+                _topicsMarketsConsumerDictonery[source.TopicName].Add(source.LogicalSourceId, consumer);
+                _consumerSessions[consumer] = session;
             }
-            _topicsMarketsConsumerDictonery[source.TopicName].Remove(source.LogicalSourceId);
-            _topicsMarketsConsumerDictonery[source.TopicName].Add(source.LogicalSourceId, consumer);
         }
 
         /// <summary>
@@ -231,12 +264,27 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed
             if (ActiveMqConnection.IsStarted)
             {
                 SnapShotHolder.ClearFeedModels(FeedMessageType, sourceInfo.LogicalSourceId, itemName);
-                var consumer = ActiveMqConnection.CreateSession()
-                    .CreateConsumer(destination, "MESSAGE_TYPE = '" + MessageType + "' and ITEM_ID = '" + EscapeSelectorValue(itemName) + "'" + GetSourceIdSelector(sourceInfo));
+                var session = ActiveMqConnection.CreateSession();
+                var consumer = session.CreateConsumer(destination, "MESSAGE_TYPE = '" + MessageType + "' and ITEM_ID = '" + EscapeSelectorValue(itemName) + "'" + GetSourceIdSelector(sourceInfo));
                 consumer.Listener += HandleMessage;
+                lock (_topicsMarketsConsumerDictonery)
+                    _consumerSessions[consumer] = session;
                 return consumer;
             }
             return null;
+        }
+
+        /// <summary>Closes a consumer that RegisterInFeed made, and the session it was made on.</summary>
+        protected void CloseConsumer(IMessageConsumer consumer)
+        {
+            ISession session;
+            lock (_topicsMarketsConsumerDictonery)
+            {
+                if (_consumerSessions.TryGetValue(consumer, out session))
+                    _consumerSessions.Remove(consumer);
+            }
+            consumer.Close();
+            session?.Close();
         }
 
         protected string GetSourceIdSelector(SourceInfo sourceInfo)
