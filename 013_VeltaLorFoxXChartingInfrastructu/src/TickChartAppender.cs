@@ -42,8 +42,9 @@ namespace VeltaLor.FoxX.ChartingInfrastructure
 					_stockChartX.AppendValue(dataItem.Symbol, dataItem.TimeStamp, (double?)dataItem.Price);
 					AddComparisonValues(_stockChartX, dataItem);
 				}
-				catch (Exception )
+				catch (Exception innerEx)
 				{
+					InfrastructureFacade.Instance.HandleException(innerEx);
 				}
 			}
 			catch (Exception ex)
