@@ -448,6 +448,7 @@ namespace VeltaLor.FoxX.ChartingModule.Views {
                 return;
             }
             _chartPeriod = value;
+            PeriodMenuItemSource periodSource = null;
             if (MenuPeriod.Items != null) {
                 StartBusyTask();
                 Dispatcher.Invoke(DispatcherPriority.Background, new ThreadStart(() => {
@@ -457,6 +458,9 @@ namespace VeltaLor.FoxX.ChartingModule.Views {
                     var item = menuItem.DataContext as PeriodMenuItemSource;
                     if (item != null) {
                         menuItem.IsChecked = (item.Period == _chartPeriod);
+                        if (item.Period == _chartPeriod) {
+                            periodSource = item;
+                        }
                         if (menuItem.HasItems) {
                             foreach (MenuItem subMenuItem in menuItem.Items) {
                                 var subItem = subMenuItem.DataContext as PeriodMenuItemSource;
@@ -464,6 +468,7 @@ namespace VeltaLor.FoxX.ChartingModule.Views {
                                     subMenuItem.IsChecked = (subItem.Period == _chartPeriod);
                                     if (subMenuItem.IsChecked) {
                                         menuItem.IsChecked = true;
+                                        periodSource = subItem;
                                     }
                                 }
                             }
@@ -471,7 +476,7 @@ namespace VeltaLor.FoxX.ChartingModule.Views {
                     }
                 }
             }
-            MenuPeriod.DataContext = new PeriodMenuItemSource(_chartPeriod);
+            MenuPeriod.DataContext = periodSource ?? new PeriodMenuItemSource(_chartPeriod);
             if (!notifyChange) {
                 return;
             }
@@ -872,11 +877,12 @@ namespace VeltaLor.FoxX.ChartingModule.Views {
                     StartBusyTask();
                     StockChartX.RemoveSeries(comparisonSymbol.Series.Name);
                     StockChartX.RemoveSeries(comparisonSymbol.ComparisonSeries.Name);
+                    comparisonSymbol._localizationService.PropertyChanged -= comparisonSymbol.Localization_PropertyChanged;
                     ViewModel.SelectedItems.Remove(comparisonSymbol);
                     return;
                 }
             }
-            if (!String.IsNullOrEmpty(series.Name)) {
+            if (!String.IsNullOrEmpty(series.Name) && ViewModel.SelectedItems.FirstOrDefault(item => item.Series == series || item.ComparisonSeries == series) == null) {
                 MessageBox.Show(series.Name + InfrastructureFacade.Instance.Localization.GetResourceValue<String>(ChartModuleResx, "CannotDeletebaseSymbol", null), InfrastructureFacade.Instance.Localization.GetResourceValue<String>(ChartModuleResx, "info", null), MessageBoxButton.OK);
             }
         }
@@ -891,6 +897,9 @@ namespace VeltaLor.FoxX.ChartingModule.Views {
         internal void ViewClosing() {
             InfrastructureFacade.Instance.Localization.PropertyChanged -= Localization_PropertyChanged;
             _baseSymbol._localizationService.PropertyChanged -= _baseSymbol.Localization_PropertyChanged;
+            foreach (ComparisonChartSymbol selectedSymbol in ViewModel.SelectedItems) {
+                selectedSymbol._localizationService.PropertyChanged -= selectedSymbol.Localization_PropertyChanged;
+            }
 
             StockChartX.SeriesDeleteEvent -= _stockChartX_SeriesDeleteEvent;
             StockChartX.SeriesEditEvent -= _stockChartX_SeriesEditEvent;
@@ -1060,6 +1069,7 @@ namespace VeltaLor.FoxX.ChartingModule.Views {
                 StockChartX.RemoveObject(e.LineStudy);
                 StockChartX.Update();
                 _isInEraseMode = false;
+                Mouse.OverrideCursor = _prevCursor;
                 StockChartX._panelsContainer.Cursor = Cursors.Arrow;
             }
         }
@@ -1148,6 +1158,7 @@ namespace VeltaLor.FoxX.ChartingModule.Views {
                 StartBusyTask();
                 StockChartX.RemoveSeries(param.Series.Name);
                 StockChartX.RemoveSeries(param.ComparisonSeries.Name);
+                param._localizationService.PropertyChanged -= param.Localization_PropertyChanged;
                 ViewModel.SelectedItems.Remove(param);
             }
         }
