@@ -6,7 +6,7 @@
  * UploadDocumentBindingListComplete creates new rows already in edit mode and remembers the
  * pending new row. It also keeps each row's doc_containingList back-reference in step with
  * membership, and raises ListChanged unless a batch initialization is open. Cancelling a pending
- * new row removes it from the list, while committing it reports ItemAdded.
+ * new row removes it from the list, while committing it reports ItemChanged.
  */
 using System;
 using System.Collections;
@@ -731,17 +731,17 @@ namespace VeltaLor.FoxX.ClientInformationModule.Models
             EditeORCancel = false;
             if (m_isBeingEdited)
             {
-                // Restoring goes through the public setters, so their checks run again: a snapshot
-                // expiry date before today, or a period below 1, throws partway through.
+                // Restoring goes through the public setters, except the period and expiry date,
+                // which are written to their fields so that any stored value restores.
                 // DocumentType is restored after DocumentID, and its setter makes DocumentID equal
                 // to the type's ID.
                 base.DocumentID = (string)m_oldValues[0];
                 base.DocumentSerial = (string)m_oldValues[1];
                 base.DocumentType = (DocumentTypesDomainLookup)m_oldValues[2];
                 base.DocDescryption = (string)m_oldValues[3];
-                base.ExpiryNotifyPeriod = (int)m_oldValues[4];
+                base.doc_expirynotifyperiod = (int)m_oldValues[4];
                 base.Status = (string)m_oldValues[5];
-                base.ExpiryDate = (DateTime)m_oldValues[6];
+                base.doc_expirydate = (DateTime)m_oldValues[6];
                 base.UploadedDate =(string)m_oldValues[7];
                 base.DocumentFile = (string)m_oldValues[8];
                 base.DocumentFileType = (string)m_oldValues[9];
@@ -772,11 +772,11 @@ namespace VeltaLor.FoxX.ClientInformationModule.Models
 
                     m_isBeingEdited = false;
 
-                    // Only the pending new row reports ItemAdded here and is cleared as pending;
+                    // Only the pending new row reports ItemChanged here and is cleared as pending;
                     // committing an existing row raises no event.
-                    if (((UploadDocumentBindingListComplete)(base.doc_containingList)).LastAddedDocument == this)
+                    if (base.doc_containingList != null && ((UploadDocumentBindingListComplete)(base.doc_containingList)).LastAddedDocument == this)
                     {
-                        InvokeListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded, base.doc_containingList.IndexOf(this)));
+                        InvokeListChanged(new ListChangedEventArgs(ListChangedType.ItemChanged, base.doc_containingList.IndexOf(this)));
                         ((UploadDocumentBindingListComplete)(base.doc_containingList)).LastAddedDocument = null;
                     }
                 }
