@@ -406,7 +406,7 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
                     ClientAgentID = SelectedLoginID.AgentID;
                     ClientAgentName = SelectedLoginID.AgentName;
                     ClientDeliverChannelTelephone = SelectedLoginID.Phone;
-                    if (Constants.DeliveryChannelExpiryDateFormat.Equals("M'/'d'/'yyyy hh':'mm':'ss") || Constants.DeliveryChannelExpiryDateFormat.Equals("d'/'M'/'yyyy hh':'mm':'ss"))
+                    if (SelectedLoginID.ExpirationDate != null && (Constants.DeliveryChannelExpiryDateFormat.Equals("M'/'d'/'yyyy hh':'mm':'ss") || Constants.DeliveryChannelExpiryDateFormat.Equals("d'/'M'/'yyyy hh':'mm':'ss")))
                     {
                         ClientExpiryDate = SelectedLoginID.ExpirationDate.Value.ToString(Constants.DeliveryChannelExpiryDateFormat);
                     }
@@ -925,6 +925,10 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
                 {
                     ClientIdType = ClientInformationModel.IDType.FullName;
                 }
+                else
+                {
+                    ClientIdType = null;
+                }
                 ClientIdNumber = ClientInformationModel.IDNumber;
                 ClientTelephone = ClientInformationModel.Phone;
                 ClientMobile = ClientInformationModel.Mobile;
@@ -937,14 +941,26 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
                 {
                     ClientCity = ClientInformationModel.City.FullName.ToString();
                 }
+                else
+                {
+                    ClientCity = null;
+                }
                 ClientEmail = ClientInformationModel.Email;
                 if (ClientInformationModel.Status != null)
                 {
                     ClientStatus = ClientInformationModel.Status.FullName;
                 }
+                else
+                {
+                    ClientStatus = null;
+                }
                 if ((((ClientInformationModel.Client != null) && (ClientInformationModel.Client.Portfolios != null))))
                 {
                     ClientAccounts = ClientInformationModel.Client.Portfolios.ToList();
+                }
+                else
+                {
+                    ClientAccounts = new List<Portfolio>();
                 }
 
                 if (ClientInformationModel.ClientChannels != null)
@@ -1170,7 +1186,8 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
             }
             else
             {
-                collection.RemoveAt(collection.Count - 1);
+                if (!EditOrNewDoc)
+                    collection.RemoveAt(collection.Count - 1);
                 title = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "Error");
                 message = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "ErrorMessage");
                 ShowMessage(title, message);
@@ -1279,7 +1296,7 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
                             isExpired = true;
                         }
                         this.collection.Add(new UploadDocumentEditable(clientDocument.DocumentID, clientDocument.DocumentSerial, docType, clientDocument.DocumentDescription, int.Parse(clientDocument.ExpiryNotidyPeriod), docStatus,
-                                                                       clientDocument.UploadDate.ToString(), clientDocument.ExpirationDate.Value, isExpired));
+                                                                       clientDocument.UploadDate.ToString(), clientDocument.ExpirationDate.GetValueOrDefault(), isExpired));
                     }
 
                     collection.EndInit();
@@ -1429,6 +1446,8 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
             else
             {
                 ClearUpdateClientInfoControls();
+                UpdateClientDataAsyn();
+                return;
             }
             _updateClientResultWindow.ShowDialog();
         }
@@ -1651,7 +1670,7 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
         }
         public bool CompareEditDoc()
         {
-            DateTime oldDocExpDate = ClientDocumnets[SelectedDocModelIndex].ExpirationDate.Value;
+            DateTime oldDocExpDate = ClientDocumnets[SelectedDocModelIndex].ExpirationDate.GetValueOrDefault();
             if (SelectedDocModel.DocumentID.Equals(ClientDocumnets[SelectedDocModelIndex].DocumentID) &&
                 SelectedDocModel.DocDescryption.Equals(ClientDocumnets[SelectedDocModelIndex].DocumentDescription) &&
                 SelectedDocModel.ExpiryNotifyPeriod.ToString() == ClientDocumnets[SelectedDocModelIndex].ExpiryNotidyPeriod &&
@@ -2045,7 +2064,7 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
             catch (Exception ex)
             {
                 InfrastructureFacade.Instance.HandleException(ex);
-                return true;
+                return false;
             }
         }
 
