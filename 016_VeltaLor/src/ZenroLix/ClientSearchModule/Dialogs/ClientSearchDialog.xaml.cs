@@ -43,6 +43,7 @@ namespace VeltaLor.FoxX.ClientSearchModule.Dialogs
             // The view is built on Loaded rather than here, so that a Window assigned after
             // construction still reaches it.
             this.Loaded += ClientSearchDialogLoaded;
+            this.Unloaded += (s, args) => _localizationService.PropertyChanged -= _localizationService_PropertyChanged;
         }
 
         private void ClientSearchDialogLoaded(object sender, RoutedEventArgs e)
@@ -50,6 +51,7 @@ namespace VeltaLor.FoxX.ClientSearchModule.Dialogs
             var view = InfrastructureFacade.Instance.Container.Resolve<ClientSearchView>();
             view.Window = this.Window;
             this.DialogContent.Children.Add(view);
+            _localizationService.PropertyChanged -= _localizationService_PropertyChanged;
             _localizationService.PropertyChanged += _localizationService_PropertyChanged;
             // Only the English UI culture gets left-to-right; any other code, such as "ar" or
             // "de", gets right-to-left.
