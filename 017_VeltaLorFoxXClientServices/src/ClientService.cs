@@ -102,6 +102,10 @@ namespace VeltaLor.FoxX.ClientServices
             {
                 return _portfolioServiceConnector.UpdateClientInformation(email, mobile, poBox, token, updateChannelIsChecked, updateContactInfoChecked, out replymessage, out result);
             }
+            catch (WSSecurityException exp)
+            {
+                _logInStateManagerService.LogOutAndReLogIn(exp.Message);
+            }
             catch (Exception e)
             {
                 InfrastructureFacade.Instance.HandleException(e);
@@ -135,6 +139,10 @@ namespace VeltaLor.FoxX.ClientServices
             try
             {
                 return _portfolioServiceConnector.GetclientDocumet(clientID, docID, docSerial);
+            }
+            catch (WSSecurityException exp)
+            {
+                _logInStateManagerService.LogOutAndReLogIn(exp.Message);
             }
             catch (Exception e)
             {
