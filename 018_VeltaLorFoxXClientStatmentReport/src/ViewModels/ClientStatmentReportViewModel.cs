@@ -100,12 +100,14 @@ namespace VeltaLor.FoxX.ClientStatmentReportModule.ViewModels
             var tempMarket = SelectedMarket;
             var tempbasecurrency = PortfolioBaseCurrency;
             var tempselectedfromdate = SelectedFromDate;
-            SelectedClient = null;
+            _selectedClient = null;
+            OnPropertyChanged("SelectedClient");
             PortfolioDetails = null;
             SelectedMarket = null;
             PortfolioBaseCurrency = null;
             SelectedFromDate = DateTime.MinValue;
-            SelectedClient = tempClient;
+            _selectedClient = tempClient;
+            OnPropertyChanged("SelectedClient");
             PortfolioDetails = tempProt;
             SelectedMarket = tempMarket;
             PortfolioBaseCurrency = tempbasecurrency;
@@ -458,9 +460,9 @@ namespace VeltaLor.FoxX.ClientStatmentReportModule.ViewModels
             View.EndBusyTask();
             OnPropertyChanged("SelectedClient");
             var updateClientDataArgs = Cast(new { Client = _container.Resolve<Client>(), NeglectCache = false, UpdatePortofolioProduct = true }, result);
-            if (updateClientDataArgs != null)
+            if (updateClientDataArgs != null && updateClientDataArgs.Client == _selectedClient)
             {
-                Portfolios = updateClientDataArgs.Client != null ? _selectedClient.Portfolios : null;
+                Portfolios = updateClientDataArgs.Client != null ? updateClientDataArgs.Client.Portfolios : null;
                 if (Portfolios != null)
                 {
                     PortfolioDetails = Portfolios.FirstOrDefault();
