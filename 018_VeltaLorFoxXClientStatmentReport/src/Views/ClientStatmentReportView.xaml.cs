@@ -132,7 +132,8 @@ namespace VeltaLor.FoxX.ClientStatmentReportModule.Views
         private void Generate_Button_Click(object sender, RoutedEventArgs e)
         {
             // Run Worker
-            _worker_Auditing.RunWorkerAsync();
+            if (!_worker_Auditing.IsBusy)
+                _worker_Auditing.RunWorkerAsync();
         }
         #endregion Control Events
 
