@@ -314,7 +314,9 @@ namespace VeltaLor.FoxX.CrossOrderEntryModule.ViewModels
                     { "IsCachingProducts", IsCachingProducts },
                     { "IsCachingPrices", IsCachingPrices },
                 };
-                stateObject.Add("CachedCrossOrderDetails", _cachedCrossOrderDetails);
+                stateObject.Add("CachedCrossOrderDetails", _cachedCrossOrderDetails != null
+                    ? new CrossOrderDetails { SymbolId = _cachedCrossOrderDetails.SymbolId, Price = _cachedCrossOrderDetails.Price }
+                    : null);
 
                 return stateObject;
             }
@@ -353,7 +355,10 @@ namespace VeltaLor.FoxX.CrossOrderEntryModule.ViewModels
                     }
                     if (stateObjetct.ContainsKey("CachedCrossOrderDetails"))
                     {
-                        _cachedCrossOrderDetails = (CrossOrderDetails) stateObjetct["CachedCrossOrderDetails"];
+                        var cachedOrder = (CrossOrderDetails) stateObjetct["CachedCrossOrderDetails"];
+                        _cachedCrossOrderDetails = cachedOrder != null
+                            ? new CrossOrderDetails { SymbolId = cachedOrder.SymbolId, Price = cachedOrder.Price }
+                            : null;
                         LoadCachedOrderDetails();
                     }
                 }
@@ -406,7 +411,9 @@ namespace VeltaLor.FoxX.CrossOrderEntryModule.ViewModels
                 if (stateObjetct.ContainsKey("CachedCrossOrderDetails"))
                 {
                     var cachedOrder = (CrossOrderDetails)stateObjetct["CachedCrossOrderDetails"];
-                    if (_cachedCrossOrderDetails != cachedOrder)
+                    if (_cachedCrossOrderDetails == null || cachedOrder == null
+                        ? _cachedCrossOrderDetails != cachedOrder
+                        : _cachedCrossOrderDetails.SymbolId != cachedOrder.SymbolId || _cachedCrossOrderDetails.Price != cachedOrder.Price)
                     {
                         return false;
                     }
