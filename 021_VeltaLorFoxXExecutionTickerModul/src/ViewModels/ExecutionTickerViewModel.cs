@@ -353,7 +353,7 @@ namespace VeltaLor.FoxX.ExecutionTickerModule.ViewModels
         #region Commands
         public ICashedOrdersService CashedOrdersService => _cashedOrdersService;
 
-        public BindingList<TransactionTypeListItem> TransactionTypes => new BindingList<TransactionTypeListItem>(_tradingLookupsService.GetLookup<TransactionType>().Select(transactionType => new TransactionTypeListItem { IsChecked = true, TransactionType = (TransactionType)transactionType, }).ToList());
+        public BindingList<TransactionTypeListItem> TransactionTypes => new BindingList<TransactionTypeListItem>(_tradingLookupsService.GetLookup<TransactionType>().Select(transactionType => new TransactionTypeListItem { IsChecked = View == null || _selectedTransactionsTypes.Contains((TransactionType)transactionType), TransactionType = (TransactionType)transactionType, }).ToList());
 
         public OrderDetails SelectedExecutedOrder
         {
@@ -512,7 +512,13 @@ namespace VeltaLor.FoxX.ExecutionTickerModule.ViewModels
         {
             View.EndBusyTask();
             OnPropertyChanged("SelectedClient");
-            if (SelectedClient != null)
+            if (error != null)
+            {
+                InfrastructureFacade.Instance.HandleException(error);
+                return;
+            }
+            var args = Cast(new { Client = InfrastructureFacade.Instance.Container.Resolve<Client>(), NeglectCache = false, UpdatePortofolioProduct = true }, result);
+            if (SelectedClient != null && args.Client == SelectedClient)
                 SelectedPortfolio = SelectedClient.ActivePortfolios.FirstOrDefault();
 
             FilterOrders();
@@ -728,7 +734,7 @@ namespace VeltaLor.FoxX.ExecutionTickerModule.ViewModels
             catch (Exception ex)
             {
                 InfrastructureFacade.Instance.HandleException(ex);
-                return true;
+                return false;
             }
         }
 
