@@ -21,5 +21,10 @@ namespace VeltaLor.FoxX.FeedInfrastructure.Models
 
             return this.ServiceId.Equals((obj as FeedServiceConfiguration).ServiceId);
         }
+
+        public override int GetHashCode()
+        {
+            return this.ServiceId == null ? 0 : this.ServiceId.GetHashCode();
+        }
     }
 }
