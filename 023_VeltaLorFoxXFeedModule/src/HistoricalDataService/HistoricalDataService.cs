@@ -206,7 +206,10 @@ namespace VeltaLor.FoxX.FeedModule.HistoricalDataService
             {
                 res = deletionCommand.ExecuteNonQuery();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                InfrastructureFacade.Instance.HandleException(ex);
+            }
 
             return res;
         }
@@ -595,7 +598,7 @@ namespace VeltaLor.FoxX.FeedModule.HistoricalDataService
 
             // "yyyy.MM.dd" 24 hour format [convert (nvarchar(50),getdate(),102)]
 
-            queryString += " WHERE  (" + dateFieldName + " BETWEEN '" + fromdate.ToString(DateFormat) + "' AND '" + toDate.ToString(DateFormat) +
+            queryString += " WHERE  (" + dateFieldName + " BETWEEN '" + fromdate.ToString(DateFormat) + "' AND '" + GetDateUpperBound(toDate) +
                  "') AND  RequestType = '" + ((int)requestType).ToString() + "'";
 
             if (!string.IsNullOrEmpty(marketId))
@@ -640,6 +643,7 @@ namespace VeltaLor.FoxX.FeedModule.HistoricalDataService
 
             var tableName = typeof(T).Name;
             var queryString = ConstructSelectQuery(tableName, criteria == null ? 0 : criteria.Top);
+            var selectPrefixLength = queryString.Length;
             var dateFieldName = GetDateField(tableName);
 
             // "yyyy.MM.dd" 24 hour format [convert (nvarchar(50),getdate(),102)]
@@ -664,7 +668,10 @@ namespace VeltaLor.FoxX.FeedModule.HistoricalDataService
 
             SqlCeCommand sqlCommand = new SqlCeCommand(queryString, Connection);
             SqlCeDataReader reader = sqlCommand.ExecuteReader();
-            return ConstructResults<T>(reader, tableName);
+            var results = ConstructResults<T>(reader, tableName);
+            SqlCeCommand deletionCommand = new SqlCeCommand("Delete from " + tableName + queryString.Substring(selectPrefixLength), Connection);
+            deletionCommand.ExecuteNonQuery();
+            return results;
 
 
 
@@ -747,9 +754,9 @@ namespace VeltaLor.FoxX.FeedModule.HistoricalDataService
             var sequenceField = GetSequenceField(tableName);
             var queryString = "Select min(" + sequenceField + ") from " + tableName;
 
+            bool whereConditionAdded = false;
             if (criteria != null)
             {
-                bool whereConditionAdded = false;
                 if (!string.IsNullOrEmpty(criteria.Id))
                 {
                     queryString += " WHERE  ID = '" + EscapeSqlValue(criteria.Id) + "' ";
@@ -775,13 +782,13 @@ namespace VeltaLor.FoxX.FeedModule.HistoricalDataService
                         whereConditionAdded = true;
                     }
                 }
-                if (whereConditionAdded)
-                    queryString += " and " + sequenceField + " > '" + currentSequence.ToString() + "' ";
-                else
-                    queryString += " WHERE " + sequenceField + " > '" + currentSequence.ToString() + "' ";
-
-                queryString += " and " + dateFieldName + " >= '" + GetDateLowerBound(DateTime.Now) + "'";
             }
+            if (whereConditionAdded)
+                queryString += " and " + sequenceField + " > '" + currentSequence.ToString() + "' ";
+            else
+                queryString += " WHERE " + sequenceField + " > '" + currentSequence.ToString() + "' ";
+
+            queryString += " and " + dateFieldName + " >= '" + GetDateLowerBound(DateTime.Now) + "'";
 
             var select = new SqlCeCommand(queryString, Connection);
             var res = select.ExecuteScalar();
