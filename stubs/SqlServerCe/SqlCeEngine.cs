@@ -12,7 +12,7 @@ namespace System.Data.SqlServerCe
         RecoverCorruptedRows
     }
 
-    public class SqlCeEngine
+    public class SqlCeEngine : IDisposable
     {
         private readonly string _connectionString;
 
@@ -60,6 +60,11 @@ namespace System.Data.SqlServerCe
                     throw new SqlCeException(e.Message, e);
                 }
             }
+        }
+
+        /// <summary>Each call opens and closes its own file, so there is nothing left to release.</summary>
+        public void Dispose()
+        {
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.SqlServerCe;
 using System.Threading;
 
@@ -58,7 +59,8 @@ namespace VeltaLor.FoxX.FeedModule.HistoricalDataService
 						catch ( SqlCeException ex )
 						{
 							InfrastructureFacade.Instance.Logger.Log( "Open Connection : " + ex.Message, Category.Exception, Priority.High, LogFileName );
-							SqlCeEngine _engine = new SqlCeEngine(ConnectionString);
+							using (SqlCeEngine _engine = new SqlCeEngine(ConnectionString))
+							{
 
 							if (!_engine.Verify())
 							{
@@ -81,10 +83,14 @@ namespace VeltaLor.FoxX.FeedModule.HistoricalDataService
 									InfrastructureFacade.Instance.HandleException( ex2 );
 								}
 							}
+							}
 						}
 
-						threadConnectionMap.Add(currentThread, threadConnection);
-						threadMap.Add(currentThread, Thread.CurrentThread);
+						if ( threadConnection.State == ConnectionState.Open )
+						{
+							threadConnectionMap.Add(currentThread, threadConnection);
+							threadMap.Add(currentThread, Thread.CurrentThread);
+						}
 					}
 
 					return threadConnection;
