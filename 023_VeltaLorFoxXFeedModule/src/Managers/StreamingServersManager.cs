@@ -151,6 +151,7 @@ namespace VeltaLor.FoxX.FeedModule.Managers
             _snapShotServicer.PopulateMarketStructure();
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void HandelUserLogedInEvent(User obj)
         {
             if (!InfrastructureFacade.Instance.IsFoxXOnline)
@@ -209,6 +210,7 @@ namespace VeltaLor.FoxX.FeedModule.Managers
             ConversionMethods.Add(objectType, conversionMethod);
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void StartStopFeed(IEnumerable<SourceInfo> sourceInfos, bool start)
         {
             try
@@ -264,8 +266,8 @@ namespace VeltaLor.FoxX.FeedModule.Managers
                                         if (_sourcesthreadDictionary[source.GetHashCode().ToString()].IsAlive)
                                         {
                                             _sourcesthreadDictionary[source.GetHashCode().ToString()].Abort();
-                                            _sourcesthreadDictionary.Remove(source.GetHashCode().ToString());
                                         }
+                                        _sourcesthreadDictionary.Remove(source.GetHashCode().ToString());
 
                                     }
                                 }
@@ -348,7 +350,7 @@ namespace VeltaLor.FoxX.FeedModule.Managers
 
             //Start feed that should be started by default
             if (_brokerConfiguration != feedServiceConfiguration)
-                StartStopFeed(sourcesInfos.Where(source => !source.Activated), true);
+                StartStopFeed(sourcesInfos.Where(source => source.Activated), true);
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -371,6 +373,7 @@ namespace VeltaLor.FoxX.FeedModule.Managers
             DisconnectUnusedServersConnector();
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void AddFeedSubscriber(FeedServerInfo feedServerInfo, IExternalFeedHandler subscriber)
         {
             if (!_serversConnectors.ContainsKey(feedServerInfo.Url))
@@ -397,7 +400,8 @@ namespace VeltaLor.FoxX.FeedModule.Managers
             foreach (var feedServerInfo in from feedServicesConfiguration in _feedServicesConfigurations
                                            from feedServerInfo in feedServicesConfiguration.ServersInfo where feedServerInfo.SecurityContext.Equals(securityContext) select feedServerInfo)
             {
-                _serversConnectors[feedServerInfo.Url].Disconnect();
+                if (_serversConnectors.ContainsKey(feedServerInfo.Url))
+                    _serversConnectors[feedServerInfo.Url].Disconnect();
                 RemoveServerConnector(feedServerInfo.Url);
             }
         }
