@@ -49,7 +49,10 @@ namespace VeltaLor.FoxX.FeedModule.SnapShot
             _lookupsService = lookupsService;
             foreach (var item in Enum.GetValues(typeof(FeedMessageTypes)).Cast<FeedMessageTypes>().Distinct())
             {
-                updatesMap.Add((FeedMessageTypes) item, new BlockingCollection<BaseFeedModel>());
+                lock (updatesMap)
+                {
+                    updatesMap.Add((FeedMessageTypes) item, new BlockingCollection<BaseFeedModel>());
+                }
                 var type = (FeedMessageTypes)item;
                 new System.Threading.Thread(() =>
                                             {
@@ -68,6 +71,7 @@ namespace VeltaLor.FoxX.FeedModule.SnapShot
 
             _evantAggregator.GetEvent<UserLogedOutEvent>().Subscribe(user =>
             {
+                _snapShotWriterTimer.Stop();
                 WriteSnapShot();
             });
             GlobalCommands.ExitCommand.RegisterCommand(exitCommand);
@@ -272,6 +276,7 @@ namespace VeltaLor.FoxX.FeedModule.SnapShot
 		}
 	   public void LoadSnapShot()
 	   {
+           _snapShotWriterTimer.Start();
            if (InfrastructureFacade.IsXbap)
            {
                _snapShot = new Dictionary<FeedMessageTypes, Dictionary<string, Dictionary<string, BaseFeedModel>>>();
@@ -309,10 +314,15 @@ namespace VeltaLor.FoxX.FeedModule.SnapShot
             }
 		    try
 		    {
-                _snapShot.Remove(FeedMessageTypes.depth_by_order);
-                _snapShot.Remove(FeedMessageTypes.DepthByPriceFeed);
+                Dictionary<FeedMessageTypes, Dictionary<string, Dictionary<string, BaseFeedModel>>> snapShotCopy;
+                lock (this)
+                {
+                    snapShotCopy = _snapShot
+                        .Where(p => p.Key != FeedMessageTypes.depth_by_order && p.Key != FeedMessageTypes.DepthByPriceFeed)
+                        .ToDictionary(p => p.Key, p => p.Value.ToDictionary(m => m.Key, m => new Dictionary<string, BaseFeedModel>(m.Value)));
+                }
                 CacheManager<Dictionary<FeedMessageTypes, Dictionary<string, Dictionary<string, BaseFeedModel>>>>.SaveByContext(SNAP_SHOT_FILE_NAME,
-                                                                             typeof(SnapShotHolder).Name, _snapShot,
+                                                                             typeof(SnapShotHolder).Name, snapShotCopy,
                                                                              username: Constants.LogedInUserName);
 
 		    }
@@ -378,6 +388,8 @@ namespace VeltaLor.FoxX.FeedModule.SnapShot
             {
                 return;
             }
+            lock (this)
+            {
             if (!_snapShot[feedModel.MessageType].ContainsKey(feedModel.MarketID))
             {
                 Dictionary<string, BaseFeedModel> dic = new Dictionary<string, BaseFeedModel>();
@@ -413,6 +425,7 @@ namespace VeltaLor.FoxX.FeedModule.SnapShot
                 {
                     _snapShot[feedModel.MessageType][feedModel.MarketID].Add(feedModel.ID, feedModel);
                 }
+            }
             }
 			if (string.IsNullOrEmpty(feedModel.ID))
 			{
@@ -594,7 +607,11 @@ namespace VeltaLor.FoxX.FeedModule.SnapShot
 	    }
         private void FetchUpdates(FeedMessageTypes messageType)
         {
-            BlockingCollection<BaseFeedModel> feedModels = updatesMap[messageType];
+            BlockingCollection<BaseFeedModel> feedModels;
+            lock (updatesMap)
+            {
+                feedModels = updatesMap[messageType];
+            }
 
 
             while (true)
