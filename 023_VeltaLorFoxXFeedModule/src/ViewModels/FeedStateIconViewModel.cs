@@ -111,6 +111,8 @@ namespace VeltaLor.FoxX.FeedModule.ViewModels
                         FeedConnectionStatus.ConnectionInfo = FeedConnectionState.WaitingSnapshot;
                         return;
                     }
+
+                    FeedConnectionStatus.ConnectionInfo = allActivateSources.First().ConnectionInfo;
                 }
                 else
                 {
