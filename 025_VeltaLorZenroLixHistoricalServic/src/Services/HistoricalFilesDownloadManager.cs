@@ -35,6 +35,7 @@ namespace VeltaLor.ZenroLix.HistoricalServiceModule.Services
         public IntradayFileBasedLoader IntradayFileBasedLoader { get; set; }
 
         private Dictionary<string, bool> _loadedDataDictionary = new Dictionary<string, bool>();
+        private readonly object _loadedDataLock = new object();
         public HistoricalFilesDownloadManager()
         {
             InfrastructureFacade.Instance.EventAggregatorService.GetEvent<UserLogedOutEvent>().Subscribe(HandleUserLoggedOut);
@@ -127,12 +128,12 @@ namespace VeltaLor.ZenroLix.HistoricalServiceModule.Services
                 case DownloadedDataType.History:
                     HistoryFileBasedLoader = new HistoryFileBasedLoader();
                     HistoryFileBasedLoader.LoadHistoryData(sourceMarket);
-                    _loadedDataDictionary["H_" + marketId] = true;
+                    lock (_loadedDataLock) _loadedDataDictionary["H_" + marketId] = true;
                     break;
                 case DownloadedDataType.Intraday:
                     IntradayFileBasedLoader = new IntradayFileBasedLoader();
                     IntradayFileBasedLoader.LoadIntradayData(sourceMarket);
-                    _loadedDataDictionary["ID_" + marketId] = true;
+                    lock (_loadedDataLock) _loadedDataDictionary["ID_" + marketId] = true;
                     break;
             }
             PublisHistoricalDataLoadingFinished();
@@ -140,7 +141,7 @@ namespace VeltaLor.ZenroLix.HistoricalServiceModule.Services
 
         public void UpdateFileCompleted(string fileName, bool isCompleted)
         {
-            _loadedDataDictionary[fileName] = isCompleted;
+            lock (_loadedDataLock) _loadedDataDictionary[fileName] = isCompleted;
             PublisHistoricalDataLoadingFinished();
         }
         public void PublisHistoricalDataLoadingFinished()
@@ -161,7 +162,7 @@ namespace VeltaLor.ZenroLix.HistoricalServiceModule.Services
         }
         public bool LoadDataFinished()
         {
-            lock (_loadedDataDictionary)
+            lock (_loadedDataLock)
             {
                 if (_loadedDataDictionary.Count == 0) return false;
                 return _loadedDataDictionary.Values.ToList().All(isloaded => isloaded);
