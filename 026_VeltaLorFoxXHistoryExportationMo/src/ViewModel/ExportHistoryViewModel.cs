@@ -142,6 +142,15 @@ namespace VeltaLor.FoxX.HistoryExportationModule.ViewModel
             CancelExportCommand.RaiseCanExecuteChanged();
             OnPropertyChanged("ProgressVisibility");
 
+            if (e.Error != null)
+            {
+                VeltaLor.Infrastructure.InfrastructureFacade.Instance.HandleException(e.Error);
+                return;
+            }
+
+            if (e.Cancelled)
+                return;
+
             if (EmptySymbols.Count == 0)
             {
                 CustomMessageBox messageBox = new CustomMessageBox();
@@ -270,6 +279,7 @@ namespace VeltaLor.FoxX.HistoryExportationModule.ViewModel
 
         private void ExecuteExportCommand(Object obj)
         {
+            EmptySymbols.Clear();
             _worker.RunWorkerAsync();
         }
 
