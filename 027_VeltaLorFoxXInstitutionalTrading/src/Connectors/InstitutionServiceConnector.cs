@@ -37,7 +37,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingCom.Connectors
     {
         private readonly IUnityContainer _container;
         private readonly LocalizationService _localizationService;
-        private readonly institTradingServicePortTypeClient _client;
+        private institTradingServicePortTypeClient _client;
 
         private readonly IMarketStructure _marketStructure;
         private readonly ILookupsService _tradingLookupsService;
@@ -59,7 +59,15 @@ namespace VeltaLor.FoxX.InstitutionalTradingCom.Connectors
 
         public institTradingServicePortTypeClient Client
         {
-            get { return _client ?? new institTradingServicePortTypeClient("institTradingServiceHttpSoap11Endpoint");}
+            get
+            {
+                if (_client == null || _client.State == System.ServiceModel.CommunicationState.Faulted)
+                {
+                    if (_client != null) _client.Abort();
+                    _client = new institTradingServicePortTypeClient("institTradingServiceHttpSoap11Endpoint");
+                }
+                return _client;
+            }
         }
 
         public TradingReponse AcceptTicket(string brokerID, string ticketNumber)
@@ -820,7 +828,8 @@ namespace VeltaLor.FoxX.InstitutionalTradingCom.Connectors
                     Item => (OrderType)Item)).FirstOrDefault(ot => ot.ID.Equals(tk.orderType.ToString()));
         
             //Owner
-            ticket.InstitutionalOwner = new List<Bank>(Array.ConvertAll(_tradingLookupsService.GetLookup<Bank>().ToArray(),
+            if (_tradingLookupsService.GetLookup<Bank>() != null)
+                ticket.InstitutionalOwner = new List<Bank>(Array.ConvertAll(_tradingLookupsService.GetLookup<Bank>().ToArray(),
                 Item => (Bank)Item)).FirstOrDefault(i => (tk.institOwner.ToString() ?? "").Equals(i.ID));
             //Status
             if (_tradingLookupsService.GetLookup<TicketStatus>() != null)
