@@ -22,7 +22,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Converters
             {
                 // The culture argument is ignored in favour of the current culture, with native
                 // national digit substitution requested.
-                culture = System.Globalization.CultureInfo.CurrentCulture;
+                culture = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.CurrentCulture.Clone();
                 culture.NumberFormat.DigitSubstitution = System.Globalization.DigitShapes.NativeNational;
                 if (values[0] == null || values[1] == null)
                 {
