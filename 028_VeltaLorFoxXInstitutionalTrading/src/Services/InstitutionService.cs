@@ -122,6 +122,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
             catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
                 modifiedTicket = new InstitutionalWarningResponse();
+                modifiedTicket.OperationResult = OperationResult.Error;
                 modifiedTicket.ReplyMessage = ws.Message;
                 modifiedTicket.ReplyCode = null;
                 ILogInStateManagerService loginStateManagerService =
@@ -131,6 +132,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
             catch (Exception e)
             {
                 modifiedTicket = new InstitutionalWarningResponse();
+                modifiedTicket.OperationResult = OperationResult.Error;
                 modifiedTicket.ReplyMessage = e.Message;
                 modifiedTicket.ReplyCode = null;
                 InfrastructureFacade.Instance.HandleException(e);
@@ -417,6 +419,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
             }
             catch(VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
+                institutionalWarningResponse.OperationResult = OperationResult.Error;
                 institutionalWarningResponse.ReplyMessage = ws.Message;
                 institutionalWarningResponse.ReplyCode = null;
                 ILogInStateManagerService loginStateManagerService =
@@ -425,6 +428,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
             }
             catch(Exception e)
             {
+                institutionalWarningResponse.OperationResult = OperationResult.Error;
                 institutionalWarningResponse.ReplyMessage = e.Message;
                 institutionalWarningResponse.ReplyCode = null;
                 InfrastructureFacade.Instance.HandleException(e);
