@@ -132,7 +132,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
         private void HandelTicketsApproval(IEnumerable<Ticket> newTicketsToBeApproved)
         {
             // remove old tickets
-            var oldTicketsNotSupposedToBeApproved = _ticketsToApprove.Where(ticketNumber => newTicketsToBeApproved.FirstOrDefault(ticket => ticket.ID.Equals(ticketNumber)) == null).ToArray();
+            var oldTicketsNotSupposedToBeApproved = _ticketsToApprove.Where(ticketNumber => newTicketsToBeApproved.FirstOrDefault(ticket => Equals(ticket.TicketNumber, ticketNumber)) == null).ToArray();
 
             foreach (var ticketNumber in oldTicketsNotSupposedToBeApproved)
             {
