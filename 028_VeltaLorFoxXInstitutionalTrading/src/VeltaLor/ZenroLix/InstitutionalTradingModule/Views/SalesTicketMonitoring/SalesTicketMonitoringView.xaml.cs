@@ -264,7 +264,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Views.SalesTicketMonitoring
                                                 if (this.SalesTicketMonitoringGrid.Items.Count > 0)
 
                                                 {
-                                                    this.SalesTicketMonitoringGrid.CurrentItem = 0;
+                                                    this.SalesTicketMonitoringGrid.CurrentItem = this.SalesTicketMonitoringGrid.Items[0];
                                                     this.SalesTicketMonitoringGrid.SelectedIndex = 0;
                                                     if (this.SalesTicketMonitoringGrid.Items[0] != null)
                                             this.SalesTicketMonitoringGrid.BringItemIntoView(this.SalesTicketMonitoringGrid.Items[0]);
