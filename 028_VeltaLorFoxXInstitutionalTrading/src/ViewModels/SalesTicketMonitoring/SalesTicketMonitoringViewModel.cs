@@ -121,6 +121,11 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
         private void SearchTicketsWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             View.EndBusyTask();
+            if (e.Error != null)
+            {
+                InfrastructureFacade.Instance.HandleException(e.Error);
+                CustomMessageBox.ShowMessage(DisplayName, e.Error.Message, MessageBoxButton.OK, View, true);
+            }
             OnPropertyChanged("Tickets");
         }
 
@@ -631,10 +636,10 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
             _activateSuspendworker.RunWorkerCompleted += (o, args) => { View.EndBusyTask(); };
 
             _calculateVWAPPriceBackgroundWorker.DoWork += CalculateVWAPAsync;
-            _calculateVWAPPriceBackgroundWorker.RunWorkerCompleted += (o, args) => { View.EndBusyTask(); };
+            _calculateVWAPPriceBackgroundWorker.RunWorkerCompleted += (o, args) => { View.EndBusyTask(); if (args.Error != null) { InfrastructureFacade.Instance.HandleException(args.Error); CustomMessageBox.ShowMessage(DisplayName, args.Error.Message, MessageBoxButton.OK, View, true); } };
 
             _calculateVWAPMarketVolumeBackgroundWorker.DoWork += CalculateVWAPMarketVolumeAsync;
-            _calculateVWAPMarketVolumeBackgroundWorker.RunWorkerCompleted += (o, args) => { View.EndBusyTask(); };
+            _calculateVWAPMarketVolumeBackgroundWorker.RunWorkerCompleted += (o, args) => { View.EndBusyTask(); if (args.Error != null) { InfrastructureFacade.Instance.HandleException(args.Error); CustomMessageBox.ShowMessage(DisplayName, args.Error.Message, MessageBoxButton.OK, View, true); } };
 
             InitializeScreenColors();
 
@@ -658,7 +663,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
 
         private bool CanGenerateTicketOrder(VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model.Ticket arg)
         {
-            return arg.CanGenerateOrders && _logInStateManagerService.HasAction("FOX0999", "9");
+            return arg != null && arg.CanGenerateOrders && _logInStateManagerService.HasAction("FOX0999", "9");
         }
 
         #endregion
@@ -1013,6 +1018,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
         {
             if (sender is ConfirmationDialog && ((ConfirmationDialog)sender).Confirmed)
             {
+                _password = ((ConfirmationDialog)sender).Password;
                 _cancelworker.RunWorkerAsync(_operationTicket);
                 View.StartBusyTask();
             }
@@ -1670,21 +1676,22 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
             if (_ticketsService != null)
             {
                 _ticketsService.RefreshTickets();
-                this.Tickets = this.FilterTickets(_ticketsService.Tickets);
+                var filteredTickets = this.FilterTickets(_ticketsService.Tickets);
+                Dispatcher.Invoke(() => { this.Tickets = filteredTickets; });
             }
 
-            foreach (var item in this.Tickets.Where(tk => (!tk.IsMasterTicket && this.Tickets.Contains(tk.MasterTicket))).ToList())
+            Dispatcher.Invoke(() =>
             {
-                this.Tickets.Remove(item);
-            }
+                foreach (var item in this.Tickets.Where(tk => (!tk.IsMasterTicket && this.Tickets.Contains(tk.MasterTicket))).ToList())
+                {
+                    this.Tickets.Remove(item);
+                }
 
-            if (this.Tickets.Count != 0)
-            {
-                Dispatcher.Invoke(() =>
+                if (this.Tickets.Count != 0)
                 {
                     SelectedTicket = Tickets.FirstOrDefault();
-                });
-            }
+                }
+            });
         }
 
         private FoxBindingList<VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model.Ticket> ApplyFilters(FoxBindingList<VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model.Ticket> tickets, bool useLastFilter = false)
@@ -2329,7 +2336,8 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
             get
             {
                 string message = null;
-                _searchEnabling = true;
+                if (propertyName == "TicketNumber")
+                    _searchEnabling = true;
 
                 int value;
                 if (propertyName == "TicketNumber" && !string.IsNullOrEmpty(TicketNumber) && !int.TryParse(TicketNumber, out value))
@@ -2367,7 +2375,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
 
         public BaseModel GetLinkingObjectByType(LinkIdentifiers objectType)
         {
-            if (!SelectedTicket.CanViewTicketSummary)
+            if (SelectedTicket == null || !SelectedTicket.CanViewTicketSummary)
                 return null;
 
             return SelectedTicket;
