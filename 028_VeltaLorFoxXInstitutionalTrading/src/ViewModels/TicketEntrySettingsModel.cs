@@ -37,15 +37,15 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
             if (settingsModel == null)
                 return false;
 
-            if (!settingsModel.ColorBuyOrder.Equals(ColorBuyOrder))
+            if (!object.Equals(settingsModel.ColorBuyOrder, ColorBuyOrder))
                 return false;
-            if (!settingsModel.ColorSellOrder.Equals(ColorSellOrder))
+            if (!object.Equals(settingsModel.ColorSellOrder, ColorSellOrder))
                 return false;
-            if (!settingsModel.DefaultSellOrderType.Equals(DefaultSellOrderType))
+            if (!object.Equals(settingsModel.DefaultSellOrderType, DefaultSellOrderType))
                 return false;
-            if (!settingsModel.DefaultBuyOrderType.Equals(DefaultBuyOrderType))
+            if (!object.Equals(settingsModel.DefaultBuyOrderType, DefaultBuyOrderType))
                 return false;
-            if (!settingsModel.DefaultInstOwner.Equals(DefaultInstOwner))
+            if (!object.Equals(settingsModel.DefaultInstOwner, DefaultInstOwner))
                 return false;
             if (!settingsModel.ShowMessageSuccess.Equals(ShowMessageSuccess))
                 return false;
