@@ -108,10 +108,22 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 			_createTicketBackgroundWorker.DoWork += CreateTicketAsync;
 			_createTicketBackgroundWorker.RunWorkerCompleted += (o, args) => {
 				View.EndBusyTask ();
+				if (args.Error != null) {
+					InfrastructureFacade.Instance.HandleException (args.Error);
+					CustomMessageBox.ShowMessage (
+						InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, "ticketcreation", new System.Globalization.CultureInfo ("ar")), InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, "ticketcreation", new System.Globalization.CultureInfo ("en")),
+						args.Error.Message, args.Error.Message, MessageBoxButton.OK, View, false);
+				}
 			};
 			_modifyTicketBackgroundWorker.DoWork += ModifyTicketAsync;
 			_modifyTicketBackgroundWorker.RunWorkerCompleted += (o, args) => {
 				View.EndBusyTask ();
+				if (args.Error != null) {
+					InfrastructureFacade.Instance.HandleException (args.Error);
+					CustomMessageBox.ShowMessage (
+						InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, "ticketmodification", new System.Globalization.CultureInfo ("ar")), InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, "ticketmodification", new System.Globalization.CultureInfo ("en")),
+						args.Error.Message, args.Error.Message, MessageBoxButton.OK, View, false);
+				}
 			};
 			_approveTicketBackgroundWorker.DoWork += ApproveTicketAsync;
 			_approveTicketBackgroundWorker.RunWorkerCompleted += ApproveTicketBackgroundWorkerRunWorkerCompleted;
@@ -652,7 +664,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 					EnglishFullName = InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, "select_en"),
 					BankOwnerIndex = BankOwnderIndex.InstitutionalOwner
 				});
-				ApplyInstOwnerDefaultValue ();
+				if (TicketDetails.InstitutionalOwner == null || TicketDetails.InstitutionalOwner.ID == null) ApplyInstOwnerDefaultValue ();
 				return orderedList;
 			}
 		}
@@ -767,14 +779,14 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 			get { return TicketDetails.PriceType; }
 			set {
 				TicketDetails.PriceType = value;
-				if (TicketDetails.PriceType.ID == "1" && TicketDetails.Symbol != null) {
+				if (TicketDetails.PriceType != null && TicketDetails.PriceType.ID == "1" && TicketDetails.Symbol != null) {
 					TicketDetails.VWAPEndTime = TicketDetails.Symbol.TradingSession.EndTime;
 					TicketDetails.VWAPStartTime = DateTime.Now;
 				}
 				OnPropertyChanged ("SelectedPriceType");
 				OnPropertyChanged ("VWAPTimeEnabled");
 				if ((ScreenMode == ScreenMode.CREATE) && (value != null))
-					TicketPrice = (value.ID == "1" && SelectedSymbol != null) ? SelectedSymbol.PriceFeedModel.AveragePrice : new Decimal (.1);
+					TicketPrice = (value.ID == "1" && SelectedSymbol != null && SelectedSymbol.PriceFeedModel != null) ? SelectedSymbol.PriceFeedModel.AveragePrice : new Decimal (.1);
 			}
 		}
 
@@ -1449,7 +1461,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 			get { return SelectedOrderSide.Side == OrderSide.Buy; }
 			set {
 				if (value)
-					SelectedOrderSide.Side = OrderSide.Buy;
+					SelectedOrderSide = OrderSides.FirstOrDefault (x => x.Side == OrderSide.Buy);
 				OnPropertyChanged ("DisplayName");
 			}
 		}
@@ -1462,7 +1474,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 			get { return SelectedOrderSide.Side == OrderSide.Sell; }
 			set {
 				if (value)
-					SelectedOrderSide.Side = OrderSide.Sell;
+					SelectedOrderSide = OrderSides.FirstOrDefault (x => x.Side == OrderSide.Sell);
 				OnPropertyChanged ("DisplayName");
 			}
 		}
@@ -1546,7 +1558,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 			// check respons code 0 means ok with no warnings 
 			if (replyCode == "0") {
 				// Clone the created ticket
-				TicketDetails = (Ticket)createTicket.Clone ();
+				_dispatcher.Invoke (new Action (() => { TicketDetails = (Ticket)createTicket.Clone (); }));
 				if (!ShowSuccessMessage) {
 					ScreenMode = ScreenMode.VIEW;
 					_proceedCommand.RaiseCanExecuteChanged ();
@@ -1596,7 +1608,8 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 			_warningConfirmationMessage = response.ReplyMessage;
 			_warningConfirmationCode = response.WarningConfirmationCode;
 			if (string.IsNullOrEmpty (response.WarningConfirmationCode)) {
-				TicketDetails = _institutionService.GetTicket (TicketDetails.TicketNumber);
+				Ticket modifiedTicket = _institutionService.GetTicket (TicketDetails.TicketNumber);
+				_dispatcher.Invoke (new Action (() => { TicketDetails = modifiedTicket; }));
 				if (response.ReplyCode == "0") {
 					if (!ShowSuccessMessage) {
 						ScreenMode = ScreenMode.VIEW;
@@ -1675,6 +1688,13 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		/// </summary>
 		private void ApproveTicketBackgroundWorkerRunWorkerCompleted (object sender, RunWorkerCompletedEventArgs e) {
 			View.EndBusyTask ();
+			if (e.Error != null) {
+				InfrastructureFacade.Instance.HandleException (e.Error);
+				CustomMessageBox.ShowMessage (
+					InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, "ticketapproving", new System.Globalization.CultureInfo ("ar")), InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, "ticketapproving", new System.Globalization.CultureInfo ("en")),
+					e.Error.Message, e.Error.Message, MessageBoxButton.OK, View, false);
+				return;
+			}
 			TradingReponse ret = e.Result as TradingReponse;
 			if (ret == null) return;
 			if (ret.ReplyCode == "0") {
@@ -1721,6 +1741,13 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		/// </summary>
 		private void RejectTicketBackgroundWorkerRunWorkerCompleted (object sender, RunWorkerCompletedEventArgs e) {
 			View.EndBusyTask ();
+			if (e.Error != null) {
+				InfrastructureFacade.Instance.HandleException (e.Error);
+				CustomMessageBox.ShowMessage (
+					InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, "ticketrejecting", new System.Globalization.CultureInfo ("ar")), InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, "ticketrejecting", new System.Globalization.CultureInfo ("en")),
+					e.Error.Message, e.Error.Message, MessageBoxButton.OK, View, false);
+				return;
+			}
 			TradingReponse ret = e.Result as TradingReponse;
 			if (ret == null) return;
 			if (ret.ReplyCode == "0") {
@@ -2084,8 +2111,8 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		public string this[string propertyName] {
 			get {
 				string result = null;
-				_issInputsValid = true;
 				if (propertyName == "ExecutedQtyPerMarket" && TicketDetails != null) {
+					_issInputsValid = true;
 					if (ExecutedQtyPerMarket != 0) {
 						if (ExecutedQtyPerMarket > 100) {
 							_issInputsValid = false;
