@@ -77,6 +77,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
         private readonly QueuedBackgroundWorker _activateOrderWorker;
         private readonly QueuedBackgroundWorker _getSubTicketsworker = new QueuedBackgroundWorker();
         private readonly BackgroundWorker _calculateVWAPPriceBackgroundWorker = new BackgroundWorker { WorkerSupportsCancellation = true };
+        private bool _isVWAPRecalculationPending;
         private readonly QueuedBackgroundWorker _worker;
         private readonly Dispatcher _dispatcher;
         private TicketOrderGenerationView _orderGenerationView;
@@ -119,18 +120,40 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
             _cancelOrderBackgroundWorker.RunWorkerCompleted += (o, args) =>
                     {
                         View.EndBusyTask();
+                        if (args.Error != null)
+                        {
+                            InfrastructureFacade.Instance.HandleException(args.Error);
+                            CustomMessageBox.ShowMessage(InfrastructureFacade.Instance.Localization.GetResourceValue<String>(ResourceName, "CancelOrder"), args.Error.Message, MessageBoxButton.OK, View, true);
+                        }
                     };
 
             _calculateVWAPPriceBackgroundWorker.DoWork += CalculateVWAPPriceAsync;
             _calculateVWAPPriceBackgroundWorker.RunWorkerCompleted += (o, args) =>
             {
                 View.EndBusyTask();
+                if (args.Error != null)
+                {
+                    InfrastructureFacade.Instance.HandleException(args.Error);
+                    CustomMessageBox.ShowMessage(DisplayName, args.Error.Message, MessageBoxButton.OK, View, true);
+                }
+                if (_isVWAPRecalculationPending)
+                {
+                    _isVWAPRecalculationPending = false;
+                    CalculateVWAPPrice();
+                }
             };
 
             _institutionActionBackgroundWorker.DoWork += DoInstitutionActionAsync;
             _institutionActionBackgroundWorker.RunWorkerCompleted += (o, args) =>
                     {
                         View.EndBusyTask();
+                        if (args.Error != null)
+                        {
+                            _warningConfirmationCode = "";
+                            _warningConfirmationMessage = "";
+                            InfrastructureFacade.Instance.HandleException(args.Error);
+                            CustomMessageBox.ShowMessage(ActionButtonText, args.Error.Message, MessageBoxButton.OK, View, true);
+                        }
                     };
 
             _ticketOrdersUpdateEventToken =
@@ -140,7 +163,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
             _ticketsUpdateEventToken = InfrastructureFacade.Instance.Container.Resolve<IEventAggregator>().GetEvent<FeedModelReceivedEvent>().Subscribe(feedObject =>
             {
                 OnTicketUpdated((Ticket)feedObject);      
-            }, ThreadOption.PublisherThread, keepSubscriberReferenceAlive: true, filter: obj => obj is Ticket && ((Ticket)obj).TicketNumber == this.Ticket.TicketNumber);
+            }, ThreadOption.PublisherThread, keepSubscriberReferenceAlive: true, filter: obj => obj is Ticket && this.Ticket != null && ((Ticket)obj).TicketNumber == this.Ticket.TicketNumber);
         }
         private void OnTicketUpdated(Ticket feedObject)
         {
@@ -1053,6 +1076,11 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
         {
             if (Ticket != null)
             {
+                if (_calculateVWAPPriceBackgroundWorker.IsBusy)
+                {
+                    _isVWAPRecalculationPending = true;
+                    return;
+                }
                 View.StartBusyTask();
                 _calculateVWAPPriceBackgroundWorker.RunWorkerAsync();
             }
