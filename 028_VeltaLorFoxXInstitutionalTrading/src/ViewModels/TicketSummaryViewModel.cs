@@ -27,9 +27,18 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
             LogicalRegion = LogicalRegion.Sidebar;
             _institutionService = institutionService;
             _calculateVWAPPriceBackgroundWorker.DoWork += CalculateVWAPPriceAsync;
-            _calculateVWAPPriceBackgroundWorker.RunWorkerCompleted += (o, args) => View.EndBusyTask();
+            _calculateVWAPPriceBackgroundWorker.RunWorkerCompleted += OnCalculationCompleted;
             _calculateVWAPMarketVolumeBackgroundWorker.DoWork += CalculateVWAPMarketVolumeAsync;
-            _calculateVWAPMarketVolumeBackgroundWorker.RunWorkerCompleted += (o, args) => View.EndBusyTask();
+            _calculateVWAPMarketVolumeBackgroundWorker.RunWorkerCompleted += OnCalculationCompleted;
+        }
+
+        private void OnCalculationCompleted(object sender, RunWorkerCompletedEventArgs args)
+        {
+            View.EndBusyTask();
+            if (args.Error != null)
+            {
+                MessageBox.Show(args.Error.Message);
+            }
         }
 
         #endregion Constructor
