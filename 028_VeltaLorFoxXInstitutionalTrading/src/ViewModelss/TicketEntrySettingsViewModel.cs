@@ -87,8 +87,8 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModelss
                 SelectedDefaultBuyOrderType = _defaultBuyOrderTypes[0];
                 SelectedDefaultSellOrderType = _defaultSellOrderTypes[0];
 
-                SelectedBuyColor = (_ticketEntryViewModel.View.Background as SolidColorBrush).Color;
-                SelectedSellColor = (_ticketEntryViewModel.View.Background as SolidColorBrush).Color;
+                SelectedBuyColor = (Color)new ColorInfo((Color)InfrastructureFacade.Instance.GetResource("FoxX_BuyDefaultColor"));
+                SelectedSellColor = (Color)new ColorInfo((Color)InfrastructureFacade.Instance.GetResource("FoxX_SellDefaultColor"));
             }
 
 
