@@ -297,6 +297,11 @@ using VeltaLor.LogInInfrastructure.Services;
         private void UpdateClientDataWorkerComleted(object result, Exception error)
         {            
             View.EndBusyTask();
+            if (error != null)
+            {
+                InfrastructureFacade.Instance.HandleException(error);
+                return;
+            }
             OnPropertyChanged("SelectedClient");
         }
 
@@ -483,11 +488,11 @@ using VeltaLor.LogInInfrastructure.Services;
         /// <returns></returns>
         public object GenerateReport(object args)
         {
-            InvoicesReportData = _reportingService.GetInvoicesReport(SelectedfromDate, SelectedtoDate, SelectedClient.ID,
-                SelectedMarket.ID, SelectedBroker.ID, SelectedSymbol != null ? SelectedSymbol.ID : string.Empty, GetSideTypeValue(SelectedOrderSide), BrokerDisplayName);
-
             try
             {
+                InvoicesReportData = _reportingService.GetInvoicesReport(SelectedfromDate, SelectedtoDate, SelectedClient.ID,
+                    SelectedMarket.ID, SelectedBroker.ID, SelectedSymbol != null ? SelectedSymbol.ID : string.Empty, GetSideTypeValue(SelectedOrderSide), BrokerDisplayName);
+
                 var ds = new ReportDataSource("InvoicesDataSet", InvoicesReportData);
                 var ds2 = new ReportDataSource("InvoicesReportViewModelDataSet", InvoicesViewModellist);
                 Dispatcher.BeginInvoke(new Action(() =>
@@ -514,6 +519,7 @@ using VeltaLor.LogInInfrastructure.Services;
             {
                 Dispatcher.BeginInvoke(new Action(() => View.EndBusyTask()));
                 InfrastructureFacade.Instance.HandleException(e);
+                Dispatcher.BeginInvoke(new Action(() => MessageBox.Show(e.Message)));
             }
             return null;
         }
@@ -539,13 +545,17 @@ using VeltaLor.LogInInfrastructure.Services;
         }
 
         /// <summary>
-        /// End the BusyTask after generating report completed
+        /// End the BusyTask and log the error when generating the report failed
         /// </summary>
         /// <param name="result"></param>
         /// <param name="error"></param>
         private void GenerateReportCompleted(object result, Exception error)
         {
-            View.EndBusyTask();
+            if (error != null)
+            {
+                View.EndBusyTask();
+                InfrastructureFacade.Instance.HandleException(error);
+            }
         }
 
         /// <summary>
