@@ -105,7 +105,7 @@ namespace VeltaLor.FoxX.InvoicesReportModule.Views
         public VeltaLor.Infrastructure.PrismExtensions.ViewModelBase Model
         {
             get { return _viewModel; }
-            set { this.DataContext = value; }
+            set { this.DataContext = value; _viewModel = value as InvoicesReportViewModel; }
         }
         #endregion Functions
 
