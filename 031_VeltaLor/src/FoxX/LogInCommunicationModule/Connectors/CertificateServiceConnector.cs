@@ -19,10 +19,23 @@ namespace VeltaLor.FoxX.LogInCommunicationModule.Connectors
             try
             {
 
-                var response = ServerCertificateServiceClient.getServerCertificate();
+                var client = ServerCertificateServiceClient;
+                string response;
+                try
+                {
+                    response = client.getServerCertificate();
+                }
+                finally
+                {
+                    if (!ReferenceEquals(client, _serverCertificateServiceClient))
+                    {
+                        client.Abort();
+                    }
+                }
                 if (string.IsNullOrEmpty(response))
                 {
                     InfrastructureFacade.Instance.Logger.Log("returned web service certificate is null please check the web service deployment", Category.Warn, Priority.High);
+                    return null;
                 }
                 if (Encoding.UTF8.GetString(Convert.FromBase64String(response)).Trim().ToLower() != "notsecured")
                 {
