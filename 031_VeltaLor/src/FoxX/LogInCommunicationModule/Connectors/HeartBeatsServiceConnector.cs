@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
+using System.ServiceModel;
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Unity;
 using VeltaLor.FoxX.LogInCommunicationModule.HeartBeatsServiceReference;
@@ -17,7 +18,7 @@ namespace VeltaLor.FoxX.LogInCommunicationModule.Connectors
 
         private const string LogFileNAme = "HeartBeatLog.log";
         private readonly IUnityContainer _unityContainer;
-        private readonly integrationservicePortTypeClient _integrationClient;
+        private integrationservicePortTypeClient _integrationClient;
 
         public HeartBeatsServiceConnector(IUnityContainer unityContainer)
         {
@@ -25,7 +26,15 @@ namespace VeltaLor.FoxX.LogInCommunicationModule.Connectors
         }
         public integrationservicePortTypeClient IntegrationClient
         {
-            get { return _integrationClient ?? (new integrationservicePortTypeClient("integrationserviceHttpSoap11Endpoint")); }
+            get
+            {
+                if (_integrationClient == null || _integrationClient.State == CommunicationState.Faulted)
+                {
+                    if (_integrationClient != null) _integrationClient.Abort();
+                    _integrationClient = new integrationservicePortTypeClient("integrationserviceHttpSoap11Endpoint");
+                }
+                return _integrationClient;
+            }
         }
 
         public OperationResult SendABeat(string sessionId, string lang, out string message)
