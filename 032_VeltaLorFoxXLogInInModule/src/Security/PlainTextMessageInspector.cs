@@ -72,7 +72,7 @@ namespace VeltaLor.FoxX.LogInInModule.Security
                 }
                 if (request != null && request.Headers != null)
                 {
-                    InfrastructureFacade.Instance.Logger.Log("MessageInspector Action: " + request.Headers.Action + " ,session : " + SessionID, Category.Debug, Priority.High, LogFileNAme);
+                    InfrastructureFacade.Instance.Logger.Log("MessageInspector Action: " + request.Headers.Action + " ,session : " + (!string.IsNullOrEmpty(SessionID) ? "set" : "null"), Category.Debug, Priority.High, LogFileNAme);
                 }
                 MessageBuffer buffer = request.CreateBufferedCopy(Int32.MaxValue);
 
@@ -93,7 +93,7 @@ namespace VeltaLor.FoxX.LogInInModule.Security
                         AddMessageHeader(ref buffer, MessageHeader.CreateHeader("sessionId", "", _sessionID));
                     }
                     InfrastructureFacade.Instance.Logger.Log("BeforeSendRequest:" +
-                    "\nSessionID = " + (!string.IsNullOrEmpty(_sessionID) ? _sessionID : "null"), Category.Debug, Priority.Medium, "PlainTextMessageInspector.log");
+                    "\nSessionID = " + (!string.IsNullOrEmpty(_sessionID) ? "set" : "null"), Category.Debug, Priority.Medium, "PlainTextMessageInspector.log");
                 }
                 request = buffer.CreateMessage();
                 buffer.Close();
@@ -118,7 +118,7 @@ namespace VeltaLor.FoxX.LogInInModule.Security
                 if (!string.IsNullOrEmpty(_sessionID))
                 {
                     InfrastructureFacade.Instance.Logger.Log("AfterReceiveReply:" +
-                            "\nSessionID = " + _sessionID, Category.Debug, Priority.Medium, "MessageInspector.log");
+                            "\nSessionID = set", Category.Debug, Priority.Medium, "MessageInspector.log");
                 }
             }
         }
