@@ -1928,7 +1928,7 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
         }
 
         /// <summary>
-        /// The tick formula is a ';'-separated list of "min,max,tick" ranges with "#" standing for
+        /// The tick formula is a ';'-separated list of "max,min,tick" ranges with "#" standing for
         /// decimal.MaxValue. The price is converted into the formula's units, stepped, and
         /// converted back. Ranges are scanned from the lowest maximum upward when incrementing and
         /// from the lowest upward when decrementing too, since the descending array is walked from
@@ -1937,11 +1937,11 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
         private decimal GetNextPrice(decimal currentPrice, string tickFormula, bool increment)
         {
             currentPrice = ConvertPrice(currentPrice);
-            // Example: "0,10,0.01;10,50,0.05" parses to ranges [0,10) tick 0.01 and [10,50) tick
+            // Example: "10,0,0.01;50,10,0.05" parses to ranges [0,10) tick 0.01 and [10,50) tick
             // 0.05.
             var ranges = tickFormula.Replace("#", Decimal.MaxValue.ToString()).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)
-                             .Select(tick => new { MinValue = decimal.Parse(tick.Split(',')[0]),
-                                                   MaxValue = decimal.Parse(tick.Split(',')[1]),
+                             .Select(tick => new { MaxValue = decimal.Parse(tick.Split(',')[0]),
+                                                   MinValue = decimal.Parse(tick.Split(',')[1]),
                                                    TickValue = decimal.Parse(tick.Split(',')[2])}).ToArray();
             // Sorting by MaxValue makes the range order independent of how the formula lists them.
             ranges = increment ? ranges.OrderBy(range => range.MaxValue).ToArray() : ranges.OrderByDescending(range => range.MaxValue).ToArray();
@@ -2066,7 +2066,7 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
                     }
                 }
 
-                for (int i = 0; i < marketPriceTickers.Length; i++)
+                for (int i = 0; i < mins.Count; i++)
                 {
                     // An entry whose first field is "#" is taken as the final range and decides
                     // the result without any bound checks.
@@ -2313,6 +2313,10 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
             // The result is the ResponseBase returned by ActivateSuspendOrder; it is null when
             // that call threw.
             ResponseBase responseBase = (ResponseBase)result;
+            if (responseBase == null)
+            {
+                return;
+            }
             // Example: a first attempt answered "INSIDER" sets the state to "2", shows the
             // warning, and on acceptance the order is sent again carrying "2".
             if ("INSIDER".Equals(responseBase.ReplayCode))
@@ -2980,13 +2984,11 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
                 }
                 else
                 {
-                    int rowIndex = Orders.IndexOf(existingOrderModel);
-
-                    // The row index is taken before dispatch, so the removal uses the position
-                    // found at lookup time.
+                    // The row is looked up again on the UI thread, so the removal acts on the
+                    // list that is current at that time.
                     _uiDispatcher.Invoke(matchingModel
                     ? (Action)(() => OrderDetails.CopyOrderDetails(orderDetailsModel, existingOrderModel))
-                    : () => Orders.RemoveAt(rowIndex));
+                    : () => Orders.Remove(existingOrderModel));
 
                     OnPropertyChanged("Orders");
                 }
@@ -3639,8 +3641,8 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
             catch (Exception e)
             {
                 InfrastructureFacade.Instance.HandleException(e);
-                // Returning true on error treats the screen as unchanged.
-                return true;
+                // Returning false on error treats the screen as changed.
+                return false;
             }
         }
 
