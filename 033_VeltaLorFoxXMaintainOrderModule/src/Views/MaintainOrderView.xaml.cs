@@ -140,7 +140,7 @@ namespace VeltaLor.FoxX.MaintainOrderModule.Views
         {
             DependencyObject dep = (DependencyObject)e.OriginalSource;
 
-            if (!this.MaintainOrderGrid.CurrentColumn.FieldName.Equals("IsChecked"))
+            if (this.MaintainOrderGrid.CurrentColumn == null || !this.MaintainOrderGrid.CurrentColumn.FieldName.Equals("IsChecked"))
             {
                 while ((dep != null) && !(dep is DataCell))
                 {
