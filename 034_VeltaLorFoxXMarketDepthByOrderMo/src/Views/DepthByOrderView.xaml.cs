@@ -260,12 +260,14 @@ namespace VeltaLor.FoxX.MarketDepthByOrderModule.Views
             var scrollViewer = GetScrollViewer(dataGridOffer);
             if (scrollViewer != null)
             {
+                scrollViewer.ScrollChanged -= new ScrollChangedEventHandler(offerScroll_ScrollChanged);
                 scrollViewer.ScrollChanged += new ScrollChangedEventHandler(offerScroll_ScrollChanged);
             }
 
             var scrollbar = GetScrollBar(dataGridOffer);
             if (scrollbar != null)
             {
+                scrollbar.PreviewMouseDown -= new MouseButtonEventHandler(offerScrollBar_MouseDown);
                 scrollbar.PreviewMouseDown += new MouseButtonEventHandler(offerScrollBar_MouseDown);
             }
         }
@@ -288,7 +290,10 @@ namespace VeltaLor.FoxX.MarketDepthByOrderModule.Views
 
             var scrollViewer = dataGridBid.Template.FindName("PART_ScrollViewer", dataGridBid) as ScrollViewer;
             if (scrollViewer != null)
+            {
+                scrollViewer.ScrollChanged -= new ScrollChangedEventHandler(scrollViewer_ScrollChanged);
                 scrollViewer.ScrollChanged += new ScrollChangedEventHandler(scrollViewer_ScrollChanged);
+            }
 
         }
 
