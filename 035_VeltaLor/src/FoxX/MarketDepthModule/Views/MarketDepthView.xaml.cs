@@ -190,11 +190,17 @@ namespace VeltaLor.FoxX.MarketDepthModule.Views
 
             var scrollOffer = GetScrollViewer(this.dataGridOffer);
             if (scrollOffer != null)
+            {
+                scrollOffer.ScrollChanged -= offerScroll_ScrollChanged;
                 scrollOffer.ScrollChanged += offerScroll_ScrollChanged;
+            }
 
             var scrollBarOffer = GetScrollBar(this.dataGridOffer);
             if (scrollBarOffer != null)
-                scrollBarOffer.PreviewMouseDown += offerScrollBar_MouseDown;               
+            {
+                scrollBarOffer.PreviewMouseDown -= offerScrollBar_MouseDown;
+                scrollBarOffer.PreviewMouseDown += offerScrollBar_MouseDown;
+            }
         }
 
         private void scrollViewer_ScrollChanged(object sender, ScrollChangedEventArgs e)
@@ -210,7 +216,10 @@ namespace VeltaLor.FoxX.MarketDepthModule.Views
 
             var scroll = this.dataGridBid.Template.FindName("PART_ScrollViewer", this.dataGridBid) as ScrollViewer;
             if (scroll != null)
+            {
+                scroll.ScrollChanged -= scrollViewer_ScrollChanged;
                 scroll.ScrollChanged += scrollViewer_ScrollChanged;
+            }
         }
 
         #region RelayCommands
