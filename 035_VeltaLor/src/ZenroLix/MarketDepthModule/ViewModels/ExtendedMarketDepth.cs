@@ -21,9 +21,11 @@ namespace VeltaLor.FoxX.MarketDepthModule.ViewModels
             get { return _bid; }
             set
             {
+                if (_bid != null)
+                    ((BaseModel)_bid).PropertyChanged -= _Bid_PropertyChanged;
                 _bid = value;
                 ((BaseModel)_bid).PropertyChanged += _Bid_PropertyChanged;
-                OnPropertyChanged(new PropertyChangedEventArgs("MarketDepthFeedRowModel"));
+                OnPropertyChanged(new PropertyChangedEventArgs("Bid"));
             }
         }
 
@@ -32,9 +34,11 @@ namespace VeltaLor.FoxX.MarketDepthModule.ViewModels
             get { return _offer; }
             set
             {
+                if (_offer != null)
+                    ((BaseModel)_offer).PropertyChanged -= _Offer_PropertyChanged;
                 _offer = value;
                 ((BaseModel)_offer).PropertyChanged += _Offer_PropertyChanged;
-                OnPropertyChanged(new PropertyChangedEventArgs("MarketDepthFeedRowModel"));
+                OnPropertyChanged(new PropertyChangedEventArgs("Offer"));
             }
         }
 
