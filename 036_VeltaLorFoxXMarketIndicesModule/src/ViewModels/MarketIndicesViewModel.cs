@@ -209,6 +209,9 @@ namespace VeltaLor.FoxX.MarketIndicesModule.ViewModels
 
             GroupHeader = Header;
 
+            if (View == null)
+                return;
+
             int i = View.comboMarkets.SelectedIndex;            
             View.comboMarkets.ItemsSource = null;
             View.comboMarkets.ItemsSource = Markets;
@@ -306,7 +309,7 @@ namespace VeltaLor.FoxX.MarketIndicesModule.ViewModels
         {
             try
             {
-                if (stateObjetct != null && stateObjetct.Count == 6)
+                if (stateObjetct != null && stateObjetct.Count == 7)
                 {
                     object gridSettigs = XceedGridHelper.SaveXceedGridSettings(View.marketIndicesGrid);
                     object savedSettings = stateObjetct["gridState"];
@@ -384,7 +387,7 @@ namespace VeltaLor.FoxX.MarketIndicesModule.ViewModels
 
         public BaseModel GetLinkingObjectByType(LinkIdentifiers objectType)
         {
-            return SelectedIndex.Index;
+            return SelectedIndex?.Index;
         }
 
         LinkContext ILinkable.SelectedLinkContext
