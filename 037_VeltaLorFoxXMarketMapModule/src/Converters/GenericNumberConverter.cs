@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Windows;
 using System.Windows.Data;
 using VeltaLor.Infrastructure.Constants;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed;
@@ -12,7 +13,7 @@ namespace VeltaLor.FoxX.MarketMapModule.Converters
         {
             try
             {
-                culture = CultureInfo.CurrentCulture;
+                culture = (CultureInfo)CultureInfo.CurrentCulture.Clone();
                 culture.NumberFormat.DigitSubstitution = DigitShapes.NativeNational;
                 if (values[0] is decimal || values[0] is decimal?)
                 {
@@ -33,7 +34,7 @@ namespace VeltaLor.FoxX.MarketMapModule.Converters
             }
             catch (Exception)
             {
-                return "0.00";
+                return DependencyProperty.UnsetValue;
             }
         }
 
