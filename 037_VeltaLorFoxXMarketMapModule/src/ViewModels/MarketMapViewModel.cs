@@ -1163,7 +1163,7 @@ namespace VeltaLor.FoxX.MarketMapModule.ViewModels
             catch (Exception ex)
             {
                 InfrastructureFacade.Instance.HandleException(ex);
-                return true;
+                return false;
             }
         }
 
