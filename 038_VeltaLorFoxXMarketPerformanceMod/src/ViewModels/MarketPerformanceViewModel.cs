@@ -162,6 +162,10 @@ namespace VeltaLor.FoxX.MarketPerformanceModule.ViewModels
                                                        })
                                                     .ConvertAll(ConvertIndexFeedModel));
             }
+            else if (MPerformanceType == MarketPerformanceType.Indices)
+            {
+                MarketPerformances = new FoxBindingList<MarketPerformanceIndexFeedModel>();
+            }
             #endregion Indices
 
             #region Security
@@ -527,10 +531,13 @@ namespace VeltaLor.FoxX.MarketPerformanceModule.ViewModels
             //Localization Effect SelectedFont only.
             OnPropertyChanged(nameof(SelectedFont));
             OnPropertyChanged(nameof(SelectedFontSize));
-            var selectedIndex = View.comboTimeFrames.SelectedIndex;
-            View.comboTimeFrames.ItemsSource = null;
-            View.comboTimeFrames.ItemsSource = TimeFrames;
-            View.comboTimeFrames.SelectedIndex = selectedIndex;
+            if (View != null)
+            {
+                var selectedIndex = View.comboTimeFrames.SelectedIndex;
+                View.comboTimeFrames.ItemsSource = null;
+                View.comboTimeFrames.ItemsSource = TimeFrames;
+                View.comboTimeFrames.SelectedIndex = selectedIndex;
+            }
 
             GroupHeader = Header;
 
@@ -793,7 +800,7 @@ namespace VeltaLor.FoxX.MarketPerformanceModule.ViewModels
             catch (Exception ex)
             {
                 VeltaLor.Infrastructure.InfrastructureFacade.Instance.HandleException(ex);
-                return true;
+                return false;
             }
 
         }
