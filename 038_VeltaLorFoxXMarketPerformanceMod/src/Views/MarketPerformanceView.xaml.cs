@@ -45,12 +45,13 @@ namespace VeltaLor.FoxX.MarketPerformanceModule.Views
             if (mpType != null && mpType.IsIndices && !string.IsNullOrEmpty(mpType.FromLoad))
             {
                 _viewModel.MPerformanceType = MarketPerformanceViewModel.MarketPerformanceType.Indices;
-                // An index is preselected only when both ID and MarketID are non-empty, but the
-                // lookup matches on ID alone. First throws InvalidOperationException if Indices
-                // has no entry with that ID.
+                // An index is preselected only when both ID and MarketID are non-empty, and the
+                // lookup matches on both. Nothing is preselected if Indices has no such entry.
                 if (index != null && !string.IsNullOrEmpty(index.ID) && !string.IsNullOrEmpty(index.MarketID))
                 {
-                    _viewModel.SelectedIndex = _viewModel.Indices.First(s => s.ID == index.ID);
+                    var match = _viewModel.Indices.FirstOrDefault(s => s.ID == index.ID && s.Market != null && s.Market.ID == index.MarketID);
+                    if (match != null)
+                        _viewModel.SelectedIndex = match;
                 }
             }else if (mpType != null && !mpType.IsIndices && !string.IsNullOrEmpty(mpType.FromLoad))
             {
