@@ -88,7 +88,8 @@ namespace VeltaLor.FoxX.MarketPriceReportModule.Views
 
         private void Generate_Button_Click(object sender, RoutedEventArgs e)
         {
-            _worker_Auditing.RunWorkerAsync();
+            if (!_worker_Auditing.IsBusy)
+                _worker_Auditing.RunWorkerAsync();
         }
 
         void _worker_Auditing_DoWork(object sender, DoWorkEventArgs e)
