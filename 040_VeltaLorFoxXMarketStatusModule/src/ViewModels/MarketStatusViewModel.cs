@@ -83,7 +83,7 @@ namespace VeltaLor.FoxX.MarketStatusModule.ViewModels
             {
                 try
                 {
-                    if (_loginStateManagerService.CurrentUser.UserServiceModels != null)
+                    if (_loginStateManagerService.CurrentUser != null && _loginStateManagerService.CurrentUser.UserServiceModels != null && SelectedMarket != null)
                     {
                         var userService = _loginStateManagerService.CurrentUser != null
                                            ? _loginStateManagerService.CurrentUser.UserServiceModels.FirstOrDefault(
@@ -206,8 +206,8 @@ namespace VeltaLor.FoxX.MarketStatusModule.ViewModels
         }
         public override void ViewClosing()
         {
-            if (_selectedIndex != null && _selectedIndex.Market.StatusFeedModel != null)
-                _selectedIndex.Market.StatusFeedModel.PropertyChanged -= MarketSessionStatusChanged;
+            if (_selectedMarket != null && _selectedMarket.StatusFeedModel != null)
+                _selectedMarket.StatusFeedModel.PropertyChanged -= MarketSessionStatusChanged;
             base.ViewClosing();
         }
        
