@@ -66,7 +66,8 @@ namespace VeltaLor.FoxX.MarketStructureCom.Connectors
                         throw new MarketStructureException("Web service unreported error");
             }
 
-            var currencyList = Array.ConvertAll(_lookupsService.GetLookup<Currency>().ToArray(),
+            var currencyLookup = _lookupsService.GetLookup<Currency>();
+            var currencyList = currencyLookup == null ? new List<Currency>() : Array.ConvertAll(currencyLookup.ToArray(),
                 item => (Currency)item).ToList();
 
             var result = new MarketStructureModel(false)
@@ -123,7 +124,7 @@ namespace VeltaLor.FoxX.MarketStructureCom.Connectors
                         foxMarket.TradingSessions = AdaptTradingSessions(marketModel.traddingSessions);
                         var marketSymbols = AdaptSymbols(foxMarketStructureModel.Sectors, marketModel.products, foxMarket);
                         var marketDeletedSymbols = AdaptSymbols(foxMarketStructureModel.Sectors, marketModel.deletedProducts, foxMarket, true);
-                        var marketTradingSessions = AdaptTradingSessions(marketModel.traddingSessions);
+                        var marketTradingSessions = foxMarket.TradingSessions;
                         var indices = AdaptIndices(marketModel.indices, marketSymbols, foxMarket);
                         var mainIndices = indices.FirstOrDefault(mainIndex => mainIndex.IndexName == marketModel.mainIndexId);
 
@@ -296,7 +297,7 @@ namespace VeltaLor.FoxX.MarketStructureCom.Connectors
                         symbol.Market = market;
                         symbol.Currency = currency;
                         DateTime foxExpirationDate;
-                        if (DateTime.TryParse(product.expireyDate, out foxExpirationDate) || DateTime.TryParseExact(product.expireyDate, "dd'/'MM'/'yyyy HH:mm:ss", null, DateTimeStyles.None, out foxExpirationDate))
+                        if (DateTime.TryParseExact(product.expireyDate, "dd'/'MM'/'yyyy HH:mm:ss", null, DateTimeStyles.None, out foxExpirationDate) || DateTime.TryParse(product.expireyDate, out foxExpirationDate))
                         {
                             symbol.ExpirationDate = foxExpirationDate;
                         }
