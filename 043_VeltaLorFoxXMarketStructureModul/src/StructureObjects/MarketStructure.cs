@@ -204,9 +204,9 @@ namespace VeltaLor.FoxX.MarketStructureModule.StructureObjects
                 var logInStateManagerService = InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
                 logInStateManagerService.LogOutAndReLogIn(exception.Message);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                InfrastructureFacade.Instance.HandleException(ex);
+                throw;
             }
         }
 
@@ -345,6 +345,7 @@ namespace VeltaLor.FoxX.MarketStructureModule.StructureObjects
             _allFeedIndices.Clear();
             _allFeedMarkets.Clear();
             _allFeedSymbols.Clear();
+            _currencies = new ObservableCollection<Currency>();
         }
 
         private void AddFeedCurrency(Currency currency)
@@ -488,6 +489,7 @@ namespace VeltaLor.FoxX.MarketStructureModule.StructureObjects
                     catch (Exception ex)
                     {
                         InfrastructureFacade.Instance.HandleException(ex);
+                        return false;
                     }
                 }
                 else
@@ -618,6 +620,7 @@ namespace VeltaLor.FoxX.MarketStructureModule.StructureObjects
                 {
                     AddFeedCurrency(currency);
                 }
+                LoadMarketIntoSymbolsIndices(storeMarketStructure.MarketModels);
                 AddMarketSymbolToDictionary(storeMarketStructure.MarketModels);
                 AddMarketIndicesToDictionary(storeMarketStructure.MarketModels);
             }
@@ -718,7 +721,7 @@ namespace VeltaLor.FoxX.MarketStructureModule.StructureObjects
                 if (supportedMessageTypes.HasFlag(feedMessageType) && _allFeedSymbols.ContainsKey(feedMessageType))
                 {
                     var feedSymbols = _allFeedSymbols[feedMessageType];
-                    symbols.AddRange(feedSymbols);
+                    symbols.AddRange(feedSymbols.Where(s => !symbols.Contains(s)));
                 }
             }
             return symbols;
