@@ -441,7 +441,7 @@ namespace VeltaLor.FoxX.MarketSummaryModule.ViewModels
                 }
                 else
                 {
-                    return InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.MarketSummaryModule.Properties.Resources", "marketsummary", null) + ":" + Markets[0].ShortName;
+                    return InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.MarketSummaryModule.Properties.Resources", "marketsummary", null) + ":" + Markets.Select(m => m.ShortName).FirstOrDefault();
                 }
             }
         }
@@ -542,7 +542,7 @@ namespace VeltaLor.FoxX.MarketSummaryModule.ViewModels
             catch (Exception exc)
             {
                 InfrastructureFacade.Instance.HandleException(exc);
-                return true;
+                return false;
             }
         }
 
