@@ -20,9 +20,9 @@ namespace VeltaLor.FoxX.MarketSummaryModule.ViewModels
         public MarketModel MarketModel
         {
             get { return _marketModel; }
-            // Raises no change notification, unlike the feed setters, so bindings do not see a
-            // replaced market.
-            set { _marketModel = value; }
+            // Raises a change notification, like the feed setters, so bindings see a replaced
+            // market.
+            set { _marketModel = value; OnPropertyChanged(new PropertyChangedEventArgs(nameof(MarketModel))); }
         }
 
         public MarketSummaryFeedModel MarketSummaryFeedModel
@@ -30,6 +30,7 @@ namespace VeltaLor.FoxX.MarketSummaryModule.ViewModels
             get { return _marketSummaryFeedModel; }
             set
             {
+                if (_marketSummaryFeedModel != null) _marketSummaryFeedModel.PropertyChanged -= _marketSummaryFeedModel_PropertyChanged;
                 _marketSummaryFeedModel = value;
                 // A null value throws here, because the handler is attached through the new
                 // reference.
@@ -43,6 +44,7 @@ namespace VeltaLor.FoxX.MarketSummaryModule.ViewModels
             get { return _marketIndexFeedModel; }
             set
             {
+                if (_marketIndexFeedModel != null) _marketIndexFeedModel.PropertyChanged -= _marketIndexFeedModel_PropertyChanged;
                 _marketIndexFeedModel = value;
                 _marketIndexFeedModel.PropertyChanged += _marketIndexFeedModel_PropertyChanged;
                 OnPropertyChanged(new PropertyChangedEventArgs(nameof(MarketIndexFeedModel)));
