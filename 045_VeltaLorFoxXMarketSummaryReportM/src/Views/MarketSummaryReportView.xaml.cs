@@ -127,7 +127,10 @@ namespace VeltaLor.FoxX.MarketSummaryReportModule.Views
         /// <param name="e">Routed Event Args.</param>
         private void GenerateButtonClick(object sender, RoutedEventArgs e)
         {
-            this._worker_Auditing.RunWorkerAsync();
+            if (!this._worker_Auditing.IsBusy)
+            {
+                this._worker_Auditing.RunWorkerAsync();
+            }
         }
 
         #endregion
