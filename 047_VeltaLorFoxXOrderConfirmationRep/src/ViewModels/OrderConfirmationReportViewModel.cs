@@ -51,6 +51,8 @@ namespace VeltaLor.FoxX.OrderConfirmationReportModule.ViewModels
         private List<OrderConfirmationReportViewModel> _Orderconfirmationlist;
 
         private OrderConfirmationReportView _view;
+        private Portfolio _restorePortfolio;
+        private MarketModel _restoreMarket;
         #endregion
 
         #region Constructor
@@ -154,13 +156,25 @@ namespace VeltaLor.FoxX.OrderConfirmationReportModule.ViewModels
             View.EndBusyTask();
             OnPropertyChanged("SelectedClient");
 
+            var restorePortfolio = _restorePortfolio;
+            var restoreMarket = _restoreMarket;
+            _restorePortfolio = null;
+            _restoreMarket = null;
+
             var updateClientDataArgs = Cast(new { Client = _container.Resolve<Client>(), NeglectCache = false, UpdatePortofolioProduct = true }, result);
             if (updateClientDataArgs != null)
             {
                 Portfolios = updateClientDataArgs.Client.Portfolios;
                 if (Portfolios != null)
                 {
-                    PortfolioDetails = updateClientDataArgs.Client.Portfolios.FirstOrDefault();
+                    var restored = restorePortfolio == null ? null : Portfolios.FirstOrDefault(p => p != null && Equals(p.ID, restorePortfolio.ID));
+                    PortfolioDetails = restored ?? updateClientDataArgs.Client.Portfolios.FirstOrDefault();
+                    if (restored != null && restoreMarket != null && Markets != null)
+                    {
+                        var restoredMarket = Markets.FirstOrDefault(k => k != null && Equals(k.ID, restoreMarket.ID));
+                        if (restoredMarket != null)
+                            SelectedMarket = restoredMarket;
+                    }
                 }
             }
 
@@ -423,7 +437,7 @@ namespace VeltaLor.FoxX.OrderConfirmationReportModule.ViewModels
             }
             catch (Exception ex)
             {
-                Dispatcher.BeginInvoke((Action)(() => { View.EndBusyTask(); }));
+                _orderconfirmationSlipReport = null;
                 InfrastructureFacade.Instance.HandleException(ex);
             }
             return _orderconfirmationSlipReport;
@@ -440,6 +454,8 @@ namespace VeltaLor.FoxX.OrderConfirmationReportModule.ViewModels
             PortfolioDetails = null;
             SelectedMarket = null;
 
+            _restorePortfolio = pottd;
+            _restoreMarket = market;
             SelectedClient = client;
             PortfolioDetails = pottd;
             SelectedMarket = market;
