@@ -95,6 +95,7 @@ namespace VeltaLor.FoxX.OrderConfirmationReportModule.Views
             }
             set
             {
+                _viewModel = (OrderConfirmationReportViewModel)value;
                 this.DataContext = value;
             }
         }
