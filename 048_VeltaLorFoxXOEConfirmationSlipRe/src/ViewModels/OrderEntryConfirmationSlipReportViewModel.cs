@@ -71,11 +71,16 @@ namespace VeltaLor.FoxX.OEConfirmationSlipReportModule.ViewModels
                 {
                     OrderEntryConfirmationSlipModel orderEntryModel = new OrderEntryConfirmationSlipModel(ReportOrder, OrderState_ar, OrderState_en);
                     if (orderEntryModel.OrderEntryConfirmationSlipModels == null || orderEntryModel.OrderEntryConfirmationSlipModels.Count < 1)
+                    {
+                        Dispatcher.BeginInvoke(new Action(() => View.EndBusyTask()));
                         return null;
+                    }
                     var ds = new ReportDataSource("OrderDataSet", orderEntryModel.OrderEntryConfirmationSlipModels);
 
                     Dispatcher.BeginInvoke(new Action(() =>
                     {
+                        if (View.reportViewer1 == null)
+                            return;
                         View.reportViewer1.LocalReport.EnableExternalImages = true;
 
                         ReportParameter rp = new ReportParameter { Name = "Path" };
@@ -96,9 +101,12 @@ namespace VeltaLor.FoxX.OEConfirmationSlipReportModule.ViewModels
                 catch (Exception ex)
                 {
                     InfrastructureFacade.Instance.HandleException(ex);
+                    Dispatcher.BeginInvoke(new Action(() => View.EndBusyTask()));
                 }
 
             }
+            else
+                Dispatcher.BeginInvoke(new Action(() => View.EndBusyTask()));
             return null;
         }
         #endregion
