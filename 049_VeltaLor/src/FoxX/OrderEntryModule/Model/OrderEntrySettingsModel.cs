@@ -178,11 +178,11 @@ namespace VeltaLor.FoxX.OrderEntryModule.Model
             {
                 if (InfrastructureFacade.Instance.Localization.IsEnglish)
                 {
-                    return new FontFamily(EnglishFontFamily);
+                    return EnglishFontFamily == null ? System.Windows.SystemFonts.MessageFontFamily : new FontFamily(EnglishFontFamily);
                 }
                 else
                 {
-                    return new FontFamily(ArabicFontFamily);
+                    return ArabicFontFamily == null ? System.Windows.SystemFonts.MessageFontFamily : new FontFamily(ArabicFontFamily);
                 }
             }
         }
@@ -276,8 +276,8 @@ namespace VeltaLor.FoxX.OrderEntryModule.Model
                 model.EnglishFontSize == this.EnglishFontSize &&
                 model.ArabicFontFamily == this.ArabicFontFamily &&
                 model.EnglishFontFamily == this.EnglishFontFamily &&
-                model.ColorBuyOrder.Equals(this.ColorBuyOrder) &&
-                model.ColorSellOrder.Equals(this.ColorSellOrder) &&
+                object.Equals(model.ColorBuyOrder, this.ColorBuyOrder) &&
+                object.Equals(model.ColorSellOrder, this.ColorSellOrder) &&
                 model.DefaultFillTerm.Equals(this.DefaultFillTerm) &&
                 model.DefaultOrderPeriod.Equals(this.DefaultOrderPeriod) &&
                 model.DefaultSellOrderType.Equals(this.DefaultSellOrderType) &&
@@ -288,8 +288,8 @@ namespace VeltaLor.FoxX.OrderEntryModule.Model
                 model.ClearOderAfterPlacement.Equals(this.ClearOderAfterPlacement) &&
                 model.ShowBidsOffersWarning.Equals(this.ShowBidsOffersWarning) &&
                 model.ShowOrderEntryErrorInPopup.Equals(this.ShowOrderEntryErrorInPopup) &&
-                model.DefaultOrderSide.Equals(this.DefaultOrderSide) &&
-                model.DefaultOrderOriginator.Equals(this.DefaultOrderOriginator))
+                object.Equals(model.DefaultOrderSide, this.DefaultOrderSide) &&
+                object.Equals(model.DefaultOrderOriginator, this.DefaultOrderOriginator))
             {
                 return true;
             }
@@ -305,7 +305,22 @@ namespace VeltaLor.FoxX.OrderEntryModule.Model
         /// </returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = (hash * 23) + this.ArabicFontSize.GetHashCode();
+                hash = (hash * 23) + this.EnglishFontSize.GetHashCode();
+                hash = (hash * 23) + (this.ArabicFontFamily == null ? 0 : this.ArabicFontFamily.GetHashCode());
+                hash = (hash * 23) + (this.EnglishFontFamily == null ? 0 : this.EnglishFontFamily.GetHashCode());
+                hash = (hash * 23) + (this.DefaultOrderSide == null ? 0 : this.DefaultOrderSide.GetHashCode());
+                hash = (hash * 23) + this.IsCachingClients.GetHashCode();
+                hash = (hash * 23) + this.IsCachingPortfolios.GetHashCode();
+                hash = (hash * 23) + this.IsCachingProducts.GetHashCode();
+                hash = (hash * 23) + this.ClearOderAfterPlacement.GetHashCode();
+                hash = (hash * 23) + this.ShowBidsOffersWarning.GetHashCode();
+                hash = (hash * 23) + this.ShowOrderEntryErrorInPopup.GetHashCode();
+                return hash;
+            }
         }
     }
 }
