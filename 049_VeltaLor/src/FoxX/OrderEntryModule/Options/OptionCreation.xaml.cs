@@ -65,8 +65,22 @@ namespace VeltaLor.FoxX.OrderEntryModule.Options
             Task.Run(() =>
             {
                 StartBusyTask();
-                Save();
-                EndBusyTask();
+                try
+                {
+                    Save();
+                }
+                catch (Exception exe)
+                {
+                    Infrastructure.InfrastructureFacade.Instance.Logger.Log("Save : " + exe.Message + " \n " + InfrastructureFacade.Instance.GetStackTrace(), Microsoft.Practices.Prism.Logging.Category.Exception,Microsoft.Practices.Prism.Logging.Priority.High, "OptionCreation.log");
+                    Dispatcher.BeginInvoke(new Action(() =>
+                    {
+                        _viewModel.ShowCustomMessageBox(MessageBoxButton.OK, exe.Message, "Error Saving", "Error Saving", "", "");
+                    }));
+                }
+                finally
+                {
+                    EndBusyTask();
+                }
             });
         }
 
@@ -168,6 +182,10 @@ namespace VeltaLor.FoxX.OrderEntryModule.Options
                 catch (Exception exe)
                 {
                     Infrastructure.InfrastructureFacade.Instance.Logger.Log("Search : " + exe.Message + " \n " + InfrastructureFacade.Instance.GetStackTrace(), Microsoft.Practices.Prism.Logging.Category.Exception,Microsoft.Practices.Prism.Logging.Priority.High, "OptionCreation.log");
+                    Dispatcher.BeginInvoke(new Action(() =>
+                    {
+                        _viewModel.ShowCustomMessageBox(MessageBoxButton.OK, exe.Message, "Search", "Search", "", "");
+                    }));
                 }
                 _viewModel.Options = searchResult;
 
