@@ -185,7 +185,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.Options
             }
             else
                 SearchEnabled = false;
-            if (SelectedOptionSearchType == null && SelectedOptionProductStatus == null && SelectedExerciseStyle == null && SelectedPutCall == null && SelectedStrikePriceOp == null && SelectedExpirationDateOp == null && SelectedExpirationDate == null && (((IsIdentifierEnabled) ? String.IsNullOrEmpty(SelectedIdentifier) : false)) && (SelectedStrikePrice == null))
+            if (SelectedOptionSearchType == null && SelectedOptionProductStatus == null && SelectedExerciseStyle == null && SelectedPutCall == null && SelectedStrikePriceOp == null && SelectedExpirationDateOp == null && SelectedExpirationDate == null && (((IsIdentifierEnabled) ? String.IsNullOrEmpty(SelectedIdentifier) : true)) && (SelectedStrikePrice == null))
             {
                 ClearAllEnabled= false;
             }
@@ -243,7 +243,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.Options
         {
             get
             {
-                return _marketStructureService.Currencies;
+                return _currencies ?? _marketStructureService.Currencies;
             }
             set
             {
