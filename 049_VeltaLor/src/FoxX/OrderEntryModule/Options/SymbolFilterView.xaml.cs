@@ -73,7 +73,13 @@ namespace VeltaLor.FoxX.OrderEntryModule.Options
 
             var underlyingText = UnderlyingAsset.Text;
 
-            var isin = (FeedSymbols.First(y => y.ID == underlyingText)).SymbolModel.ISINCode;
+            var underlyingFeed = FeedSymbols.FirstOrDefault(y => y.ID == underlyingText);
+            if (underlyingFeed == null)
+            {
+                return new List<SymbolPriceFeedModel>();
+            }
+
+            var isin = underlyingFeed.SymbolModel.ISINCode;
 
             return FeedSymbols?
                        .Where(x => isin == x.SymbolModel.UnderlyingAsset).
@@ -96,6 +102,11 @@ namespace VeltaLor.FoxX.OrderEntryModule.Options
         private void SaveButton_Click(object sender, RoutedEventArgs e)
         {
             var asset = SearchSymbols();
+            if (asset.Count == 0)
+            {
+                _viewModel.SymbolText = "No data found";
+                return;
+            }
             if (_viewModel.orderEntryViewModel is OrderEntryViewModel)
             {
                 (_viewModel.orderEntryViewModel as OrderEntryViewModel).Symbol = asset.First().SymbolModel;
