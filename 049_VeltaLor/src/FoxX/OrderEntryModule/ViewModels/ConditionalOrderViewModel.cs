@@ -105,6 +105,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             set
             {
                 _selectedSymbolCo = value;
+                SelectedVar = null;
                 OnPropertyChanged("SelectedSymbolCo");
                 OnPropertyChanged("IsVarCmbEnabled");
             }
@@ -117,6 +118,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             set
             {
                 _selectedIndexCo = value;
+                SelectedVar = null;
                 OnPropertyChanged("SelectedIndexCo");
                 OnPropertyChanged("IsVarCmbEnabled");
             }
@@ -142,6 +144,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             set
             {
                 _selectedVar = value;
+                SelectedOp = null;
                 OnPropertyChanged("SelectedVar");
                 OnPropertyChanged("IsOpCmbEnabled");
                 OnSelectVariable();
@@ -169,6 +172,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             set
             {
                 _selectedOp = value;
+                ValueTxt = null;
                 OnPropertyChanged("SelectedOp");
                 OnPropertyChanged("IsValTxtEnabled");
             }
@@ -244,8 +248,6 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
         {
             get
             {
-                SelectedVar = null;
-
                 if (SelectedSymbolCo == null && SelectedIndexCo == null)
                     return false;
 
@@ -257,8 +259,6 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
         {
             get
             {
-                SelectedOp = null;
-
                 if (SelectedVar == null)
                     return false;
 
@@ -270,8 +270,6 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
         {
             get
             {
-                ValueTxt = null;
-
                 if (SelectedOp == null)
                     return false;
 
@@ -350,6 +348,8 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
         public void OnChangeExpressionType()
         {
             this.ResetAllVisibilityVars();
+            if (this.ExpressionTypeEntry == null)
+                return;
             InfrastructureFacade.Instance.Logger.Log("[CO] Changing Expression Type to : \n" + this.ExpressionTypeEntry.ValueField, Category.Exception, Priority.High, "log.log");
             try
             {
