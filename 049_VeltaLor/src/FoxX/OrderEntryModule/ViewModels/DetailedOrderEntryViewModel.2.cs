@@ -219,7 +219,11 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             set
             {
                 if (value != null)
+                {
+                    if (_subscriptionToken != null)
+                        _eventAggregator.GetEvent<OrderMonitorEvent>().Unsubscribe(_subscriptionToken);
                     _subscriptionToken = _eventAggregator.GetEvent<OrderMonitorEvent>().Subscribe(OrderMonitorEventHandler, ThreadOption.PublisherThread, true, (x) => x.OrderNumber != null && x.OrderNumber.Equals(CurrentOrder.OrderNumber));
+                }
                 SetOrderDetailsModel(value);
             }
         }
@@ -294,6 +298,11 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 		private void GetOrderDetailsCompleted(object result, Exception error)
 		{
 			this.OwnerView.EndBusyTask();
+			if (error != null)
+			{
+				InfrastructureFacade.Instance.Logger.Log("[OrderEntryVM] GetOrderDetailsCompleted :" + error.Message, Category.Exception, Priority.High, "exceptions.log");
+				MessageBox.Show(error.Message);
+			}
 			if (result != null && result is OrderDetails)
 			{
 				ActiveOrderAmount = (result as OrderDetails).OrderAmount;
@@ -302,6 +311,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 				PopulateResponseAreaFields(null);
 				_isSettingOrderDetails = false;
 			}
+			_isSettingOrderDetails = false;
 		}
 
 
@@ -474,6 +484,12 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
         private void UpdateDataCompletedWorker(object result, Exception error)
         {
+            if (error != null)
+            {
+                InfrastructureFacade.Instance.Logger.Log("Getting client data failed: " + error, Category.Exception, Priority.High, "log.log");
+                ResponseText = error.Message;
+                return;
+            }
             if (result != null)
             {
                 SelectedClient = result as Client;
