@@ -65,6 +65,10 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 				CashAccount productCurrencyCashAccount = this.UpdateCashAccountSelection(this.Symbol);
 				base.Dispatcher.BeginInvoke(new Action(delegate
 				{
+					if (value != null && value.CashAccounts != null && this.CashAccount != null && value.CashAccounts.Any((CashAccount x) => x.ID == this.CashAccount.ID))
+					{
+						return;
+					}
 					if (productCurrencyCashAccount != null)
 					{
 						this.CashAccount = productCurrencyCashAccount;
@@ -346,7 +350,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 							this.IsDetailedSectionExpanded = true;
 						}
 						this.StopLossTriggerPrice = decimal.Zero;
-						this.OrderDetails.StopLossDirection = this.StopLosDirections[0];
+						this.OrderDetails.StopLossDirection = ((this.StopLosDirections != null && this.StopLosDirections.Count > 0) ? this.StopLosDirections[0] : null);
 						this.SelectedStopLossOrderField = null;
 						base.OnPropertyChanged("SelectedStopLossDirection");
 						this.ValidateOptionalFields("TriggerPrice", null);
