@@ -483,8 +483,8 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                             itemExpiryDate = this.ValidityDate ?? null,
                             validityPeriod = this.ValidityPeriod ?? null
                         };
-                        _tradingService.PlaceNewConditionalOrder(_saveConditionalDetails, _password, this.IsFollowConditionalOrder.ToString().ToLower(),
-                            null, false, out replyMessage, out currentOrderStatus);
+                        _tradingService.PlaceNewConditionalOrder(_saveConditionalDetails, Constants.CLIENT_PASSWORD_FOR_DEMO, this.IsFollowConditionalOrder.ToString().ToLower(),
+                            null, true, out replyMessage, out currentOrderStatus);
                         this._beforeConfirmationOrderDetails = _saveConditionalDetails.OrderDetails;
                     }
                     else
