@@ -74,7 +74,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                 return false;
             }
 
-            if (OrderType != null && OrderType.IsStopOrder && StopLossTriggerPrice <= 0 || String.IsNullOrEmpty(View.TriggerPriceTextBox.Text))
+            if (OrderType != null && OrderType.IsStopOrder && (StopLossTriggerPrice <= 0 || String.IsNullOrEmpty(View.TriggerPriceTextBox.Text)))
             {
                 return false;
             }
@@ -87,7 +87,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
         /// <param name="currentPrice">currentPrice EX. "0.7650"</param>
         /// <param name="tickFormula">
-        ///     price ranges written as "min,max,tick" and separated by ';',
+        ///     price ranges written as "max,min,tick" and separated by ';',
         ///     where # is taken as decimal.MaxValue
         /// </param>
         /// <param name="increment">increment / decrement</param>
@@ -102,8 +102,8 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                         .Select(tick =>
                         new
                         {
-                            MinValue = decimal.Parse(tick.Split(new[] { ',' })[0]),
-                            MaxValue = decimal.Parse(tick.Split(new[] { ',' })[1]),
+                            MaxValue = decimal.Parse(tick.Split(new[] { ',' })[0]),
+                            MinValue = decimal.Parse(tick.Split(new[] { ',' })[1]),
                             TickValue = decimal.Parse(tick.Split(new[] { ',' })[2])
                         }).ToArray();
 
@@ -172,15 +172,9 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             //BASIC ROUND  
             resultPrice = Math.Round(resultPrice, conversionModel.BasicRound);
 
-            if (IsBuy)
+            if ((IsBuy && !conversionModel.IsBuyRoundUp.HasValue) || (!IsBuy && !conversionModel.IsSetllRoupUp.HasValue))
             {
-                if (!conversionModel.IsBuyRoundUp.HasValue && !IsBuy)
-                {
-                    if (!conversionModel.IsSetllRoupUp.HasValue)
-                    {
-                        return Math.Round(resultPrice, conversionModel.NormalRound);
-                    }
-                }
+                return Math.Round(resultPrice, conversionModel.NormalRound);
             }
 
             bool isRoundUp = (IsBuy && conversionModel.IsBuyRoundUp == true) ||
@@ -393,7 +387,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                 return new KeyValuePair<int, int>(0, index);
             }
 
-            int column = index - 4;
+            int column = index % 4;
             return new KeyValuePair<int, int>((index / 4), column);
         }
     
@@ -825,20 +819,26 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                         enlargeTextStoryboard.Begin(element);
                         elementTextChangeColorStoryboard.Begin(element);
 
-                        enlargeTextStoryboard.Completed += delegate(object c, EventArgs e)
+                        EventHandler enlargeCompleted = null;
+                        enlargeCompleted = delegate(object c, EventArgs e)
                         {
+                            enlargeTextStoryboard.Completed -= enlargeCompleted;
                             lock (element)
                             {
                                 element.Tag = (element.Tag?.ToString() ?? "").Replace("storyBoard", "");
                             }
                         };
-                        elementTextChangeColorStoryboard.Completed += delegate(object c, EventArgs e)
+                        enlargeTextStoryboard.Completed += enlargeCompleted;
+                        EventHandler colorCompleted = null;
+                        colorCompleted = delegate(object c, EventArgs e)
                         {
+                            elementTextChangeColorStoryboard.Completed -= colorCompleted;
                             lock (element)
                             {
                                 element.Tag = (element.Tag?.ToString() ?? "").Replace("storyBoard", "");
                             }
                         };
+                        elementTextChangeColorStoryboard.Completed += colorCompleted;
                     }
                 }
             });
