@@ -152,8 +152,11 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                 SelectedEnglishFont = InfrastructureFacade.Instance.MainWindow.FontFamily;
                 SelectedArabicFontSize = InfrastructureFacade.Instance.MainWindow.FontSize;
                 SelectedEnglishFontSize = InfrastructureFacade.Instance.MainWindow.FontSize;
-                SelectedBuyColor = (((Control)_orderEntryViewModel.View).Background as SolidColorBrush).Color;
-                SelectedSellColor = (((Control)_orderEntryViewModel.View).Background as SolidColorBrush).Color;
+                if (((Control)_orderEntryViewModel.View).Background is SolidColorBrush)
+                {
+                    SelectedBuyColor = (((Control)_orderEntryViewModel.View).Background as SolidColorBrush).Color;
+                    SelectedSellColor = (((Control)_orderEntryViewModel.View).Background as SolidColorBrush).Color;
+                }
                 IsCachingClients = false;
                 IsCachingPortfolios = false;
                 IsCachingProducts = false;
@@ -510,8 +513,8 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                 DefaultOrderPeriod = SelectedDefaultOrderPeriod,
                 DefaultBuyOrderType = SelectedDefaultBuyOrderType,
                 DefaultSellOrderType = SelectedDefaultSellOrderType,
-                ArabicFontFamily = SelectedArabicFont.ToString(),
-                EnglishFontFamily = SelectedEnglishFont.ToString(),
+                ArabicFontFamily = SelectedArabicFont != null ? SelectedArabicFont.ToString() : (_orderEntryViewModel.SettingsModel != null ? _orderEntryViewModel.SettingsModel.ArabicFontFamily : null),
+                EnglishFontFamily = SelectedEnglishFont != null ? SelectedEnglishFont.ToString() : (_orderEntryViewModel.SettingsModel != null ? _orderEntryViewModel.SettingsModel.EnglishFontFamily : null),
                 ArabicFontSize = SelectedArabicFontSize,
                 EnglishFontSize = SelectedEnglishFontSize,
                 ColorBuyOrder = SelectedBuyColor,
