@@ -482,6 +482,13 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
         {
             View.EndBusyTask();
 
+            if (error != null)
+            {
+                InfrastructureFacade.Instance.Logger.Log("[OrderEntryVM] GetOrderDetailsCompleted :" + error.Message, Category.Exception, Priority.High, "exceptions.log");
+                MessageBox.Show(error.Message);
+                return;
+            }
+
             if (result != null && result is OrderDetails)
             {
                 OrderDetails = result as OrderDetails;
