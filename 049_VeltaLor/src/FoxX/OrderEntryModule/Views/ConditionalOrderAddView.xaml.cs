@@ -446,6 +446,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.Views
             catch (Exception ex)
             {
                 InfrastructureFacade.Instance.Logger.Log(ex.Message, Microsoft.Practices.Prism.Logging.Category.Exception, Microsoft.Practices.Prism.Logging.Priority.High, "exceptions.log");
+                throw;
             }
 
             return ConditionDescription;
@@ -591,6 +592,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.Views
 
         void OnSaveConditionDialogClick(object sender, RoutedEventArgs e)
         {
+            ObservableCollection<COExpressionModel> oldExpressions = null;
             try
             {
                 if (IsValidCondition(MainContainer))
@@ -622,10 +624,12 @@ namespace VeltaLor.FoxX.OrderEntryModule.Views
                         // remove old expressions and assign new ExpressionsList
                         if (_originator == ScreenOriginator[0])
                         {
+                            oldExpressions = _viewModelDOE.GlobalConditionsDectionary[selectedConditionIndex / 2].ExpressionsInCondition;
                             _viewModelDOE.GlobalConditionsDectionary[selectedConditionIndex / 2].ExpressionsInCondition = new ObservableCollection<COExpressionModel>();
                         }
                         else
                         {
+                            oldExpressions = _viewModelOE.GlobalConditionsDectionary[selectedConditionIndex / 2].ExpressionsInCondition;
                             _viewModelOE.GlobalConditionsDectionary[selectedConditionIndex / 2].ExpressionsInCondition = new ObservableCollection<COExpressionModel>();
                         }
 
@@ -669,6 +673,15 @@ namespace VeltaLor.FoxX.OrderEntryModule.Views
             catch (Exception ex)
             {
                 InfrastructureFacade.Instance.Logger.Log(ex.Message, Microsoft.Practices.Prism.Logging.Category.Exception, Microsoft.Practices.Prism.Logging.Priority.High, "exceptions.log");
+                var conditions = _originator == ScreenOriginator[0] ? _viewModelDOE.GlobalConditionsDectionary : _viewModelOE.GlobalConditionsDectionary;
+                if (_popUpMode == "Add")
+                {
+                    conditions[conditions.Count - 1].ExpressionsInCondition.Clear();
+                }
+                else if (oldExpressions != null)
+                {
+                    conditions[selectedConditionIndex / 2].ExpressionsInCondition = oldExpressions;
+                }
             }
         }
 
