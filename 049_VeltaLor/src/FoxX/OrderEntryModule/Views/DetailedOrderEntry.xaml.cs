@@ -346,7 +346,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.Views
         {
             for (int row = seedRow ?? default; row < rowsCount; row++)
             {
-                for (int col = seedCol ?? default; col < colsCount; col++)
+                for (int col = (row == (seedRow ?? default)) ? (seedCol ?? default) : 0; col < colsCount; col++)
                 {
                     var element = GetElementAt(row, col);
                     if (element == null || element.Visibility == Visibility.Collapsed)
@@ -461,7 +461,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.Views
                     ExpressionsInCondition = new ObservableCollection<COExpressionModel>()
                 });
             }
-            InfrastructureFacade.Instance.Logger.Log("Show Add Expression Dialog", Category.Exception, Priority.High);
+            InfrastructureFacade.Instance.Logger.Log("Show Add Expression Dialog", Category.Info, Priority.Low);
         }
 
         public void showEditConditionalPopupDialog()
@@ -472,7 +472,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.Views
             };
             ((Dictionary<string, object>)param.Data).Add("SourceWindow", "DOE");
             _viewModel.OpenAddConditionalOrder.Execute(param);
-            InfrastructureFacade.Instance.Logger.Log("Show Edit Expression Dialog", Category.Exception, Priority.High);
+            InfrastructureFacade.Instance.Logger.Log("Show Edit Expression Dialog", Category.Info, Priority.Low);
         }
     }
 }
