@@ -452,8 +452,8 @@ namespace VeltaLor.FoxX.OrderEntryModule.Views
                 _viewModel.CleanupGlobalConditionsDectionary();
                 _viewModel.GlobalConditionsDectionary.Add(new COGlobalConditionModel() { ExpressionsInCondition = new ObservableCollection<COExpressionModel>() });
             }
-            InfrastructureFacade.Instance.Logger.Log("Show Add Expression Dialog", Microsoft.Practices.Prism.Logging.Category.Exception,
-   Microsoft.Practices.Prism.Logging.Priority.High, "log.log");
+            InfrastructureFacade.Instance.Logger.Log("Show Add Expression Dialog", Microsoft.Practices.Prism.Logging.Category.Info,
+   Microsoft.Practices.Prism.Logging.Priority.Low, "log.log");
         }
 
         /// <summary>
@@ -465,8 +465,8 @@ namespace VeltaLor.FoxX.OrderEntryModule.Views
             data.Data = new Dictionary<string, object>() { { "mode", "Edit" } };
             data.Data.Add("SourceWindow", "OE");
             _viewModel.OpenAddConditionalOrder.Execute(data);
-            InfrastructureFacade.Instance.Logger.Log("Show Edit Expression Dialog", Microsoft.Practices.Prism.Logging.Category.Exception,
-             Microsoft.Practices.Prism.Logging.Priority.High, "log.log");
+            InfrastructureFacade.Instance.Logger.Log("Show Edit Expression Dialog", Microsoft.Practices.Prism.Logging.Category.Info,
+             Microsoft.Practices.Prism.Logging.Priority.Low, "log.log");
         }
     }
 }
