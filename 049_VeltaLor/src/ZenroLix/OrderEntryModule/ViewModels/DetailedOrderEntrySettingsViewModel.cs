@@ -41,7 +41,8 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             _localizationService = localizationService;
             _detailedOrderEntryViewModel = orderEntryViewModel;
 
-            BuySellDefaultColor = ((SolidColorBrush)_detailedOrderEntryViewModel.OwnerView.Background).Color;
+            if (_detailedOrderEntryViewModel.OwnerView.Background != null)
+                BuySellDefaultColor = ((SolidColorBrush)_detailedOrderEntryViewModel.OwnerView.Background).Color;
 
             _tradingLookupsService = lookupsService;
 
@@ -1279,8 +1280,8 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                 DefaultOrderPeriod = this.SelectedDefaultOrderPeriod,
                 DefaultBuyOrderType = this.SelectedDefaultBuyOrderType,
                 DefaultSellOrderType = this.SelectedDefaultSellOrderType,
-                ArabicFontFamily = SelectedArabicFont.ToString(),
-                EnglishFontFamily = SelectedEnglishFont.ToString(),
+                ArabicFontFamily = SelectedArabicFont != null ? SelectedArabicFont.ToString() : _detailedOrderEntryViewModel.SettingsModel?.ArabicFontFamily,
+                EnglishFontFamily = SelectedEnglishFont != null ? SelectedEnglishFont.ToString() : _detailedOrderEntryViewModel.SettingsModel?.EnglishFontFamily,
                 ArabicFontSize = this.SelectedArabicFontSize,
                 EnglishFontSize = this.SelectedEnglishFontSize,
                 ClearOderAfterPlacement = this.ClearOderAfterPlacement,
