@@ -77,8 +77,8 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 			}
 			if (OrderDetails.OrderType == null) return false;
 			if (TradingAmount <= 0 && !OrderDetails.OrderType.IsMarketOrder) return false;
-			if (OrderType != null && OrderType.IsStopOrder && StopLossTriggerPrice <= 0 ||
-			    string.IsNullOrEmpty(View.TriggerPriceTextBox.Text)) return false;
+			if (OrderType != null && OrderType.IsStopOrder && (StopLossTriggerPrice <= 0 ||
+			    string.IsNullOrEmpty(View.TriggerPriceTextBox.Text))) return false;
 			return (!string.IsNullOrEmpty(View.QuantityTextBox.Text) && Quantity > 0 && conditionalValidation &&
 			        conditionalValidationForFillTerm && conditionalValidationForDisplayQuantity && Symbol != null &&
 			        orderDetailsModel != null);
