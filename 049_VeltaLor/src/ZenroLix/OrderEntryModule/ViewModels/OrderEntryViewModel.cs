@@ -141,6 +141,12 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
         void updateDataCompletedWorker(object result, Exception error)
         {
+            if (error != null)
+            {
+                InfrastructureFacade.Instance.Logger.Log("Getting client data failed: " + error, Category.Exception, Priority.High, "log.log");
+                ResponseText = error.Message;
+                return;
+            }
             if (result != null)
             {
                 SelectedClient = result as Client;
@@ -272,6 +278,9 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                     // this code is executed asynchronously, so if you access _orderDetails property and its subproperties on other threads 
                     // (in other async methods, event handlers) you will cause contention
                     // so if there you also execute code asynchronously then you can cause synchronization problems
+
+                    if (value != null && value.CashAccounts != null && OrderDetails.CashAccount != null && value.CashAccounts.Any(x => x.ID == OrderDetails.CashAccount.ID))
+                        return;
 
                     if (productCurrencyCashAccount != null)
                         CashAccount = productCurrencyCashAccount;
@@ -567,7 +576,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                     else if (value.IsStopOrder)
                     {
                         StopLossTriggerPrice = decimal.Zero;
-                        OrderDetails.StopLossDirection = StopLosDirections[0];
+                        OrderDetails.StopLossDirection = StopLosDirections != null && StopLosDirections.Count > 0 ? StopLosDirections[0] : null;
                         SelectedStopLossOrderField = null;
                         ISDisplayingOrderExtraDetails = Visibility.Visible;
                         OnPropertyChanged("SelectedStopLossDirection");
