@@ -147,11 +147,13 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
         }
 
         /// <summary>
-        /// Any focus that lands in the dialog is sent on to the password box or the Yes button, so
-        /// keyboard input reaches them.
+        /// Focus that lands on the dialog itself is sent on to the password box or the Yes button,
+        /// so keyboard input reaches them; GotFocus is routed, so a child taking focus keeps it.
         /// </summary>
         private void ConfirmationDialog_GotFocus(object sender, RoutedEventArgs e)
         {
+            if (e.OriginalSource != this)
+                return;
             if (_passWordMode)
             {
                 txtPassword.Focus();
