@@ -1,7 +1,9 @@
 using System;
 
 #if SILVERLIGHT
+using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Shapes;
 #else
 using System.Windows;
 using System.Windows.Controls;
