@@ -36,6 +36,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Views
             set
             {
                 DataContext = value;
+                _viewModel = value as TicketApprovalNotificationIconViewModel;
             }
         }
 
