@@ -200,7 +200,7 @@ namespace VeltaLor.FoxX.LogInInModule.Security
                 if (_symmetricKey != null && !string.IsNullOrEmpty(_sessionID))
                 {
                     InfrastructureFacade.Instance.Logger.Log("AfterReceiveReply:" +
-                            "\nSessionID = " + _sessionID, Category.Debug, Priority.Medium, "MessageInspector.log");
+                            "\nSessionID = set", Category.Debug, Priority.Medium, "MessageInspector.log");
                 }
             }
         }
@@ -214,7 +214,7 @@ namespace VeltaLor.FoxX.LogInInModule.Security
                 }
                 if (request != null && request.Headers != null)
                 {
-                    InfrastructureFacade.Instance.Logger.Log("MessageInspector Action: " + request.Headers.Action + " ,session : " + SessionID, Category.Debug, Priority.High, LogFileNAme);
+                    InfrastructureFacade.Instance.Logger.Log("MessageInspector Action: " + request.Headers.Action + " ,session : " + (!string.IsNullOrEmpty(SessionID) ? "set" : "null"), Category.Debug, Priority.High, LogFileNAme);
                 }
                 string result = null;
                 MessageBuffer buffer = request.CreateBufferedCopy(Int32.MaxValue);
@@ -294,7 +294,7 @@ namespace VeltaLor.FoxX.LogInInModule.Security
                         }
 
                         InfrastructureFacade.Instance.Logger.Log("BeforeSendRequest:" +
-                        "\nSessionID = " + (!string.IsNullOrEmpty(_sessionID) ? _sessionID : "null"), Category.Debug, Priority.Medium, "MessageInspector.log");
+                        "\nSessionID = " + (!string.IsNullOrEmpty(_sessionID) ? "set" : "null"), Category.Debug, Priority.Medium, "MessageInspector.log");
                     }
                 }
                 request = buffer.CreateMessage();
