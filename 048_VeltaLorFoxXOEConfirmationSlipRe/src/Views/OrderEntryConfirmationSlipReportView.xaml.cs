@@ -20,7 +20,7 @@ namespace VeltaLor.FoxX.OEConfirmationSlipReportModule.Views
 
         #region Dependancy Properties
 
-        private readonly OrderEntryConfirmationSlipReportViewModel _viewModel;
+        private OrderEntryConfirmationSlipReportViewModel _viewModel;
 
         #endregion
 
@@ -46,7 +46,7 @@ namespace VeltaLor.FoxX.OEConfirmationSlipReportModule.Views
         public ViewModelBase Model
         {
             get { return _viewModel; }
-            set { DataContext = value; }
+            set { _viewModel = (OrderEntryConfirmationSlipReportViewModel)value; DataContext = value; }
         }
 
 
