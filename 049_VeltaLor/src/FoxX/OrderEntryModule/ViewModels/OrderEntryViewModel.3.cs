@@ -545,8 +545,8 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                         _saveConditionalDetails.isActive = (SelectedConditionStatus == "Active") ? "true" : "false";
                     _saveConditionalDetails.itemExpiryDate = (ValidityDate == null) ? null : ValidityDate;
                     _saveConditionalDetails.validityPeriod = (ValidityPeriod == null) ? null : ValidityPeriod;
-                        _tradingService.PlaceNewConditionalOrder(_saveConditionalDetails, _password, IsFollowConditionalOrder.ToString().ToLower()
-                                                                , null, false, out message, out ret);
+                        _tradingService.PlaceNewConditionalOrder(_saveConditionalDetails, Constants.CLIENT_PASSWORD_FOR_DEMO, IsFollowConditionalOrder.ToString().ToLower()
+                                                                , null, true, out message, out ret);
                         _beforeConfirmationOrderDetails = _saveConditionalDetails.OrderDetails;
                     }
                     else
