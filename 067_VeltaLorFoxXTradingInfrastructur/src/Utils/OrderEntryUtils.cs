@@ -45,7 +45,7 @@ namespace VeltaLor.FoxX.TradingInfrastructure.Utils
                     }
                 }
 
-                for (int j = 0; j < priceList.Length; j++)
+                for (int j = 0; j < tickValue.Count; j++)
                 {
                     decimal minvalue;
                     decimal maxvalue;
@@ -111,7 +111,7 @@ namespace VeltaLor.FoxX.TradingInfrastructure.Utils
         /// Gets the next price.
         /// </summary>
         /// <param name="currentPrice">The current price.</param>
-        /// <param name="tickFormula">The tick formula in this format min,max,tick;...</param>
+        /// <param name="tickFormula">The tick formula in this format max,min,tick;...</param>
         /// <param name="increment">if set to <c>true</c> [increment].</param>
         /// <returns></returns>
         public static decimal GetNextPrice(Symbol symbol, decimal currentPrice, string tickFormula, bool increment, bool isBuy)
