@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using VeltaLor.FoxX.ActiveMQConnectorModule.Configuration;
 using VeltaLor.FoxX.FeedInfrastructure.Models;
@@ -108,12 +109,12 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed.depth
                     if (indexMap[index].StartsWith(mBOConfigurationModel.RegularAskPrice))
                     {
                         var rowIndex = Int32.Parse(indexMap[index].Replace(mBOConfigurationModel.RegularAskPrice, ""));
-                        byOrderMole.OfferModels[rowIndex].Price = Decimal.Parse(splitedValues[index]);
+                        byOrderMole.OfferModels[rowIndex].Price = Decimal.Parse(splitedValues[index], CultureInfo.InvariantCulture);
                     }
                     else if (indexMap[index].StartsWith(mBOConfigurationModel.RegularAskQuantity))
                     {
                         var rowIndex = Int32.Parse(indexMap[index].Replace(mBOConfigurationModel.RegularAskQuantity, ""));
-                        byOrderMole.OfferModels[rowIndex].Quantity = (Int32)Decimal.Parse(splitedValues[index]);
+                        byOrderMole.OfferModels[rowIndex].Quantity = (Int32)Decimal.Parse(splitedValues[index], CultureInfo.InvariantCulture);
                     }
                     else if (indexMap[index].StartsWith(mBOConfigurationModel.RegularAskCompanyID))
                     {
@@ -123,12 +124,12 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed.depth
                     else if (indexMap[index].StartsWith(mBOConfigurationModel.RegularBidPrice))
                     {
                         var rowIndex = Int32.Parse(indexMap[index].Replace(mBOConfigurationModel.RegularBidPrice, ""));
-                        byOrderMole.BidModels[rowIndex].Price = Decimal.Parse(splitedValues[index]);
+                        byOrderMole.BidModels[rowIndex].Price = Decimal.Parse(splitedValues[index], CultureInfo.InvariantCulture);
                     }
                     else if (indexMap[index].StartsWith(mBOConfigurationModel.RegularBidQuantity))
                     {
                         var rowIndex = Int32.Parse(indexMap[index].Replace(mBOConfigurationModel.RegularBidQuantity, ""));
-                        byOrderMole.BidModels[rowIndex].Quantity = (Int32)Decimal.Parse(splitedValues[index]);
+                        byOrderMole.BidModels[rowIndex].Quantity = (Int32)Decimal.Parse(splitedValues[index], CultureInfo.InvariantCulture);
                     }
                     else if (indexMap[index].StartsWith(mBOConfigurationModel.RegularBidCompanyID))
                     {
@@ -138,12 +139,12 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed.depth
                     else if (indexMap[index].StartsWith(mBOConfigurationModel.SpecialAskPrice))
                     {
                         var rowIndex = Int32.Parse(indexMap[index].Replace(mBOConfigurationModel.SpecialAskPrice, ""));
-                        byOrderMole.SpecialOfferModels[rowIndex].Price = Decimal.Parse(splitedValues[index]);
+                        byOrderMole.SpecialOfferModels[rowIndex].Price = Decimal.Parse(splitedValues[index], CultureInfo.InvariantCulture);
                     }
                     else if (indexMap[index].StartsWith(mBOConfigurationModel.SpecialAskQuantity))
                     {
                         var rowIndex = Int32.Parse(indexMap[index].Replace(mBOConfigurationModel.SpecialAskQuantity, ""));
-                        byOrderMole.SpecialOfferModels[rowIndex].Quantity = (Int32)Decimal.Parse(splitedValues[index]);
+                        byOrderMole.SpecialOfferModels[rowIndex].Quantity = (Int32)Decimal.Parse(splitedValues[index], CultureInfo.InvariantCulture);
                     }
                     else if (indexMap[index].StartsWith(mBOConfigurationModel.SpecialAskCompanyID))
                     {
@@ -153,12 +154,12 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed.depth
                     else if (indexMap[index].StartsWith(mBOConfigurationModel.SpecialBidPrice))
                     {
                         var rowIndex = Int32.Parse(indexMap[index].Replace(mBOConfigurationModel.SpecialBidPrice, ""));
-                        byOrderMole.SpecialBidModels[rowIndex].Price = Decimal.Parse(splitedValues[index]);
+                        byOrderMole.SpecialBidModels[rowIndex].Price = Decimal.Parse(splitedValues[index], CultureInfo.InvariantCulture);
                     }
                     else if (indexMap[index].StartsWith(mBOConfigurationModel.SpecialBidQuantity))
                     {
                         var rowIndex = Int32.Parse(indexMap[index].Replace(mBOConfigurationModel.SpecialBidQuantity, ""));
-                        byOrderMole.SpecialBidModels[rowIndex].Quantity = (Int32)Decimal.Parse(splitedValues[index]);
+                        byOrderMole.SpecialBidModels[rowIndex].Quantity = (Int32)Decimal.Parse(splitedValues[index], CultureInfo.InvariantCulture);
                     }
                     else if (indexMap[index].StartsWith(mBOConfigurationModel.SpecialBidCompanyID))
                     {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using VeltaLor.FoxX.ActiveMQConnectorModule.Configuration;
 using VeltaLor.FoxX.FeedInfrastructure.Models;
@@ -85,32 +86,32 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed.depth
                 if (mBPIndexMap[index].StartsWith(mBPConfigurationModel.AskPrice))
                 {
                     int rowIndex = int.Parse(mBPIndexMap[index].Replace(mBPConfigurationModel.AskPrice, ""));
-                    byPriceMole.OfferModels[rowIndex].Price = decimal.Parse(mbpValues[index]);
+                    byPriceMole.OfferModels[rowIndex].Price = decimal.Parse(mbpValues[index], CultureInfo.InvariantCulture);
                 }
                 else if (mBPIndexMap[index].StartsWith(mBPConfigurationModel.AskQuantity))
                 {
                     int rowIndex = int.Parse(mBPIndexMap[index].Replace(mBPConfigurationModel.AskQuantity, ""));
-                    byPriceMole.OfferModels[rowIndex].Quantity = (int)decimal.Parse(mbpValues[index]);
+                    byPriceMole.OfferModels[rowIndex].Quantity = (int)decimal.Parse(mbpValues[index], CultureInfo.InvariantCulture);
                 }
                 else if (mBPIndexMap[index].StartsWith(mBPConfigurationModel.AskSplit))
                 {
                     int rowIndex = int.Parse(mBPIndexMap[index].Replace(mBPConfigurationModel.AskSplit, ""));
-                    byPriceMole.OfferModels[rowIndex].Split = (int)decimal.Parse(mbpValues[index]);
+                    byPriceMole.OfferModels[rowIndex].Split = (int)decimal.Parse(mbpValues[index], CultureInfo.InvariantCulture);
                 }
                 else if (mBPIndexMap[index].StartsWith(mBPConfigurationModel.BidPrice))
                 {
                     int rowIndex = int.Parse(mBPIndexMap[index].Replace(mBPConfigurationModel.BidPrice, ""));
-                    byPriceMole.BidModels[rowIndex].Price = decimal.Parse(mbpValues[index]);
+                    byPriceMole.BidModels[rowIndex].Price = decimal.Parse(mbpValues[index], CultureInfo.InvariantCulture);
                 }
                 else if (mBPIndexMap[index].StartsWith(mBPConfigurationModel.BidQuantity))
                 {
                     int rowIndex = int.Parse(mBPIndexMap[index].Replace(mBPConfigurationModel.BidQuantity, ""));
-                    byPriceMole.BidModels[rowIndex].Quantity = (int)decimal.Parse(mbpValues[index]);
+                    byPriceMole.BidModels[rowIndex].Quantity = (int)decimal.Parse(mbpValues[index], CultureInfo.InvariantCulture);
                 }
                 else if (mBPIndexMap[index].StartsWith(mBPConfigurationModel.BidSplit))
                 {
                     int rowIndex = int.Parse(mBPIndexMap[index].Replace(mBPConfigurationModel.BidSplit, ""));
-                    byPriceMole.BidModels[rowIndex].Split = (int)decimal.Parse(mbpValues[index]);
+                    byPriceMole.BidModels[rowIndex].Split = (int)decimal.Parse(mbpValues[index], CultureInfo.InvariantCulture);
                 }
             }
         }

@@ -4,6 +4,7 @@ using Microsoft.Practices.Prism.Logging;
 using VeltaLor.FoxX.FeedInfrastructure.Services;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed;
 using System;
+using System.Globalization;
 
 namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayHandlers
 {
@@ -81,10 +82,10 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayHandlers
                         ID = parsedMessage[1],
                         IsAggregate = true,
                         ExecutionTime = DateTime.ParseExact(parsedMessage[2], "dd'/'MM'/'yyyy HH:mm:ss", null),
-                        OpenPrice = decimal.Parse(parsedMessage[3]),
-                        HighPrice = decimal.Parse(parsedMessage[4]),
-                        LowPrice = decimal.Parse(parsedMessage[5]),
-                        ClosePrice = decimal.Parse(parsedMessage[6]),
+                        OpenPrice = decimal.Parse(parsedMessage[3], CultureInfo.InvariantCulture),
+                        HighPrice = decimal.Parse(parsedMessage[4], CultureInfo.InvariantCulture),
+                        LowPrice = decimal.Parse(parsedMessage[5], CultureInfo.InvariantCulture),
+                        ClosePrice = decimal.Parse(parsedMessage[6], CultureInfo.InvariantCulture),
                         TradeQuantity = long.Parse(parsedMessage[7]),
                         Symbol = activeMQManager.MarketStructureService.GetSymbol(parsedMessage[1], parsedMessage[0])
                     };
@@ -119,11 +120,11 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayHandlers
                         ID = parsedMessage[1],
                         IsAggregate = true,
                         MessageTime = DateTime.ParseExact(parsedMessage[2], "dd'/'MM'/'yyyy HH:mm:ss", null),
-                        InitialOpenValue = !string.IsNullOrEmpty(parsedMessage[3]) ? decimal.Parse(parsedMessage[3]) : (decimal?)null,
-                        HighPrice = !string.IsNullOrEmpty(parsedMessage[4]) ? decimal.Parse(parsedMessage[4]) : (decimal?)null,
-                        LowPrice = !string.IsNullOrEmpty(parsedMessage[5]) ? decimal.Parse(parsedMessage[5]) : (decimal?)null,
-                        IndexCurrentValue = !string.IsNullOrEmpty(parsedMessage[6]) ? decimal.Parse(parsedMessage[6]) : (decimal?)null,
-                        TotalVolume = !string.IsNullOrEmpty(parsedMessage[7]) ? decimal.Parse(parsedMessage[7]) : (decimal?)null
+                        InitialOpenValue = !string.IsNullOrEmpty(parsedMessage[3]) ? decimal.Parse(parsedMessage[3], CultureInfo.InvariantCulture) : (decimal?)null,
+                        HighPrice = !string.IsNullOrEmpty(parsedMessage[4]) ? decimal.Parse(parsedMessage[4], CultureInfo.InvariantCulture) : (decimal?)null,
+                        LowPrice = !string.IsNullOrEmpty(parsedMessage[5]) ? decimal.Parse(parsedMessage[5], CultureInfo.InvariantCulture) : (decimal?)null,
+                        IndexCurrentValue = !string.IsNullOrEmpty(parsedMessage[6]) ? decimal.Parse(parsedMessage[6], CultureInfo.InvariantCulture) : (decimal?)null,
+                        TotalVolume = !string.IsNullOrEmpty(parsedMessage[7]) ? decimal.Parse(parsedMessage[7], CultureInfo.InvariantCulture) : (decimal?)null
                     };
 
                     HistoricalDataService.InsertItem(index, RequestType.Intraday);
