@@ -374,5 +374,29 @@ namespace VeltaLor.Tests.Feed
             Assert.True(FeedMessagesFixture.HasAll(Assert.Single(store.GetAllItems<IndexFeedModel>(RequestType.Today, SortType.Descending, criteria)), "ID=IDX8;IndexCurrentValue=880.5"));
             Assert.True(FeedMessagesFixture.HasAll(Assert.Single(store.GetAllItems<NewsFeedModel>(RequestType.Today, SortType.Descending, criteria)), "ID=S8;Text=Results published;Url=https://news/1"));
         }
+
+        [Fact]
+        public void TheStringBasedIntradayTodayHandlerStoresTheNewsLinesOfANewsSource()
+        {
+            var store = _feed.Container.Resolve<IHistoricalDataService>();
+            var criteria = new SearchCriteria { MarketId = "9" };
+            store.DeleteAllItems<NewsFeedModel>(RequestType.Today, criteria);
+            _feed.Server.Lines["NEWS"] = _feed.Server.Text("INTRADAY_NEWS", "MARKET_ID=9;PRODUCT_ID=S9;SOURCE=29;LANGUAGE=E;TEXT=UmVzdWx0cyBwdWJsaXNoZWQ=;URL=aHR0cHM6Ly9uZXdzLzE=;RECEIVED_TIME=04/03/2024 12:00:00;SEQUENCE_NUMBER=7");
+            var connection = new ConnectionFactory("tcp://127.0.0.1:61636").CreateConnection("", "");
+            connection.Start();
+            try
+            {
+                var handlerType = typeof(ActiveMQConnectorModule).Assembly.GetType("VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHandlers.IntradayTodayStringBasedHandler");
+                var handler = (ITodayIntradayTaskHandler)Activator.CreateInstance(handlerType, _feed.Connector, connection);
+                handler.SourceInfo = new SourceInfo { LogicalSourceId = "29", TopicName = "8", LogicalIdType = SourceInfo.IdType.Source };
+                handler.DoTask();
+            }
+            finally
+            {
+                connection.Dispose();
+            }
+
+            Assert.True(FeedMessagesFixture.HasAll(Assert.Single(store.GetAllItems<NewsFeedModel>(RequestType.Today, SortType.Descending, criteria)), "ID=S9;Source=29;Text=Results published"));
+        }
     }
 }

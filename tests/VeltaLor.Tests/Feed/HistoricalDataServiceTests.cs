@@ -25,5 +25,17 @@ namespace VeltaLor.Tests.Feed
             Assert.Equal(new DateTime(2024, 3, 4, 10, 0, 0), trade.ExecutionTime);
             Assert.Equal("S1", trade.Symbol.ID);
         }
+
+        [Fact]
+        public void TopSymbolsOfAPeriodHoldThePricesOfItsLastDay()
+        {
+            var container = FeedTestBed.Container("HDT", "S1");
+            var service = container.Resolve<IHistoricalDataService>();
+            service.DeleteAllItems<SymbolPriceFeedModel>(RequestType.GetSymbolsSummary, new SearchCriteria { MarketId = "HDT" });
+            service.InsertItem(new SymbolPriceFeedModel { ID = "S1", MarketID = "HDT", OpenPrice = 19m, LastPrice = 20m, TotalVolumeTraded = 300, TotalTradeValue = 6000m, IndicativePrice = 0m, IndicativeVolume = 0, TradeTime = new DateTime(2024, 3, 5, 14, 0, 0) }, RequestType.GetSymbolsSummary);
+
+            var top = Assert.Single(service.GetTopSymbols(RequestType.GetSymbolsSummary, SortType.Descending, new DateTime(2024, 3, 4), new DateTime(2024, 3, 5), "HDT"));
+            Assert.Equal(20m, top.LastPrice);
+        }
     }
 }

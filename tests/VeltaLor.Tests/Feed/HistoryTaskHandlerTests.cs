@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using Apache.NMS;
@@ -20,8 +21,10 @@ namespace VeltaLor.Tests.Feed
     {
         private const string BrokerUrl = "tcp://127.0.0.1:61626";
 
-        [Fact]
-        public void TheStringBasedHistoryHandlerAsksTheMarketsHistoryAndStoresTheSymbolLinesItGetsBack()
+        [Theory]
+        [InlineData("", "", null)]
+        [InlineData("de-DE", "*9.4", "9.4")]
+        public void TheStringBasedHistoryHandlerAsksTheMarketsHistoryAndStoresTheSymbolLinesItGetsBack(string culture, string indicativeField, string indicativePrice)
         {
             var container = FeedTestBed.Container("HTH", "T1");
             container.RegisterInstance<ILogInStateManagerService>(new BrokerLogIn());
@@ -55,7 +58,7 @@ namespace VeltaLor.Tests.Feed
                     {
                         symbolRequest = request;
                         var line = serverSession.CreateTextMessage();
-                        line.Text = "HTH*T1**1.5*04/03/2024 13:00:00*10*9.5*9*0.25*1*12*9.25*1140*120*9.35";
+                        line.Text = "HTH*T1**1.5*04/03/2024 13:00:00*10*9.5*9*0.25*1*12*9.25*1140*120*9.35" + indicativeField;
                         reply.Send(line);
                     }
                     var end = serverSession.CreateTextMessage();
@@ -66,8 +69,11 @@ namespace VeltaLor.Tests.Feed
             responder.Start();
             var connection = new ConnectionFactory(BrokerUrl).CreateConnection("", "");
             connection.Start();
+            var clientCulture = Thread.CurrentThread.CurrentCulture;
             try
             {
+                // The client's own culture; the server writes its numbers with a dot.
+                Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
                 var handlerType = typeof(ActiveMQConnectorModule).Assembly.GetType("VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.HistoryHandlers.HistoryStringBasedHandler");
                 var handler = (IHistoryTaskHandler)Activator.CreateInstance(handlerType, manager, connection);
                 handler.SourceInfo = new SourceInfo { LogicalSourceId = "HTH", LogicalIdType = SourceInfo.IdType.Market, HistoryGroupId = "history" };
@@ -83,9 +89,11 @@ namespace VeltaLor.Tests.Feed
                 Assert.Equal(120, stored.TotalVolumeTraded);
                 Assert.Equal(9.35m, stored.YesterdayClosingPrice);
                 Assert.Equal(new DateTime(2024, 3, 4, 13, 0, 0), stored.TradeTime);
+                Assert.Equal(indicativePrice == null ? (decimal?)null : decimal.Parse(indicativePrice, CultureInfo.InvariantCulture), stored.IndicativePrice);
             }
             finally
             {
+                Thread.CurrentThread.CurrentCulture = clientCulture;
                 connection.Dispose();
                 server.Dispose();
             }

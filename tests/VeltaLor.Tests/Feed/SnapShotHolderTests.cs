@@ -1,10 +1,16 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Unity;
 using VeltaLor.FoxX.FeedInfrastructure.Services;
+using VeltaLor.FoxX.FeedModule.SnapShot;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Enums;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Events;
+using VeltaLor.LogInInfrastructure.Events;
+using VeltaLor.LogInInfrastructure.Models;
 using Xunit;
 
 namespace VeltaLor.Tests.Feed
@@ -29,6 +35,20 @@ namespace VeltaLor.Tests.Feed
             Assert.Equal("N1", published.Symbol.ID);
             Assert.Equal("SSH", published.Market.ID);
             Assert.Equal("N1", Assert.Single(store.GetAllItems<NewsFeedModel>(RequestType.add, SortType.Descending, criteria)).ID);
+        }
+
+        [Fact]
+        public void DepthFeedIsTakenAfterTheSnapShotIsWrittenAtLogOut()
+        {
+            var container = FeedTestBed.Container("SSD");
+            var holder = (SnapShotHolder)container.Resolve<ISnapShotService>();
+            // The empty snapshot LoadSnapShot makes (its CacheManager names WPF types, which Mono cannot load).
+            typeof(SnapShotHolder).GetField("_snapShot", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(holder,
+                Enum.GetValues(typeof(FeedMessageTypes)).Cast<FeedMessageTypes>().Distinct().ToDictionary(t => t, t => new Dictionary<string, Dictionary<string, BaseFeedModel>>()));
+            holder.PopulateMarketStructure();
+            container.Resolve<IEventAggregator>().GetEvent<UserLogedOutEvent>().Publish(new User());
+
+            Assert.Null(Record.Exception(() => holder.UpdateSnapShot(new SymbolDepthByPriceFeedModel { ID = "D1", MarketID = "SSD" })));
         }
     }
 }

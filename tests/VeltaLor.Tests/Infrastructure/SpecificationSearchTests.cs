@@ -39,5 +39,19 @@ namespace VeltaLor.Tests.Infrastructure
             source[0 + 1].Price = 1;
             Assert.Equal(new[] { "C" }, result.Select(q => q.Id));
         }
+
+        [Fact]
+        public void RemovingASourceItemDropsOnlyThatItemAndAnItemThatComesToMatchJoins()
+        {
+            var source = new BindingList<Quote> { new Quote { Id = "A", Price = 5 }, new Quote { Id = "B", Price = 15 }, new Quote { Id = "C", Price = 20 } };
+            var result = new SpecificationCollectionSearchManager<Quote>(source, new PriceAbove(10)).GetFilteredList();
+
+            source.RemoveAt(0);
+            Assert.Equal(new[] { "B", "C" }, result.Select(q => q.Id));
+
+            source.Add(new Quote { Id = "D", Price = 1 });
+            source[2].Price = 30;
+            Assert.Equal(new[] { "B", "C", "D" }, result.Select(q => q.Id));
+        }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.ServiceModel;
+using System.Threading;
 using Microsoft.Practices.Unity;
 using VeltaLor.FoxX.MarketStructureCom;
 using VeltaLor.FoxX.MarketStructureCom.MStructureServiceReference;
@@ -23,11 +25,12 @@ namespace VeltaLor.Tests.MarketStructure
         public string ReplyCode = "0";
         public string ReplyMessage;
         public string ProductName = "First";
+        public string ExpiryDate;
 
         public getMarketStructureResponse getMarketStructure(getMarketStructureRequest request)
         {
             var market = new MarketModel { ID = "M-" + request.request.language, enFullName = "Market of session " + request.request.sessionID,
-                products = new[] { new ProductModel { ID = "P1", enFullName = ProductName, currencyID = "1" } } };
+                products = new[] { new ProductModel { ID = "P1", enFullName = ProductName, currencyID = "1", expireyDate = ExpiryDate } } };
             return new getMarketStructureResponse
             {
                 @return = new MarketStructureResponse
@@ -89,6 +92,23 @@ namespace VeltaLor.Tests.MarketStructure
             Assert.Equal("M-ENG", Assert.Single(structure.MarketModels).ID);
             Assert.Equal("Banks", Assert.Single(structure.Sectors).EnglishFullName);
             Assert.Equal("Pound", Assert.Single(structure.Currencies).EnglishFullName);
+        }
+
+        [Fact]
+        public void AnExpiryDateIsReadDayFirstOnAMonthFirstCulture()
+        {
+            _service.ExpiryDate = "05/03/2024 00:00:00";
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                var symbol = Assert.Single(Assert.Single(_connector.FetchMarketStructureFromWebService().MarketModels).Symbols);
+                Assert.Equal(new DateTime(2024, 3, 5), symbol.ExpirationDate);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -119,6 +119,16 @@ namespace VeltaLor.Tests.Reports
             Assert.Equal(2, subreports);
         }
 
+        [Fact]
+        public void TheTotalCashAccountOfAPortfolioWithoutACurrencyGivesAReportWithoutATotalRow()
+        {
+            var portfolio = new Portfolio(new Microsoft.Practices.Unity.UnityContainer()) { ID = "7" };
+
+            var report = new AccountInformationModel(null, portfolio, new MarketModel(), new CashAccountDetail { CashAccountNumber = "total" }, null);
+
+            Assert.Empty(report.CashAccounts);
+        }
+
         private static XDocument Load(string resourceName)
         {
             var assemblyName = resourceName.Substring(0, resourceName.IndexOf(".Reports.", StringComparison.Ordinal));
