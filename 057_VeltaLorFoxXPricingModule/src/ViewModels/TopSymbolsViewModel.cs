@@ -1187,7 +1187,7 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
 
         private void SelectFirstRowFunction()
         {
-            View.TopSymbols.Grid.CurrentItem = 0;
+            View.TopSymbols.Grid.CurrentItem = View.TopSymbols.Grid.Items[0];
             View.TopSymbols.Grid.SelectedIndex = 0;
             View.TopSymbols.Grid.BringItemIntoView(View.TopSymbols.Grid.SelectedIndex);
         }
