@@ -136,7 +136,6 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed
                     if (receivedMessage == null || receivedMessage.Properties.Contains(FullImageEndKey))
                     {
                         ActiveMqManager.Logger.Log("Full Image last message received for market " + source.LogicalSourceId + " , Message Type " + MessageType, Category.Debug, Priority.Medium);
-                        consumer.Close();
                         break;
                     }
                     LogMessage(receivedMessage);
@@ -213,7 +212,6 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.MarketFeed
                 {
                     baseFeedModel.IsSnapShot = true;
                 }
-                consumer.Close();
                 ActiveMqManager.Logger.Log("Full Image message received for Topic Name " + sourceInfo.TopicName + " , Message Type " + MessageType + " , item id " + itemId, Category.Debug, Priority.Medium);
             }
             catch
