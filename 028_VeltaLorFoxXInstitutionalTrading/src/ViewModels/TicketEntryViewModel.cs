@@ -108,22 +108,12 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 			_createTicketBackgroundWorker.DoWork += CreateTicketAsync;
 			_createTicketBackgroundWorker.RunWorkerCompleted += (o, args) => {
 				View.EndBusyTask ();
-				if (args.Error != null) {
-					InfrastructureFacade.Instance.HandleException (args.Error);
-					CustomMessageBox.ShowMessage (
-						InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, "ticketcreation", new System.Globalization.CultureInfo ("ar")), InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, "ticketcreation", new System.Globalization.CultureInfo ("en")),
-						args.Error.Message, args.Error.Message, MessageBoxButton.OK, View, false);
-				}
+				if (args.Error != null) ShowWorkerError ("ticketcreation", args.Error);
 			};
 			_modifyTicketBackgroundWorker.DoWork += ModifyTicketAsync;
 			_modifyTicketBackgroundWorker.RunWorkerCompleted += (o, args) => {
 				View.EndBusyTask ();
-				if (args.Error != null) {
-					InfrastructureFacade.Instance.HandleException (args.Error);
-					CustomMessageBox.ShowMessage (
-						InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, "ticketmodification", new System.Globalization.CultureInfo ("ar")), InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, "ticketmodification", new System.Globalization.CultureInfo ("en")),
-						args.Error.Message, args.Error.Message, MessageBoxButton.OK, View, false);
-				}
+				if (args.Error != null) ShowWorkerError ("ticketmodification", args.Error);
 			};
 			_approveTicketBackgroundWorker.DoWork += ApproveTicketAsync;
 			_approveTicketBackgroundWorker.RunWorkerCompleted += ApproveTicketBackgroundWorkerRunWorkerCompleted;
@@ -1677,6 +1667,16 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		}
 
 		/// <summary>
+		/// Logs a failed worker's error and shows it under the action's title.
+		/// </summary>
+		private void ShowWorkerError (string titleKey, Exception error) {
+			InfrastructureFacade.Instance.HandleException (error);
+			CustomMessageBox.ShowMessage (
+				InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, titleKey, new System.Globalization.CultureInfo ("ar")), InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, titleKey, new System.Globalization.CultureInfo ("en")),
+				error.Message, error.Message, MessageBoxButton.OK, View, false);
+		}
+
+		/// <summary>
 		/// Approve the ticket by calling the trading component.
 		/// </summary>
 		private void ApproveTicketAsync (object sender, DoWorkEventArgs e) {
@@ -1689,10 +1689,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		private void ApproveTicketBackgroundWorkerRunWorkerCompleted (object sender, RunWorkerCompletedEventArgs e) {
 			View.EndBusyTask ();
 			if (e.Error != null) {
-				InfrastructureFacade.Instance.HandleException (e.Error);
-				CustomMessageBox.ShowMessage (
-					InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, "ticketapproving", new System.Globalization.CultureInfo ("ar")), InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, "ticketapproving", new System.Globalization.CultureInfo ("en")),
-					e.Error.Message, e.Error.Message, MessageBoxButton.OK, View, false);
+				ShowWorkerError ("ticketapproving", e.Error);
 				return;
 			}
 			TradingReponse ret = e.Result as TradingReponse;
@@ -1742,10 +1739,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		private void RejectTicketBackgroundWorkerRunWorkerCompleted (object sender, RunWorkerCompletedEventArgs e) {
 			View.EndBusyTask ();
 			if (e.Error != null) {
-				InfrastructureFacade.Instance.HandleException (e.Error);
-				CustomMessageBox.ShowMessage (
-					InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, "ticketrejecting", new System.Globalization.CultureInfo ("ar")), InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, "ticketrejecting", new System.Globalization.CultureInfo ("en")),
-					e.Error.Message, e.Error.Message, MessageBoxButton.OK, View, false);
+				ShowWorkerError ("ticketrejecting", e.Error);
 				return;
 			}
 			TradingReponse ret = e.Result as TradingReponse;
