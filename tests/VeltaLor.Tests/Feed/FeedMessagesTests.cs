@@ -356,19 +356,7 @@ namespace VeltaLor.Tests.Feed
             _feed.Server.Lines["TRADES"] = _feed.Server.Text("INTRADAY_TRADES", "MARKET_ID=8;PRODUCT_ID=S8;TRADE_PRICE=4.5;TRADE_QUANTITY=20;CHANGE_DIRECTION=+;EXECUTION_TIME=04/03/2024 12:00:00;SEQUENCE_NUMBER=5");
             _feed.Server.Lines["MINX"] = _feed.Server.Text("INTRADAY_MINX", "MARKET_ID=8;INDEX_ID=IDX8;INDEX_CURRENT_VALUE=880.5;CHANGE_DIRECTION=-;MESSAGE_TIME=04/03/2024 12:00:00;SEQUENCE_NUMBER=6");
             _feed.Server.Lines["NEWS"] = _feed.Server.Text("INTRADAY_NEWS", "MARKET_ID=8;PRODUCT_ID=S8;SOURCE=2;LANGUAGE=E;TEXT=UmVzdWx0cyBwdWJsaXNoZWQ=;URL=aHR0cHM6Ly9uZXdzLzE=;RECEIVED_TIME=04/03/2024 12:00:00;SEQUENCE_NUMBER=7");
-            var connection = new ConnectionFactory("tcp://127.0.0.1:61636").CreateConnection("", "");
-            connection.Start();
-            try
-            {
-                var handlerType = typeof(ActiveMQConnectorModule).Assembly.GetType("VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHandlers.IntradayTodayStringBasedHandler");
-                var handler = (ITodayIntradayTaskHandler)Activator.CreateInstance(handlerType, _feed.Connector, connection);
-                handler.SourceInfo = new SourceInfo { LogicalSourceId = "8", TopicName = "8", LogicalIdType = SourceInfo.IdType.Market };
-                handler.DoTask();
-            }
-            finally
-            {
-                connection.Dispose();
-            }
+            RunStringBasedIntradayTodayHandler(new SourceInfo { LogicalSourceId = "8", TopicName = "8", LogicalIdType = SourceInfo.IdType.Market });
 
             Assert.True(FeedMessagesFixture.HasAll(Assert.Single(store.GetAllItems<TradeFeedModel>(RequestType.Today, SortType.Descending, criteria)), "ID=S8;TradePrice=4.5;TradeQuantity=20"));
             Assert.True(FeedMessagesFixture.HasAll(Assert.Single(store.GetAllItems<IndexFeedModel>(RequestType.Today, SortType.Descending, criteria)), "ID=IDX8;IndexCurrentValue=880.5"));
@@ -382,21 +370,26 @@ namespace VeltaLor.Tests.Feed
             var criteria = new SearchCriteria { MarketId = "9" };
             store.DeleteAllItems<NewsFeedModel>(RequestType.Today, criteria);
             _feed.Server.Lines["NEWS"] = _feed.Server.Text("INTRADAY_NEWS", "MARKET_ID=9;PRODUCT_ID=S9;SOURCE=29;LANGUAGE=E;TEXT=UmVzdWx0cyBwdWJsaXNoZWQ=;URL=aHR0cHM6Ly9uZXdzLzE=;RECEIVED_TIME=04/03/2024 12:00:00;SEQUENCE_NUMBER=7");
+            RunStringBasedIntradayTodayHandler(new SourceInfo { LogicalSourceId = "29", TopicName = "8", LogicalIdType = SourceInfo.IdType.Source });
+
+            Assert.True(FeedMessagesFixture.HasAll(Assert.Single(store.GetAllItems<NewsFeedModel>(RequestType.Today, SortType.Descending, criteria)), "ID=S9;Source=29;Text=Results published"));
+        }
+
+        private void RunStringBasedIntradayTodayHandler(SourceInfo source)
+        {
             var connection = new ConnectionFactory("tcp://127.0.0.1:61636").CreateConnection("", "");
             connection.Start();
             try
             {
                 var handlerType = typeof(ActiveMQConnectorModule).Assembly.GetType("VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHandlers.IntradayTodayStringBasedHandler");
                 var handler = (ITodayIntradayTaskHandler)Activator.CreateInstance(handlerType, _feed.Connector, connection);
-                handler.SourceInfo = new SourceInfo { LogicalSourceId = "29", TopicName = "8", LogicalIdType = SourceInfo.IdType.Source };
+                handler.SourceInfo = source;
                 handler.DoTask();
             }
             finally
             {
                 connection.Dispose();
             }
-
-            Assert.True(FeedMessagesFixture.HasAll(Assert.Single(store.GetAllItems<NewsFeedModel>(RequestType.Today, SortType.Descending, criteria)), "ID=S9;Source=29;Text=Results published"));
         }
     }
 }
