@@ -124,7 +124,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 		/// <summary>
 		/// Conditional orders grouped by upper-cased status letter. CreateCoDectionaryByState
 		/// rebuilds it only when a load returns at least one order, so it is null until the first
-		/// non-empty conditional load, and an empty load leaves the previous buckets in place.
+		/// non-empty conditional load, and an empty load sets it back to null.
 		/// </summary>
 		private Dictionary<string, FoxBindingList<FOXConditionalBasketOrderMonitorModels>> ConditionalOrdersByStatus;
 
@@ -192,10 +192,17 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 			// After each load, replays a click on whichever status button has IsDefault set,
 			// checked in this fixed order, so that button's click handler runs against the freshly
 			// loaded list. These button names are also the keys FilterByState accepts. If no
-			// button is default, only the busy indicator is ended.
+			// button is default, only the busy indicator is ended. A conditional load error is
+			// shown first.
 			_getSavedOrderWorker.RunWorkerCompleted += (o, args) =>
 			{
 				View.EndBusyTask();
+				if (!args.Cancelled && args.Result is string loadError)
+				{
+					OwnerView = View;
+					string resourceValue = InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", "error", (string)null);
+					base.ShowCustomMessageBox(MessageBoxButton.OK, loadError, resourceValue, resourceValue, "", "");
+				}
 				if (View.ActiveBtn.IsDefault)
 				{
 					View.ActiveBtn.Focus();
@@ -740,7 +747,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 		/// actionForOneOrAll true confirms only the selected row; false confirms the checked rows,
 		/// raising the Checked property first so bindings re-read it. The password box shows when
 		/// the first ChannelSetup lookup requires a password, so that lookup must hold at least one
-		/// entry. The ids actually submitted come from ConstructOrderIDs, not from this
+		/// entry. The ids actually submitted come from ConstructOrderIDs, which reads this
 		/// confirmation list.
 		/// </summary>
 		public void BasketOrdersSubmitAsyn(string title, bool actionForOneOrAll)
@@ -770,9 +777,14 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 				CheckedOrdersConfirmation = CheckedOrders;
 			}
 			DeleteScreenMode = Visibility.Visible;
+			if (_basketOrdetrSubmitResultWindow != null)
+			{
+				OrdersBasketSubmitDialog = null;
+				_basketOrdetrSubmitResultWindow = null;
+			}
 			// The dialog and its handler are built only while the field is null.
-			// ClearBasketOrderSubmitResultWindow nulls it after every submit, so the next call
-			// uses the current title.
+			// ClearBasketOrderSubmitResultWindow nulls it after every submit, and the lines above
+			// drop one left by a cancelled submit, so the next call uses the current title.
 			if (OrdersBasketSubmitDialog == null)
 			{
 				OrdersBasketSubmitDialog = new OrdersBasketDialog(this)
@@ -842,6 +854,11 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 				CheckedOrdersConfirmation = CheckedOrders;
 			}
 			DeleteScreenMode = Visibility.Collapsed;
+			if (_basketOrdetrDeleteResultWindow != null)
+			{
+				OrdersBasketDeleteDialog = null;
+				_basketOrdetrDeleteResultWindow = null;
+			}
 			if (OrdersBasketDeleteDialog == null)
 			{
 				OrdersBasketDeleteDialog = new OrdersBasketDialog(this)
@@ -922,8 +939,9 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 		/// <summary>
 		/// Runs on the worker and replaces the bound Orders or ConditionalSavedOrders list with the
 		/// loaded one, turning a null result into an empty list and clearing IsAllSelected. The
-		/// inner catch writes conditional load errors to the console; plain load errors go to the
-		/// shared exception handler.
+		/// inner catch writes conditional load errors to the console, passes them to the shared
+		/// exception handler, where plain load errors also go, and hands their text to the
+		/// completion handler to show.
 		/// </summary>
 		private void GetSavedOrderWorkerDoWork(object sender, DoWorkEventArgs e)
 		{
@@ -945,15 +963,21 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 							IsAllSelected = false;
 							if (ConditionalSavedOrders.Count > 0)
 							{
-								// Buckets are built only when something was loaded, so an empty
-								// result leaves the earlier buckets in ConditionalOrdersByStatus.
+								// Buckets are built only when something was loaded; an empty
+								// result drops the earlier buckets in ConditionalOrdersByStatus.
 								CreateCoDectionaryByState(ConditionalSavedOrders);
+							}
+							else
+							{
+								ConditionalOrdersByStatus = null;
 							}
 						}
 					}
 					catch (Exception ex)
 					{
 						Console.WriteLine(ex.Message);
+						InfrastructureFacade.Instance.HandleException(ex);
+						e.Result = ex.Message;
 					}
 				}
 				else
@@ -986,8 +1010,8 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 		}
 
 		/// <summary>
-		/// DeleteOperationResult becomes OK whenever the service call returns and Failed when it
-		/// throws. The service's message is the text the completion handler shows.
+		/// DeleteOperationResult takes the service's result when the call returns and Failed when
+		/// it throws. The service's message is the text the completion handler shows.
 		/// </summary>
 		private void DeleteSavedOrderWorkerDoWork(object sender, DoWorkEventArgs e)
 		{
@@ -997,7 +1021,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 			{
 				_tradingService.DeleteSavedOrders(ConstructOrderIDs(), out strErrorMessage, out operationResult);
 				DeleteMessageResult = strErrorMessage;
-				DeleteOperationResult = OperationResult.OK;
+				DeleteOperationResult = operationResult;
 			}
 			catch (Exception exception)
 			{
@@ -1160,8 +1184,9 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 		}
 
 		/// <summary>
-		/// Builds a comma list from the checked rows, falling back to the selected row when none is
-		/// checked, and appends it to whatever OrderIdsAsString holds. Plain ids are basket order
+		/// Builds a comma list from the last confirmed rows, in conditional mode only the checked
+		/// ones, falling back to the selected row when that list is empty, and appends it to
+		/// whatever OrderIdsAsString holds. Plain ids are basket order
 		/// numbers with the last ", " removed: checked 7 and 9 give "7, 9". Conditional ids are
 		/// itemIDs and keep the separator, giving "7, 9, ", while a single selected item gives
 		/// "7,".
@@ -1170,7 +1195,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 		{
 			if (!IsConditoinalMode)
 			{
-				List<string> list = Enumerable.ToList(Enumerable.Select(Enumerable.Where(Orders, (OrderDetails order) => order.IsChecked), (OrderDetails order) => order.BasketOrderNumber));
+				List<string> list = Enumerable.ToList(Enumerable.Select(CheckedOrdersConfirmation ?? CheckedOrders, (OrderDetails order) => order.BasketOrderNumber));
 				if (list.Count > 0)
 				{
 					foreach (string item in list)
@@ -1186,7 +1211,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 			}
 			else
 			{
-				List<string> list2 = Enumerable.ToList(Enumerable.Select(Enumerable.Where(ConditionalSavedOrders, (FOXConditionalBasketOrderMonitorModels order) => order.IsChecked), (FOXConditionalBasketOrderMonitorModels order) => order.itemID));
+				List<string> list2 = Enumerable.ToList(Enumerable.Select(Enumerable.Where(CheckedConditionalOrdersConfirmation ?? ConditionalSavedOrders, (FOXConditionalBasketOrderMonitorModels order) => order.IsChecked), (FOXConditionalBasketOrderMonitorModels order) => order.itemID));
 				if (list2.Count > 0)
 				{
 					foreach (string item2 in list2)
@@ -1537,7 +1562,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 		/// <summary>
 		/// Rebuilds six empty buckets and adds each order under its upper-cased itemStatus, so "a"
 		/// lands in A. A status outside these six letters throws KeyNotFoundException from the
-		/// indexer. GetSavedOrderWorkerDoWork's inner catch writes that to the console, and the
+		/// indexer. GetSavedOrderWorkerDoWork's inner catch reports that, and the
 		/// remaining orders are left out of the buckets.
 		/// </summary>
 		public void CreateCoDectionaryByState(FoxBindingList<FOXConditionalBasketOrderMonitorModels> allConditionalOrders)
@@ -1722,6 +1747,11 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 				CheckedConditionalOrdersConfirmation = new BindingList<FOXConditionalBasketOrderMonitorModels>();
 				CheckedConditionalOrdersConfirmation.Add(CurrentSelectedCoItem);
 			}
+			if (_basketOrderResultWindow != null)
+			{
+				OrdersBasketActivateSuspendDialog = null;
+				_basketOrderResultWindow = null;
+			}
 			if (OrdersBasketActivateSuspendDialog == null)
 			{
 				OrdersBasketActivateSuspendDialog = new OrdersBasketDialog(this)
@@ -1814,8 +1844,14 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 				int expressionIndex = 0;
 				foreach (COExpressionModel expressionInCondition in condition.ExpressionsInCondition)
 				{
-					// Expects one described expression per source expression, in the same order,
-					// at the same position.
+					// Reads the described expressions in order; skipped expressions leave fewer of
+					// them, so the loop stops when they run out, and the rebuilt condition, which
+					// lacks them, is not offered for confirming.
+					if (expressionIndex >= GlobalConditionsDectionary[conditionIndex].ExpressionsInCondition.Count)
+					{
+						BtnYesVisibility = "false";
+						break;
+					}
 					COExpressionModel describedExpression = GlobalConditionsDectionary[conditionIndex].ExpressionsInCondition[expressionIndex];
 					TextBlock normalBlock = new TextBlock();
 					TextBlock boldBlock = new TextBlock();
@@ -1876,7 +1912,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 			confirmationDialog.OptionButtonVisibility = false;
 			confirmationDialog.FollowOrderVisibilty = false;
 			// BtnYesVisibility is passed as a string: the view-only popup sends "false" and the
-			// duplicate popup an empty string.
+			// duplicate popup an empty string, set to "false" above when an expression was left out.
 			confirmationDialog.YesButtonVisibility = BtnYesVisibility;
 			confirmationDialog.ConditionalHintVisibility = ConditionalHintVisibility;
 			confirmationDialog.BtnYesTitle = yesTitle;
