@@ -375,7 +375,6 @@ namespace VeltaLor.FoxX.OrderStatisticsModule.ViewModels
         {
             if (searchEnabling)
             {
-                SelectedBroker = null;
                 _worker.RunWorkerAsync();
                 View.StartBusyTask();
             }
@@ -557,8 +556,8 @@ namespace VeltaLor.FoxX.OrderStatisticsModule.ViewModels
                 SelectedBroker = null;
                 SelectedOrderStatus = OrderStatusList.FirstOrDefault();
                 SelectedOrderType = OrderTypeList.FirstOrDefault();
-                FromDate = DateTime.Now;
                 ToDate = DateTime.Now;
+                FromDate = DateTime.Today;
                 AllProducts = false;
                 if (View != null)
                 {
@@ -743,10 +742,13 @@ namespace VeltaLor.FoxX.OrderStatisticsModule.ViewModels
                 if (groupheaderVisibility != groupheaderViewVisibility)
                     return false;
 
-                bool settingsExpanderVisible = (bool)stateObjetct["SettingVisibility"];
-                bool settingsExpanderViewVisible = View.settings_expander.IsExpanded;
-                if (settingsExpanderVisible != settingsExpanderViewVisible)
-                    return false;
+                if (stateObjetct.ContainsKey("SettingVisibility"))
+                {
+                    bool settingsExpanderVisible = (bool)stateObjetct["SettingVisibility"];
+                    bool settingsExpanderViewVisible = View.settings_expander.IsExpanded;
+                    if (settingsExpanderVisible != settingsExpanderViewVisible)
+                        return false;
+                }
 
                 if (stateObjetct.ContainsKey("SelectedLinkContext"))
                 {
