@@ -65,6 +65,12 @@ namespace VeltaLor.FoxX.OrderTransactionDetailsModule.ViewModels
         private void LoadOrderTransactionDetailsCompleted(object result, Exception error)
         {
             View.EndBusyTask();
+            if (error != null)
+            {
+                InfrastructureFacade.Instance.HandleException(error);
+                ShowCustomMessageBox(MessageBoxButton.OK, error.Message, DisplayName, DisplayName);
+                return;
+            }
             OnPropertyChanged("TransactionModels");
             OnPropertyChanged("OrderDetails");
             OnPropertyChanged("Currency");
@@ -87,6 +93,8 @@ namespace VeltaLor.FoxX.OrderTransactionDetailsModule.ViewModels
             string exceptionMessage = "";
             var p = Cast(new { ClientId = "", OrderNumber = "", Password = new SecureString() }, arg);
             _orderTransactionDetailsModel = _tradingService.GetOrderTransactionDetails(p.ClientId, p.OrderNumber, p.Password, out exceptionMessage);
+            if (_orderTransactionDetailsModel == null && !string.IsNullOrEmpty(exceptionMessage))
+                throw new Exception(exceptionMessage);
             return null;
         }
 
