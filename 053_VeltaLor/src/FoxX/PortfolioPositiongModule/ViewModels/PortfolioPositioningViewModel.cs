@@ -155,7 +155,7 @@ namespace VeltaLor.FoxX.PortfolioPositiongModule.ViewModels
             get
             {
                 if (View != null && View.portfolioHoldingDetailsGrid != null && View.portfolioHoldingDetailsGrid.SelectedItem is PortfolioHoldingDetail)
-                    return View.portfolioHoldingDetailsGrid.CurrentItem as PortfolioHoldingDetail;
+                    return View.portfolioHoldingDetailsGrid.SelectedItem as PortfolioHoldingDetail;
 
                 return null;
             }
@@ -797,7 +797,7 @@ namespace VeltaLor.FoxX.PortfolioPositiongModule.ViewModels
                 {
                     DetailsDialog.FlowDirection = InfrastructureFacade.Instance.Localization.FlowDirection;
                     DetailsDialog.detailsDialog.FlowDirection = InfrastructureFacade.Instance.Localization.FlowDirection;
-                    if (SelectedPortfolioHolding.Symbol != null)
+                    if (SelectedPortfolioHolding != null && SelectedPortfolioHolding.Symbol != null)
                         DetailsDialog.Title = InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.PortfolioPositiongModule.Properties.Resources", "CustodianDetails") + " - " + SelectedPortfolioHolding.Symbol;
                     else
                         DetailsDialog.Title = InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.PortfolioPositiongModule.Properties.Resources", "CustodianDetails");
@@ -1039,8 +1039,7 @@ namespace VeltaLor.FoxX.PortfolioPositiongModule.ViewModels
         public override void ViewClosing()
         {
             base.ViewClosing();
-            if (_portfolioDetails != null)
-                _eventAggregator.GetEvent<OrderMonitorEvent>().Unsubscribe(CheckPortfolioUpdates);
+            _eventAggregator.GetEvent<OrderMonitorEvent>().Unsubscribe(CheckPortfolioUpdates);
             UnRegisterInEvaluationPriceFeed();
         }
 
