@@ -32,7 +32,7 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
         private BindingList<T> _sourceCollection;
         /// <summary>
         /// The latest filtered copy made by GetResults. It stays null until GetResults filters with
-        /// at least one expression, and the list-change handler adds to it.
+        /// at least one valid expression; the list-change handler then keeps it in step with the source.
         /// </summary>
         private BindingList<T> _filteredResult;
         #endregion
@@ -46,7 +46,12 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
         public BindingList<T> SourceCollection
         {
             get { return _sourceCollection; }
-            set { _sourceCollection = value; }
+            set
+            {
+                if (_sourceCollection != null)
+                    _sourceCollection.ListChanged -= sourceCollection_ListChanged;
+                _sourceCollection = value;
+            }
         }
 
         /// <summary>
@@ -145,17 +150,23 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
         }
 
         /// <summary>
-        /// With a source and at least one expression, returns a new list of the matching items and
-        /// keeps it in _filteredResult. Otherwise it returns the source collection itself, so
-        /// changes to that result reach the source.
+        /// With a source and at least one valid expression, returns a new list of the matching items and
+        /// keeps it in _filteredResult, which the source's list changes then update. Otherwise it
+        /// returns the source collection itself, so changes to that result reach the source.
         /// </summary>
         public BindingList<T> GetResults()
         {
             if (_sourceCollection != null && _condition != null && _condition.ExpressionList != null && _condition.ExpressionList.Count > 0)
             {
+                string predicate = this.ConvertConditionToString(_condition);
                 // ToList takes a snapshot of the matches, so this list holds its own items apart
                 // from the source.
-                return _filteredResult = new BindingList<T>(_sourceCollection.AsQueryable().Where(this.ConvertConditionToString(_condition)).ToList());
+                if (predicate.Length > 0)
+                {
+                    _sourceCollection.ListChanged -= sourceCollection_ListChanged;
+                    _sourceCollection.ListChanged += sourceCollection_ListChanged;
+                    return _filteredResult = new BindingList<T>(_sourceCollection.AsQueryable().Where(predicate).ToList());
+                }
             }
 
             return _sourceCollection;
@@ -164,7 +175,8 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
         /// <summary>
         /// Writes each valid row in order, with a space after every token. For example, one row
         /// with field X, GreaterThan and 10 gives "X &gt; 10 ". Rows that fail ValidateCondition
-        /// are skipped without any error, and a base operand writes no keyword.
+        /// are skipped without any error, and a base operand, or one with no row written before it,
+        /// writes no keyword.
         /// </summary>
         public string ConvertConditionToString(Condition condition)
         {
@@ -174,9 +186,9 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
                 var errors = new string[] { };
                 if (ValidateCondition(expression, out errors))
                 {
-                    if ((expression.OperandType != null) && expression.OperandType.Operand != VeltaLor.Infrastructure.ConditionBuilding.Operand.BaseOperand)
+                    if ((expression.OperandType != null) && expression.OperandType.Operand != VeltaLor.Infrastructure.ConditionBuilding.Operand.BaseOperand && expressionString.Length > 0)
                     {
-                        expressionString.Append(expression.OperandType.Operand.ToString().ToLower());
+                        expressionString.Append(expression.OperandType.Operand == VeltaLor.Infrastructure.ConditionBuilding.Operand.AndOperand ? "and" : "or");
                         expressionString.Append(" ");
                     }
                     expressionString.Append(expression.Field.ExtendedID);
@@ -201,7 +213,7 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
             {
                 if ((expression.OperandType != null) && expression.OperandType.Operand != VeltaLor.Infrastructure.ConditionBuilding.Operand.BaseOperand)
                 {
-                    expressionString.Append(expression.OperandType.Operand.ToString().ToLower());
+                    expressionString.Append(expression.OperandType.Operand == VeltaLor.Infrastructure.ConditionBuilding.Operand.AndOperand ? "and" : "or");
                     expressionString.Append(" ");
                 }
                 expressionString.Append(expression.Field.ExtendedID);
@@ -344,21 +356,29 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
-        /// Checks only the changed item by putting it in a one-item list and running the same
-        /// predicate text over it. It does nothing without a condition, and adding matched items
-        /// relies on GetResults having already created _filteredResult.
+        /// Checks only the added or changed item by putting it in a one-item list and running the
+        /// same predicate text over it, then adds it to or removes it from _filteredResult; a deletion
+        /// drops the filtered items the source no longer holds. GetResults subscribes it, and it does
+        /// nothing without a condition or before GetResults has created _filteredResult.
         /// </summary>
         private void sourceCollection_ListChanged(object sender, ListChangedEventArgs e)
         {
             if (_condition == null)
                 return;
             bool isFitCondition = false;
-            BindingList<T> tempCollection = new BindingList<T>() { _sourceCollection[e.NewIndex] };
             if (_condition.ExpressionList != null && _condition.ExpressionList.Count > 0)
             {
-                if (tempCollection.AsQueryable().Where(this.ConvertConditionToString(_condition)).Count() == 1)
+                string predicate = this.ConvertConditionToString(_condition);
+                if (predicate.Length == 0 || _filteredResult == null)
+                    return;
+                if ((e.ListChangedType == ListChangedType.ItemAdded || e.ListChangedType == ListChangedType.ItemChanged)
+                    && e.NewIndex >= 0 && e.NewIndex < _sourceCollection.Count)
                 {
-                    isFitCondition = true;
+                    BindingList<T> tempCollection = new BindingList<T>() { _sourceCollection[e.NewIndex] };
+                    if (tempCollection.AsQueryable().Where(predicate).Count() == 1)
+                    {
+                        isFitCondition = true;
+                    }
                 }
                 switch (e.ListChangedType)
                 {
@@ -369,16 +389,21 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
                         }
                         break;
                     case ListChangedType.ItemChanged:
-                        if (isFitCondition && _filteredResult != null && _filteredResult.Contains(_sourceCollection[e.NewIndex]))
+                        if (e.NewIndex >= 0 && e.NewIndex < _sourceCollection.Count)
                         {
-                            _filteredResult.Remove(_sourceCollection[e.NewIndex]);
+                            T changedItem = _sourceCollection[e.NewIndex];
+                            if (isFitCondition && !_filteredResult.Contains(changedItem))
+                                _filteredResult.Add(changedItem);
+                            else if (!isFitCondition && _filteredResult.Contains(changedItem))
+                                _filteredResult.Remove(changedItem);
                             OnPropertyChanged(e);
                         }
                         break;
                     case ListChangedType.ItemDeleted:
-                        if (_filteredResult != null && _filteredResult.Contains(_sourceCollection[e.NewIndex]))
+                        for (int i = _filteredResult.Count - 1; i >= 0; i--)
                         {
-                            _filteredResult.Remove(_sourceCollection[e.NewIndex]);
+                            if (!_sourceCollection.Contains(_filteredResult[i]))
+                                _filteredResult.RemoveAt(i);
                         }
                         break;
                 }
