@@ -199,7 +199,7 @@ namespace VeltaLor.FoxX.PricingInfrastructure.BusinessObjects.WatchList
 
         public override int GetHashCode()
         {
-            // Identity rests on Name, and Equals compares hash codes, so two lists with the same
+            // Identity rests on Name, and Equals compares names, so two lists with the same
             // name compare equal. A null name falls back to the reference hash.
             if (this.Name != null)
             {
@@ -213,7 +213,12 @@ namespace VeltaLor.FoxX.PricingInfrastructure.BusinessObjects.WatchList
 
         public override bool Equals(object obj)
         {
-            return obj != null && this.GetHashCode() == obj.GetHashCode();
+            var other = obj as WatchListItem;
+            if (other == null)
+            {
+                return false;
+            }
+            return this.Name != null ? string.Equals(this.Name, other.Name) : ReferenceEquals(this, other);
         }
         public void Update(WatchListItem newItem)
         {
