@@ -318,7 +318,7 @@ namespace VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed
 
                 _deltaIndexCurrentValue = IndexCurrentValue - value;
                 OnPropertyChanged(new PropertyChangedEventArgs("DeltaIndexCurrentValue"));
-                IsDeltaIndexCurrentValuePositive = value < 0;
+                IsDeltaIndexCurrentValuePositive = _deltaIndexCurrentValue > 0;
             }
         }
 
@@ -419,11 +419,11 @@ namespace VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed
                     ArabicShortName = ArabicShortName,
                     ChangeDirection = ChangeDirection,
                     ChangePercent = ChangePercent,
-                    DeltaChangePercent = DeltaChangePercent,
-                    DeltaHighPrice = DeltaHighPrice,
-                    DeltaIndexCurrentValue = DeltaIndexCurrentValue,
-                    DeltaLowPrice = DeltaLowPrice,
-                    DeltaNetChange = DeltaNetChange,
+                    _deltaChangePercent = _deltaChangePercent,
+                    _deltaHighPrice = _deltaHighPrice,
+                    _deltaIndexCurrentValue = _deltaIndexCurrentValue,
+                    _deltaLowPrice = _deltaLowPrice,
+                    _deltaNetChange = _deltaNetChange,
                     DeltaTotalVolume = DeltaTotalVolume,
                     IsDeltaIndexCurrentValuePositive = IsDeltaIndexCurrentValuePositive,
                     HideID = HideID,
