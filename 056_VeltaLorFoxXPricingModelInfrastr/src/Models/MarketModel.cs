@@ -19,7 +19,7 @@ namespace VeltaLor.FoxX.PricingModelInfrastructure.Models
 
         public ObservableCollection<Symbol> SymbolsBindingList {
             get {
-                ObservableCollection<Symbol> results = new ObservableCollection<Symbol>(this.Symbols);
+                ObservableCollection<Symbol> results = this.Symbols != null ? new ObservableCollection<Symbol>(this.Symbols) : new ObservableCollection<Symbol>();
                 return results;
             }
         }
