@@ -153,7 +153,7 @@ namespace VeltaLor.FoxX.PricingModelInfrastructure.Models
                 if (this.TradingSession != null && !string.IsNullOrEmpty(this.TradingSession.TickValue))
                     return this.TradingSession.TickValue;
 
-                return this.Market.TickValue;
+                return this.Market != null ? this.Market.TickValue : null;
             }
         }
 
