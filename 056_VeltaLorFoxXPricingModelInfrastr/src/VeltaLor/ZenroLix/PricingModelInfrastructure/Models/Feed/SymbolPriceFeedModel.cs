@@ -1231,7 +1231,10 @@ namespace VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed
             get
             {
                 if (SymbolModel == null)
+                {
                     Console.WriteLine(this.Symbol + " - " + this.MarketID);
+                    return string.Empty;
+                }
 
                 return SymbolModel.Market.FullName;
             }
