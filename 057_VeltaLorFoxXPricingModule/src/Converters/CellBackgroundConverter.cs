@@ -11,6 +11,10 @@ namespace VeltaLor.FoxX.PricingModule.Converters
 		public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
 		{
 			var currentColumn = parameter.ToString();
+			if (values[0] == null || !(values[1] is Color))
+			{
+				return Brushes.Transparent;
+			}
 			var columnParameter = values[0].ToString();
 			var priceDirectionColor = (Color)values[1];
 
