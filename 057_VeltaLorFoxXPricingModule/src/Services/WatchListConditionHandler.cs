@@ -205,7 +205,7 @@ namespace VeltaLor.FoxX.PricingModule.Services
                 {
                     queryText.Append(" AND ");
                 }
-                if (this.WatchList.Index.Symbols != null)
+                if (this.WatchList.Index.Symbols != null && this.WatchList.Index.Symbols.Any())
                 {
                     List<string> indexSymbolIds = this.WatchList.Index.Symbols.Select(s => s.ID).ToList();
                     StringBuilder indexText = new StringBuilder();
