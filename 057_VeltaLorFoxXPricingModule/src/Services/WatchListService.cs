@@ -37,6 +37,7 @@ namespace VeltaLor.FoxX.PricingModule.Services
 
 
         private readonly object _RefreshWatchListsLockObj = new object();
+        private readonly object _handlersLockObj = new object();
         private readonly Timer _refreshWatchListsTimer;
 
         private SubscriptionToken _loginSubscriptionToken;
@@ -104,7 +105,7 @@ namespace VeltaLor.FoxX.PricingModule.Services
                 }
 
                 if (!_watchListsDictionary.ContainsKey(watchList.Name))
-                    _watchListsDictionary.Add(watchList.Name, new WatchListConditionHandler(watchList));
+                    lock (_handlersLockObj) _watchListsDictionary.Add(watchList.Name, new WatchListConditionHandler(watchList));
             }
         }
         List<IWatchListConditionHandler> _tempWatchlistHandlers = new List<IWatchListConditionHandler>();
@@ -141,8 +142,11 @@ namespace VeltaLor.FoxX.PricingModule.Services
 
             WatchListIDs = new BindingList<object>();
 
-            _watchListsDictionary.Clear();
-            _tempWatchlistHandlers.Clear();
+            lock (_handlersLockObj)
+            {
+                _watchListsDictionary.Clear();
+                _tempWatchlistHandlers.Clear();
+            }
         }
 
         private void Localization_PropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -185,7 +189,11 @@ namespace VeltaLor.FoxX.PricingModule.Services
                 _updatedSymbols = new Dictionary<Symbol, HashSet<string>>();
             }
 
-            foreach (var handler in _tempWatchlistHandlers.Union(_watchListsDictionary.Values).ToList())
+            List<IWatchListConditionHandler> handlers;
+            lock (_handlersLockObj)
+                handlers = _tempWatchlistHandlers.Union(_watchListsDictionary.Values).ToList();
+
+            foreach (var handler in handlers)
             {
                 var watchList = handler.WatchList;
 
@@ -364,7 +372,7 @@ namespace VeltaLor.FoxX.PricingModule.Services
             if (HasWatchList(watchListName))
             {
                 _watchListsDictionary[watchListName].Dispose();
-                _watchListsDictionary.Remove(watchListName);
+                lock (_handlersLockObj) _watchListsDictionary.Remove(watchListName);
             }
 
             string replyErrorMessage;
@@ -434,6 +442,13 @@ namespace VeltaLor.FoxX.PricingModule.Services
                 if (watchList != null && !string.IsNullOrEmpty(watchList.Name))
                     result = SendSaveWatchlistRequest(watchList, watchListConditionHandler);
 
+                if (result && originalName != watchList.Name && HasWatchList(originalName))
+                {
+                    lock (_handlersLockObj) _watchListsDictionary.Remove(originalName);
+                    string deleteErrorMessage;
+                    _watchListPersistenceService.DeleteWatchList(originalName, typeof(WatchListcondition).Name, Constants.LogedInUserName, out deleteErrorMessage);
+                }
+
                 if (_watchListIDs != null && isWatchListEventReset)
                     _watchListIDs.ListChanged += _watchListIDs_ListChanged;
 
@@ -444,15 +459,17 @@ namespace VeltaLor.FoxX.PricingModule.Services
 
         public bool SendSaveWatchlistRequest(WatchListItem watchList, IWatchListConditionHandler watchListConditionHandler)
         {
-            if (!_watchListsDictionary.ContainsKey(watchList.Name))
-                _watchListsDictionary.Add(watchList.Name, watchListConditionHandler);
+            var isNewHandler = !_watchListsDictionary.ContainsKey(watchList.Name);
+            if (isNewHandler)
+                lock (_handlersLockObj) _watchListsDictionary.Add(watchList.Name, watchListConditionHandler);
 
             string replyErrorMessage;
             var result = _watchListPersistenceService.SaveWatchList(watchList.Name, typeof(WatchListcondition).Name, Constants.LogedInUserName, watchList, out replyErrorMessage);
 
             if (result == false)
             {
-                _watchListsDictionary.Remove(watchList.Name);
+                if (isNewHandler)
+                    lock (_handlersLockObj) _watchListsDictionary.Remove(watchList.Name);
 
                 if (!string.IsNullOrEmpty(replyErrorMessage))
                 {
@@ -508,7 +525,7 @@ namespace VeltaLor.FoxX.PricingModule.Services
                 };
             }
 
-            _tempWatchlistHandlers.Add(result);
+            lock (_handlersLockObj) _tempWatchlistHandlers.Add(result);
 
             return result;
         }
@@ -516,7 +533,7 @@ namespace VeltaLor.FoxX.PricingModule.Services
         public void ReleaseTempWatchList(IWatchListConditionHandler tempWatchlistHandler)
         {
             tempWatchlistHandler.Dispose();
-            _tempWatchlistHandlers.Remove(tempWatchlistHandler);
+            lock (_handlersLockObj) _tempWatchlistHandlers.Remove(tempWatchlistHandler);
         }
         #endregion
         #endregion Methods
