@@ -307,6 +307,7 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
                 {
                     View.SymbolFullMarketView.Grid.SelectedIndex = 0;
 
+                    _AutoScrollTimer.Tick -= _AutoScrollTimer_Tick;
                     _AutoScrollTimer.Tick += _AutoScrollTimer_Tick;
                     View.SymbolFullMarketView.Grid.BringItemIntoView(View.SymbolFullMarketView.Grid.SelectedItem);
                     _AutoScrollTimer.Interval = TimeSpan.FromMilliseconds(AutoScrollSpeed * 1000);
@@ -514,6 +515,8 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
                     {
                         View.comboBoxtradingsessions.IsEnabled = false;
                         View.comboBoxtradingsessions.Text = string.Empty;
+                        SelectedTradingSession = null;
+                        FilteringUpdate("Market");
                     }
                     else
                     {
@@ -1344,8 +1347,14 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
                     SelectedFontSize = (double)stateObjetct["SelectedFontSize"];
 
                     // Restore Auto-Scroll settings
-                    AutoScroll = (bool)stateObjetct["AutoScroll"];
-                    AutoScrollSpeed = (double)stateObjetct["AutoScrollSpeed"];
+                    if (stateObjetct.ContainsKey("AutoScroll"))
+                    {
+                        AutoScroll = (bool)stateObjetct["AutoScroll"];
+                    }
+                    if (stateObjetct.ContainsKey("AutoScrollSpeed"))
+                    {
+                        AutoScrollSpeed = (double)stateObjetct["AutoScrollSpeed"];
+                    }
 
                     if (populateStateMode == PopulateStateMode.Load)
                     {
