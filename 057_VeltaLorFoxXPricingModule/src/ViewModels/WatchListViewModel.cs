@@ -97,6 +97,7 @@ public class WatchListViewModel :
             if (_autoScroll)
             {
                 View.Grid.SelectedIndex = 0;
+                _autoScrollTimer.Tick -= _AutoScrollTimer_Tick;
                 _autoScrollTimer.Tick += _AutoScrollTimer_Tick;
 
                 View.Grid.BringItemIntoView(View.Grid.SelectedItem);
@@ -118,11 +119,11 @@ public class WatchListViewModel :
         set
         {
             _autoScrollSpeed = value;
+            OnPropertyChanged("AutoScrollSpeed");
             if (!AutoScroll) return;
             _autoScrollTimer.Stop();
             _autoScrollTimer.Interval = TimeSpan.FromMilliseconds(AutoScrollSpeed * 1000);
             _autoScrollTimer.Start();
-            OnPropertyChanged("AutoScrollSpeed");
         }
     }
 
@@ -415,7 +416,7 @@ public class WatchListViewModel :
         {
             var watchListItem = WatchListItem;
             IsChanged = !_watchListService.SaveWatchList(watchListItem, "");
-            if (!IsChanged)
+            if (IsChanged)
             {
                 ShowErrormessage();
             }
@@ -464,7 +465,10 @@ public class WatchListViewModel :
     private void DeleteWatchListWorkerCompleted(object result, Exception error)
     {
         ViewWatchList.EndBusyTask();
-        _windowsManagerService.RemoveViewFromWindow(ViewWatchList);
+        if (error == null && result is bool deleted && deleted)
+        {
+            _windowsManagerService.RemoveViewFromWindow(ViewWatchList);
+        }
     }
 
     private object DeleteWatchlistAsync(object args)
@@ -474,7 +478,10 @@ public class WatchListViewModel :
             if (!_watchListService.DeleteWatchList(args as string))
             {
                 ShowErrormessage();
+                return null;
             }
+
+            return true;
         }
         catch (Exception ex)
         {
