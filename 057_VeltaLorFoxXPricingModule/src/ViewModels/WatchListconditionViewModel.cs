@@ -258,7 +258,7 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
 
             if (resultArgs != null)
             {
-                Portfolios = resultArgs.Client != null ? _selectedClient.PortfoliosLookup : null;
+                Portfolios = resultArgs.Client != null && resultArgs.Client.Equals(_selectedClient) ? resultArgs.Client.PortfoliosLookup : null;
 
                 if (_editMode && Portfolios != null && resultArgs.Client.Equals(_loadedClient))
                 {
@@ -1635,6 +1635,7 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
                 this._isImplicitCloseRequired = true;
                 if (!ValidateExpressions())
                 {
+                    this._isImplicitCloseRequired = false;
                     return;
                 }
 
@@ -2189,16 +2190,21 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
         private void DeleteWatchListWorkerCompleted(object result, Exception error)
         {
             View.EndBusyTask();
-            this.GetWindowFromUserControl().Close();
-            _windowsManagerService.RemoveViewFromWindow(WatchListView);
+            if (result is bool && (bool)result)
+            {
+                this.GetWindowFromUserControl().Close();
+                _windowsManagerService.RemoveViewFromWindow(WatchListView);
+            }
             this._isImplicitCloseRequired = false;
         }
 
         private object DeleteWatchlistAsync(object args)
         {
+            bool deleted = false;
             try
             {
-                if (!_watchListService.DeleteWatchList(args as string))
+                deleted = _watchListService.DeleteWatchList(args as string);
+                if (!deleted)
                 {
                     ShowErrormessage();
                 }
@@ -2208,7 +2214,7 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
                 InfrastructureFacade.Instance.HandleException(ex);
                 this.Dispatcher.BeginInvoke(new Action(() => View.EndBusyTask()));
             }
-            return null;
+            return deleted;
         }
 
         private void ShowErrormessage()
@@ -2308,7 +2314,7 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
                         query.Append(" AND ");
                     }
 
-                    if (SelectedIndex.Symbols != null)
+                    if (SelectedIndex.Symbols != null && SelectedIndex.Symbols.Any())
                     {
                         var indexSymbols = SelectedIndex.Symbols.Select(s => s.ID).ToList();
 
