@@ -163,8 +163,12 @@ namespace VeltaLor.FoxX.PricingModule.Views.FullMarket
                     if (dependencyObject is CellContentPresenter
                         || (dependencyObject != null && VisualTreeHelper.GetParent(dependencyObject) is DataCell))
                     {
-                        DataObject data = new DataObject("Data", SymbolFullMarketView.Grid.SelectedItems);
-                        DragDrop.DoDragDrop((DependencyObject)e.OriginalSource, data, DragDropEffects.Move);
+                        var dragSource = (DependencyObject)e.OriginalSource;
+                        Dispatcher.BeginInvoke(DispatcherPriority.Input, new Action(() =>
+                        {
+                            DataObject data = new DataObject("Data", SymbolFullMarketView.Grid.SelectedItems);
+                            DragDrop.DoDragDrop(dragSource, data, DragDropEffects.Move);
+                        }));
                     }
                 }
             }
