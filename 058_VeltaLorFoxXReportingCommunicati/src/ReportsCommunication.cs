@@ -212,6 +212,7 @@ namespace VeltaLor.FoxX.ReportingCommunicationModule
 
                     // Each debit entry becomes one DebitTransactionModel, kept in reply order. A
                     // missing debitAmount becomes 0.
+                    if (responseInfo.debitReportModel != null)
                     foreach (var transaction in responseInfo.debitReportModel)
                     {
                         resultObject.DebitTransactions.Add(new DebitTransactionModel()
@@ -283,6 +284,7 @@ namespace VeltaLor.FoxX.ReportingCommunicationModule
                     // previous-day and till-date states are each copied into a new OrderState,
                     // with missing amount or fees read as 0. Both English and Arabic
                     // required-value texts are kept next to the numeric RequiredValue.
+                    if (resultObject != null)
                     foreach (var orderslip in resultObject)
                     {
                         if (orderslip != null)
@@ -395,6 +397,7 @@ namespace VeltaLor.FoxX.ReportingCommunicationModule
                     // Null rows are skipped. Each remaining row maps buy, sell, fees and price
                     // with 0 for missing values, and resolves its order type through the lookups
                     // service using the row's marketID.
+                    if (resultObject != null)
                     foreach (var tradeSummary in resultObject)
                     {
                         if (tradeSummary != null)
@@ -499,7 +502,7 @@ namespace VeltaLor.FoxX.ReportingCommunicationModule
                     {
                         foreach (var financialModel in responseInfo.financialModels)
                         {
-                            if (financialModel != null)
+                            if (financialModel != null && financialModel.financialModelDetails != null)
                             {
                                 foreach (var financialModelDetail in financialModel.financialModelDetails)
                                 {
@@ -532,6 +535,7 @@ namespace VeltaLor.FoxX.ReportingCommunicationModule
                     // non-null holding is copied field for field, and SymbolId keeps the raw
                     // productId without a market-structure lookup.
                     resultObject.PortfolioHodling = new System.Collections.Generic.List<PortfolioHolding>();
+                    if (responseInfo.holdingsModels != null)
                     foreach (var holdingModel in responseInfo.holdingsModels)
                     {
                         if (holdingModel != null)
@@ -553,6 +557,7 @@ namespace VeltaLor.FoxX.ReportingCommunicationModule
                     // Non-null transactions are copied in reply order. As with holdings, the
                     // product id is kept as a plain SymbolId string.
                     resultObject.PortfolioTransactions = new System.Collections.Generic.List<PortfolioTransaction>();
+                    if (responseInfo.transactionsModels != null)
                     foreach (var transactionModel in responseInfo.transactionsModels)
                     {
                         if (transactionModel != null)
@@ -621,6 +626,7 @@ namespace VeltaLor.FoxX.ReportingCommunicationModule
                 case "0":
                     // Each non-null invoice copies its header fields from the reply. Both dates
                     // are the caller's range as formatted strings, not values from the service.
+                    if (responseInfo.invoices != null)
                     foreach (Invoice invoice in responseInfo.invoices)
                     {
                         if (invoice != null)
