@@ -22,6 +22,7 @@ namespace VeltaLor.FoxX.ReportingInfrastructure.Controls
         {
             FlowDirection = InfrastructureFacade.Instance.Localization.FlowDirection;
             InfrastructureFacade.Instance.Localization.PropertyChanged += LocalizationPropertyChanged;
+            Closed += (s, e) => InfrastructureFacade.Instance.Localization.PropertyChanged -= LocalizationPropertyChanged;
             PreviewKeyDown += new KeyEventHandler(ReportViewBase_PreviewKeyDown);
         }
 
