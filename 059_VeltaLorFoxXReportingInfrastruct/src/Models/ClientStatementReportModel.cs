@@ -45,10 +45,10 @@ namespace VeltaLor.FoxX.ReportingInfrastructure.Models
         {
             get
             {
-                var marketValueTotal = MarketValueTotal;
-                if (marketValueTotal > 0)
+                var costTotal = MarketValueTotal - UnrealizedGainLossTotal;
+                if (costTotal > 0)
                 {
-                    return UnrealizedGainLossTotal * 100.0m / marketValueTotal;
+                    return UnrealizedGainLossTotal * 100.0m / costTotal;
                 }
                 return 0;
             }
