@@ -38,8 +38,9 @@ namespace VeltaLor.FoxX.ReportingServices
                     {
                         item.ConversionRate = lookupsService.GetExchangeRate(item.Symbol.Currency.ID, baseCurrencyId);
                     }
-                    catch (Exception)
+                    catch (Exception exc)
                     {
+                        InfrastructureFacade.Instance.HandleException(exc);
                     }
                 }
             }
