@@ -260,6 +260,7 @@ namespace VeltaLor.FoxX.StoreServiceInfrastructure.Security
                                                                              bodyContent + "\nException:\n" + e1,
                                         Category.Exception, Priority.High,
                                         StoreExceptionLog);
+                                    throw;
                                 }
 
                                 try
@@ -274,6 +275,7 @@ namespace VeltaLor.FoxX.StoreServiceInfrastructure.Security
                                     InfrastructureFacade.Instance.Logger.Log(DecompressionError + " :\nSessionID = " + _sessionId + "\nisCompressed = " + isCompressed + ", isPlain = " + isPlain +
                                         "\nSymmetricKey = " + (_symmetricKey != null ? "[set]" : string.Empty) + "\nEncrypted Message Content = " + bodyContent + "\nDecrypted Message Content = " + GetString(decryptedContent) + "\nException:\n" + e2, Category.Exception, Priority.High,
                                         StoreExceptionLog);
+                                    throw;
                                 }
                             }
                             else
@@ -292,6 +294,7 @@ namespace VeltaLor.FoxX.StoreServiceInfrastructure.Security
                             {
                                 InfrastructureFacade.Instance.Logger.Log(DecompressionError + " :\nSessionID = " + _sessionId + "\nisCompressed = " + isCompressed + ", isPlain = " + isPlain +
                                     "\n SymmetricKey = " + (_symmetricKey != null ? "[set]" : string.Empty) + "\nEncrypted Message Content = " + bodyContent + "\nDecrypted Message Content = " + GetString(decryptedContent) + "\nException:\n" + e3, Category.Exception, Priority.High, StoreExceptionLog);
+                                throw;
                             }
 
                             ReplaceMessageBody(ref buffer, header + GetString(decryptedContent) + footer);
@@ -387,10 +390,20 @@ namespace VeltaLor.FoxX.StoreServiceInfrastructure.Security
                                     var csp = new RSACryptoServiceProvider();
                                     csp.FromXmlString(serverCert.PublicKey.Key.ToXmlString(false));
                                     encryptedContent = string.Empty;
-                                    for (int i = 0; i < bodyContent.Length; i += RsaChunckSize)
+                                    for (int i = 0; i < bodyContent.Length; )
                                     {
-                                        encryptedContent = encryptedContent + Convert.ToBase64String(csp.Encrypt(GetBytes(i + RsaChunckSize <= bodyContent.Length ? bodyContent.Substring(i, RsaChunckSize) : bodyContent.Substring(i)), false)) +
+                                        int chunkLength = Math.Min(RsaChunckSize, bodyContent.Length - i);
+                                        while (Encoding.UTF8.GetByteCount(bodyContent.Substring(i, chunkLength)) > RsaChunckSize)
+                                        {
+                                            chunkLength--;
+                                        }
+                                        if (i + chunkLength < bodyContent.Length && char.IsHighSurrogate(bodyContent[i + chunkLength - 1]))
+                                        {
+                                            chunkLength--;
+                                        }
+                                        encryptedContent = encryptedContent + Convert.ToBase64String(csp.Encrypt(GetBytes(bodyContent.Substring(i, chunkLength)), false)) +
                                             "@%%@";
+                                        i += chunkLength;
                                     }
                                     csp.Clear();
                                 }
