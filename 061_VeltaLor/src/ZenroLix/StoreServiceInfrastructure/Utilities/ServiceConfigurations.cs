@@ -29,18 +29,24 @@ namespace VeltaLor.FoxX.StoreServiceInfrastructure.Utilities
         protected static T GetCustomConfig<T>(string configDefiningAssemblyPath, string configFilePath, string sectionName) where T : ConfigurationSection
         {
             AppDomain.CurrentDomain.AssemblyResolve += ConfigResolveEventHandler;
-            _configurationDefiningAssembly = Assembly.LoadFrom(configDefiningAssemblyPath);
-
-            var configMap = new ExeConfigurationFileMap
+            try
             {
-                ExeConfigFilename = configFilePath
-            };
+                _configurationDefiningAssembly = Assembly.LoadFrom(configDefiningAssemblyPath);
 
-            ConfigurationSection t = ConfigurationManager.OpenMappedExeConfiguration(configMap, ConfigurationUserLevel.None).GetSection(sectionName);
-            T result = t as T;
+                var configMap = new ExeConfigurationFileMap
+                {
+                    ExeConfigFilename = configFilePath
+                };
 
-            AppDomain.CurrentDomain.AssemblyResolve -= ConfigResolveEventHandler;
-            return result;
+                ConfigurationSection t = ConfigurationManager.OpenMappedExeConfiguration(configMap, ConfigurationUserLevel.None).GetSection(sectionName);
+                T result = t as T;
+
+                return result;
+            }
+            finally
+            {
+                AppDomain.CurrentDomain.AssemblyResolve -= ConfigResolveEventHandler;
+            }
         }
 
         /// <summary>
