@@ -170,7 +170,7 @@ namespace VeltaLor.FoxX.StoreServiceInfrastructure.ViewModels
 
         /// <summary>
         /// Covers the view with a label. The view content inside the AdornedControl is hidden. If
-        /// the control is already visible, the label text is replaced; otherwise a new label is set
+        /// the adorner is already visible, the label text is replaced; otherwise a new label is set
         /// and the adorner shown. When the current adorner content is not a Label, the visible
         /// branch changes only the content's visibility. Views whose content is not an
         /// AdornedControl get no notice.
@@ -182,7 +182,7 @@ namespace VeltaLor.FoxX.StoreServiceInfrastructure.ViewModels
             {
                 //hide the view content if it's not hidden
                 (adornedControl.Content as FrameworkElement).IfNotNull(el => el.Visibility = Visibility.Hidden);
-                if (adornedControl.IsVisible)//if it's visible, just update the content
+                if (adornedControl.IsAdornerVisible)//if it's visible, just update the content
                 {
                     if (adornedControl.AdornerContent as Label != null)
                         (adornedControl.AdornerContent as Label).Content = message;
