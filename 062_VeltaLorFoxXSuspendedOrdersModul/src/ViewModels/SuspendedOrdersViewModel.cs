@@ -131,6 +131,9 @@ namespace VeltaLor.FoxX.SuspendedOrdersModule.ViewModels
 
             if (FilterOrder(suspendedOrderFeed))
             {
+                SuspendedOrder existingOrder = SuspendedOrders.FirstOrDefault(s => s.OrderNumber == suspendedOrderFeed.OrderNumber);
+                if (existingOrder != null)
+                    SuspendedOrders.Remove(existingOrder);
                 SuspendedOrders.Add(suspendedOrderFeed);
                 checkNumOfSelectedSuspendedOrders(suspendedOrderFeed);
 
@@ -153,7 +156,9 @@ namespace VeltaLor.FoxX.SuspendedOrdersModule.ViewModels
 
         private bool FilterOrder(SuspendedOrder suspendedOrderFeed)
         {
-            if (_filteringModel.MarketId != null && suspendedOrderFeed.MarketId != SelectedMarket.ID)
+            if (_filteringModel == null)
+                return false;
+            if (_filteringModel.MarketId != null && suspendedOrderFeed.MarketId != _filteringModel.MarketId)
                 return false;
             if (_filteringModel.SymbolId != null && suspendedOrderFeed.SymbolId != _filteringModel.SymbolId)
                 return false;
@@ -457,6 +462,10 @@ namespace VeltaLor.FoxX.SuspendedOrdersModule.ViewModels
             }
             else
             {
+                if (_clonedOrder == null)
+                {
+                    return "";
+                }
                 string result = _tradingService.RejectSuspendedOrder(_clonedOrder.AccountNumber,
                     _clonedOrder.ClientId, _clonedOrder.MarketId, _clonedOrder.OrderNumber,
                     _clonedOrder.SymbolId, _clonedOrder.SerialNumber, out message);
@@ -521,7 +530,7 @@ namespace VeltaLor.FoxX.SuspendedOrdersModule.ViewModels
                  , Microsoft.Practices.Prism.Logging.Priority.Low
                  , "APPROVE_SUSPENDED_ORDER_SCREEN.log"
                  );
-                InfrastructureFacade.Instance.Logger.Log("end GetClientPositionAsync with Position can approve " + Position.CanApprove.ToString()
+                InfrastructureFacade.Instance.Logger.Log("end GetClientPositionAsync with Position can approve " + Position?.CanApprove.ToString()
                  , Microsoft.Practices.Prism.Logging.Category.Debug
                  , Microsoft.Practices.Prism.Logging.Priority.Low
                  , "APPROVE_SUSPENDED_ORDER_SCREEN.log"
@@ -1027,6 +1036,10 @@ namespace VeltaLor.FoxX.SuspendedOrdersModule.ViewModels
                 return false;
             }
             if (stateObject.ContainsKey("ShowApprovalConfirmation") && (Convert.ToBoolean(stateObject["ShowApprovalConfirmation"]) != ShowApprovalConfirmation))
+            {
+                return false;
+            }
+            if (stateObject.ContainsKey("AutoSelectSuspendedOrder") && (Convert.ToBoolean(stateObject["AutoSelectSuspendedOrder"]) != AutoSelectSuspendedOrder))
             {
                 return false;
             }
