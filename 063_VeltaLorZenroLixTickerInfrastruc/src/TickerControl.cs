@@ -286,10 +286,12 @@ namespace VeltaLor.ZenroLix.TickerInfrastructure.Controls.TickerControl
                 _animTimer.Tick -= TimerTick;
             }
 
-            if (_lastCollection != null)
+            var sourceCollection = DataSource as INotifyCollectionChanged;
+            if (sourceCollection != null)
             {
-                _lastCollection.CollectionChanged -= OnSourceObservableCollectionChanged;
-                _lastCollection = null;
+                sourceCollection.CollectionChanged -= OnSourceObservableCollectionChanged;
+                if (_lastCollection == sourceCollection)
+                    _lastCollection = null;
             }
         }
 
@@ -357,10 +359,10 @@ namespace VeltaLor.ZenroLix.TickerInfrastructure.Controls.TickerControl
                 case NotifyCollectionChangedAction.Remove:
                     break;
                 case NotifyCollectionChangedAction.Replace:
+                case NotifyCollectionChangedAction.Reset:
+                    Dispatcher.BeginInvoke(new Action(InitializeData));
                     break;
                 case NotifyCollectionChangedAction.Move:
-                    break;
-                case NotifyCollectionChangedAction.Reset:
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
