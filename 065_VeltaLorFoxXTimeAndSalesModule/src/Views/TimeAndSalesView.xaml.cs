@@ -114,7 +114,7 @@ namespace VeltaLor.FoxX.TimeAndSalesModule.Views
         {
             get
             {
-                return _viewModel;
+                return base.DataContext as ViewModelBase;
             }
             set
             {
