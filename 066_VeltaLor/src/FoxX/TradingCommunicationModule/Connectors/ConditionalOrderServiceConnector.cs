@@ -313,6 +313,10 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
                     }
                 }
             }
+            catch (WSSecurityException)
+            {
+                throw;
+            }
             catch (Exception exception)
             {
                 throw new TradingException(exception.Message);
@@ -418,6 +422,10 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
                     }
                 }
             }
+            catch (WSSecurityException)
+            {
+                throw;
+            }
             catch (Exception exception)
             {
                 throw new TradingException(exception.Message);
@@ -474,6 +482,10 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
                         message = response.replyMessage;
                     }
                 }
+            }
+            catch (WSSecurityException)
+            {
+                throw;
             }
             catch (Exception exception)
             {
