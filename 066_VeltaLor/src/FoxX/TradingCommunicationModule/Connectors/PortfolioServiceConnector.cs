@@ -127,13 +127,13 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
             {
                 InfrastructureFacade.Instance.HandleException(ex);
             }
-            if (response.replyCode != ReplyCodeZero)
-            {
-                throw new TradingException(response.replyMessage);
-            }
             if (response.replyCode.ToLower()==NlReplycode||response.replyCode.ToLower()==NaReplyCode)
             {
                 throw new WSSecurityException(response.replyMessage);
+            }
+            if (response.replyCode != ReplyCodeZero)
+            {
+                throw new TradingException(response.replyMessage);
             }
             message = response.replyMessage;
             if (response.portfolioDetails == null)
@@ -170,13 +170,13 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
             {
                 throw new TradingException(tradingException.Message);
             }
-            if (response.replyCode != ReplyCodeZero)
-            {
-                throw new TradingException(response.replyMessage);
-            }
             if (response.replyCode.ToLower() == NlReplycode || response.replyCode.ToLower() == NaReplyCode)
             {
                 throw new WSSecurityException(response.replyMessage);
+            }
+            if (response.replyCode != ReplyCodeZero)
+            {
+                throw new TradingException(response.replyMessage);
             }
             message = response.replyMessage;
             var items = new BindingList<Portfolio>();
@@ -235,13 +235,13 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
             {
                 throw new TradingException(tradingException.Message);
             }
-            if (response.replyCode != ReplyCodeZero)
-            {
-                throw new TradingException(response.replyMessage);
-            }
             if (response.replyCode.ToLower() == NlReplycode || response.replyCode.ToLower() == NaReplyCode)
             {
                 throw new WSSecurityException(response.replyMessage);
+            }
+            if (response.replyCode != ReplyCodeZero)
+            {
+                throw new TradingException(response.replyMessage);
             }
             message = response.replyMessage;
             portfolio.PortfolioBalance = new PortfolioBalance
@@ -259,6 +259,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
             };
             var items = new ObservableCollection<CashAccountDetail>();
             var arry = response.cashAccountsDetails;
+            if (arry != null)
             foreach (var item in arry)
             {
                 if (item != null)
@@ -587,6 +588,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
                     clientInformation.Client = tradingService.GetClientData(response.clientInformationModel.clientID, false);
                     try
                     {
+                        if (response.clientInformationModel.clientPortfolios != null)
                         foreach (var clientPortfolio in response.clientInformationModel.clientPortfolios)
                         {
                             if (clientPortfolio != null)
@@ -680,13 +682,13 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
                 throw new TradingException(ex.Message);
             }
 
-            if (response.replyCode != ReplyCodeZero)
-            {
-                throw new TradingException(response.replyMessage);
-            }
             if (response.replyCode == ReplyCodeMinusOne || response.replyCode.ToLower()==NlReplycode||response.replyCode.ToLower()==NaReplyCode)
             {
                 throw new WSSecurityException(response.replyMessage);
+            }
+            if (response.replyCode != ReplyCodeZero)
+            {
+                throw new TradingException(response.replyMessage);
             }
             if (response.sharesModel == null)
             {
@@ -726,13 +728,13 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
             {
                 throw new TradingException(tradingException.Message);
             }
-            if (response.replyCode != ReplyCodeZero)
-            {
-                throw new TradingException(response.replyMessage);
-            }
             if (response.replyCode.ToLower()==NlReplycode||response.replyCode.ToLower()==NaReplyCode)
             {
                 throw new WSSecurityException(response.replyMessage);
+            }
+            if (response.replyCode != ReplyCodeZero)
+            {
+                throw new TradingException(response.replyMessage);
             }
             if (response.portfolioPositionModel == null)
             {
@@ -964,13 +966,13 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
                 throw new TradingException(ex.Message);
             }
 
-            if (response.replyCode != ReplyCodeZero)
-            {
-                throw new TradingException(response.replyMessage);
-            }
             if (response.replyCode == ReplyCodeMinusOne || response.replyCode.ToLower() == NlReplycode || response.replyCode.ToLower() == NaReplyCode)
             {
                 throw new WSSecurityException(response.replyMessage);
+            }
+            if (response.replyCode != ReplyCodeZero)
+            {
+                throw new TradingException(response.replyMessage);
             }
             if (response.sharesModel == null)
             {
@@ -1013,13 +1015,13 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
             {
                 throw new TradingException(tradingException.Message);
             }
-            if (response.replyCode != ReplyCodeZero)
-            {
-                throw new TradingException(response.replyMessage);
-            }
             if (response.replyCode.ToLower() == NlReplycode || response.replyCode.ToLower() == NaReplyCode)
             {
                 throw new WSSecurityException(response.replyMessage);
+            }
+            if (response.replyCode != ReplyCodeZero)
+            {
+                throw new TradingException(response.replyMessage);
             }
             if (response.portfolioPositionModel == null)
             {
@@ -1079,6 +1081,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
             if (response.replyCode == ReplyCodeZero)
             {
                 result = OperationResult.Success;
+                if (response.processConfirmationModels != null)
                 foreach (ProcessConfirmationModel model in response.processConfirmationModels)
                 {
                     LiquidationOrdersModel liquidationOrdersModel = new LiquidationOrdersModel() { OrderNumber = model.orderNumber, Symbol = _marketStructure.GetSymbol(model.symbolID, model.marketID), OrderStatus = model.status };
