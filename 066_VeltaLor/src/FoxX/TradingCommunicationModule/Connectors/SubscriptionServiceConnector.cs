@@ -2,6 +2,7 @@ using Microsoft.Practices.Unity;
 using System;
 using System.ComponentModel;
 using System.Linq;
+using System.ServiceModel;
 using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.TradingCommunicationModule.Mappers;
@@ -59,8 +60,13 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
         {
             get
             {
-                if (_subscriptionServiceClient == null)
+                if (_subscriptionServiceClient == null || _subscriptionServiceClient.State == CommunicationState.Faulted)
                 {
+                    if (_subscriptionServiceClient != null)
+                    {
+                        _subscriptionServiceClient.Abort();
+                    }
+
                     _subscriptionServiceClient = new SubscriptionServicePortTypeClient("SubscriptionServiceHttpSoap11Endpoint");
                 }
 
@@ -221,6 +227,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
             var tradableSymbols = _marketStructure.TradingOnlineSymbols;
 
             // Parse the tradeable rights products, and add the symbol if found in the FOX online symbols
+            if (getTradeablreRightsProductsResponse.marketTradeableRightsProductModels != null)
             foreach (var marketTradeableRightsProductModel in getTradeablreRightsProductsResponse.marketTradeableRightsProductModels)
             {
                 Symbol foundExistingSymbol = tradableSymbols.FirstOrDefault(s => s.ID.Equals(marketTradeableRightsProductModel.ID) && s.MarketID.Equals(marketTradeableRightsProductModel.marektID.ToString()));
