@@ -159,7 +159,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
             }
             catch (Exception)
             {
-                throw new Exception();
+                throw;
             }
 
             result.ReplyMessage = response.replyMessage;
@@ -190,7 +190,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
             }
             catch
             {
-                throw new Exception();
+                throw;
             }
             if (response.replyCode == ReplyCodeMinusOne)
             {
@@ -337,6 +337,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
                 throw new WSSecurityException(response.replyMessage);
             }
 
+            if (response.contracts != null)
             foreach (ContractModel contractModel in response.contracts)
             {
                 orderContracts.Add(new OrderContract() { ID = contractModel.contractNumber, RemainingQuantity = contractModel.remainingQuantity });
@@ -381,8 +382,8 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
                 throw new WSSecurityException(response.replyMessage);
             }
 
-            orderDetails.OperationResult = OperationResult.OK;
             orderDetails = TradingCommunicationModuleMapper.MapToOrderDetails(response.orderDetailsModel);
+            orderDetails.OperationResult = OperationResult.OK;
             return orderDetails;
         }
 
@@ -552,7 +553,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
                     orderCalculatorModel.OutVatAmount = response.calculatedHitTakeQuantityModel.outVatAmount;
                 }
             }
-            message = string.Empty;
+            message = response != null && response.replyCode != ReplyCodeZero ? response.replyMessage : string.Empty;
             return orderCalculatorModel;
         }
 
