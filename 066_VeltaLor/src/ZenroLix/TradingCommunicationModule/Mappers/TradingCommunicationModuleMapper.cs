@@ -449,7 +449,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Mappers
 
                     if (IsFieldHasValue(expression.SelectedIndex))
                     {
-                        saveConditionalOrderModel.conditionsListModel[i][j].index_market_id = expression.SelectedIndex.Market.ID ?? "";
+                        saveConditionalOrderModel.conditionsListModel[i][j].index_market_id = (expression.SelectedIndex.Market != null ? expression.SelectedIndex.Market.ID : expression.IndexMarketId) ?? "";
                         saveConditionalOrderModel.conditionsListModel[i][j].market_index = expression.SelectedIndex.IndexName ?? "";
 
                     }
