@@ -38,6 +38,7 @@ namespace VeltaLor.FoxX.TradingInfrastructure.Dialogs
             // Deferring to Loaded lets DataSource and Window be assigned after construction and
             // still reach the results grid.
             Loaded += GroupActionsDialogLoaded;
+            Unloaded += GroupActionsDialogUnloaded;
         }
 
         /// <summary>
@@ -67,6 +68,11 @@ namespace VeltaLor.FoxX.TradingInfrastructure.Dialogs
             }
 
             confirmationDialog.FlowDirection = FlowDirection.RightToLeft;
+        }
+
+        private void GroupActionsDialogUnloaded(object sender, RoutedEventArgs e)
+        {
+            InfrastructureFacade.Instance.Localization.PropertyChanged -= _localizationService_PropertyChanged;
         }
 
         private void _localizationService_PropertyChanged(object sender, PropertyChangedEventArgs e)
