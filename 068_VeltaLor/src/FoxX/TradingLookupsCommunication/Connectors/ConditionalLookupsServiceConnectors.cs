@@ -186,7 +186,7 @@ namespace VeltaLor.FoxX.TradingLookupsCommunication.Connectors
                 {
                     BindingList<BaseLookup> lookupsList = new BindingList<BaseLookup>();
                     Type type = parameterLookupsTypes[inputModel.parameterID.ToString()];
-                    foreach (CoditionalOrdersLookupsServiceReference.ParameterValue value in inputModel.parameterValues)
+                    foreach (CoditionalOrdersLookupsServiceReference.ParameterValue value in inputModel.parameterValues ?? Enumerable.Empty<CoditionalOrdersLookupsServiceReference.ParameterValue>())
                     {
                         object obj = Activator.CreateInstance(type);
                         type.GetProperty("ID").SetValue(obj, value.key, null);
@@ -237,7 +237,7 @@ namespace VeltaLor.FoxX.TradingLookupsCommunication.Connectors
             CoditionalOrdersLookupsServiceReference.InstitutionalOwnerResponse retreiveListOfInstitutionalOwnerResponse = ServiceClient.getSystemBanks(request);
             if (retreiveListOfInstitutionalOwnerResponse.replyCode == "0")
             {
-                foreach (CoditionalOrdersLookupsServiceReference.InstitutionalOwnerModel bankItem in retreiveListOfInstitutionalOwnerResponse.institOwnersList)
+                foreach (CoditionalOrdersLookupsServiceReference.InstitutionalOwnerModel bankItem in retreiveListOfInstitutionalOwnerResponse.institOwnersList ?? Enumerable.Empty<CoditionalOrdersLookupsServiceReference.InstitutionalOwnerModel>())
                 {
                     Bank bank = _container.Resolve<Bank>();
                     bank.ArabicFullName = bankItem.institOwnerArabicName;
