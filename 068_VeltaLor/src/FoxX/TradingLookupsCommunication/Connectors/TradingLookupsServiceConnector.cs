@@ -29,8 +29,9 @@ namespace VeltaLor.FoxX.TradingLookupsCommunication.Connectors
         {
             get
             {
-                if (this._serviceClient == null)
+                if (this._serviceClient == null || this._serviceClient.State == CommunicationState.Faulted)
                 {
+                    if (this._serviceClient != null) this._serviceClient.Abort();
                     this._serviceClient = new TradingLookupsServiceReference.lookupsservicePortTypeClient("lookupsserviceHttpSoap11Endpoint");
                 }
                 return this._serviceClient;
@@ -337,7 +338,7 @@ namespace VeltaLor.FoxX.TradingLookupsCommunication.Connectors
             };
             var response = this.ServiceClient.getSystemBanks(request);
 
-            if (response.replyCode == "0")
+            if (response.replyCode == "0" && response.institOwnersList != null)
             {
 
                 foreach (TradingLookupsServiceReference.InstitutionalOwnerModel bankModel in response.institOwnersList)
