@@ -1160,7 +1160,7 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Order
         #region OptionType
 
 
-        public string OptionType { get { return Symbol.OptionType; } }
+        public string OptionType { get { return Symbol == null ? null : Symbol.OptionType; } }
 
         #endregion OptionType
 
@@ -1168,13 +1168,13 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Order
         #region StrikePrice
 
 
-        public decimal? StrikePrice { get { return Symbol.StrikePrice; } }
+        public decimal? StrikePrice { get { return Symbol == null ? (decimal?)null : Symbol.StrikePrice; } }
 
         #endregion StrikePrice
 
 
         #region UnderlyingAsset
-        public string UnderlyingAsset { get { return Symbol.UnderlyingAsset; } }
+        public string UnderlyingAsset { get { return Symbol == null ? null : Symbol.UnderlyingAsset; } }
 
         #endregion UnderlyingAsset
 
@@ -1182,7 +1182,7 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Order
 
         #region MaturityDate
 
-        public DateTime? MaturityDate { get { return Symbol.ExpirationDate; } }
+        public DateTime? MaturityDate { get { return Symbol == null ? (DateTime?)null : Symbol.ExpirationDate; } }
 
         #endregion MaturityDate
         #endregion Parent-Child-related Properties
