@@ -22,6 +22,7 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio
             set
             {
                 _id = value;
+                _idWithCurrency = null;
                 OnPropertyChanged("ID");
             }
         }
@@ -65,6 +66,7 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio
             set
             {
                 _currency = value;
+                _idWithCurrency = null;
                 OnPropertyChanged("Currency");
             }
         }
