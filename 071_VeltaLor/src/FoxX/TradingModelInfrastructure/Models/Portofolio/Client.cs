@@ -100,7 +100,7 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio
                         }
                         catch(Exception ex)
                         {
-                            Console.WriteLine(ex.InnerException);
+                            Console.WriteLine(ex);
                         }
                     }
                     ActiveOnlinePortfolios = ActivePortfolios != null ? new BindingList<Portfolio>(ActivePortfolios.
@@ -203,6 +203,11 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio
 
         public override bool Equals(object obj)
         {
+            if (ReferenceEquals(this, obj))
+            {
+                return true;
+            }
+
             Client compObj = obj as Client;
 
             if (compObj == null || string.IsNullOrEmpty(compObj.ID) || string.IsNullOrEmpty(this.ID))
