@@ -144,6 +144,7 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio
             {
                 _englishFullName = value;
                 OnPropertyChanged("EnglishFullName");
+                OnPropertyChanged("EnglishShortName");
             }
         }
 
