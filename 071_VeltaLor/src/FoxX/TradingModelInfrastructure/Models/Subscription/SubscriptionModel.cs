@@ -138,7 +138,12 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Subscription
                 SymbolId = SymbolId,
                 PortfolioID = PortfolioID,
                 MarketId = MarketId,
-                MarketModel=MarketModel
+                MarketModel=MarketModel,
+                ID = ID,
+                ArabicFullName = ArabicFullName,
+                ArabicShortName = ArabicShortName,
+                EnglishFullName = EnglishFullName,
+                EnglishShortName = EnglishShortName
             };
         }
 
