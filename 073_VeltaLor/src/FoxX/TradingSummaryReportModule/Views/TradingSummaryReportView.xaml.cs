@@ -61,7 +61,8 @@ namespace VeltaLor.FoxX.TradingSummaryReportModule.Views
 
         private void Generate_Button_Clicked(object sender, RoutedEventArgs e)
         {
-            _worker_Auditing.RunWorkerAsync();
+            if (!_worker_Auditing.IsBusy)
+                _worker_Auditing.RunWorkerAsync();
         }
 
         public override void Close()
