@@ -261,6 +261,11 @@ namespace VeltaLor.LayoutManagerModule.Services
             _adaptiveRegionAdaptersContainers.Remove(new KeyPair<IRegionManager, string>(regionMan, regionName));
             _currentOperatingRegionAdapter.Remove(new KeyPair<IRegionManager, string>(regionMan, regionName));
             _adaptiveRegionAdaptersContainersOperatingControl.Remove(new KeyPair<IRegionManager, string>(regionMan, regionName));
+            foreach (Type adapterType in _registeredAdapters.Keys)
+            {
+                _lastUsedLayoutBeforeSwitching.Remove(new KeyPair<Control, Type>(adaptiveRegionAdapterContainer, adapterType));
+            }
+            _lastLayout.Remove(new KeyPair<IRegionManager, string>(regionMan, regionName));
         }
         private void SetContext(IRegionManager regionManager, string InsideRegionName)
         {
