@@ -220,7 +220,7 @@ namespace VeltaLor.LayoutManagerModule.Services
                     foreach (var title in enTitles.ToList())
                     {
                         var parts = title.Split(' ');
-                        if (parts.Length > 0 && Int32.TryParse(parts[parts.Length - 1], out no) && no > maxNoTitle)
+                        if (parts.Length > 1 && parts[parts.Length - 2] != "-" && Int32.TryParse(parts[parts.Length - 1], out no) && no > maxNoTitle)
                             maxNoTitle = no;
                     }
                     if (maxNoTitle > 0)
@@ -436,6 +436,8 @@ namespace VeltaLor.LayoutManagerModule.Services
                 winMetaData = CurrentWorkSpace.Windows.Where(w => w.Window == window).SingleOrDefault();
                 if (winMetaData == null)
                     throw new Exception("This window is not registered");
+                view.Unloaded -= view_Unloaded;
+                view.Loaded -= view_Loaded;
                 view.Unloaded += view_Unloaded;
                 view.Loaded += view_Loaded;
 
@@ -453,7 +455,7 @@ namespace VeltaLor.LayoutManagerModule.Services
                             AddViewToWindowToolBar(window, view, ToolBarsAreaLocation.UpperRibbonArea, suppressMessage, true);
                             for (int i = viewsToBackup.Count - 1; i >= 0; i--)
                             {
-                                AddViewToWindowToolBar(window, viewsToBackup[i] as UserControl, ToolBarsAreaLocation.UpperRibbonArea, suppressMessage, false);
+                                AddViewToWindowToolBar(window, viewsToBackup[i] as UserControl, (viewsToBackup[i] as UserControl).GetValue(ViewsAttachedProperties.ViewMetaDataProperty) as ViewMetaData, ToolBarsAreaLocation.UpperRibbonArea, suppressMessage, false, false, false);
 
                             }
                             break;
@@ -471,7 +473,7 @@ namespace VeltaLor.LayoutManagerModule.Services
                             AddViewToWindowToolBar(window, view, ToolBarsAreaLocation.LowerToolBarArea, suppressMessage, true);
                             for (int i = viewsToBackup.Count - 1; i >= 0; i--)
                             {
-                                AddViewToWindowToolBar(window, viewsToBackup[i] as UserControl, ToolBarsAreaLocation.LowerToolBarArea, suppressMessage, false);
+                                AddViewToWindowToolBar(window, viewsToBackup[i] as UserControl, (viewsToBackup[i] as UserControl).GetValue(ViewsAttachedProperties.ViewMetaDataProperty) as ViewMetaData, ToolBarsAreaLocation.LowerToolBarArea, suppressMessage, false, false, false);
 
                             }
                             break;
@@ -590,8 +592,9 @@ namespace VeltaLor.LayoutManagerModule.Services
                 return sw;
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                InfrastructureFacade.Instance.Logger.Log("Error loading solid workspace" + ex.ToString(), Category.Exception, Priority.High, WindowsManagerService.LogFileNAme);
                 return null;
             }
 
@@ -625,8 +628,9 @@ namespace VeltaLor.LayoutManagerModule.Services
                 return false;
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                InfrastructureFacade.Instance.Logger.Log("Error saving solid workspace" + ex.ToString(), Category.Exception, Priority.High, WindowsManagerService.LogFileNAme);
                 return false;
             }
 
@@ -908,7 +912,7 @@ namespace VeltaLor.LayoutManagerModule.Services
                 if (winMetaData != null)
                 {
                     foreach (var view in winMetaData.Views)
-                        if (view != null && view.View.GetType() == viewType)
+                        if (view != null && view.View != null && view.View.GetType() == viewType)
                             count++;
                 }
 
@@ -1219,6 +1223,8 @@ namespace VeltaLor.LayoutManagerModule.Services
                 if (winMetaData == null)
                     throw new Exception("This window is not registered");
 
+                view.Unloaded -= view_Unloaded;
+                view.Loaded -= view_Loaded;
                 view.Unloaded += view_Unloaded;
                 view.Loaded += view_Loaded;
 
