@@ -95,6 +95,9 @@ namespace VeltaLor.LayoutManagerModule.ViewModels
 
             if (dialogResult.Value)
             {
+                bool imortFailed = false;
+                try
+                {
                 var text = System.IO.File.ReadAllText(openFileDialog.FileName);
 
                 SolidWorkSpace solidWorkSpace;
@@ -102,7 +105,7 @@ namespace VeltaLor.LayoutManagerModule.ViewModels
                 {
                     BinaryFormatter formatter = new BinaryFormatter();
 
-                    using (FileStream fileStream = new FileStream(openFileDialog.FileName, FileMode.Open))
+                    using (FileStream fileStream = new FileStream(openFileDialog.FileName, FileMode.Open, FileAccess.Read))
                     {
                         solidWorkSpace = formatter.Deserialize(fileStream) as SolidWorkSpace;
                     }
@@ -110,9 +113,6 @@ namespace VeltaLor.LayoutManagerModule.ViewModels
                 else
                     solidWorkSpace = JsonConvert.DeserializeObject<SolidWorkSpace>(text);
 
-                bool imortFailed = false;
-                try
-                {
                     if (solidWorkSpace != null && _logInStateManagerService.CurrentUser != null)
                     {
                         if (!_windowsManagerService.SaveSolidWorkSpace(solidWorkSpace, _logInStateManagerService.CurrentUser.LoginID))
