@@ -75,8 +75,9 @@ namespace VeltaLor.Shell
                             f = Assembly.LoadFile(AppDomain.CurrentDomain.BaseDirectory + "\\Modules\\" + assembleName + ".dll");
                         }
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        InfrastructureFacade.Instance.Logger.Log("Could not load module assembly " + assembleName + ": " + ex, Category.Exception, Priority.High);
                     }
                     return f;
                 }
@@ -95,7 +96,7 @@ namespace VeltaLor.Shell
                 string location = Path.Combine(Environment.CurrentDirectory, "Dependencies");
                 if (Directory.Exists(location))
                 {
-                    var foundFiles = Directory.GetFiles(location, (args.Name.Split(',')[0] + "*.dll"), SearchOption.AllDirectories);
+                    var foundFiles = Directory.GetFiles(location, (args.Name.Split(',')[0] + ".dll"), SearchOption.AllDirectories);
                     if (foundFiles.Any())
                     {
                         return Assembly.LoadFile(foundFiles.First());
@@ -159,6 +160,13 @@ namespace VeltaLor.Shell
             }
             catch (Exception ex)
             {
+                try
+                {
+                    File.Delete(AppDomain.CurrentDomain.BaseDirectory + "\\Modules.Zip");
+                }
+                catch (Exception)
+                {
+                }
                 InfrastructureFacade.Instance.Logger.Log("Could not load application resouces: " + ex, Microsoft.Practices.Prism.Logging.Category.Exception, Microsoft.Practices.Prism.Logging.Priority.High);
                 MessageBox.Show("An error has occurred while downloading application resources. Application must exit", "Fatal Error", MessageBoxButton.OK);
                 Environment.Exit(1);
