@@ -82,8 +82,8 @@ namespace VeltaLor.Shell
                 try
                 {
                     // if file cannot be created we get an exception
-                    new FileStream(ApplicationDeployment.CurrentDeployment.DataDirectory + "tmp.txt", FileMode.Create, FileAccess.ReadWrite).Close();
-                    new FileInfo(ApplicationDeployment.CurrentDeployment.DataDirectory + "tmp.txt").Delete();
+                    new FileStream(Path.Combine(ApplicationDeployment.CurrentDeployment.DataDirectory, "tmp.txt"), FileMode.Create, FileAccess.ReadWrite).Close();
+                    new FileInfo(Path.Combine(ApplicationDeployment.CurrentDeployment.DataDirectory, "tmp.txt")).Delete();
                 }
                 catch (Exception e)
                 {
