@@ -124,6 +124,7 @@ namespace VeltaLor.ShellControls.Views.NotificationBox
             _activeTimer = new DispatcherTimer { Interval = WaitDelay };
             _activeTimer.Tick += (obj, ea) =>
             {
+                ((DispatcherTimer)obj).Stop();
                 FadeOut();
             };
             _activeTimer.Start();
