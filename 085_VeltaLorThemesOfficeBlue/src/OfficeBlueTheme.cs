@@ -151,9 +151,9 @@ namespace VeltaLor.Themes.OfficeBlue
         {
             try
             {
-                EditorsOffice2k7Silver editorsOffice2k7Silver = EditorsOffice2k7Silver.Instance;
-                Application.Current.Resources.MergedDictionaries.Add(editorsOffice2k7Silver);
-                this.ResourceDictionaries.Add(editorsOffice2k7Silver);
+                EditorsOffice2k7Blue editorsOffice2k7Blue = EditorsOffice2k7Blue.Instance;
+                Application.Current.Resources.MergedDictionaries.Add(editorsOffice2k7Blue);
+                this.ResourceDictionaries.Add(editorsOffice2k7Blue);
             }
             catch (Exception ex)
             {

@@ -22,6 +22,7 @@ namespace Infragistics.Windows.Themes
     public class DockManagerOffice2k7Blue : SharedThemeDictionary<DockManagerOffice2k7Blue> { }
     public class DockManagerOffice2k7Silver : SharedThemeDictionary<DockManagerOffice2k7Silver> { }
     public class EditorsOffice2k7Black : SharedThemeDictionary<EditorsOffice2k7Black> { }
+    public class EditorsOffice2k7Blue : SharedThemeDictionary<EditorsOffice2k7Blue> { }
     public class EditorsOffice2k7Silver : SharedThemeDictionary<EditorsOffice2k7Silver> { }
     public class PrimitivesOffice2k7Black : SharedThemeDictionary<PrimitivesOffice2k7Black> { }
     public class PrimitivesOffice2k7Blue : SharedThemeDictionary<PrimitivesOffice2k7Blue> { }
