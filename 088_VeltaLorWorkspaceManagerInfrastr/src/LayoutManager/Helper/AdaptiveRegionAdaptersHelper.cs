@@ -249,10 +249,13 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Helper
                     }
                     else
                     {
-                        dockManager.Loaded += delegate(object sender, RoutedEventArgs e)
+                        RoutedEventHandler onLoaded = null;
+                        onLoaded = delegate(object sender, RoutedEventArgs e)
                         {
+                            dockManager.Loaded -= onLoaded;
                             dockManager.LoadLayout(layout);
                         };
+                        dockManager.Loaded += onLoaded;
                     }
                 }
             }
@@ -325,7 +328,8 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Helper
                 toolWindow.SetValue(RegionAdapters.Docking.XamDockManagerSettings.ToolWindowHeaderVisibilityProperty,
                     (toolWindow.Pane.Panes[0] as TabGroupPane).Items.Count > 1 ? Visibility.Visible : Visibility.Collapsed);
             }
-            toolWindow.SetValue(RegionAdapters.Docking.XamDockManagerSettings.ToolWindowHeaderVisibilityProperty, Visibility.Collapsed);
+            else
+                toolWindow.SetValue(RegionAdapters.Docking.XamDockManagerSettings.ToolWindowHeaderVisibilityProperty, Visibility.Collapsed);
 
             //Tools window template
             ControlTemplate template = (ControlTemplate)InfrastructureFacade.Instance.GetResource("PaneToolWindowTemplate");
@@ -364,11 +368,14 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Helper
                     {
                         if (paneList[0] is SplitPane)
                         {
+                            (paneList[0] as SplitPane).Panes.CollectionChanged -= Panes_CollectionChanged;
                             (paneList[0] as SplitPane).Panes.CollectionChanged += Panes_CollectionChanged;
                         }
                         else if (paneList[0] is TabGroupPane)
                         {
+                            (paneList[0] as TabGroupPane).SelectionChanged -= TabGroupPane_SelectionChanged;
                             (paneList[0] as TabGroupPane).SelectionChanged += TabGroupPane_SelectionChanged;
+                            (paneList[0] as TabGroupPane).MouseMove -= TabGroupPane_MouseMove;
                             (paneList[0] as TabGroupPane).MouseMove += TabGroupPane_MouseMove;
 
                             PaneToolWindow parent = GetParentVisual<PaneToolWindow>(paneList[0] as DependencyObject);
