@@ -350,8 +350,8 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.RegionAdapters
             {
                 foreach (RibbonTabItem ribbonTabItem in xamRibbon.Tabs)
                 {
-                    ribbonTabItem.RibbonGroups.Remove(ribbonGroup);
-                    break;
+                    if (ribbonTabItem.RibbonGroups.Remove(ribbonGroup))
+                        break;
                 }
                 return;
             }
