@@ -39,7 +39,7 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Template
             Vector diff = this._startPoint - mousePos;
             if (e.LeftButton == MouseButtonState.Pressed &&
                 (Math.Abs(diff.X) > SystemParameters.MinimumHorizontalDragDistance
-                    && Math.Abs(diff.Y) > SystemParameters.MinimumVerticalDragDistance))
+                    || Math.Abs(diff.Y) > SystemParameters.MinimumVerticalDragDistance))
             {
                 // Get the dragged container.
                 TNContentPane container = HelperMethods.FindAnchestor<TNContentPane>(sender as DependencyObject);
@@ -64,7 +64,7 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Template
             Vector diff = this._startPoint - mousePos;
             if (e.LeftButton == MouseButtonState.Pressed &&
                 (Math.Abs(diff.X) > SystemParameters.MinimumHorizontalDragDistance
-                    && Math.Abs(diff.Y) > SystemParameters.MinimumVerticalDragDistance))
+                    || Math.Abs(diff.Y) > SystemParameters.MinimumVerticalDragDistance))
             {
                 // Get the dragged container.
                 TNTile container = HelperMethods.FindAnchestor<TNTile>(sender as DependencyObject);
