@@ -2027,11 +2027,14 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
                 }
 
                 // Check whether Setting Visibility has been changed 
-                bool OldSettingVisibility = (bool)stateObjetct["SettingVisibility"];
-                bool CurrentSettingVisibility = View.settings_expander.IsExpanded;
-                if (OldSettingVisibility != CurrentSettingVisibility)
+                if (stateObjetct.ContainsKey("SettingVisibility"))
                 {
-                    return false;
+                    bool OldSettingVisibility = (bool)stateObjetct["SettingVisibility"];
+                    bool CurrentSettingVisibility = View.settings_expander.IsExpanded;
+                    if (OldSettingVisibility != CurrentSettingVisibility)
+                    {
+                        return false;
+                    }
                 }
 
 

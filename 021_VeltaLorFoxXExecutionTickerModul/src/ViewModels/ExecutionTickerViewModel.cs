@@ -694,11 +694,14 @@ namespace VeltaLor.FoxX.ExecutionTickerModule.ViewModels
                     return false;
                 }
 
-                bool savedSettingExpanded = (bool)stateObjetct["SettingVisibility"];
-                bool actualSettingExpanded = View.settings_expander.IsExpanded;
-                if (savedSettingExpanded != actualSettingExpanded)
+                if (stateObjetct.ContainsKey("SettingVisibility"))
                 {
-                    return false;
+                    bool savedSettingExpanded = (bool)stateObjetct["SettingVisibility"];
+                    bool actualSettingExpanded = View.settings_expander.IsExpanded;
+                    if (savedSettingExpanded != actualSettingExpanded)
+                    {
+                        return false;
+                    }
                 }
 
                 FontFamily savedFont = Fonts.SystemFontFamilies.SingleOrDefault(f => f.Source == ((string)stateObjetct["SelectedFont"]));

@@ -1108,11 +1108,14 @@ namespace VeltaLor.FoxX.MarketMapModule.ViewModels
                     return false;
                 }
 
-                bool savedSettingVisibilityState = (bool)stateObjetct["SettingVisibility"];
-                bool currentSettingVisibilityState = View.settingexpander.IsExpanded;
-                if (savedSettingVisibilityState != currentSettingVisibilityState)
+                if (stateObjetct.ContainsKey("SettingVisibility"))
                 {
-                    return false;
+                    bool savedSettingVisibilityState = (bool)stateObjetct["SettingVisibility"];
+                    bool currentSettingVisibilityState = View.settingexpander.IsExpanded;
+                    if (savedSettingVisibilityState != currentSettingVisibilityState)
+                    {
+                        return false;
+                    }
                 }
 
                 if (!((MarketModel)this._marketStructure.GetMarketByID((string)stateObjetct["SelectedMarketID"])).Equals(SelectedMarket))

@@ -745,9 +745,12 @@ namespace VeltaLor.FoxX.MarketPerformanceModule.ViewModels
                 result = MPerformanceType == MarketPerformanceType.Indices ? View.Grid_MarketPerformance_Indices.GroupByHeaderExpanded : View.Grid_MarketPerformance_Security.GroupByHeaderExpanded;
                 if (expanded != result) return false;
                 //8-Settings Expansion State
-                var settingVisibility = (bool)stateObjetct["SettingVisibility"];
-                result = View.settings_expander.IsExpanded;
-                if (settingVisibility != result) return false;
+                if (stateObjetct.ContainsKey("SettingVisibility"))
+                {
+                    var settingVisibility = (bool)stateObjetct["SettingVisibility"];
+                    result = View.settings_expander.IsExpanded;
+                    if (settingVisibility != result) return false;
+                }
 
                 var si = (VeltaLor.FoxX.PricingInfrastructure.BusinessObjects.WatchList.SymbolInfo)stateObjetct["Symbol"];
                 //9-Security State

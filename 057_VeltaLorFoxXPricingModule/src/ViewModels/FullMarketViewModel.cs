@@ -1454,10 +1454,13 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
                 if (groupHeaderVisibility != groupHeaderVisibility2)
                     return false;
 
-                bool salrayVisibility = (bool)stateObjetct["SettingVisibility"];
-                bool salrayVisibility2 = View.settingexpander.IsExpanded;
-                if (salrayVisibility != salrayVisibility2)
-                    return false;
+                if (stateObjetct.ContainsKey("SettingVisibility"))
+                {
+                    bool salrayVisibility = (bool)stateObjetct["SettingVisibility"];
+                    bool salrayVisibility2 = View.settingexpander.IsExpanded;
+                    if (salrayVisibility != salrayVisibility2)
+                        return false;
+                }
 
                 // check background brushes
                 ColorInfo columnColorBid = (ColorInfo)stateObjetct["BidColor"];

@@ -1110,12 +1110,15 @@ public class WatchListViewModel :
                 return false;
             }
 
-            bool settingVisibility = (bool)stateObjetct["SettingVisibility"];
-
-            bool settingVisibilityCurrentValue = ViewWatchList.settingexpander.IsExpanded;
-            if (settingVisibility != settingVisibilityCurrentValue)
+            if (stateObjetct.ContainsKey("SettingVisibility"))
             {
-                return false;
+                bool settingVisibility = (bool)stateObjetct["SettingVisibility"];
+
+                bool settingVisibilityCurrentValue = ViewWatchList.settingexpander.IsExpanded;
+                if (settingVisibility != settingVisibilityCurrentValue)
+                {
+                    return false;
+                }
             }
 
             var bidColor = (ColorInfo)stateObjetct["BidColor"];

@@ -2029,9 +2029,12 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
                 bool currentFilterVisibility = View.filter_expander.IsExpanded;
                 if (oldFilterVisibility != currentFilterVisibility) return false;
 
-                bool oldSettingVisibility = (bool)stateObjetct["SettingVisibility"];
-                bool currentSettingVisibility = View.settingexpander.IsExpanded;
-                if (oldSettingVisibility != currentSettingVisibility) return false;
+                if (stateObjetct.ContainsKey("SettingVisibility"))
+                {
+                    bool oldSettingVisibility = (bool)stateObjetct["SettingVisibility"];
+                    bool currentSettingVisibility = View.settingexpander.IsExpanded;
+                    if (oldSettingVisibility != currentSettingVisibility) return false;
+                }
 
                 FontFamily oldFont = Fonts.SystemFontFamilies.SingleOrDefault(f => f.Source == (string)stateObjetct["SelectedFont"]);
                 if (oldFont != null && !oldFont.Equals(SelectedFont))

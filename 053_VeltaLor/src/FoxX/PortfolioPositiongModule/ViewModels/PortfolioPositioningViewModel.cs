@@ -1025,7 +1025,7 @@ namespace VeltaLor.FoxX.PortfolioPositiongModule.ViewModels
                 return XceedGridHelper.XceedGridSettingsEquals(stateObjetct["gridState"], gridState)
                     && Fonts.SystemFontFamilies.SingleOrDefault(f => f.Source == ((string)stateObjetct["SelectedFont"]))?.Equals(SelectedFont) != false
                     && (double)stateObjetct["SelectedFontSize"] == SelectedFontSize
-                    && (bool)stateObjetct["SettingVisibility"] == View.settings_expander.IsExpanded
+                    && (!stateObjetct.ContainsKey("SettingVisibility") || (bool)stateObjetct["SettingVisibility"] == View.settings_expander.IsExpanded)
                     && View.portfolioHoldingDetailsGrid.GroupByHeaderExpanded == (bool)stateObjetct["ExpandedState"];
             }
             catch (Exception ex)
