@@ -133,6 +133,7 @@ namespace VeltaLor.FoxX.LogInInModule.Security
                                     ", isPlain = " + isPlain.ToString() +
                                     "\nEncrypted Message Content = " + msg +
                                     "\nException:\n" + exception.ToString(), Category.Exception, Priority.High, "MessageInspector_Exceptions.log");
+                                throw;
                             }
 
                             try
@@ -151,6 +152,7 @@ namespace VeltaLor.FoxX.LogInInModule.Security
                                     "\nEncrypted Message Content = " + msg +
                                     "\nDecrypted Message Content = " + GetString(decryptedAsBytes) +
                                     "\nException:\n" + exception.ToString(), Category.Exception, Priority.High, "MessageInspector_Exceptions.log");
+                                throw;
                             }
                         }
                         else
@@ -173,6 +175,7 @@ namespace VeltaLor.FoxX.LogInInModule.Security
                                     "\nEncrypted Message Content = " + msg +
                                     "\nDecrypted Message Content = " + GetString(decryptedAsBytes) +
                                     "\nException:\n" + exception.ToString(), Category.Exception, Priority.High, "MessageInspector_Exceptions.log");
+                            throw;
                         }
 
                         messageReplacedText = openTag + GetString(decryptedAsBytes) + closeTag;
@@ -263,9 +266,18 @@ namespace VeltaLor.FoxX.LogInInModule.Security
 
                                 while (offset < msg.Length)
                                 {
-                                    result = result +  Convert.ToBase64String(rsaPublicKey.Encrypt(GetBytes(offset + _RSAChunckSize <= msg.Length ? msg.Substring(offset, (_RSAChunckSize)) : msg.Substring(offset)), false)) +  "@%%@";
+                                    int chunkLength = Math.Min(_RSAChunckSize, msg.Length - offset);
+                                    while (Encoding.UTF8.GetByteCount(msg.Substring(offset, chunkLength)) > _RSAChunckSize)
+                                    {
+                                        chunkLength--;
+                                    }
+                                    if (offset + chunkLength < msg.Length && char.IsHighSurrogate(msg[offset + chunkLength - 1]))
+                                    {
+                                        chunkLength--;
+                                    }
+                                    result = result +  Convert.ToBase64String(rsaPublicKey.Encrypt(GetBytes(msg.Substring(offset, chunkLength)), false)) +  "@%%@";
 
-                                    offset += _RSAChunckSize;
+                                    offset += chunkLength;
                                 }
 
                                 rsaPublicKey.Clear();
