@@ -13,6 +13,11 @@ namespace VeltaLor.FoxX.AuditingCommunication.Connectors
         {
             get
             {
+                if (_clientAudit != null && _clientAudit.State == System.ServiceModel.CommunicationState.Faulted)
+                {
+                    _clientAudit.Abort();
+                    _clientAudit = null;
+                }
                 return _clientAudit ?? (_clientAudit = new userprofileservicePortTypeClient("userAuditingserviceHttpSoap11Endpoint"));
             }
         }

@@ -39,12 +39,28 @@ namespace VeltaLor.FoxX.HistoricalCommunicationModule.Connectors
 
         public HistoryServicePortTypeClient HistoryServiceClient
         {
-            get { return _historyServiceClient ?? (_historyServiceClient = new HistoryServicePortTypeClient("HistoryServiceHttpSoap11Endpoint")); }
+            get
+            {
+                if (_historyServiceClient != null && _historyServiceClient.State == System.ServiceModel.CommunicationState.Faulted)
+                {
+                    _historyServiceClient.Abort();
+                    _historyServiceClient = null;
+                }
+                return _historyServiceClient ?? (_historyServiceClient = new HistoryServicePortTypeClient("HistoryServiceHttpSoap11Endpoint"));
+            }
         }
 
         public PricingServicePortTypeClient PricingServiceClient
         {
-            get { return _pricingServiceClient ?? (_pricingServiceClient = new PricingServicePortTypeClient("PricingServiceHttpSoap11Endpoint")); }
+            get
+            {
+                if (_pricingServiceClient != null && _pricingServiceClient.State == System.ServiceModel.CommunicationState.Faulted)
+                {
+                    _pricingServiceClient.Abort();
+                    _pricingServiceClient = null;
+                }
+                return _pricingServiceClient ?? (_pricingServiceClient = new PricingServicePortTypeClient("PricingServiceHttpSoap11Endpoint"));
+            }
         }
 
         #region HistoryService Operations

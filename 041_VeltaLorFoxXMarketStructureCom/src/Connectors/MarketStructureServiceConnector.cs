@@ -34,8 +34,9 @@ namespace VeltaLor.FoxX.MarketStructureCom.Connectors
 
         public MarketStructureModel FetchMarketStructureFromWebService()
         {
-            if (_serviceClient == null)
+            if (_serviceClient == null || _serviceClient.State == System.ServiceModel.CommunicationState.Faulted)
             {
+                if (_serviceClient != null) _serviceClient.Abort();
 
                 _serviceClient = new marketstructureservicePortTypeClient("marketstructureserviceHttpSoap11Endpoint");
             }

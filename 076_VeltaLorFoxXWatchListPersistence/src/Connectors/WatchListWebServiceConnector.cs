@@ -36,8 +36,9 @@ namespace VeltaLor.FoxX.WatchListPersistenceServiceConnector.Connectors
         {
             get
             {
-                if (_userProfileService == null)
+                if (_userProfileService == null || _userProfileService.State == System.ServiceModel.CommunicationState.Faulted)
                 {
+                    if (_userProfileService != null) _userProfileService.Abort();
                     _userProfileService = new userprofileservicePortTypeClient("userprofileserviceHttpSoap11Endpoint");
                 }
 

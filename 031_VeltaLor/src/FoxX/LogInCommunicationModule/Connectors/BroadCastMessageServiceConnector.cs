@@ -40,6 +40,11 @@ namespace VeltaLor.FoxX.LogInCommunicationModule.Connectors
         {
             get
             {
+                if (_broadCastService != null && _broadCastService.State == System.ServiceModel.CommunicationState.Faulted)
+                {
+                    _broadCastService.Abort();
+                    _broadCastService = null;
+                }
                 return _broadCastService ?? (_broadCastService = new broadCastServicePortTypeClient("broadCastServiceHttpSoap11Endpoint"));
             }
         }

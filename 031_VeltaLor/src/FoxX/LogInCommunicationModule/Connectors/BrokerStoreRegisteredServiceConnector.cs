@@ -19,7 +19,7 @@ namespace VeltaLor.FoxX.LogInCommunicationModule.Connectors
     public class BrokerStoreRegisteredServiceConnector : IBrokerStoreRegisteredServiceConnector
     {
 
-        private readonly storeauthorizationsevicePortTypeClient _brokerStoreAuthreizationServicesService;
+        private storeauthorizationsevicePortTypeClient _brokerStoreAuthreizationServicesService;
         private readonly BrokerStoreServiceCommunicationMapper _brokerStoreServiceCommunicationMapper;
         private readonly IUnityContainer _container;
         private const string BrokerStoreAuthrizationServicesServiceEndpoint = "storeauthorizationseviceHttpSoap111Endpoint";
@@ -54,6 +54,11 @@ namespace VeltaLor.FoxX.LogInCommunicationModule.Connectors
                 serviceID = serviceId
             };
             StoreRegisteredServicesResponse storeRegisteredServiceResponse = null;
+            if (_brokerStoreAuthreizationServicesService.State == System.ServiceModel.CommunicationState.Faulted)
+            {
+                _brokerStoreAuthreizationServicesService.Abort();
+                _brokerStoreAuthreizationServicesService = new storeauthorizationsevicePortTypeClient(BrokerStoreAuthrizationServicesServiceEndpoint);
+            }
             try
             {
                 storeRegisteredServiceResponse = _brokerStoreAuthreizationServicesService.getUserStoreRegisteredServices(storeBaseRequest);

@@ -37,8 +37,9 @@ namespace VeltaLor.FoxX.LogInCommunicationModule.Connectors
         {
             get
             {
-                if (_authenticationClient == null)
+                if (_authenticationClient == null || _authenticationClient.State == System.ServiceModel.CommunicationState.Faulted)
                 {
+                    if (_authenticationClient != null) _authenticationClient.Abort();
                     return _authenticationClient = new authenticationservicePortTypeClient("authenticationserviceHttpSoap11Endpoint");
                 }
                 return _authenticationClient;

@@ -24,8 +24,9 @@ namespace VeltaLor.FoxX.LogInCommunicationModule.Connectors
         {
             get
             {
-                if (_postauthenticationClient == null)
+                if (_postauthenticationClient == null || _postauthenticationClient.State == System.ServiceModel.CommunicationState.Faulted)
                 {
+                    if (_postauthenticationClient != null) _postauthenticationClient.Abort();
                     return _postauthenticationClient = new postauthenticationservicePortTypeClient("postauthenticationserviceHttpSoap11Endpoint");
                 }
                 return _postauthenticationClient;

@@ -55,8 +55,9 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
         {
             get
             {
-                if (_serviceClient == null)
+                if (_serviceClient == null || _serviceClient.State == System.ServiceModel.CommunicationState.Faulted)
                 {
+                    if (_serviceClient != null) _serviceClient.Abort();
                     _serviceClient = new conditionalOrderServicePortTypeClient("conditionalOrderServiceHttpSoap11Endpoint");
                 }
                 return _serviceClient;

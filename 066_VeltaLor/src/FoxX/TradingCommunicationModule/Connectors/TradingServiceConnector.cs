@@ -74,8 +74,9 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
         {
             get
             {
-                if (_serviceClient == null)
+                if (_serviceClient == null || _serviceClient.State == System.ServiceModel.CommunicationState.Faulted)
                 {
+                    if (_serviceClient != null) _serviceClient.Abort();
                     _serviceClient = new VeltaLor.FoxX.TradingCommunicationModule.OrderServiceReference.orderservicePortTypeClient("orderserviceHttpSoap11Endpoint");
                 }
                 return _serviceClient;
@@ -89,8 +90,9 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
         {
             get
             {
-                if (_basketService == null)
+                if (_basketService == null || _basketService.State == System.ServiceModel.CommunicationState.Faulted)
                 {
+                    if (_basketService != null) _basketService.Abort();
                     _basketService = new BasketService.basketOrderServicePortTypeClient("basketOrderServiceHttpSoap11Endpoint");
                 }
                 return _basketService;

@@ -37,8 +37,9 @@ namespace VeltaLor.FoxX.TradingLookupsCommunication.Connectors
         {
             get
             {
-                if (_serviceClient == null)
+                if (_serviceClient == null || _serviceClient.State == CommunicationState.Faulted)
                 {
+                    if (_serviceClient != null) _serviceClient.Abort();
                     _serviceClient = new CoditionalOrdersLookupsServiceReference.lookupsservicePortTypeClient("lookupsserviceHttpSoap11Endpoint1");
                 }
                 return _serviceClient;
