@@ -1484,13 +1484,13 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
                 }
 
 
-                if ((bool)stateObjetct["AutoScroll"] != AutoScroll)
+                if (stateObjetct.ContainsKey("AutoScroll") && (bool)stateObjetct["AutoScroll"] != AutoScroll)
                 {
                     return false;
                 }
 
 
-                if ((double)stateObjetct["AutoScrollSpeed"] != AutoScrollSpeed)
+                if (stateObjetct.ContainsKey("AutoScrollSpeed") && (double)stateObjetct["AutoScrollSpeed"] != AutoScrollSpeed)
                 {
                     return false;
                 }

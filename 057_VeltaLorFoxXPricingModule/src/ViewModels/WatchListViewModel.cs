@@ -1135,7 +1135,7 @@ public class WatchListViewModel :
                 return false;
             }
 
-            if ((bool)stateObjetct["AutoScroll"] != AutoScroll)
+            if (stateObjetct.ContainsKey("AutoScroll") && (bool)stateObjetct["AutoScroll"] != AutoScroll)
             {
                 return false;
             }
@@ -1151,7 +1151,7 @@ public class WatchListViewModel :
                 return false;
             }
 
-            if ((double)stateObjetct["AutoScrollSpeed"] != AutoScrollSpeed)
+            if (stateObjetct.ContainsKey("AutoScrollSpeed") && (double)stateObjetct["AutoScrollSpeed"] != AutoScrollSpeed)
             {
                 return false;
             }
