@@ -369,14 +369,14 @@ namespace VeltaLor.FoxX.PricingModule.Services
             if (string.IsNullOrEmpty(watchListName))
                 return false;
 
-            if (HasWatchList(watchListName))
+            string replyErrorMessage;
+            var result = _watchListPersistenceService.DeleteWatchList(watchListName, typeof(WatchListcondition).Name, Constants.LogedInUserName, out replyErrorMessage);
+
+            if (result && HasWatchList(watchListName))
             {
                 _watchListsDictionary[watchListName].Dispose();
                 lock (_handlersLockObj) _watchListsDictionary.Remove(watchListName);
             }
-
-            string replyErrorMessage;
-            var result = _watchListPersistenceService.DeleteWatchList(watchListName, typeof(WatchListcondition).Name, Constants.LogedInUserName, out replyErrorMessage);
 
             if (result == false && !string.IsNullOrEmpty(replyErrorMessage))
             {
