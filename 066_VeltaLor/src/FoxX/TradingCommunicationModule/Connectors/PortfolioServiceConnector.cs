@@ -77,8 +77,9 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
         {
             get
             {
-                if (_portofolioServiceClient == null)
+                if (_portofolioServiceClient == null || _portofolioServiceClient.State == System.ServiceModel.CommunicationState.Faulted)
                 {
+                    if (_portofolioServiceClient != null) _portofolioServiceClient.Abort();
                     _portofolioServiceClient = new portfolioservicePortTypeClient("portfolioserviceHttpSoap11Endpoint");
                 }
                 return _portofolioServiceClient;
@@ -89,8 +90,9 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
         {
             get
             {
-                if (_clientServiceClient == null)
+                if (_clientServiceClient == null || _clientServiceClient.State == System.ServiceModel.CommunicationState.Faulted)
                 {
+                    if (_clientServiceClient != null) _clientServiceClient.Abort();
                     _clientServiceClient = new clientservicePortTypeClient("clientserviceHttpSoap11Endpoint");
                 }
                 return _clientServiceClient;
@@ -283,13 +285,13 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
                 }
             };
             var response = ClientServiceClient.getClientIDs(getClientIDsRequest.request);
-            if (response.replyCode != ReplyCodeZero)
-            {
-                throw new TradingException(response.replyMessage);
-            }
             if (response.replyCode.ToLower() == NlReplycode || response.replyCode.ToLower() == NaReplyCode)
             {
                 throw new WSSecurityException(response.replyMessage);
+            }
+            if (response.replyCode != ReplyCodeZero)
+            {
+                throw new TradingException(response.replyMessage);
             }
             message = response.replyMessage;
             var items = new List<Client>();
@@ -320,13 +322,13 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
                 }
             };
             var response = ClientServiceClient.getClientIDs(getClientIDsRequest.request);
-            if (response.replyCode != ReplyCodeZero)
-            {
-                throw new TradingException(response.replyMessage);
-            }
             if (response.replyCode.ToLower() == NlReplycode || response.replyCode.ToLower() == NaReplyCode)
             {
                 throw new WSSecurityException(response.replyMessage);
+            }
+            if (response.replyCode != ReplyCodeZero)
+            {
+                throw new TradingException(response.replyMessage);
             }
             var items = new FoxObservableCollection<Client>();
             if (response.clientSearchModels != null)
