@@ -233,6 +233,10 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
                         _currentSelectedSymbol = (View.TopSymbols.Grid.SelectedItem as SymbolPriceFeedModel).SymbolModel;
                     }
                 }
+                else
+                {
+                    _currentSelectedSymbol = null;
+                }
 
                 return _currentSelectedSymbol;
             }
@@ -321,10 +325,6 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
                 OnPropertyChanged("SelectedMarket");
                 if (value != null)
                 {
-                    if (TopSymbolsType == TopSymbolsTypes.Regular)
-                    {
-                        RegisterInFeedUpdates();
-                    }
                     if (View != null)
                     {
                         View.TopSymbols.Grid.SelectedItems.Clear();
@@ -332,6 +332,10 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
                     }
                     OnPropertyChanged("MaxValue");
                     SwitchingByMarket();
+                    if (TopSymbolsType == TopSymbolsTypes.Regular)
+                    {
+                        RegisterInFeedUpdates();
+                    }
                     ApplyFilterCount();
                 }
             }
@@ -493,6 +497,10 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
         void _worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             View.EndBusyTask();
+            if (_isneedupdates)
+            {
+                Resort();
+            }
         }
 
         private List<List<SymbolPriceFeedModel>> GetSymbolsLists(List<SymbolPriceFeedModel> allSymbolsData)
@@ -886,8 +894,8 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
                     TopSymbolsType = (TopSymbolsTypes)stateObjetct["TopSymbolsType"];
                     if (TopSymbolsType == TopSymbolsTypes.Historical && populateStateMode == PopulateStateMode.Roaming)
                     {
-                        ToDate = (DateTime)stateObjetct["ToDate"];
                         FromDate = (DateTime)stateObjetct["FromDate"];
+                        ToDate = (DateTime)stateObjetct["ToDate"];
                     }
                     View.expander1.IsExpanded = (bool)stateObjetct[View.expander1.Name];
                     View.settingexpander.IsExpanded = (bool)stateObjetct[View.settingexpander.Name];
@@ -1038,7 +1046,7 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
             catch(Exception exc)
             {
                 InfrastructureFacade.Instance.HandleException(exc);
-                return true;
+                return false;
             }
         }
 
@@ -1086,6 +1094,7 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
             {
                 View.StartBusyTask();
             }
+            _isneedupdates = false;
             _worker.RunWorkerAsync();
         }
 
@@ -1189,7 +1198,7 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
         {
             View.TopSymbols.Grid.CurrentItem = View.TopSymbols.Grid.Items[0];
             View.TopSymbols.Grid.SelectedIndex = 0;
-            View.TopSymbols.Grid.BringItemIntoView(View.TopSymbols.Grid.SelectedIndex);
+            View.TopSymbols.Grid.BringItemIntoView(View.TopSymbols.Grid.SelectedItem);
         }
         #endregion private functions
 
