@@ -1052,8 +1052,14 @@ public class WatchListViewModel :
                     InitializeScreenColors();
                 }
 
-                AutoScroll = (bool)stateObjetct["AutoScroll"];
-                AutoScrollSpeed = (double)stateObjetct["AutoScrollSpeed"];
+                if (stateObjetct.ContainsKey("AutoScroll"))
+                {
+                    AutoScroll = (bool)stateObjetct["AutoScroll"];
+                }
+                if (stateObjetct.ContainsKey("AutoScrollSpeed"))
+                {
+                    AutoScrollSpeed = (double)stateObjetct["AutoScrollSpeed"];
+                }
 
                 if (!string.IsNullOrEmpty((string)stateObjetct["SelectedFont"]))
                 {
