@@ -53,6 +53,7 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio
             {
                 this._englishFullName = value;
                 OnPropertyChanged("EnglishFullName");
+                OnPropertyChanged("EnglishShortName");
             }
         }
 
