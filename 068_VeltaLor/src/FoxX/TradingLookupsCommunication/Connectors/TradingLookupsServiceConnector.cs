@@ -246,7 +246,7 @@ namespace VeltaLor.FoxX.TradingLookupsCommunication.Connectors
                 {
                     BindingList<BaseLookup> tempCollection = new BindingList<BaseLookup>();
                     Type selectedType = parameterLookupsTypes[parameterModel.parameterID.ToString()];
-                    foreach (TradingLookupsServiceReference.ParameterValue paramValue in parameterModel.parameterValues)
+                    foreach (TradingLookupsServiceReference.ParameterValue paramValue in parameterModel.parameterValues ?? Enumerable.Empty<TradingLookupsServiceReference.ParameterValue>())
                     {
                         var instance = Activator.CreateInstance(selectedType);
                         selectedType.GetProperty("ID").SetValue(instance, paramValue.key, null);
