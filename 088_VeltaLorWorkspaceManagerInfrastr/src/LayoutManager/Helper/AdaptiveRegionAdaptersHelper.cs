@@ -233,10 +233,13 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Helper
                     }
                     else
                     {
-                        tileControl.Loaded += delegate(object sender, RoutedEventArgs e)
+                        RoutedEventHandler onLoaded = null;
+                        onLoaded = delegate(object sender, RoutedEventArgs e)
                             {
+                                tileControl.Loaded -= onLoaded;
                                 tileControl.LoadLayout(layout);
                             };
+                        tileControl.Loaded += onLoaded;
                     }
                 }
                 else if (Target is XamDockManager)
