@@ -34,7 +34,7 @@ namespace VeltaLor.Tests.Lookups
         public getExchangeRatesResponse getExchangeRates(getExchangeRatesRequest request) { throw new NotSupportedException(); }
         public getCOLookupsResponse getCOLookups(getCOLookupsRequest request) { throw new NotSupportedException(); }
         public getMarketDatesResponse getMarketDates(getMarketDatesRequest request) { throw new NotSupportedException(); }
-        public getSystemBanksResponse getSystemBanks(getSystemBanksRequest request) { throw new NotSupportedException(); }
+        public getSystemBanksResponse getSystemBanks(getSystemBanksRequest request) { return new getSystemBanksResponse { @return = new InstitutionalOwnerResponse { replyCode = ReplyCode } }; }
         public retreiveListOfBrokersResponse retreiveListOfBrokers(retreiveListOfBrokersRequest request) { throw new NotSupportedException(); }
         public getCityLookupsResponse getCityLookups(getCityLookupsRequest request) { throw new NotSupportedException(); }
         public getDomainLookupsResponse getDomainLookups(getDomainLookupsRequest request) { throw new NotSupportedException(); }
@@ -84,6 +84,12 @@ namespace VeltaLor.Tests.Lookups
             Assert.Equal("818", currency.ID);
             Assert.Equal("Pound ENG", currency.EnglishFullName);
             Assert.Equal(2, currency.DecimalPrecision);
+        }
+
+        [Fact]
+        public void ASuccessWithNoBanksGivesAnEmptyBankList()
+        {
+            Assert.Empty(_connector.GetBanks());
         }
 
         [Fact]

@@ -55,6 +55,23 @@ namespace VeltaLor.Tests.Pricing
         }
 
         [Fact]
+        public void ARowLeftEmptyBeforeAValidRowIsSkipped()
+        {
+            var symbols = new BindingList<Symbol> { Quote("A", 12m, 1m), Quote("B", 8m, 2m) };
+            var condition = new Condition
+            {
+                ExpressionList = new BindingList<Expression>
+                {
+                    Row(null, NetChange, Operator.GreaterThanOrEqual, ""),
+                    Row(new OperandType { Operand = Operand.And }, LastPrice, Operator.GreaterThan, "10")
+                }
+            };
+
+            var met = new ConditionManager<Symbol>(symbols, condition).GetResults();
+            Assert.Equal(new[] { "A" }, met.Select(s => s.ID));
+        }
+
+        [Fact]
         public void AFirstRowMayNotStartWithAnOperandAndEveryRowNeedsItsField()
         {
             var first = Row(null, LastPrice, Operator.Equal, "1");

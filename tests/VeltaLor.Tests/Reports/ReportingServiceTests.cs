@@ -89,7 +89,21 @@ namespace VeltaLor.Tests.Reports
                 }
             };
         }
-        public getStatementofAccountReportResponse getStatementofAccountReport(getStatementofAccountReportRequest request) { throw new NotSupportedException(); }
+        public getStatementofAccountReportResponse getStatementofAccountReport(getStatementofAccountReportRequest request)
+        {
+            var r = request.request;
+            return new getStatementofAccountReportResponse
+            {
+                @return = new StatementofAccountReportResponse
+                {
+                    replyCode = ReplyCode,
+                    clientId = r.clientId,
+                    // A section comes back only when the request asks for it.
+                    holdingsModels = r.getPortfolioHoldings ? new[] { new HoldingsModel { productId = "S1" } } : null,
+                    transactionsModels = r.getPortfolioTransactions ? new[] { new AccountTransactionModel { referenceNo = r.startDate } } : null
+                }
+            };
+        }
 
         public getTradingSummaryReportResponse getTradingSummaryReport(getTradingSummaryReportRequest request)
         {
@@ -252,6 +266,16 @@ namespace VeltaLor.Tests.Reports
             Assert.Equal(9m, slip.CurrentDayState.Amount);
             Assert.Equal(0m, slip.TillDateState.Fees);
             Assert.Null(slip.OrderStatus);
+        }
+
+        [Fact]
+        public void AStatementOfAccountAskedWithoutHoldingsGivesItsTransactionsAndNoHoldings()
+        {
+            var report = _reporting.GetStatementOfAccountReport("C1", "682", false, false, true, new DateTime(2024, 1, 2), new DateTime(2024, 1, 9));
+
+            Assert.Equal("C1", report.ClientId);
+            Assert.Empty(report.PortfolioHodling);
+            Assert.Equal(report.FromDate, report.PortfolioTransactions.Single().ReferenceNumber);
         }
 
         [Fact]

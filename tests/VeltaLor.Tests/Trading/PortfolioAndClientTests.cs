@@ -28,6 +28,7 @@ namespace VeltaLor.Tests.Trading
             var response = new PortfolioBalanceResponse
             {
                 replyCode = ReplyCode,
+                replyMessage = "reply " + ReplyCode,
                 portfolioBalance = new FoxX.TradingCommunicationModule.PortfolioService.PortfolioBalance { purchasePower = account * 100, linkStatus = "Live" },
                 cashAccountsDetails = new[] { cash }
             };
@@ -126,6 +127,11 @@ namespace VeltaLor.Tests.Trading
             _clients.ReplyCode = "NA";
             Assert.Null(_bed.Container.Resolve<IClientService>().GetAccountBalance("682", "A1"));
             Assert.Equal(new[] { "reply NA" }, _bed.LogIn.ReLogIns);
+
+            _portfolios.ReplyCode = "NL";
+            string message;
+            Assert.Null(_bed.Container.Resolve<ITradingService>().getPortfolioBalance(new Client { ID = "C1" }, new Portfolio(_bed.Container) { ID = "7" }, out message));
+            Assert.Equal(new[] { "reply NA", "reply NL" }, _bed.LogIn.ReLogIns);
         }
     }
 }

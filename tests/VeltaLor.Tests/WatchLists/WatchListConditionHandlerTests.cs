@@ -69,5 +69,13 @@ namespace VeltaLor.Tests.WatchLists
                 Thread.Sleep(100);
             Assert.Equal(new[] { "B" }, handler.FilteredSymbols.Select(s => s.ID));
         }
+
+        [Fact]
+        public void AFilterOnAnIndexWithoutSymbolsLeavesTheWatchListEmpty()
+        {
+            var handler = new WatchListConditionHandler(new WatchListItem { ListSource = WatchListSource.DataBase, Index = new Index { ID = "I1", Symbols = new BindingList<Symbol>() }, SourceSymbols = new BindingList<Symbol> { Quote("A", 12m) } });
+
+            Assert.Empty(handler.FilteredSymbols);
+        }
     }
 }
