@@ -1586,7 +1586,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 		/// <summary>
 		/// Accepts a status button name or its letter and replaces ConditionalSavedOrders with that
 		/// bucket, so the bound list and CheckedConditionalOrders then cover only that status.
-		/// Nothing changes before the first non-empty conditional load, and an unknown name shows a
+		/// Nothing changes while the last conditional load returned no orders, and an unknown name shows a
 		/// message box. CurrentCoStatus is stored even when nothing is filtered.
 		/// </summary>
 		public void FilterByState(string stateName)

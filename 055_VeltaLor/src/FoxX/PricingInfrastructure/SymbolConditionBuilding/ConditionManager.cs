@@ -371,8 +371,7 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
                 string predicate = this.ConvertConditionToString(_condition);
                 if (predicate.Length == 0 || _filteredResult == null)
                     return;
-                if ((e.ListChangedType == ListChangedType.ItemAdded || e.ListChangedType == ListChangedType.ItemChanged)
-                    && e.NewIndex >= 0 && e.NewIndex < _sourceCollection.Count)
+                if (e.ListChangedType == ListChangedType.ItemAdded || e.ListChangedType == ListChangedType.ItemChanged)
                 {
                     BindingList<T> tempCollection = new BindingList<T>() { _sourceCollection[e.NewIndex] };
                     if (tempCollection.AsQueryable().Where(predicate).Count() == 1)
@@ -389,15 +388,12 @@ namespace VeltaLor.FoxX.PricingInfrastructure.SymbolConditionBuilding
                         }
                         break;
                     case ListChangedType.ItemChanged:
-                        if (e.NewIndex >= 0 && e.NewIndex < _sourceCollection.Count)
-                        {
-                            T changedItem = _sourceCollection[e.NewIndex];
-                            if (isFitCondition && !_filteredResult.Contains(changedItem))
-                                _filteredResult.Add(changedItem);
-                            else if (!isFitCondition && _filteredResult.Contains(changedItem))
-                                _filteredResult.Remove(changedItem);
-                            OnPropertyChanged(e);
-                        }
+                        T changedItem = _sourceCollection[e.NewIndex];
+                        if (isFitCondition && !_filteredResult.Contains(changedItem))
+                            _filteredResult.Add(changedItem);
+                        else if (!isFitCondition && _filteredResult.Contains(changedItem))
+                            _filteredResult.Remove(changedItem);
+                        OnPropertyChanged(e);
                         break;
                     case ListChangedType.ItemDeleted:
                         for (int i = _filteredResult.Count - 1; i >= 0; i--)
