@@ -12,7 +12,7 @@ using Xunit;
 
 namespace VeltaLor.Tests.Lookups
 {
-    /// <summary>Plain stand-in of the trading lookups service: one currency named after the request's language.</summary>
+    /// <summary>Plain stand-in of the trading lookups service: one currency named after the request's language; a bank request succeeds with no bank list.</summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
     public class TradingLookupsServiceStandIn : lookupsservicePortType
     {

@@ -122,7 +122,7 @@ namespace VeltaLor.Tests.Trading
         }
 
         [Fact]
-        public void AClosedSessionOnAClientCallLogsOutAndInAgain()
+        public void AClosedSessionOnAClientOrPortfolioCallLogsOutAndInAgain()
         {
             _clients.ReplyCode = "NA";
             Assert.Null(_bed.Container.Resolve<IClientService>().GetAccountBalance("682", "A1"));
