@@ -327,11 +327,8 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
             // Set before the password check, so a refused click still leaves Confirmed true.
             this.Confirmed = true;
             // Encryption runs before the check, so the check and any later reader of Password see
-            // the encrypted text when encryption is enabled; an empty password is left empty.
-            if ( !this._passWordMode || this.txtPassword.SecurePassword.Length > 0 )
-            {
-                this.EncryptPass( );
-            }
+            // the encrypted text when encryption is enabled.
+            this.EncryptPass( );
             // While the facade's comparison of the password against null holds, the dialog stays
             // open and the box gets a thick border in a resource brush; typing clears it through
             // PasswordChanged.
@@ -403,10 +400,7 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
             // Mirrors btnYes_Click, but records the choice in OptionButtonPressed and raises
             // OptionButtontDialogResult instead.
             this.OptionButtonPressed = true;
-            if ( !this._passWordMode || this.txtPassword.SecurePassword.Length > 0 )
-            {
-                this.EncryptPass( );
-            }
+            this.EncryptPass( );
             if ( this._passWordMode && InfrastructureFacade.Instance.CompareSecureString( null, this.Password ) )
             {
                 //Invalid input indication, you can do any drastic behavior here
@@ -428,12 +422,13 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
         }
 
         /// <summary>
-        /// Each call encrypts whatever the box currently holds and writes the result back into it.
+        /// Each call encrypts whatever the box currently holds and writes the result back into it;
+        /// in password mode an empty password is left empty.
         /// </summary>
         public void EncryptPass()
         {
 
-            if (IsEncrypt)
+            if (IsEncrypt && (!this._passWordMode || this.txtPassword.SecurePassword.Length > 0))
             {
                 // The key passed to PassEncryption is the Base64 form of the UTF-8 bytes of
                 // AesEncryption.PassKey, not PassKey itself.

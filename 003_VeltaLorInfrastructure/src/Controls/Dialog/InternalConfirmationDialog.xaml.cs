@@ -268,8 +268,7 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
             // Runs before the check, so with encryption enabled the comparison sees the encrypted
             // text; the PasswordChanged this causes clears any old highlight before a new one is
             // drawn.
-            if (!_passWordMode || txtPassword.SecurePassword.Length > 0)
-                EncryptPass();
+            EncryptPass();
 
             if (_passWordMode && InfrastructureFacade.Instance.CompareSecureString(null, Password))
             {
@@ -345,8 +344,7 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
             // already held, which is false unless set earlier; callers recognize this path by
             // OptionButtonPressed and OptionButtontDialogResult.
             OptionButtonPressed = true;
-            if (!_passWordMode || txtPassword.SecurePassword.Length > 0)
-                EncryptPass();
+            EncryptPass();
 
             if (_passWordMode && InfrastructureFacade.Instance.CompareSecureString(null, Password))
             {
@@ -367,12 +365,12 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
         /// <summary>
         /// With EnablePasswordEncryption on, replaces the box's text with the
         /// AesEncryption.PassEncryption output, keyed by the Base64 form of the UTF-8 bytes of
-        /// AesEncryption.PassKey; with it off, the box is left as is. Each call encrypts whatever
-        /// the box holds at that moment.
+        /// AesEncryption.PassKey; with it off, or an empty password in password mode, the box is
+        /// left as is. Each call encrypts whatever the box holds at that moment.
         /// </summary>
         public void EncryptPass()
         {
-            if (IsEncrypt)
+            if (IsEncrypt && (!_passWordMode || txtPassword.SecurePassword.Length > 0))
             {
                 string encryptionKey = Convert.ToBase64String(Encoding.UTF8.GetBytes(AesEncryption.PassKey));
                 txtPassword.Password = AesEncryption.PassEncryption(txtPassword.Password, encryptionKey);
