@@ -43,7 +43,7 @@ namespace VeltaLor.ApplicationSettingsModule.ViewModels
             foreach(var window in SettingsWindows)
             {
                 var settingsWindow = window.Model as ISettingsWindow;
-                if ((settingsWindow != null) && (settingsWindow.ValidateSettingsInputs()))
+                if (settingsWindow != null)
                 {
                     settingsWindow.SaveSettings();
                     settingsWindow.ApplySettings();
