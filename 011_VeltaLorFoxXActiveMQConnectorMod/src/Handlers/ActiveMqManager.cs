@@ -755,8 +755,8 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers
                     feedSubscriber.Connect(sourceInfo, _marketFeedConnection);
                 });
             sourceInfo.ConnectionInfo = FeedConnectionState.Connected;
-            var dataDownloaders = new List<Action> { () => DeleteArchivedTodayData(sourceInfo), () => GetHistoricalData(sourceInfo) };
-            dataDownloaders.ForEach(a => a.Invoke());
+            DeleteArchivedTodayData(sourceInfo);
+            GetHistoricalData(sourceInfo);
 
         }
         public void GetHistoricalData(SourceInfo sourceInfo)
