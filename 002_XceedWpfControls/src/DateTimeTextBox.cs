@@ -174,8 +174,7 @@ namespace Xceed.Wpf.Controls
 
       value = null;
 
-      DateTimeFormatInfo dateTimeFormatInfo = DateTimeFormatInfo.GetInstance( this.GetActiveFormatProvider() );
-      DateTimeFormatInfo dateTimeFormatInfoInstance = DateTimeFormatInfo.GetInstance( dateTimeFormatInfo );
+      DateTimeFormatInfo dateTimeFormatInfoInstance = DateTimeFormatInfo.GetInstance( this.GetActiveFormatProvider() );
 
       string activeFormatSpecifier = this.FormatSpecifier;
 
