@@ -56,19 +56,8 @@ namespace VeltaLor.Infrastructure.Persistence
             byte[] dictionaryBytes = _persistenceManager.Load(dictionaryPath.Replace("-","_").Replace(":", "_"));
 
             if (dictionaryBytes != null)
-                using (MemoryStream ms = new MemoryStream(dictionaryBytes))
                 {
-                    var bf = new BinaryFormatter();
-                    object obj = null;
-                    try
-                    {
-                        obj = bf.Deserialize(ms);
-                    }
-                    catch (System.Exception ex)
-                    {
-                        InfrastructureFacade.Instance.HandleException(ex);
-                    }
-                    
+                    object obj = StoredObject(dictionaryBytes);
                     if (obj is Dictionary<string, BindingList<object>>)
                     {
                         lock (_userIdentifiersDictionary)
@@ -82,19 +71,8 @@ namespace VeltaLor.Infrastructure.Persistence
             dictionaryBytes = _persistenceManager.Load(encryptedObjectsIdentifiersPath.Replace("-", "_").Replace(":", "_"));
 
             if (dictionaryBytes != null)
-                using (MemoryStream ms = new MemoryStream(dictionaryBytes))
                 {
-                    var bf = new BinaryFormatter();
-                    object obj = null;
-                    try
-                    {
-                        obj = bf.Deserialize(ms);
-                    }
-                    catch (System.Exception ex)
-                    {
-                        InfrastructureFacade.Instance.HandleException(ex);
-                    }
-
+                    object obj = StoredObject(dictionaryBytes);
                     if (obj is List<string>)
                     {
                         lock (_userIdentifiersDictionary)
@@ -247,6 +225,22 @@ namespace VeltaLor.Infrastructure.Persistence
             {
                 bf.Serialize(ms, obj);
                 return ms.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Reads a stored object; one that cannot be read is reported and taken as missing.
+        /// </summary>
+        private static object StoredObject(byte[] bytes)
+        {
+            try
+            {
+                return ByteArrayToObject(bytes);
+            }
+            catch (System.Exception ex)
+            {
+                InfrastructureFacade.Instance.HandleException(ex);
+                return null;
             }
         }
 
