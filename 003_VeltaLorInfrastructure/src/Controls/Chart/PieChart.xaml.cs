@@ -80,14 +80,22 @@ namespace VeltaLor.Infrastructure.Controls.Chart
                     InsertPoint(e.NewIndex, dp);
                     break;
                 case ListChangedType.Reset:
-                    Seires.DataPoints.Clear();
-                    for (var i = 0; i < list.Count; i++)
-                        AddPoint(GetDataPoint(list[i], this));
+                    FillPoints(list);
                     break;
                 case ListChangedType.ItemMoved:
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
+            }
+        }
+
+        private void FillPoints(IList list)
+        {
+            Seires.DataPoints.Clear();
+            for (var i = 0; i < list.Count; i++)
+            {
+                var dp = GetDataPoint(list[i], this);
+                AddPoint(dp);
             }
         }
 
@@ -100,12 +108,13 @@ namespace VeltaLor.Infrastructure.Controls.Chart
 
             pieChart.Seires.DataPoints.Clear();
 
+            // PointsListChanged is private, so the lookup needs the NonPublic flag.
+            var method = pieChart.GetType().GetMethod("PointsListChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static);
             if (e.OldValue != null)
             {
                 var oldEvt = e.OldValue.GetType().GetEvent("ListChanged");
-                var oldMethod = pieChart.GetType().GetMethod("PointsListChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static);
-                if (oldEvt != null && oldMethod != null)
-                    oldEvt.RemoveEventHandler(e.OldValue, Delegate.CreateDelegate(oldEvt.EventHandlerType, pieChart, oldMethod));
+                if (oldEvt != null && method != null)
+                    oldEvt.RemoveEventHandler(e.OldValue, Delegate.CreateDelegate(oldEvt.EventHandlerType, pieChart, method));
             }
 
             if (e.NewValue is IList)
@@ -113,20 +122,13 @@ namespace VeltaLor.Infrastructure.Controls.Chart
                 // The event is found by name, so any list type with a ListChanged event, such as
                 // BindingList, is tracked; a plain list is drawn once and not followed.
                 var evt = e.NewValue.GetType().GetEvent("ListChanged");
-                // PointsListChanged is private, so the lookup needs the NonPublic flag.
-                var method = pieChart.GetType().GetMethod("PointsListChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static);
                 if (evt != null && method != null)
                 {
                     var handler = Delegate.CreateDelegate(evt.EventHandlerType, pieChart, method);
                     evt.AddEventHandler(e.NewValue, handler);
                 }
 
-                pieChart.Seires.DataPoints.Clear();
-                for (var i = 0; i < ((IList)e.NewValue).Count; i++)
-                {
-                    var dp = GetDataPoint(((IList)e.NewValue)[i], pieChart);
-                    pieChart.AddPoint(dp);
-                }
+                pieChart.FillPoints((IList)e.NewValue);
             }
             else
             {
