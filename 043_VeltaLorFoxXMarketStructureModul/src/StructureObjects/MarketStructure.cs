@@ -204,10 +204,6 @@ namespace VeltaLor.FoxX.MarketStructureModule.StructureObjects
                 var logInStateManagerService = InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
                 logInStateManagerService.LogOutAndReLogIn(exception.Message);
             }
-            catch (Exception)
-            {
-                throw;
-            }
         }
 
         private BindingList<MarketModel> GetLookupMarketModels(IEnumerable<MarketModel> markets)
@@ -716,12 +712,13 @@ namespace VeltaLor.FoxX.MarketStructureModule.StructureObjects
         {
             var messageTypes = Enum.GetValues(typeof(FeedMessageTypes)).Cast<FeedMessageTypes>().Distinct();
             var symbols = new BindingList<Symbol>();
+            var added = new HashSet<Symbol>();
             foreach (FeedMessageTypes feedMessageType in messageTypes)
             {
                 if (supportedMessageTypes.HasFlag(feedMessageType) && _allFeedSymbols.ContainsKey(feedMessageType))
                 {
                     var feedSymbols = _allFeedSymbols[feedMessageType];
-                    symbols.AddRange(feedSymbols.Where(s => !symbols.Contains(s)));
+                    symbols.AddRange(feedSymbols.Where(added.Add));
                 }
             }
             return symbols;
