@@ -57,7 +57,7 @@ namespace VeltaLor.FoxX.OEConfirmationSlipReportModule.ViewModels
         public void GenerateReportAsync()
         {
             View.StartBusyTask();
-            _generateReportworker.RunAsync<object, object>(GenerateReport, null);
+            _generateReportworker.RunAsync<object, object>(GenerateReport, null, (result, error) => View.EndBusyTask());
         }
 
 
@@ -71,10 +71,7 @@ namespace VeltaLor.FoxX.OEConfirmationSlipReportModule.ViewModels
                 {
                     OrderEntryConfirmationSlipModel orderEntryModel = new OrderEntryConfirmationSlipModel(ReportOrder, OrderState_ar, OrderState_en);
                     if (orderEntryModel.OrderEntryConfirmationSlipModels == null || orderEntryModel.OrderEntryConfirmationSlipModels.Count < 1)
-                    {
-                        Dispatcher.BeginInvoke(new Action(() => View.EndBusyTask()));
                         return null;
-                    }
                     var ds = new ReportDataSource("OrderDataSet", orderEntryModel.OrderEntryConfirmationSlipModels);
 
                     Dispatcher.BeginInvoke(new Action(() =>
@@ -101,12 +98,9 @@ namespace VeltaLor.FoxX.OEConfirmationSlipReportModule.ViewModels
                 catch (Exception ex)
                 {
                     InfrastructureFacade.Instance.HandleException(ex);
-                    Dispatcher.BeginInvoke(new Action(() => View.EndBusyTask()));
                 }
 
             }
-            else
-                Dispatcher.BeginInvoke(new Action(() => View.EndBusyTask()));
             return null;
         }
         #endregion
