@@ -809,10 +809,6 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 				popup.PlacementTarget = View;
 				_basketOrdetrSubmitResultWindow = popup;
 			}
-			else
-			{
-				ClearBasketOrderSubmitResultWindow();
-			}
 			_basketOrdetrSubmitResultWindow.ShowDialog();
 		}
 
@@ -876,10 +872,6 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 				popup.FoxXPopupContent = OrdersBasketDeleteDialog;
 				popup.PlacementTarget = View;
 				_basketOrdetrDeleteResultWindow = popup;
-			}
-			else
-			{
-				ClearBasketOrderDeleteResultWindow();
 			}
 			_basketOrdetrDeleteResultWindow.ShowDialog();
 		}
@@ -1773,10 +1765,6 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 				popup.FoxXPopupContent = OrdersBasketActivateSuspendDialog;
 				popup.PlacementTarget = View;
 				_basketOrderResultWindow = popup;
-			}
-			else
-			{
-				ClearBasketOrderSubmitResultWindow();
 			}
 			_basketOrderResultWindow.ShowDialog();
 		}
