@@ -309,7 +309,6 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 				ExecutedOrderAmount = (result as OrderDetails).ExecutedAmount;
 				OrderDetails = result as OrderDetails;
 				PopulateResponseAreaFields(null);
-				_isSettingOrderDetails = false;
 			}
 			_isSettingOrderDetails = false;
 		}
