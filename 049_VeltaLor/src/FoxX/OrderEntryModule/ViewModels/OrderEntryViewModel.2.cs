@@ -414,7 +414,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                     }
                 }
                 decimal result;
-                if (propertyName == "ValidityPeriod" && (string.IsNullOrEmpty(ValidityPeriod) || (!string.IsNullOrEmpty(ValidityPeriod) && !decimal.TryParse(ValidityPeriod, out result)) || (!string.IsNullOrEmpty(ValidityPeriod) && decimal.Parse(ValidityPeriod) < 0)))
+                if (propertyName == "ValidityPeriod" && (!decimal.TryParse(ValidityPeriod, out result) || result < 0))
                 {
                     ResponseText = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(OrderEntryModuleResourceName, "Please_enter_a_valid_value");
                     return (ResponseText);
