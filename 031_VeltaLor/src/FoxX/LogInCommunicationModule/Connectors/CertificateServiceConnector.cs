@@ -27,10 +27,7 @@ namespace VeltaLor.FoxX.LogInCommunicationModule.Connectors
                 }
                 finally
                 {
-                    if (!ReferenceEquals(client, _serverCertificateServiceClient))
-                    {
-                        client.Abort();
-                    }
+                    client.Abort();
                 }
                 if (string.IsNullOrEmpty(response))
                 {
