@@ -49,14 +49,11 @@ namespace VeltaLor.FoxX.FeedModule.SnapShot
             _lookupsService = lookupsService;
             foreach (var item in Enum.GetValues(typeof(FeedMessageTypes)).Cast<FeedMessageTypes>().Distinct())
             {
-                lock (updatesMap)
-                {
-                    updatesMap.Add((FeedMessageTypes) item, new BlockingCollection<BaseFeedModel>());
-                }
-                var type = (FeedMessageTypes)item;
+                var updates = new BlockingCollection<BaseFeedModel>();
+                updatesMap.Add((FeedMessageTypes) item, updates);
                 new System.Threading.Thread(() =>
                                             {
-                                                FetchUpdates(type);
+                                                FetchUpdates(updates);
                                             })
                 {
                     Name = "Fetching Thread For " + item,
@@ -605,13 +602,8 @@ namespace VeltaLor.FoxX.FeedModule.SnapShot
                 UpdateSnapShot(newsFeedModel);
 	        }
 	    }
-        private void FetchUpdates(FeedMessageTypes messageType)
+        private void FetchUpdates(BlockingCollection<BaseFeedModel> feedModels)
         {
-            BlockingCollection<BaseFeedModel> feedModels;
-            lock (updatesMap)
-            {
-                feedModels = updatesMap[messageType];
-            }
 
 
             while (true)
