@@ -86,9 +86,6 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModelss
                 SelectedDefaultInstOwner = _defaultInstOwners[0];
                 SelectedDefaultBuyOrderType = _defaultBuyOrderTypes[0];
                 SelectedDefaultSellOrderType = _defaultSellOrderTypes[0];
-
-                SelectedBuyColor = (Color)new ColorInfo((Color)InfrastructureFacade.Instance.GetResource("FoxX_BuyDefaultColor"));
-                SelectedSellColor = (Color)new ColorInfo((Color)InfrastructureFacade.Instance.GetResource("FoxX_SellDefaultColor"));
             }
 
 
