@@ -120,13 +120,18 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
 
         private void SearchTicketsWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            EndBusyTaskAndShowError(sender, e);
+            OnPropertyChanged("Tickets");
+        }
+
+        private void EndBusyTaskAndShowError(object sender, RunWorkerCompletedEventArgs e)
+        {
             View.EndBusyTask();
             if (e.Error != null)
             {
                 InfrastructureFacade.Instance.HandleException(e.Error);
                 CustomMessageBox.ShowMessage(DisplayName, e.Error.Message, MessageBoxButton.OK, View, true);
             }
-            OnPropertyChanged("Tickets");
         }
 
         #endregion
@@ -636,10 +641,10 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
             _activateSuspendworker.RunWorkerCompleted += (o, args) => { View.EndBusyTask(); };
 
             _calculateVWAPPriceBackgroundWorker.DoWork += CalculateVWAPAsync;
-            _calculateVWAPPriceBackgroundWorker.RunWorkerCompleted += (o, args) => { View.EndBusyTask(); if (args.Error != null) { InfrastructureFacade.Instance.HandleException(args.Error); CustomMessageBox.ShowMessage(DisplayName, args.Error.Message, MessageBoxButton.OK, View, true); } };
+            _calculateVWAPPriceBackgroundWorker.RunWorkerCompleted += EndBusyTaskAndShowError;
 
             _calculateVWAPMarketVolumeBackgroundWorker.DoWork += CalculateVWAPMarketVolumeAsync;
-            _calculateVWAPMarketVolumeBackgroundWorker.RunWorkerCompleted += (o, args) => { View.EndBusyTask(); if (args.Error != null) { InfrastructureFacade.Instance.HandleException(args.Error); CustomMessageBox.ShowMessage(DisplayName, args.Error.Message, MessageBoxButton.OK, View, true); } };
+            _calculateVWAPMarketVolumeBackgroundWorker.RunWorkerCompleted += EndBusyTaskAndShowError;
 
             InitializeScreenColors();
 
