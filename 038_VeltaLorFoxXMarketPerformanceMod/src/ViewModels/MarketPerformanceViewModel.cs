@@ -531,18 +531,14 @@ namespace VeltaLor.FoxX.MarketPerformanceModule.ViewModels
             //Localization Effect SelectedFont only.
             OnPropertyChanged(nameof(SelectedFont));
             OnPropertyChanged(nameof(SelectedFontSize));
+            GroupHeader = Header;
+
             if (View != null)
             {
                 var selectedIndex = View.comboTimeFrames.SelectedIndex;
                 View.comboTimeFrames.ItemsSource = null;
                 View.comboTimeFrames.ItemsSource = TimeFrames;
                 View.comboTimeFrames.SelectedIndex = selectedIndex;
-            }
-
-            GroupHeader = Header;
-
-            if (View != null)
-            {
                 View.Grid_MarketPerformance_Indices.RowAutoFit();
                 View.Grid_MarketPerformance_Security.RowAutoFit();
             }
