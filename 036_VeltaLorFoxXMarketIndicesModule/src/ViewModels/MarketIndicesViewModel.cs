@@ -217,8 +217,7 @@ namespace VeltaLor.FoxX.MarketIndicesModule.ViewModels
             View.comboMarkets.ItemsSource = Markets;
             View.comboMarkets.SelectedIndex = i;
 
-            if (View != null)
-                View.marketIndicesGrid.RowAutoFit();
+            View.marketIndicesGrid.RowAutoFit();
         }
 
         public override Dictionary<string, object> GetStatObject()
