@@ -125,7 +125,6 @@ namespace VeltaLor.FoxX.MarketStructureCom.Connectors
                         foxMarket.TradingSessions = AdaptTradingSessions(marketModel.traddingSessions);
                         var marketSymbols = AdaptSymbols(foxMarketStructureModel.Sectors, marketModel.products, foxMarket);
                         var marketDeletedSymbols = AdaptSymbols(foxMarketStructureModel.Sectors, marketModel.deletedProducts, foxMarket, true);
-                        var marketTradingSessions = foxMarket.TradingSessions;
                         var indices = AdaptIndices(marketModel.indices, marketSymbols, foxMarket);
                         var mainIndices = indices.FirstOrDefault(mainIndex => mainIndex.IndexName == marketModel.mainIndexId);
 
@@ -137,7 +136,6 @@ namespace VeltaLor.FoxX.MarketStructureCom.Connectors
                         foxMarket.Symbols = marketSymbols;
                         foxMarket.Indices = indices;
                         foxMarket.MainIndex = mainIndices;
-                        foxMarket.TradingSessions = marketTradingSessions;
                         foxMarket.DeletedSymbols = marketDeletedSymbols;
                         foxMarket.IsPostingOnlineEnabled = marketModel.postingOnlineEnabled;
                         foxMarket.IsPostingOnlineEnabledSpecified = marketModel.postingOnlineEnabledSpecified;
