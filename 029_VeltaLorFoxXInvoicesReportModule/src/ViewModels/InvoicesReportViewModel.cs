@@ -444,7 +444,7 @@ using VeltaLor.LogInInfrastructure.Services;
             }
             
             View.StartBusyTask();
-            _generateReportworker.RunAsync(GenerateReport, null, GenerateReportCompleted);
+            _generateReportworker.RunAsync(GenerateReport, null);
              
         }
         /// <summary>
@@ -517,9 +517,12 @@ using VeltaLor.LogInInfrastructure.Services;
             }
             catch (Exception e)
             {
-                Dispatcher.BeginInvoke(new Action(() => View.EndBusyTask()));
                 InfrastructureFacade.Instance.HandleException(e);
-                Dispatcher.BeginInvoke(new Action(() => MessageBox.Show(e.Message)));
+                Dispatcher.BeginInvoke(new Action(() =>
+                {
+                    View.EndBusyTask();
+                    MessageBox.Show(e.Message);
+                }));
             }
             return null;
         }
@@ -541,20 +544,6 @@ using VeltaLor.LogInInfrastructure.Services;
             catch (Exception exception)
             {
                 InfrastructureFacade.Instance.HandleException(exception);
-            }
-        }
-
-        /// <summary>
-        /// End the BusyTask and log the error when generating the report failed
-        /// </summary>
-        /// <param name="result"></param>
-        /// <param name="error"></param>
-        private void GenerateReportCompleted(object result, Exception error)
-        {
-            if (error != null)
-            {
-                View.EndBusyTask();
-                InfrastructureFacade.Instance.HandleException(error);
             }
         }
 
