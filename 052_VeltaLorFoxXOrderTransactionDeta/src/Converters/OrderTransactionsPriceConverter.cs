@@ -13,7 +13,7 @@ namespace VeltaLor.FoxX.OrderTransactionDetailsModule.Converters
         {
             try
             {
-                culture = System.Globalization.CultureInfo.CurrentCulture;
+                culture = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.CurrentCulture.Clone();
                 culture.NumberFormat.DigitSubstitution = System.Globalization.DigitShapes.NativeNational;
                 if (value != null)
                 {

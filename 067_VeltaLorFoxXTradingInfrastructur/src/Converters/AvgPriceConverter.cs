@@ -13,7 +13,7 @@ namespace VeltaLor.FoxX.TradingInfrastructure.Converters
         {
             try
             {
-                culture = CultureInfo.CurrentCulture;
+                culture = (CultureInfo)CultureInfo.CurrentCulture.Clone();
                 culture.NumberFormat.DigitSubstitution = DigitShapes.NativeNational;
 
                 if (value != null && value is decimal)

@@ -22,7 +22,7 @@ namespace VeltaLor.FoxX.TradingInfrastructure.Converters
 
             try
             {
-                culture = CultureInfo.CurrentCulture;
+                culture = (CultureInfo)CultureInfo.CurrentCulture.Clone();
                 culture.NumberFormat.DigitSubstitution = DigitShapes.NativeNational;
 
                 var dataGrid = values[1] as DataGridControl;
