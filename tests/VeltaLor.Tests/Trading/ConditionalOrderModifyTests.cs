@@ -12,7 +12,7 @@ using Xunit;
 
 namespace VeltaLor.Tests.Trading
 {
-    /// <summary>Plain stand-in of the conditional order service's modify: prices the modified order it is sent, and refuses one that names no order; a delete finds the session closed.</summary>
+    /// <summary>Plain stand-in of the conditional order service's modify: prices the modified order it is sent, and refuses one that names no order.</summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
     public class ConditionalOrderModifyStandIn : conditionalOrderServicePortType
     {
@@ -28,8 +28,7 @@ namespace VeltaLor.Tests.Trading
             } };
         }
 
-        public deleteConditionalOrdersResponse deleteConditionalOrders(deleteConditionalOrdersRequest request) =>
-            new deleteConditionalOrdersResponse { @return = new DeleteConditionalOrderResponse { replyCode = "NL", replyMessage = "session closed for " + request.request.itemID } };
+        public deleteConditionalOrdersResponse deleteConditionalOrders(deleteConditionalOrdersRequest request) => throw new NotSupportedException();
         public getBasketOrderConditionsResponse1 getBasketOrderConditions(getBasketOrderConditionsRequest1 request) => throw new NotSupportedException();
         public saveToConditionalOrdersResponse saveToConditionalOrders(saveToConditionalOrdersRequest request) => throw new NotSupportedException();
         public sendNowConditionalBasketOrderResponse sendNowConditionalBasketOrder(sendNowConditionalBasketOrderRequest request) => throw new NotSupportedException();
@@ -66,17 +65,6 @@ namespace VeltaLor.Tests.Trading
             Assert.Equal(95m, order.OrderDetails.OrderAmount);
             Assert.Equal(0.95m, order.OrderDetails.FeesAmount);
             Assert.Equal(95.95m, order.OrderDetails.TradingAmount);
-        }
-
-        [Fact]
-        public void AClosedSessionOnAConditionalOrderDeleteLogsOutAndInAgain()
-        {
-            _bed.Host<conditionalOrderServicePortType, conditionalOrderServicePortTypeClient>(new ConditionalOrderModifyStandIn(), "conditionalOrderServiceHttpSoap11Endpoint",
-                _bed.Container.Resolve<IConditionalOrderServiceConnector>(), "_serviceClient");
-            string message;
-            OperationResult result;
-            Assert.Null(_bed.Container.Resolve<ITradingService>().DeleteConditionalOrders_mapper("CO1", out message, out result));
-            Assert.Equal(new[] { "session closed for CO1" }, _bed.LogIn.ReLogIns);
         }
     }
 }

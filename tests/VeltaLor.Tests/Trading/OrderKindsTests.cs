@@ -96,6 +96,10 @@ namespace VeltaLor.Tests.Trading
             _trading.DeleteConditionalOrders_mapper("B1", out message, out result);
             Assert.Equal(OperationResult.Error, result);
             Assert.Equal("reply 17", message);
+
+            _conditional.ReplyCode = "NL";
+            Assert.Null(_trading.DeleteConditionalOrders_mapper("B1", out message, out result));
+            Assert.Equal(new[] { "reply NL" }, _bed.LogIn.ReLogIns);
         }
     }
 
