@@ -310,7 +310,7 @@ namespace VeltaLor.Tests.Institutional
             new TradingLookupsCommunicationModule(_bed.Container).Initialize();
             var connector = _bed.Container.Resolve<ILookupsServiceConnector>();
             var conditional = _bed.Container.Resolve<IConditionalLookupsServiceConnector>();
-            _bed.Host<LookupsPortType, LookupsClient>(new TicketLookupsServiceStandIn(), "lookupsserviceHttpSoap11Endpoint", connector, "_serviceClient");
+            _bed.Host<LookupsPortType, LookupsClient>(new VeltaLor.Tests.Lookups.TradingLookupsServiceStandIn(), "lookupsserviceHttpSoap11Endpoint", connector, "_serviceClient");
             // The conditional-order lookups come from the same service.
             conditional.GetType().GetField("_serviceClient", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(conditional,
                 new VeltaLor.FoxX.TradingLookupsCommunication.CoditionalOrdersLookupsServiceReference.lookupsservicePortTypeClient(new BasicHttpBinding(),
