@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Xml.Linq;
 using Apache.NMS;
@@ -195,12 +194,7 @@ namespace VeltaLor.Tests.Feed
             var events = Container.Resolve<IEventAggregator>();
             Container.Resolve<IConnectionStateManager>();
             events.GetEvent<ConnectionStateChangedEvent>().Publish(new ConnectionState { IsOnline = true });
-            // Before log-in the snapshot is loaded from the user's cache (which reads through WPF, not loaded under Mono) and
-            // laid out on the market structure: here it starts empty, as at a first log-in.
-            var snapShot = Container.Resolve<ISnapShotService>();
-            snapShot.GetType().GetField("_snapShot", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(snapShot,
-                Enum.GetValues(typeof(FeedMessageTypes)).Cast<FeedMessageTypes>().Distinct().ToDictionary(t => t, t => new Dictionary<string, Dictionary<string, BaseFeedModel>>()));
-            snapShot.PopulateMarketStructure();
+            FeedTestBed.EmptySnapShot(Container);
             events.GetEvent<OrderMonitorEvent>().Subscribe(o => Received.Enqueue(o), ThreadOption.PublisherThread, true);
             events.GetEvent<NewsReceivedEvent>().Subscribe(n => Received.Enqueue(n), ThreadOption.PublisherThread, true);
             events.GetEvent<TradeModelUpdatedEvent>().Subscribe(t => Received.Enqueue(t), ThreadOption.PublisherThread, true);

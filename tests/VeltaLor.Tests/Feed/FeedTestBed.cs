@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Practices.Prism.Events;
@@ -10,6 +11,8 @@ using VeltaLor.FoxX.MarketStructureCom;
 using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
 using VeltaLor.FoxX.MarketStructureModule;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed;
+using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Enums;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Localization;
@@ -45,6 +48,19 @@ namespace VeltaLor.Tests.Feed
             container.RegisterType<IHistoricalDataService, HistoricalDataService>(new ContainerControlledLifetimeManager());
             container.RegisterType<ISnapShotService, SnapShotHolder>(new ContainerControlledLifetimeManager());
             return container;
+        }
+
+        /// <summary>
+        /// The snapshot service with the snapshot laid out on the market structure. At log-in the snapshot is loaded from
+        /// the user's cache (which reads through WPF, not loaded under Mono); here it starts empty, as at a first log-in.
+        /// </summary>
+        public static ISnapShotService EmptySnapShot(IUnityContainer container)
+        {
+            var snapShot = container.Resolve<ISnapShotService>();
+            typeof(SnapShotHolder).GetField("_snapShot", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(snapShot,
+                Enum.GetValues(typeof(FeedMessageTypes)).Cast<FeedMessageTypes>().Distinct().ToDictionary(t => t, t => new Dictionary<string, Dictionary<string, BaseFeedModel>>()));
+            snapShot.PopulateMarketStructure();
+            return snapShot;
         }
     }
 }

@@ -1,13 +1,10 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Threading;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Unity;
 using VeltaLor.FoxX.FeedInfrastructure.Services;
 using VeltaLor.FoxX.FeedModule.SnapShot;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed;
-using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Enums;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed.Events;
 using VeltaLor.LogInInfrastructure.Events;
 using VeltaLor.LogInInfrastructure.Models;
@@ -41,11 +38,7 @@ namespace VeltaLor.Tests.Feed
         public void DepthFeedIsTakenAfterTheSnapShotIsWrittenAtLogOut()
         {
             var container = FeedTestBed.Container("SSD");
-            var holder = (SnapShotHolder)container.Resolve<ISnapShotService>();
-            // The empty snapshot LoadSnapShot makes (its CacheManager names WPF types, which Mono cannot load).
-            typeof(SnapShotHolder).GetField("_snapShot", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(holder,
-                Enum.GetValues(typeof(FeedMessageTypes)).Cast<FeedMessageTypes>().Distinct().ToDictionary(t => t, t => new Dictionary<string, Dictionary<string, BaseFeedModel>>()));
-            holder.PopulateMarketStructure();
+            var holder = (SnapShotHolder)FeedTestBed.EmptySnapShot(container);
             container.Resolve<IEventAggregator>().GetEvent<UserLogedOutEvent>().Publish(new User());
 
             Assert.Null(Record.Exception(() => holder.UpdateSnapShot(new SymbolDepthByPriceFeedModel { ID = "D1", MarketID = "SSD" })));
