@@ -117,7 +117,7 @@ namespace VeltaLor.ZenroLix.TickerInfrastructure.Controls.TickerControl
                     if (oldObservableCollection != null)
                         oldObservableCollection.CollectionChanged -= ((TickerControl) d).OnSourceObservableCollectionChanged;
 
-                    var observableCollection = _lastCollection = e.NewValue as INotifyCollectionChanged;
+                    var observableCollection = e.NewValue as INotifyCollectionChanged;
                     if (observableCollection != null)
                         observableCollection.CollectionChanged += ((TickerControl) d).OnSourceObservableCollectionChanged;
 
@@ -290,8 +290,6 @@ namespace VeltaLor.ZenroLix.TickerInfrastructure.Controls.TickerControl
             if (sourceCollection != null)
             {
                 sourceCollection.CollectionChanged -= OnSourceObservableCollectionChanged;
-                if (_lastCollection == sourceCollection)
-                    _lastCollection = null;
             }
         }
 

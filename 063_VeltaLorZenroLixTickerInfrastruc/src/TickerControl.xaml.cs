@@ -11,7 +11,6 @@ namespace VeltaLor.ZenroLix.TickerInfrastructure.Controls.TickerControl
         private const double SpeedRangeMin = 0.05;
         private const double SpeedRangeMax = 0.5;
         private const double AnimationDurationRange = 0.045;
-        private static INotifyCollectionChanged _lastCollection;
         private int _itemCounter;
     }
 }
