@@ -15,8 +15,8 @@ namespace Apache.NMS.ActiveMQ.Commands
 
         internal abstract bool IsTopic { get; }
 
-        /// <summary>Set on the reply queues a session creates; they live until deleted or their connection closes.</summary>
-        internal bool IsTemporary { get; set; }
+        /// <summary>The reply queues a session creates; they live until deleted or their connection closes.</summary>
+        internal bool IsTemporary => this is ActiveMQTempQueue;
 
         /// <summary>The broker keeps one entry per kind and name.</summary>
         internal string Key => (IsTopic ? "topic://" : "queue://") + PhysicalName;
@@ -55,7 +55,6 @@ namespace Apache.NMS.ActiveMQ.Commands
         internal ActiveMQTempQueue(Connection connection, string name) : base(name)
         {
             _connection = connection;
-            IsTemporary = true;
         }
 
         public void Delete()
