@@ -115,7 +115,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Mappers
             {
                 ArabicClientName = orderMonitorModel.arabicClientName,
                 CreatedByID = orderMonitorModel.createdByID,
-                Broker = (BaseModel)_tradingLookupsService.GetLookupItem<BrokerLookUp>(orderMonitorModel.createdByID, orderMonitorModel.marketID.ToString()),
+                Broker = _tradingLookupsService.GetLookupItem<BrokerLookUp>(orderMonitorModel.createdByID, orderMonitorModel.marketID.ToString()),
                 LatinClientName = orderMonitorModel.latinClientName,
                 OrderDate = orderMonitorModel.orderDate,
                 TransactionType = (TransactionType)_tradingLookupsService.GetLookupItem<TransactionType>(orderMonitorModel.transactionType, orderMonitorModel.marketID.ToString()),
@@ -300,7 +300,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Mappers
             var transaction = _container.Resolve<Transaction>(new ParameterOverride("clientID", clientId),
                                    new ParameterOverride("market", market));
             transaction.AverageProductCost = transactionModel.averageProductCost.ConvertToDecimal();
-            transaction.Broker = (BaseModel)_tradingLookupsService.GetLookupItem(transaction.BrokerType, transactionModel.brokerID);
+            transaction.Broker = _tradingLookupsService.GetLookupItem(transaction.BrokerType, transactionModel.brokerID);
             transaction.OrderOriginatorId = (OrderOriginatorDomainLookup)_tradingLookupsService.GetLookupItem<OrderOriginatorDomainLookup>(transactionModel.orderOriginatorId, "");
             transaction.CashAccount = _tradingService.GetCacheAccount(clientId, transactionModel.cashAccountNumber, false);
             if (transaction.CashAccount != null)
