@@ -142,8 +142,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
             {
                 return _container.Resolve<Portfolio>();
             }
-            PortfolioDetailsModel model = response.portfolioDetails;
-            return TradingCommunicationModuleMapper.MapToPortfolio(model, clientID);
+            return TradingCommunicationModuleMapper.MapToPortfolio(response.portfolioDetails, clientID);
         }
 
         /// <summary>
