@@ -489,7 +489,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
             {
                 throw new TradingException(response.replyMessage);
             }
-            if (response.replyCode == "0")
+            if (response.replyCode == ReplyCodeZero)
             {
                 hitTakeQuantity.OperationResult = OperationResult.OK;
                 PropertiesLoader.TransferProperties(response.calculatedHitTakeQuantityModel, hitTakeQuantity);
