@@ -1045,7 +1045,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
         }
         public List<GroupActionsOperationResult> ModifyMultipleOrders(SecureString password, string orderNumber, decimal Price, out OperationResult result, out string replyMessage)
         {
-            var applyGroupActionsRequest = new ModifyAllOrdersRequest
+            var modifyAllOrdersRequest = new ModifyAllOrdersRequest
             {
                 language = _localizationService.FoxLanguageID,
                 orderNumbers = orderNumber,
@@ -1054,11 +1054,11 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
                 priceSpecified = true,
                 sessionID = Constants.SESSION_FOR_DEMO
             };
-            ConnectorsHandlings.SetSpecifiedFields(applyGroupActionsRequest);
+            ConnectorsHandlings.SetSpecifiedFields(modifyAllOrdersRequest);
             result = OperationResult.Fail;
             replyMessage = null;
 
-            var actionsResponse = ServiceClient.modifyMultipleOrders(applyGroupActionsRequest);
+            var actionsResponse = ServiceClient.modifyMultipleOrders(modifyAllOrdersRequest);
             List<GroupActionsOperationResult> groupActionsOperationResults = new List<GroupActionsOperationResult>();
             if (actionsResponse.replyCode == ReplyCodeZero)
             {
