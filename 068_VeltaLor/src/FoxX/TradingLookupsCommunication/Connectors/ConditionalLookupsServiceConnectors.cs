@@ -27,7 +27,7 @@ namespace VeltaLor.FoxX.TradingLookupsCommunication.Connectors
         
         public ConditionalLookupsServiceConnectors(LocalizationService localizationService)
         {
-            _container = InfrastructureFacade.Instance.Container as IUnityContainer;
+            _container = InfrastructureFacade.Instance.Container;
             this._localizationService = localizationService;
         }
         #endregion
