@@ -278,13 +278,12 @@ namespace VeltaLor.FoxX.TradingLookupsCommunication.Connectors
                 }
             };
             var response = this.ServiceClient.getChannelSetup(requestParam.request);
-            ChannelSetup channelSetup = new ChannelSetup()
+            return new ChannelSetup()
             {
                 DefaultLanguage = response.defaultLanguage,
                 DefaultMarket = response.defaultMarket,
                 RequirePassword = response.requirePassword
             };
-            return channelSetup;
         }
 
 
