@@ -29,7 +29,7 @@ namespace VeltaLor.ZenroLix.TradingLookupsModule
 
             if (appDataLoadingManager != null)
             {
-                appDataLoadingManager.SubscribeLoader((IApplicationDataLoader)service);
+                appDataLoadingManager.SubscribeLoader(service);
             }
 
             var eventAggregator = _container.Resolve<IEventAggregator>();
