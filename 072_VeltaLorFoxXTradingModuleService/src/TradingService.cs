@@ -776,10 +776,9 @@ namespace VeltaLor.FoxX.TradingModule.Services
                 _clientsDictionary.Clear();
                 foreach (Client client in clients)
                 {
-                    Client client1 = client;
                     _clientsDictionary.AddOrUpdate(client.ID, client, (id, c) =>
                     {
-                        return client1;
+                        return client;
                     });
                 }
             }
