@@ -186,7 +186,7 @@ namespace VeltaLor.FoxX.TradingSummaryReportModule.ViewModels
                 OnPropertyChanged("SelectedPortfolio");
                 if (value != null)
                 {
-                    Markets = new BindingList<MarketModel>(SelectedPortfolio.MarketAccounts.Select(k => (VeltaLor.FoxX.PricingModelInfrastructure.Models.MarketModel)k.Market).ToList());
+                    Markets = new BindingList<MarketModel>(SelectedPortfolio.MarketAccounts.Select(k => k.Market).ToList());
                     Markets.Insert(0, _marketStructureService.TradingMarketsLookup.FirstOrDefault());
                     SelectedMarket = Markets.FirstOrDefault();
                 }
