@@ -48,7 +48,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                             Portfolio = (Portfolio == null || !SelectedClient.ActiveOnlinePortfolios.Contains(Portfolio)) ? SelectedClient.ActiveOnlinePortfolios[0] : SelectedClient.ActiveOnlinePortfolios.FirstOrDefault(x => x.ID == Portfolio.ID);
                         if (isConditionalOrder && _currentConditionalOrder != null)
                         {
-                            //FOXDEV-28548 - [CONDITIONAL ORDER] - Some time when we open Favorite order we cant see conditions from non active contract after reopning we can
+                            //[CONDITIONAL ORDER] - Some time when we open Favorite order we cant see conditions from non active contract after reopning we can
                             if (GlobalConditionsDectionary == null)
                                 GlobalConditionsDectionary = new ObservableCollection<COGlobalConditionModel>();
 
@@ -95,7 +95,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
                     OrderDetails.ClientID = SelectedClient != null ? SelectedClient.ID : null;
 
-                    //Xception 695 - SetBasketOrderDetails when order is basket -Don't Modify it 
+                    //SetBasketOrderDetails when order is basket -Don't Modify it 
                     if (OrderDetails != null && OrderDetails.IsBasketOrder && _tempBasketOrderDetails != null)
                     {
                         HandleBasketOrderDetails(_tempBasketOrderDetails);
@@ -412,7 +412,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
         }
 
         /// <summary>
-        /// FOXDEV-20503 - update order commission calculation
+        /// update order commission calculation
         /// </summary>
         /// <param name="calculatorModel"></param>
         public void UpdateOrderFromCalculator(OrderCalculatorModel calculatorModel)
@@ -435,7 +435,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             Quantity = calculatorModel.Quantity;
             VatAmount = calculatorModel.VatAmount ?? 0;
 
-            // [FOXS-11438_VeltaLor_c# Calculate Model(Amount Before Comm + Extra + VAT + Any Royalties) I] – Adding FeesAmount to Order since From UDP FeesAmount is filled
+            // Adding FeesAmount to Order since From UDP FeesAmount is filled
             OrderDetails.FeesAmount = calculatorModel.Fees == null ? 0 : (decimal)calculatorModel.Fees;
             if (!OrderType.IsMarketOrder)
                 Price = calculatorModel.Price;
@@ -461,7 +461,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                     value.TransactionType = null;
                     _tempBasketOrderDetails = value.IsBasketOrder ? value.Clone() as OrderDetails : null;
                     HandleBasketOrderDetails(value);
-                    // FOXS-10249 : Good For Day Date is not changed-FOXS-10247 - Modify order by fax gives duplicate and creates new entry 
+                    // Good For Day Date is not changed - Modify order by fax gives duplicate and creates new entry 
                     ScreenMode = ScreenMode.ModifyOrder;
                     SetOrderDetails(value);
                     ScreenMode = ScreenMode.NewOrder;
