@@ -440,18 +440,18 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             return period.ID ==  TimeToInforce.ID;
         }
 
-        private void COPY_UIELEMENT()
+        private void CopyViewToClipboard()
         {
             CopyUIElementToClipboard(View);
         }
-        private bool COSTUME_CANEXECUTE(OrderDetails x) { return OrderDetails.OrderNumber == null || (OrderDetails.OrderNumber != null && x.OrderNumber.Equals(OrderDetails.OrderNumber)); }
-        private void COSTUME_HASERROR()
+        private bool MatchesCurrentOrderNumber(OrderDetails x) { return OrderDetails.OrderNumber == null || (OrderDetails.OrderNumber != null && x.OrderNumber.Equals(OrderDetails.OrderNumber)); }
+        private void ShowModifyBasketOrderError()
         {
             string formError = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(OrderEntryModuleResourceName, "error");
             string formMessage = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(OrderEntryModuleResourceName, "ModifyBasketOrderError");
             ShowCustomMessageBox(MessageBoxButton.OK, formMessage, formError, formError, "", "");
         }
-        private void PRICE_PROPERTY_CHANGE()
+        private void RefreshOrderAmountAfterPlacement()
         {
             OnPropertyChanged("OrderAmount");
             if (SettingsModel != null && SettingsModel.ClearOderAfterPlacement)
@@ -459,7 +459,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                 Clear();
             }
         }
-        private void LINKTOOLS_View_ORDERAMOUNTTEXTEDITOR_COMMAND()
+        private void FlashOrderAmount()
         {
             FlashChangedValues("OrderAmountTextEditor");
         }
