@@ -144,7 +144,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 				conditionsContainer.Visibility = Visibility.Visible;
 				View.ConditionsScroll.Visibility = Visibility.Visible;
 				CleanupGlobalConditionsDectionary();
-				COGlobalConditionModel ec = GlobalConditionsDectionary[GlobalConditionsDectionary.Count - 1];
+				COGlobalConditionModel lastCondition = GlobalConditionsDectionary[GlobalConditionsDectionary.Count - 1];
 
 				if (conditionsContainer.Children.Count > 0)
 				{
@@ -158,7 +158,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 				ConditionCardView expressionEntry = new ConditionCardView(this);
 
 				WrapPanel ExpressionsContainer = (WrapPanel)expressionEntry.FindName("ExpressionsContainer");
-				BindConditionText(ec.ExpressionsInCondition, ExpressionsContainer);
+				BindConditionText(lastCondition.ExpressionsInCondition, ExpressionsContainer);
 				Btn_EditCondition = (Image)expressionEntry.FindName("Btn_EditCondition");
 				Btn_EditCondition.MouseUp += OnEditExpression;
 				Btn_RemoveCondition = (Image)expressionEntry.FindName("Btn_RemoveCondition");
