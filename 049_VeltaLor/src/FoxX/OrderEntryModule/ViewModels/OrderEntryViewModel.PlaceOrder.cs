@@ -321,14 +321,14 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
                 RoutedCommand uiCommand = new RoutedCommand("ReportCommand", typeof(OrderEntryViewModel));
                 CommandBinding cb = new CommandBinding(uiCommand);
-                cb.CanExecute += new CanExecuteRoutedEventHandler(OERCB_CanExecute);
-                cb.Executed += new ExecutedRoutedEventHandler(OERCB_Executed);
+                cb.CanExecute += new CanExecuteRoutedEventHandler(ReportCmdCanExecute);
+                cb.Executed += new ExecutedRoutedEventHandler(ReportCmdExecuted);
                 View.CommandBindings.Add(cb);
                 _reportUICommand = uiCommand;
                 return _reportUICommand;
             }
         }
-        void OERCB_Executed(object sender, ExecutedRoutedEventArgs e)
+        void ReportCmdExecuted(object sender, ExecutedRoutedEventArgs e)
         {
             ICommand orderConfirmationSlipReportCommand = _reportCommand;
             if (orderConfirmationSlipReportCommand != null)
@@ -337,7 +337,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                 e.Handled = true;
             }
         }
-        void OERCB_CanExecute(object sender, CanExecuteRoutedEventArgs e)
+        void ReportCmdCanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
             if (!View.IsEnabled || _calculateHitTakeBackgroundWorker.IsBusy || _simulateOrderBackgroundWorker.IsBusy || _placeOrderBackgroundWorker.IsBusy)
             {
