@@ -70,24 +70,24 @@ namespace VeltaLor.FoxX.OrderEntryModule.Navigation
                     {
                         case "OE":
                             //Get the current Order Entry ViewModel
-                            var controlViewModel = new ConditionalOrderAddView(e.Data[AddCoArgsKey] as OrderEntryViewModel, _lookupService, InfrastructureFacade.Instance.Container.Resolve<ConditionalOrderViewModel>(), e.Data["Mode"].ToString(), InfrastructureFacade.Instance.Container.Resolve<IWindowsManagerService>());
+                            var orderEntryConditionView = new ConditionalOrderAddView(e.Data[AddCoArgsKey] as OrderEntryViewModel, _lookupService, InfrastructureFacade.Instance.Container.Resolve<ConditionalOrderViewModel>(), e.Data["Mode"].ToString(), InfrastructureFacade.Instance.Container.Resolve<IWindowsManagerService>());
 
-                            if (controlViewModel.Model is ConditionalOrderViewModel model)
+                            if (orderEntryConditionView.Model is ConditionalOrderViewModel model)
                             {
                                 model.ViewKey = e.Data["Mode"].ToString() == "Add" ? "addCondition" : "editCondition";
                             }
-                            _windowsManagerService.AddViewToWindow(e.Window, controlViewModel, false, false, false);
+                            _windowsManagerService.AddViewToWindow(e.Window, orderEntryConditionView, false, false, false);
                             break;
 
                         case "DOE":
                             //Get the current Order Entry ViewModel
-                            var controlViewModel2 = new ConditionalOrderAddView(e.Data[AddCoArgsKey] as DetailedOrderEntryViewModel, _lookupService, InfrastructureFacade.Instance.Container.Resolve<ConditionalOrderViewModel>(), e.Data["Mode"].ToString(), InfrastructureFacade.Instance.Container.Resolve<IWindowsManagerService>());
+                            var detailedOrderEntryConditionView = new ConditionalOrderAddView(e.Data[AddCoArgsKey] as DetailedOrderEntryViewModel, _lookupService, InfrastructureFacade.Instance.Container.Resolve<ConditionalOrderViewModel>(), e.Data["Mode"].ToString(), InfrastructureFacade.Instance.Container.Resolve<IWindowsManagerService>());
 
-                            if (controlViewModel2.Model is ConditionalOrderViewModel conditionalOrderViewModel)
+                            if (detailedOrderEntryConditionView.Model is ConditionalOrderViewModel conditionalOrderViewModel)
                             {
                                 conditionalOrderViewModel.ViewKey = e.Data["Mode"].ToString() == "Add" ? "addCondition" : "editCondition";
                             }
-                            _windowsManagerService.AddViewToWindow(e.Window, controlViewModel2, false, false, false);
+                            _windowsManagerService.AddViewToWindow(e.Window, detailedOrderEntryConditionView, false, false, false);
                             break;
                         default:
                             break;
