@@ -447,17 +447,17 @@ namespace VeltaLor.FoxX.OrderConfirmationReportModule.ViewModels
             base.LocalizationPropertyChanged(sender, e);
 
             var client = SelectedClient;
-            var pottd = PortfolioDetails;
+            var portfolioDetails = PortfolioDetails;
             var market = SelectedMarket;
 
             SelectedClient = null;
             PortfolioDetails = null;
             SelectedMarket = null;
 
-            _restorePortfolio = pottd;
+            _restorePortfolio = portfolioDetails;
             _restoreMarket = market;
             SelectedClient = client;
-            PortfolioDetails = pottd;
+            PortfolioDetails = portfolioDetails;
             SelectedMarket = market;
 
             if (View.reportViewer1 != null && InfrastructureFacade.Instance.IsFoxXOnline && Validate())
