@@ -257,11 +257,11 @@ namespace VeltaLor.FoxX.OrderConfirmationReportModule.ViewModels
         }
         public string clientName
         {
-            get { return ((Client)SelectedClient).Name; }
+            get { return SelectedClient.Name; }
         }
         public string clientID
         {
-            get { return ((Client)SelectedClient).ID; }
+            get { return SelectedClient.ID; }
         }
         public string address
         {
