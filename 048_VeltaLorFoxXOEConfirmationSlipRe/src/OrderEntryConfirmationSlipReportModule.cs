@@ -31,8 +31,8 @@ namespace VeltaLor.FoxX.OEConfirmationSlipReportModule
             _navigationService = navigationService;
             _windowsManagerService = windowsManagerService;
             _authorizationService = authorizationService;
-            OpenOrderEntryConfirmationSlipReportParameterizedNavigation orderDetailsPerClientAndGroupParameterizedNavigation = _container.Resolve<OpenOrderEntryConfirmationSlipReportParameterizedNavigation>();
-            contextMenuService.RegisterCommand(orderDetailsPerClientAndGroupParameterizedNavigation.OpenOrderConfirmationSlipReportGlobalCommand);
+            OpenOrderEntryConfirmationSlipReportParameterizedNavigation confirmationSlipReportNavigation = _container.Resolve<OpenOrderEntryConfirmationSlipReportParameterizedNavigation>();
+            contextMenuService.RegisterCommand(confirmationSlipReportNavigation.OpenOrderConfirmationSlipReportGlobalCommand);
         }
 
         #endregion
