@@ -31,17 +31,17 @@ namespace VeltaLor.FoxX.OrderTransactionDetailsModule.Converters
                             if ((value as VeltaLor.FoxX.TradingModelInfrastructure.Models.Order.OrderDetails).OrderType.IsMarketOrder)
                                 return Infrastructure.InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.TradingInfrastructure.Properties.Resources", "Market_Price", null);
                             else
-                                return string.Format(culture, Constants.PriceFormat, (int)0);
+                                return string.Format(culture, Constants.PriceFormat, 0);
                         }
                         else
                             return string.Format(culture, Constants.PriceFormat, (value as VeltaLor.FoxX.TradingModelInfrastructure.Models.Order.OrderDetails).Price);
                     }
                 }
-                return string.Format(culture, Constants.PriceFormat, (int)0);
+                return string.Format(culture, Constants.PriceFormat, 0);
             }
             catch
             {
-                return string.Format(culture, Constants.PriceFormat, (int)0);
+                return string.Format(culture, Constants.PriceFormat, 0);
             }
         }
 
