@@ -58,8 +58,7 @@ namespace VeltaLor.FoxX.TradingInfrastructure.Utils
                         maxvalue = decimal.Parse(mxValue[j]);
                         if (price >= minvalue && price <= maxvalue)
                         {
-                            var resto = ticktxt;
-                            var indexOf = resto.IndexOf(".");
+                            var indexOf = ticktxt.IndexOf(".");
 
                             if (indexOf != -1)
                             {
