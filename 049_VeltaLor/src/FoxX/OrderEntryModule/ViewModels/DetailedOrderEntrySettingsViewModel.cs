@@ -33,9 +33,9 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             PreferdWidth = 500;
             PreferdHeight = 300;
 
-            SelectedBuyColor = (Color)new ColorInfo(
+            SelectedBuyColor = new ColorInfo(
                 (Color)InfrastructureFacade.Instance.GetResource("ZenroLix_BuyDefaultColor"));
-            SelectedSellColor = (Color)new ColorInfo(
+            SelectedSellColor = new ColorInfo(
                 (Color)InfrastructureFacade.Instance.GetResource("ZenroLix_SellDefaultColor"));
 
             _localizationService = localizationService;
@@ -104,7 +104,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                 SelectedEnglishFontSize = settings.EnglishFontSize;
                 if (settings.ColorBuyOrder != null)
                 {
-                    SelectedBuyColor = (Color)settings.ColorBuyOrder;
+                    SelectedBuyColor = settings.ColorBuyOrder;
                 }
                 else
                 {
@@ -113,7 +113,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
                 if (settings.ColorSellOrder != null)
                 {
-                    SelectedSellColor = (Color)settings.ColorSellOrder;
+                    SelectedSellColor = settings.ColorSellOrder;
                 }
                 else
                 {
@@ -591,7 +591,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
         public Color SelectedBuyColor
         {
-            get { return (Color)_selectedBuyColor; }
+            get { return _selectedBuyColor; }
             set
             {
                 _selectedBuyColor.FromColor(value);
@@ -602,7 +602,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
         private readonly ColorInfo _selectedSellColor = new ColorInfo();
         public Color SelectedSellColor
         {
-            get { return (Color)_selectedSellColor; }
+            get { return _selectedSellColor; }
             set
             {
                 _selectedSellColor.FromColor(value);
@@ -1322,9 +1322,9 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             };
 
             if (this.SelectedBuyColor != BuySellDefaultColor)
-                settingsModel.ColorBuyOrder = (ColorInfo)this.SelectedBuyColor;
+                settingsModel.ColorBuyOrder = this.SelectedBuyColor;
             if (this.SelectedSellColor != BuySellDefaultColor)
-                settingsModel.ColorSellOrder = (ColorInfo)this.SelectedSellColor;
+                settingsModel.ColorSellOrder = this.SelectedSellColor;
 
             _detailedOrderEntryViewModel.SettingsModel = settingsModel;
             _detailedOrderEntryViewModel.SaveSettings();
