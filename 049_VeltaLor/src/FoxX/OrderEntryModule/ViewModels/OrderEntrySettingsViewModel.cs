@@ -152,10 +152,10 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                 SelectedEnglishFont = InfrastructureFacade.Instance.MainWindow.FontFamily;
                 SelectedArabicFontSize = InfrastructureFacade.Instance.MainWindow.FontSize;
                 SelectedEnglishFontSize = InfrastructureFacade.Instance.MainWindow.FontSize;
-                if (((Control)_orderEntryViewModel.View).Background is SolidColorBrush)
+                if (_orderEntryViewModel.View.Background is SolidColorBrush)
                 {
-                    SelectedBuyColor = (((Control)_orderEntryViewModel.View).Background as SolidColorBrush).Color;
-                    SelectedSellColor = (((Control)_orderEntryViewModel.View).Background as SolidColorBrush).Color;
+                    SelectedBuyColor = (_orderEntryViewModel.View.Background as SolidColorBrush).Color;
+                    SelectedSellColor = (_orderEntryViewModel.View.Background as SolidColorBrush).Color;
                 }
                 IsCachingClients = false;
                 IsCachingPortfolios = false;
