@@ -374,7 +374,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
         private void PopulateSymbolRelatedFields(Symbol symbol)
         {
             var marketOfSymbol = symbol.Market;
-            OrderTypes = new List<OrderType>(Array.ConvertAll(TradingLookupsService.GetLookup<OrderType>(marketOfSymbol.ID).ToArray(), item => (OrderType)(object)item));
+            OrderTypes = new List<OrderType>(Array.ConvertAll(TradingLookupsService.GetLookup<OrderType>(marketOfSymbol.ID).ToArray(), item => (OrderType)item));
             if (OrderType != null || !ApplyOrderTypeDefaultValue())
             {
                 if (FilteredOrderTypes.Count > 0 && !FilteredOrderTypes.Contains(OrderType))
@@ -385,7 +385,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
 
             OrderPeriods.Clear();
-            var orderPeriods = new List<OrderPeriod>(Array.ConvertAll(TradingLookupsService.GetLookup<OrderPeriod>(marketOfSymbol.ID).ToArray(), item => (OrderPeriod)(object)item));
+            var orderPeriods = new List<OrderPeriod>(Array.ConvertAll(TradingLookupsService.GetLookup<OrderPeriod>(marketOfSymbol.ID).ToArray(), item => (OrderPeriod)item));
             var sortbyop = from op in orderPeriods orderby op.ID select op;
          
             foreach (var item in sortbyop)
@@ -399,7 +399,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             }
 
             FillTerms.Clear();
-            var terms = new List<OrderFillTerm>(Array.ConvertAll(TradingLookupsService.GetLookup<OrderFillTerm>(marketOfSymbol.ID).ToArray(), item => (OrderFillTerm)(object)item));
+            var terms = new List<OrderFillTerm>(Array.ConvertAll(TradingLookupsService.GetLookup<OrderFillTerm>(marketOfSymbol.ID).ToArray(), item => (OrderFillTerm)item));
             foreach (var item in terms)
             {
                 FillTerms.Add(item);

@@ -588,7 +588,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 							" \n ",
 							InfrastructureFacade.Instance.GetStackTrace()
 						}), Category.Info, Priority.High, "Detailed_Price_Change.LOG");
-						InfrastructureFacade.Instance.Logger.Log("Current Order Details = " + ((object)this.OrderDetails).ToString(), Category.Info, Priority.High, "Detailed_Price_Change.LOG");
+						InfrastructureFacade.Instance.Logger.Log("Current Order Details = " + this.OrderDetails.ToString(), Category.Info, Priority.High, "Detailed_Price_Change.LOG");
 					}
 					this.OrderDetails.Price = value;
 					base.OnPropertyChanged("Price");

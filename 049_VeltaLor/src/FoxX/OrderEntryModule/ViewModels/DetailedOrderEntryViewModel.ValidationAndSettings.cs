@@ -206,7 +206,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             try
             {
                 string[] ticks = marketPriceTicker.Split(';');
-                var fract = price - (decimal)(long)price;
+                var fract = price - (long)price;
            
                 if (fract == 0)
                     return true; //no fractional part, valid price
@@ -257,7 +257,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                             decimal thousands = (decimal)Math.Pow(10, decimals);
                             int v0 = (int)(thousands * fract);
                             int v1 = (int)(thousands * tt);
-                            result = (decimal)((int)v0 % (int)v1);
+                            result = v0 % v1;
                         }
                         else
                         {
