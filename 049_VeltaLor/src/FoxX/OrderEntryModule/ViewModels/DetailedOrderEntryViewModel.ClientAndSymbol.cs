@@ -292,8 +292,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
         {
             var argument = Cast(new { BasketOrderNumber = "" }, arg);
             string message;
-            var orderDetails = _tradingService.GetSavedOrderDetails(argument.BasketOrderNumber, out message);
-            return orderDetails;
+            return _tradingService.GetSavedOrderDetails(argument.BasketOrderNumber, out message);
         }
 		private void GetOrderDetailsCompleted(object result, Exception error)
 		{
@@ -321,8 +320,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             _isSettingOrderDetails = true;
             var argument = Cast(new { ClientId = "", OrderNumber = "", Password = "" }, arg);
             string message;
-            var orderDetails = _tradingService.GetOrderDetails(argument.ClientId, argument.OrderNumber, argument.Password, out message);
-            return orderDetails;
+            return _tradingService.GetOrderDetails(argument.ClientId, argument.OrderNumber, argument.Password, out message);
         }
 
         

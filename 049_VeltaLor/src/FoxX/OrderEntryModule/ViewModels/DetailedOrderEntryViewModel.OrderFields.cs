@@ -32,8 +32,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 				{
 					if (item.Currency.ShortName == value.Currency.ShortName)
 					{
-						CashAccount result = this.CashAccount = item;
-						return result;
+						return this.CashAccount = item;
 					}
 				}
 			}
