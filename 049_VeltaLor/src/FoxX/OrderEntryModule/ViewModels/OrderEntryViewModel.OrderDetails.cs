@@ -161,8 +161,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
         /// <returns></returns>
         public object GetClientId(string clientId)
         {
-            var res = InfrastructureFacade.Instance.Container.Resolve<ITradingService>().GetClientData(clientId, false);
-            return res;
+            return InfrastructureFacade.Instance.Container.Resolve<ITradingService>().GetClientData(clientId, false);
         }
         #endregion
 
