@@ -331,7 +331,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.Navigation
 
                         if (selectedRecord.AccumulatedQuantity.HasValue)
                         {
-                            viewModel.Quantity = (long)selectedRecord.AccumulatedQuantity.Value;
+                            viewModel.Quantity = selectedRecord.AccumulatedQuantity.Value;
                             return orderEntryView;
                         }
                     }
@@ -372,7 +372,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.Navigation
 
                         if (selectedRecord.AccumulatedQuantity.HasValue)
                         {
-                            viewModel.Quantity = (long)selectedRecord.AccumulatedQuantity.Value;
+                            viewModel.Quantity = selectedRecord.AccumulatedQuantity.Value;
                             return detailedOrderEntry;
                         }
                     }
