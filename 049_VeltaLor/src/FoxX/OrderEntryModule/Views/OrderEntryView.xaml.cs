@@ -311,7 +311,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.Views
         private void PriceTextBox_LostFocus(object sender, RoutedEventArgs e)
         {
             if (!_viewModel.Price.HasValue)
-                _viewModel.Price = (decimal?)0;
+                _viewModel.Price = 0;
             PriceTextBox.Text = PriceTextBox.Value.ToString();
         }
 
@@ -335,7 +335,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.Views
         private void PriceTextBox_GotFocus(object sender, RoutedEventArgs e)
         {
             if (!_viewModel.Price.HasValue)
-                _viewModel.Price = (decimal?)0;
+                _viewModel.Price = 0;
             new System.Threading.Thread(() =>
             {
                 System.Threading.Thread.Sleep(50);
