@@ -417,7 +417,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 		{
 			get
 			{
-				if (this._logInStateManagerService.HasAction("FOXX20125", "1"))
+				if (this._logInStateManagerService.HasAction("FOXX20125", ViewShares))
 				{
 					return Visibility.Visible;
 				}
@@ -429,7 +429,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 		{
 			get
 			{
-				if (this._logInStateManagerService.HasAction("FOXX20125", "2"))
+				if (this._logInStateManagerService.HasAction("FOXX20125", ViewPortofolio))
 				{
 					return Visibility.Visible;
 				}

@@ -297,7 +297,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
         public void LoadAvailableShareInfo()
         {
-            if (_logInStateManagerService.HasAction("FOXX20125", "1"))
+            if (_logInStateManagerService.HasAction("FOXX20125", ViewShares))
             {
                 this.View.Dispatcher.BeginInvoke(new Action(() => this.View.StartBusyTask()));
                 _retrieveSharesInfoWorker.RunAsync<object, object>(LoadPortfolioSharesInfo, null, SharesInfoWorkerCompleted);
@@ -311,7 +311,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
         public void LoadCoreBankingInfo()
         {
-            if (!_logInStateManagerService.HasAction("FOXX20125", "2"))
+            if (!_logInStateManagerService.HasAction("FOXX20125", ViewPortofolio))
             {
                 return;
             }
