@@ -234,7 +234,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
         }
         public void LoadAvailableShareInfo()
         {
-            if (_logInStateManagerService.HasAction("FOXX20125", "1"))
+            if (_logInStateManagerService.HasAction("FOXX20125", VIEW_SHARES))
             {
                 View.CallLongRunningMethod(() =>
                 {
@@ -250,7 +250,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
         }
         public void LoadCoreBankingInfo()
         {
-            if (_logInStateManagerService.HasAction("FOXX20125", "2"))
+            if (_logInStateManagerService.HasAction("FOXX20125", VIEW_PORTOFOLIO))
             {
                 View.CallLongRunningMethod(() =>
                 {
