@@ -286,38 +286,38 @@ public partial class OrderEntryViewModel : SavableViewModel<OrderEntryPersistenc
                         }
 
                         Index SelectedIndex = MarketIndices.FirstOrDefault(x => x.IndexName == expression.SelectedIndex.IndexName);
-                        COExpressionVariablesModel SelectedVar1 = VarsDectionary["M"]
+                        COExpressionVariablesModel SelectedIndexVar = VarsDectionary["M"]
                                .FirstOrDefault(x => x.variableIDField == expression.CO_EXPRESSIONVARIABLES.variableIDField);
 
-                        COExpressionOperatorsModel SelectedOp1 = OpsDectionary["M"]
+                        COExpressionOperatorsModel SelectedIndexOp = OpsDectionary["M"]
                              .FirstOrDefault(x => x.operatorIdField == expression.CO_EXPRESSIONOPERATORS.operatorIdField);
 
-                        string SelectedProdVal1 = expression.IndexValue;
+                        string SelectedIndexVal = expression.IndexValue;
 
-                        string CurrentFromFeedProdVal1 = GetFeedCurrentVal(SelectedVar1, "M", null, SelectedIndex);
+                        string CurrentFromFeedIndexVal = GetFeedCurrentVal(SelectedIndexVar, "M", null, SelectedIndex);
 
                         if (SelectedIndex != null
-                            && SelectedVar1 != null
-                            && SelectedOp1 != null
-                            && SelectedProdVal1 != null && CurrentFromFeedProdVal1 != null)
+                            && SelectedIndexVar != null
+                            && SelectedIndexOp != null
+                            && SelectedIndexVal != null && CurrentFromFeedIndexVal != null)
                         {
                             //Normal Part Text
                             normalText += " & ( Index " + SelectedIndex + " ";
-                            normalText += SelectedVar1.englishNameField + " ";
-                            normalText += SelectedOp1.getShortDesc(SelectedOp1.operatorEnglishDescField) + " ";
-                            normalText += SelectedProdVal1 + " ";
+                            normalText += SelectedIndexVar.englishNameField + " ";
+                            normalText += SelectedIndexOp.getShortDesc(SelectedIndexOp.operatorEnglishDescField) + " ";
+                            normalText += SelectedIndexVal + " ";
 
                             //Bold Part Text
-                            boldText = "(currently = " + CurrentFromFeedProdVal1 + " )";
+                            boldText = "(currently = " + CurrentFromFeedIndexVal + " )";
 
                             GlobalConditionsDectionary[conditionIndex].ExpressionsInCondition.Add(new COExpressionModel
                             {
                                 CO_EXPRESSIONOPERATORS = new COExpressionOperatorsModel()
                                 {
                                     expressionTypeField = expression.CO_EXPRESSIONTYPE.ValueField,
-                                    operatorArabicDescField = SelectedOp1.operatorArabicDescField,
-                                    operatorEnglishDescField = SelectedOp1.operatorEnglishDescField,
-                                    operatorIdField = SelectedOp1.operatorIdField
+                                    operatorArabicDescField = SelectedIndexOp.operatorArabicDescField,
+                                    operatorEnglishDescField = SelectedIndexOp.operatorEnglishDescField,
+                                    operatorIdField = SelectedIndexOp.operatorIdField
                                 },
                                 CO_EXPRESSIONTYPE = new COExpressionTypeModel()
                                 {
@@ -327,15 +327,15 @@ public partial class OrderEntryViewModel : SavableViewModel<OrderEntryPersistenc
                                 },
                                 CO_EXPRESSIONVARIABLES = new COExpressionVariablesModel()
                                 {
-                                    arabicNameField = SelectedVar1.arabicNameField,
-                                    dataTypeField = SelectedVar1.dataTypeField,
-                                    englishNameField = SelectedVar1.englishNameField,
+                                    arabicNameField = SelectedIndexVar.arabicNameField,
+                                    dataTypeField = SelectedIndexVar.dataTypeField,
+                                    englishNameField = SelectedIndexVar.englishNameField,
                                     expressionTypeField = expression.CO_EXPRESSIONTYPE.ValueField,
-                                    variableIDField = SelectedVar1.variableIDField
+                                    variableIDField = SelectedIndexVar.variableIDField
                                 },
                                 SelectedIndex = SelectedIndex,
-                                IndexValue = SelectedProdVal1,
-                                IndexCurrentValue = CurrentFromFeedProdVal1,
+                                IndexValue = SelectedIndexVal,
+                                IndexCurrentValue = CurrentFromFeedIndexVal,
                                 ConditionDescriptionNormal = normalText,
                                 ConditionDescriptionBold = boldText
                             });
@@ -343,16 +343,16 @@ public partial class OrderEntryViewModel : SavableViewModel<OrderEntryPersistenc
                         break;
                     case "D":
 
-                        COExpressionOperatorsModel SelectedOp3 = OpsDectionary["D"]
+                        COExpressionOperatorsModel SelectedDateOp = OpsDectionary["D"]
                              .FirstOrDefault(x => x.operatorIdField == expression.CO_EXPRESSIONOPERATORS.operatorIdField);
 
                         DateTime dateTimeSelected = expression.CurrentDateTime;
 
-                        if (SelectedOp3 != null)
+                        if (SelectedDateOp != null)
                         {
                             //Normal Part Text
                             normalText += " & ( Date And Time ";
-                            normalText += SelectedOp3.operatorEnglishDescField + " ";
+                            normalText += SelectedDateOp.operatorEnglishDescField + " ";
                             normalText += dateTimeSelected.ToString();
 
                             GlobalConditionsDectionary[conditionIndex].ExpressionsInCondition.Add(new COExpressionModel
@@ -360,9 +360,9 @@ public partial class OrderEntryViewModel : SavableViewModel<OrderEntryPersistenc
                                 CO_EXPRESSIONOPERATORS = new COExpressionOperatorsModel()
                                 {
                                     expressionTypeField = expression.CO_EXPRESSIONTYPE.ValueField,
-                                    operatorArabicDescField = SelectedOp3.operatorArabicDescField,
-                                    operatorEnglishDescField = SelectedOp3.operatorEnglishDescField,
-                                    operatorIdField = SelectedOp3.operatorIdField
+                                    operatorArabicDescField = SelectedDateOp.operatorArabicDescField,
+                                    operatorEnglishDescField = SelectedDateOp.operatorEnglishDescField,
+                                    operatorIdField = SelectedDateOp.operatorIdField
                                 },
                                 CO_EXPRESSIONTYPE = new COExpressionTypeModel()
                                 {
