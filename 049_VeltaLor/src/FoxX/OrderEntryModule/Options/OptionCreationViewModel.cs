@@ -106,9 +106,9 @@ namespace VeltaLor.FoxX.OrderEntryModule.Options
         public class OptionsGridData : INotifyPropertyChanged
         {
             OptionCreationViewModel optionCreationViewModel;
-            public OptionsGridData(OptionCreationViewModel OCVM)
+            public OptionsGridData(OptionCreationViewModel optionCreationViewModel)
             {
-                this.optionCreationViewModel = OCVM;
+                this.optionCreationViewModel = optionCreationViewModel;
             }
             public string Source { get; set; }
             public string RIC { get; set; }
