@@ -256,7 +256,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
 			try
 			{
-				bool checkVariable = true;
+				bool FirstNormalTextReached = true;
 
 				ExpressionsContainer.Children.Clear();
 
@@ -264,35 +264,35 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 				{
 					string Rowstring = "";
 
-					TextBlock t1 = new TextBlock();
-					t1.Foreground = System.Windows.Media.Brushes.Black;
+					TextBlock NormalText = new TextBlock();
+					NormalText.Foreground = System.Windows.Media.Brushes.Black;
 
-					TextBlock t2 = new TextBlock();
-					t2.FontWeight = FontWeights.Bold;
-					t2.Foreground = System.Windows.Media.Brushes.Gray;
+					TextBlock BoldText = new TextBlock();
+					BoldText.FontWeight = FontWeights.Bold;
+					BoldText.Foreground = System.Windows.Media.Brushes.Gray;
 
 
-					TextBlock t3 = new TextBlock();
-					t3.Foreground = System.Windows.Media.Brushes.Black;
-					t3.Text = " )";
+					TextBlock EndBracket = new TextBlock();
+					EndBracket.Foreground = System.Windows.Media.Brushes.Black;
+					EndBracket.Text = " )";
 
-					if (checkVariable)
+					if (FirstNormalTextReached)
 					{
 						Rowstring = Expression.ConditionDescriptionNormal.Substring(2);
-						checkVariable = false;
+						FirstNormalTextReached = false;
 					}
 					else
 						Rowstring = Expression.ConditionDescriptionNormal;
 
 
 					if (Expression.ConditionDescriptionNormal != "")
-						t1.Text = Rowstring;
+						NormalText.Text = Rowstring;
 					if (Expression.ConditionDescriptionBold != "")
-						t2.Text = Expression.ConditionDescriptionBold;
+						BoldText.Text = Expression.ConditionDescriptionBold;
 
-					ExpressionsContainer.Children.Add(t1);
-					ExpressionsContainer.Children.Add(t2);
-					ExpressionsContainer.Children.Add(t3);
+					ExpressionsContainer.Children.Add(NormalText);
+					ExpressionsContainer.Children.Add(BoldText);
+					ExpressionsContainer.Children.Add(EndBracket);
 				}
 			}
 			catch (Exception exc)
