@@ -229,12 +229,12 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                         var to = Decimal.Parse(priceTo[i]);
                         if (price >= from && price <= to)
                         {
-                            var t = tick[i];
+                            var tickText = tick[i];
                             decimal result;
-                            if (t.IndexOf(".") != -1)
+                            if (tickText.IndexOf(".") != -1)
                             {
-                                var tt = Decimal.Parse(t);
-                                result = (price - from) % tt;
+                                var tickValue = Decimal.Parse(tickText);
+                                result = (price - from) % tickValue;
                             }
                             else
                             {
@@ -247,17 +247,17 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                     else
                     {
                         //if we have set # it means we have to check if the fractional part of the price is a multiple of tick
-                        var t = tick[i];
-                        var is_decimal = t.IndexOf(".");
+                        var tickText = tick[i];
+                        var indexOfDot = tickText.IndexOf(".");
                         decimal result;
-                        if (is_decimal != -1)
+                        if (indexOfDot != -1)
                         {
-                            var tt = Decimal.Parse(t);
-                            var decimals = t.Substring(is_decimal + 1).Length;
-                            decimal thousands = (decimal)Math.Pow(10, decimals);
-                            int v0 = (int)(thousands * fract);
-                            int v1 = (int)(thousands * tt);
-                            result = v0 % v1;
+                            var tickValue = Decimal.Parse(tickText);
+                            var decimals = tickText.Substring(indexOfDot + 1).Length;
+                            decimal powerOfTen = (decimal)Math.Pow(10, decimals);
+                            int scaledFraction = (int)(powerOfTen * fract);
+                            int scaledTick = (int)(powerOfTen * tickValue);
+                            result = scaledFraction % scaledTick;
                         }
                         else
                         {
