@@ -65,12 +65,12 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                     if (priceLossNotificaitonLookup != null&&priceLossNotificaitonLookup.Value1.ToUpper()=="A")
                     {
                         textEn = priceLossNotificaitonLookup.Value2;
-                        var Wrap = (int)((double)priceLossNotificaitonLookup.Value2.Length / 1.5);
-                        textEn = HelperMethods.Wrap(textEn, Wrap);
+                        var englishWrapLength = (int)((double)priceLossNotificaitonLookup.Value2.Length / 1.5);
+                        textEn = HelperMethods.Wrap(textEn, englishWrapLength);
                         textAr = priceLossNotificaitonLookup.Value3;
-                        var _Wrap = (int)((double)priceLossNotificaitonLookup.Value3.Length / 1.5);
+                        var arabicWrapLength = (int)((double)priceLossNotificaitonLookup.Value3.Length / 1.5);
                         
-                        textAr = HelperMethods.Wrap(textAr, _Wrap);
+                        textAr = HelperMethods.Wrap(textAr, arabicWrapLength);
 
 
                         return    (InfrastructureFacade.Instance.Localization.IsEnglish ? textEn : textAr) + "\n";
