@@ -65,10 +65,10 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                     if (priceLossNotificaitonLookup != null&&priceLossNotificaitonLookup.Value1.ToUpper()=="A")
                     {
                         textEn = priceLossNotificaitonLookup.Value2;
-                        var englishWrapLength = (int)((double)priceLossNotificaitonLookup.Value2.Length / 1.5);
+                        var englishWrapLength = (int)(priceLossNotificaitonLookup.Value2.Length / 1.5);
                         textEn = HelperMethods.Wrap(textEn, englishWrapLength);
                         textAr = priceLossNotificaitonLookup.Value3;
-                        var arabicWrapLength = (int)((double)priceLossNotificaitonLookup.Value3.Length / 1.5);
+                        var arabicWrapLength = (int)(priceLossNotificaitonLookup.Value3.Length / 1.5);
                         
                         textAr = HelperMethods.Wrap(textAr, arabicWrapLength);
 
