@@ -319,10 +319,10 @@ namespace VeltaLor.FoxX.OrderTransactionDetailsModule.ViewModels
         {
             try
             {
-                Object myJunkGridOptions = View.transactionsGrid.SaveXceedGridSettings();
-                Object storedJunkGridOptions = stateObjetct["gridState"];
+                Object currentGridState = View.transactionsGrid.SaveXceedGridSettings();
+                Object savedGridState = stateObjetct["gridState"];
 
-                if (!XceedGridHelper.XceedGridSettingsEquals(myJunkGridOptions, storedJunkGridOptions))
+                if (!XceedGridHelper.XceedGridSettingsEquals(currentGridState, savedGridState))
                     return false;
 
                 return (string)stateObjetct["ordernumber"] == OrderNumber;
