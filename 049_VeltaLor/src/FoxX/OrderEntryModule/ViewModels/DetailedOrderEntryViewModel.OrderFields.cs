@@ -271,7 +271,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
 		private void HandelDuplicatedTimeToInforce(OrderDetails value)
 		{
-			if (value != null && !value.IsBasketOrder && value.TimeToInforce != null && !value.TimeToInforce.ID.Equals("9") && (!value.TimeToInforce.ID.Equals("4") || !(value.OrderDate >= DateTime.Today)))
+			if (value != null && !value.IsBasketOrder && value.TimeToInforce != null && !value.TimeToInforce.ID.Equals(OrderPeriod.GoodTillTime) && (!value.TimeToInforce.ID.Equals(OrderPeriod.GoodTillDateId) || !(value.OrderDate >= DateTime.Today)))
 			{
 				value.ExpiryDate = value.TimeToInforce.Date;
 			}
@@ -714,9 +714,9 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 		{
 			get
 			{
-				if (this.TimeToInforce != null && this.TimeToInforce.ID.Equals("4"))
+				if (this.TimeToInforce != null && this.TimeToInforce.ID.Equals(OrderPeriod.GoodTillDateId))
 				{
-					DateTime value = this.OrderPeriods.First((OrderPeriod period) => period.ID == "4").Date.GetValueOrDefault();
+					DateTime value = this.OrderPeriods.First((OrderPeriod period) => period.ID == OrderPeriod.GoodTillDateId).Date.GetValueOrDefault();
 					return this.LocalizationService.GetResourceValue<string>(OrderEntryModuleResourceName, "MaxDate", null) + " " + string.Format("{0:MM/dd/yyyy}", value);
 				}
 				return "";

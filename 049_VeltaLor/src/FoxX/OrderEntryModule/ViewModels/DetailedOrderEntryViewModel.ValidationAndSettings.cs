@@ -15,8 +15,10 @@ using VeltaLor.FoxX.ClientSearchModule.ViewModels;
 using VeltaLor.FoxX.OrderEntryModule.PersistenceObjects;
 using VeltaLor.FoxX.OrderEntryModule.Views;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
 using VeltaLor.Infrastructure;
@@ -43,7 +45,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             }
 
             var validExpiryDate = true;
-            if (TimeToInforce != null && TimeToInforce.ID == "4")
+            if (TimeToInforce != null && TimeToInforce.ID == OrderPeriod.GoodTillDateId)
             {
                 validExpiryDate = ValidExpiryDate;       
                 if (ExpiryDate < DateTime.Now.Date)
@@ -54,8 +56,8 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
             var validMinQty = true;
             if(FillTerm!=null)
-                if (FillTerm.ID == "4" ||
-                    FillTerm.ID == "3")
+                if (FillTerm.ID == OrderFillTerm.MinimumBlockId ||
+                    FillTerm.ID == OrderFillTerm.MinimumFillId)
                 {
                     if (MinQuantity <= 0)
                         validMinQty = false;
