@@ -485,7 +485,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
         {
             if (value == null || value.IsBasketOrder)
                 return;
-            if (value.TimeToInforce == null || value.TimeToInforce.ID.Equals("9") || (value.TimeToInforce.ID.Equals("4") && value.OrderDate >= DateTime.Today))
+            if (value.TimeToInforce == null || value.TimeToInforce.ID.Equals(OrderPeriod.GoodTillTime) || (value.TimeToInforce.ID.Equals(OrderPeriod.GoodTillDateId) && value.OrderDate >= DateTime.Today))
                 return;
 
             value.ExpiryDate = value.TimeToInforce.Date;

@@ -11,6 +11,7 @@ using VeltaLor.FoxX.OrderEntryModule.Views;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
+using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
 using VeltaLor.Infrastructure;
@@ -57,15 +58,15 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 		{
 			if (SelectedClient == null || Portfolio == null) return false;
 			var conditionalValidation = true;
-			if (TimeToInforce != null && TimeToInforce.ID == "4")
+			if (TimeToInforce != null && TimeToInforce.ID == OrderPeriod.GoodTillDateId)
 			{
 				if (!ValidExpiryDate || ExpiryDate < DateTime.Now.Date) conditionalValidation = false;
 			}
 			var conditionalValidationForFillTerm = true;
 			if (FillTerm != null)
 			{
-				if (FillTerm.ID == "4" ||
-				    FillTerm.ID == "3")
+				if (FillTerm.ID == OrderFillTerm.MinimumBlockId ||
+				    FillTerm.ID == OrderFillTerm.MinimumFillId)
 				{
 					if (MinQuantity <= 0) conditionalValidationForFillTerm = false;
 				}
