@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Windows.Data;
 using VeltaLor.Infrastructure.Models;
 using VeltaLor.FoxX.OrderTransactionDetailsModule.Views;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
 using Xceed.Wpf.DataGrid;
 using VeltaLor.FoxX.OrderTransactionDetailsModule.ViewModels;
@@ -36,7 +37,7 @@ namespace VeltaLor.FoxX.OrderTransactionDetailsModule.Converters
                 if (modelObject.ExpiryDate.GetValueOrDefault().Date == DateTime.Now.Date)
                     return CultureInfo.CurrentCulture.TwoLetterISOLanguageName == "ar" ? String.Format(ArCulture, "{0:hh:mm tt}", modelObject.ExpiryDate) : String.Format("{0:hh:mm tt}", modelObject.ExpiryDate);
 
-                if ("9".Equals(viewModel.OrderDetails.TimeToInforce.ID))
+                if (OrderPeriod.GoodTillTime.Equals(viewModel.OrderDetails.TimeToInforce.ID))
                     return CultureInfo.CurrentCulture.TwoLetterISOLanguageName == "ar" ? String.Format(new System.Globalization.CultureInfo("ar-AE"), "{0:hh:mm:ss tt dd MMM yy}", modelObject.ExpiryDate) : String.Format("{0:hh:mm:ss tt dd MMM yy}", modelObject.ExpiryDate);
 
                 return CultureInfo.CurrentCulture.TwoLetterISOLanguageName == "ar" ? String.Format(ArCulture, Format, modelObject.ExpiryDate) : String.Format(Format, modelObject.ExpiryDate);
