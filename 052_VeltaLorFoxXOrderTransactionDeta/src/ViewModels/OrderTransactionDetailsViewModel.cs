@@ -6,6 +6,7 @@ using System.Windows;
 using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
 using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
 using VeltaLor.FoxX.TradingInfrastructure.Services;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.Constants;
@@ -219,7 +220,7 @@ namespace VeltaLor.FoxX.OrderTransactionDetailsModule.ViewModels
             {
                 if (OrderDetails != null)
                 {
-                    if (OrderDetails == null || OrderDetails.TimeToInforce == null || OrderDetails.TimeToInforce.ID != "6")
+                    if (OrderDetails == null || OrderDetails.TimeToInforce == null || OrderDetails.TimeToInforce.ID != OrderPeriod.GoodTillCancel)
                         return System.Windows.Visibility.Visible;
                 }
                 return System.Windows.Visibility.Hidden;
