@@ -5,6 +5,7 @@ using System.Linq;
 using Microsoft.Practices.Unity;
 using VeltaLor.FoxX.OrderEntryModule.PersistenceObjects;
 using VeltaLor.FoxX.TradingInfrastructure;
+using VeltaLor.FoxX.TradingInfrastructure.constants;
 using VeltaLor.FoxX.TradingModelInfrastructure;
 using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Order;
@@ -282,7 +283,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
             if (!confirmationDialog.Confirmed)
             {
-                _statusWarnningConfirmation = "0";
+                _statusWarnningConfirmation = TradingConstants.WARNING_POPUP_CANCELED;
             }
 
             _placeOrderBackgroundWorker.RunWorkerAsync();

@@ -20,6 +20,7 @@ using VeltaLor.Infrastructure.Models;
 using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.Infrastructure.Utilities;
 using VeltaLor.FoxX.TradingInfrastructure;
+using VeltaLor.FoxX.TradingInfrastructure.constants;
 using VeltaLor.FoxX.TradingInfrastructure.Events;
 using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.LookUp;
@@ -68,25 +69,25 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 
             if ("WP".Equals(replyCode))
             {
-                _statusWarnningConfirmation = "1";
+                _statusWarnningConfirmation = TradingConstants.WARNING_POPUP_CONFIRMED;
                 _dispatcher.BeginInvoke(new Action(() =>
                 ShowStatusWarnningConfirmation(message: replyMessage, defaultButtonNo: false, wrapText: false)));
             }
             else if ("INSIDER".Equals(replyCode))
             {
-                _statusWarnningConfirmation = "2";
+                _statusWarnningConfirmation = TradingConstants.INSIDER_WARNING_POPUP_CONFIRMED;
                 _dispatcher.BeginInvoke(new Action(() =>
                 ShowStatusWarnningConfirmation(message: replyMessage, defaultButtonNo: false, wrapText: false)));
             }
             else if ("TICKET".Equals(replyCode))
             {
-                _statusWarnningConfirmation = "3";
+                _statusWarnningConfirmation = TradingConstants.WarningTicketConfirmed;
                 _dispatcher.BeginInvoke(new Action(() =>
                 ShowStatusWarnningConfirmation(message: replyMessage, defaultButtonNo: true, wrapText: false)));
             }
             else if ("TR".Equals(replyCode))
             {
-                _statusWarnningConfirmation = "4";
+                _statusWarnningConfirmation = TradingConstants.PB_CHANNEL_ORDER_CONFIRMED;
                 _dispatcher.BeginInvoke(new Action(() =>
                 ShowStatusWarnningConfirmation(message: replyMessage, defaultButtonNo: false, wrapText: true)));
             }
