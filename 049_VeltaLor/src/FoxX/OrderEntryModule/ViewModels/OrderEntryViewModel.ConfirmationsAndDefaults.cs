@@ -23,6 +23,7 @@ using VeltaLor.Infrastructure.Controls.PopupWindow;
 using VeltaLor.Infrastructure.Linking.Interfaces;
 using VeltaLor.Infrastructure.Models;
 using VeltaLor.Infrastructure.PrismExtensions;
+using VeltaLor.FoxX.TradingInfrastructure.constants;
 
 namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
 {
@@ -149,7 +150,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             {
                 if (confirmationDialog.Confirmed == false)
                 {
-                    _statusWarnningConfirmation = "0";
+                    _statusWarnningConfirmation = TradingConstants.WARNING_POPUP_CANCELED;
                 }
 
                 View.StartBusyTask();
@@ -483,16 +484,16 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
                 switch (replyCode)
                 {
                     case "WP":
-                        _statusWarnningConfirmation = "1";
+                        _statusWarnningConfirmation = TradingConstants.WARNING_POPUP_CONFIRMED;
                         break;
                     case "TICKET":
-                        _statusWarnningConfirmation = "3";
+                        _statusWarnningConfirmation = TradingConstants.WarningTicketConfirmed;
                         break;
                     case "INSIDER":
-                        _statusWarnningConfirmation = "2";
+                        _statusWarnningConfirmation = TradingConstants.INSIDER_WARNING_POPUP_CONFIRMED;
                         break;
                     case "TR":
-                        _statusWarnningConfirmation = "4";
+                        _statusWarnningConfirmation = TradingConstants.PB_CHANNEL_ORDER_CONFIRMED;
                         break;
                 }
                 _dispatcher.BeginInvoke(new System.Action(() => ShowStatusWarnningConfirmation(message, replyCode == "TICKET", replyCode == "TR")));
