@@ -12,6 +12,7 @@ using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
 using VeltaLor.FoxX.OrderEntryModule.Views;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.TradingInfrastructure.Services;
+using VeltaLor.FoxX.TradingInfrastructure.constants;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
 using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
 using VeltaLor.FoxX.TradingModelInfrastructure.Enums;
@@ -40,7 +41,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
         private const string OrderEntryModuleResourceName = "VeltaLor.FoxX.OrderEntryModule.Properties.Resources";
 
         /// <summary>The status warnings the server asks to confirm and the code that answers each, as in the order entry.</summary>
-        private static readonly Dictionary<string, string> StatusWarnings = new Dictionary<string, string> { { "WP", "1" }, { "INSIDER", "2" }, { "TICKET", "3" }, { "TR", "4" } };
+        private static readonly Dictionary<string, string> StatusWarnings = new Dictionary<string, string> { { "WP", TradingConstants.WARNING_POPUP_CONFIRMED }, { "INSIDER", TradingConstants.INSIDER_WARNING_POPUP_CONFIRMED }, { "TICKET", TradingConstants.WarningTicketConfirmed }, { "TR", TradingConstants.PB_CHANNEL_ORDER_CONFIRMED } };
 
         private readonly IUnityContainer _container;
         private readonly ITradingService _tradingService;
@@ -229,7 +230,7 @@ namespace VeltaLor.FoxX.OrderEntryModule.ViewModels
             _tradingService.PlaceNewOrder(_orderDetails, password, statusWarning, null, false, out message, out replyCode);
             if (replyCode != null && StatusWarnings.TryGetValue(replyCode, out warningConfirmation))
             {
-                Confirm(message, dialog => Place(password, dialog.Confirmed ? warningConfirmation : "0"));
+                Confirm(message, dialog => Place(password, dialog.Confirmed ? warningConfirmation : TradingConstants.WARNING_POPUP_CANCELED));
                 return;
             }
             var title = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(OrderEntryModuleResourceName, _orderDetails.OperationResult == OperationResult.Success ? "Done" : "error");
