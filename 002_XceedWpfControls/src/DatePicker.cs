@@ -273,7 +273,7 @@ namespace Xceed.Wpf.Controls
       {
         if( SelectedDate != null )
         {
-          return ( int )SelectedDate.Value.Year;
+          return SelectedDate.Value.Year;
         }
 
         return null;
@@ -309,7 +309,7 @@ namespace Xceed.Wpf.Controls
       {
         if( SelectedDate != null )
         {
-          return ( int )SelectedDate.Value.Month;
+          return SelectedDate.Value.Month;
         }
 
         return null;
@@ -345,7 +345,7 @@ namespace Xceed.Wpf.Controls
       {
         if( SelectedDate != null )
         {
-          return ( int )SelectedDate.Value.Day;
+          return SelectedDate.Value.Day;
         }
 
         return null;
@@ -588,7 +588,7 @@ namespace Xceed.Wpf.Controls
       }
 
       int? selectedYearValue = this.SelectedYear;
-      int yearValue = ( int )( selectedYearValue.Value + 1 );
+      int yearValue = selectedYearValue.Value + 1;
 
       if( yearValue > DateTime.MaxValue.Year )
         yearValue = DateTime.MinValue.Year;
@@ -694,7 +694,7 @@ namespace Xceed.Wpf.Controls
       }
 
       int? selectedYearValue = this.SelectedYear;
-      int yearValue = ( int )( selectedYearValue.Value - 1 );
+      int yearValue = selectedYearValue.Value - 1;
 
       if( yearValue < DateTime.MinValue.Year )
         yearValue = DateTime.MaxValue.Year;

@@ -181,7 +181,7 @@ namespace Xceed.Wpf.Controls
       DateTime inputDateTime;
       if( DateTime.TryParseExact( text, activeFormatSpecifier, dateTimeFormatInfoInstance, DateTimeStyles.None, out inputDateTime ) )
       {
-        value = ( m_lastValidDateTime != null ) ? this.MergeDatetime( m_lastValidDateTime.Value, inputDateTime ) : ( object )inputDateTime;
+        value = ( m_lastValidDateTime != null ) ? this.MergeDatetime( m_lastValidDateTime.Value, inputDateTime ) : inputDateTime;
         return true;
       }
 
@@ -219,7 +219,7 @@ namespace Xceed.Wpf.Controls
 
       if( DateTime.TryParse( text, dateTimeFormatInfoInstance, DateTimeStyles.None, out inputDateTime ) )
       {
-        value = m_lastValidDateTime.HasValue ? this.MergeDatetime( m_lastValidDateTime.Value, inputDateTime ) : ( object )inputDateTime;
+        value = m_lastValidDateTime.HasValue ? this.MergeDatetime( m_lastValidDateTime.Value, inputDateTime ) : inputDateTime;
         return true;
       }
 
