@@ -181,7 +181,7 @@ namespace VeltaLor.Infrastructure.Logging
                     // is tried again on the next message.
                     rfa = (RollingFileAppender)LogManager.GetRepository().GetAppenders().FirstOrDefault(c => c.Name == "RollingFileAppender");
                     rfa.StaticLogFileName = true;
-                    ((FileAppender)rfa).AppendToFile = true;
+                    rfa.AppendToFile = true;
                     // Rolls by size at 100000KB with no kept backups, appending to a single fixed
                     // file name.
                     rfa.RollingStyle = RollingFileAppender.RollingMode.Size;
@@ -197,7 +197,7 @@ namespace VeltaLor.Infrastructure.Logging
                         _logFolderPath = rfa.File + @"\" + Environment.MachineName + @"\";
                 }
 
-                ((FileAppender)rfa).File = _logFolderPath + info.FileName;
+                rfa.File = _logFolderPath + info.FileName;
 
                 // Reapplies the options so the changed File and settings take effect before this
                 // entry is written.

@@ -394,7 +394,7 @@ namespace VeltaLor.Infrastructure.PrismExtensions
 
             // Dispatcher.Invoke runs synchronously on the UI thread, so callers on worker threads
             // return only after the overlay has been shown or skipped.
-            this.Dispatcher.Invoke((Action)(() =>
+            this.Dispatcher.Invoke(() =>
             {
                 // Starts are ignored while the model is already busy, so a single EndBusyTask
                 // clears the overlay however many starts came before it.
@@ -436,7 +436,7 @@ namespace VeltaLor.Infrastructure.PrismExtensions
                 Model.IsBusy = true;
 
                 ((AdornedControl)Content).IsAdornerVisible = true;
-            }));
+            });
               
         }
 
@@ -447,7 +447,7 @@ namespace VeltaLor.Infrastructure.PrismExtensions
         {
             try
             { 
-                Dispatcher.Invoke((Action)(() =>
+                Dispatcher.Invoke(() =>
                     {
                         // Returns early only when the wrapper is hidden and the model is idle; a
                         // visible wrapper or a busy model is always cleared.
@@ -470,7 +470,7 @@ namespace VeltaLor.Infrastructure.PrismExtensions
                         // screen, since it may have been removed during the busy period.
                         if (BeforeBusyTask_FocusedElement != null && IsParent(BeforeBusyTask_FocusedElement as DependencyObject, this))
                             BeforeBusyTask_FocusedElement.Focus();
-                   }));
+                   });
             }
             catch (Exception ex)
             {
@@ -834,12 +834,12 @@ namespace VeltaLor.Infrastructure.PrismExtensions
             var printDialog = new PrintDialog();
             if (printDialog.ShowDialog() == true)
             {                
-                FrameworkElement element = (FrameworkElement)this;
+                FrameworkElement element = this;
 
                 // The pane's flow direction is saved so a right-to-left layout can be switched to
                 // left-to-right for rendering and put back afterwards, whether printing succeeds
                 // or fails.
-                var aux = ((FrameworkElement)ContentPane).FlowDirection;
+                var aux = ContentPane.FlowDirection;
                 var actualWidth = ActualWidth;
                 var actualHeight = ActualHeight;
 

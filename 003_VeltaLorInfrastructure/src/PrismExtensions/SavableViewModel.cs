@@ -85,7 +85,7 @@ namespace VeltaLor.Infrastructure.PrismExtensions
                     return;
                 // The key joins workspace id and view id, e.g. workspace 3 and view id "Blotter"
                 // give "3_Blotter" under context "3".
-                CacheManager<object>.SaveByContext(wsId.WorkSpaceId.ToString() + "_" + viewId, wsId.WorkSpaceId.ToString(), (object)obj, false, Constants.Constants.LogedInUserName, null, null);
+                CacheManager<object>.SaveByContext(wsId.WorkSpaceId.ToString() + "_" + viewId, wsId.WorkSpaceId.ToString(), obj, false, Constants.Constants.LogedInUserName, null, null);
                 // Recorded only after the save call returns, so a failed save leaves comparisons
                 // against the previous state.
                 LastPopulatedSate = obj;
@@ -156,7 +156,7 @@ namespace VeltaLor.Infrastructure.PrismExtensions
                 }
                 // The default is per user and not per workspace: the key is the view name and the
                 // context is fixed.
-                CacheManager<object>.SaveByContext(viewName, "UniqeSatets", (object)obj, false, Constants.Constants.LogedInUserName, null, null);
+                CacheManager<object>.SaveByContext(viewName, "UniqeSatets", obj, false, Constants.Constants.LogedInUserName, null, null);
             }
             catch (Exception ex)
             {
@@ -235,7 +235,7 @@ namespace VeltaLor.Infrastructure.PrismExtensions
                     }
                     // The snapshot also becomes the stored default, so a later LoadUniqueState
                     // returns to the same original state.
-                    CacheManager<object>.SaveByContext(viewName, "UniqeSatets", (object)_rawSate, false, Constants.Constants.LogedInUserName, null, null);
+                    CacheManager<object>.SaveByContext(viewName, "UniqeSatets", _rawSate, false, Constants.Constants.LogedInUserName, null, null);
                 }
             }
             catch (Exception ex)

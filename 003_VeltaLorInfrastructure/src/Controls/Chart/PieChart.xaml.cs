@@ -40,17 +40,17 @@ namespace VeltaLor.Infrastructure.Controls.Chart
 
         public void AddPoint(DataPoint dp)
         {
-            ((Series)Seires).DataPoints.Add(dp);
+            Seires.DataPoints.Add(dp);
         }
 
         public void InsertPoint(int index, DataPoint dp)
         {
-            ((Series)Seires).DataPoints.Insert(index, dp);
+            Seires.DataPoints.Insert(index, dp);
         }
 
         public void RemovePoint(int index)
         {
-            ((Series)Seires).DataPoints.RemoveAt(index);
+            Seires.DataPoints.RemoveAt(index);
         }
 
         /// <summary>

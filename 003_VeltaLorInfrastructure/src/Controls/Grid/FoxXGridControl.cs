@@ -292,9 +292,9 @@ namespace VeltaLor.Infrastructure.Controls.Grid
 
             if (this.View != null)
             {
-                if (((ViewBase)this.View).FixedHeaders != null)
+                if (this.View.FixedHeaders != null)
                 {
-                    foreach (DataTemplate template in ((ViewBase)this.View).FixedHeaders)
+                    foreach (DataTemplate template in this.View.FixedHeaders)
                     {
                         try
                         {
@@ -390,7 +390,7 @@ namespace VeltaLor.Infrastructure.Controls.Grid
         {
             var i = 0;
             int headerIndex = -1;
-            foreach (DataTemplate template in ((ViewBase)View).FixedHeaders)
+            foreach (DataTemplate template in View.FixedHeaders)
             {
                 try
                 {
@@ -410,7 +410,7 @@ namespace VeltaLor.Infrastructure.Controls.Grid
 
             if (headerIndex != -1)
             {
-                ((ViewBase)View).FixedHeaders.RemoveAt(headerIndex);
+                View.FixedHeaders.RemoveAt(headerIndex);
                 _groupByHeaderExpanded = false;
                 return;
             }
@@ -420,7 +420,7 @@ namespace VeltaLor.Infrastructure.Controls.Grid
             controlTemplate.SetValue(HierarchicalGroupByControl.NoGroupContentProperty, grpHeaderBinding);
             DataTemplate groupByTemplate = new DataTemplate(typeof(HierarchicalGroupByControl)) { VisualTree = controlTemplate };
 
-            ((ViewBase)View).FixedHeaders.Insert(0, groupByTemplate);
+            View.FixedHeaders.Insert(0, groupByTemplate);
             _groupByHeaderExpanded = true;
         }
 

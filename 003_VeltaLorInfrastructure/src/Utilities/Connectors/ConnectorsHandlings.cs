@@ -215,7 +215,7 @@ namespace VeltaLor.Infrastructure.Utilities.Connectors
                 BinaryFormatter binForm = new BinaryFormatter();
                 memStream.Write(arrBytes, 0, arrBytes.Length);
                 memStream.Seek(0, SeekOrigin.Begin);
-                object obj = (object)binForm.Deserialize(memStream);
+                object obj = binForm.Deserialize(memStream);
                 return obj;
             }
             catch (Exception ex)
