@@ -598,7 +598,7 @@ namespace Infragistics.Controls.Charts
         /// </summary>
         public static readonly DependencyProperty IntervalProperty =
             DependencyProperty.Register("Interval",
-			typeof(double), typeof(RadialGaugeScale), new PropertyMetadata((double)0.0, new PropertyChangedCallback(OnIntervalChanged)));
+			typeof(double), typeof(RadialGaugeScale), new PropertyMetadata(0.0, new PropertyChangedCallback(OnIntervalChanged)));
 
         /// <summary>
         /// Called when the value of the Interval property is changed.
