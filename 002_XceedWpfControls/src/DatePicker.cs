@@ -1313,9 +1313,7 @@ namespace Xceed.Wpf.Controls
 
     private static CalendarItem GenerateCalendarItem( DateTime _date, bool padding )
     {
-      var item = new CalendarItem( _date, padding );
-
-      return item;
+      return new CalendarItem( _date, padding );
     }
 
     /// <summary>
