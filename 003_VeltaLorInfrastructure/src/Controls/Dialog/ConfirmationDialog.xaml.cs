@@ -120,8 +120,7 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
             {
                 // The setter decrypts the given SecureString through the facade and puts the plain
                 // text into the box.
-                string pl=InfrastructureFacade.Instance.DecryptSecureString(value);
-                this.txtPassword.Password=pl;
+                this.txtPassword.Password=InfrastructureFacade.Instance.DecryptSecureString(value);
             }
         }
 

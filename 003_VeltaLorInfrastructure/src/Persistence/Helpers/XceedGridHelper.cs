@@ -228,7 +228,6 @@ namespace VeltaLor.Infrastructure.Persistence.Helpers
 
 
             var memoryStream2 = new MemoryStream();
-            var serializer2 = new XmlSerializer(typeof(SettingsRepository));
             serializer.Serialize(memoryStream2, s2);
 
             var bytes2 = new byte[memoryStream2.Length];

@@ -97,8 +97,7 @@ namespace VeltaLor.Infrastructure.Utilities.Connectors
             {
                 if (!string.IsNullOrEmpty(base64Text))
                 {
-                    MemoryStream memStream = new MemoryStream(Convert.FromBase64String(base64Text));
-                    return memStream;
+                    return new MemoryStream(Convert.FromBase64String(base64Text));
                 }
             }
             catch (Exception ex)
@@ -215,8 +214,7 @@ namespace VeltaLor.Infrastructure.Utilities.Connectors
                 BinaryFormatter binForm = new BinaryFormatter();
                 memStream.Write(arrBytes, 0, arrBytes.Length);
                 memStream.Seek(0, SeekOrigin.Begin);
-                object obj = binForm.Deserialize(memStream);
-                return obj;
+                return binForm.Deserialize(memStream);
             }
             catch (Exception ex)
             {
@@ -271,16 +269,13 @@ namespace VeltaLor.Infrastructure.Utilities.Connectors
         {
             byte[] toEncodeAsBytes
                   = System.Text.Encoding.UTF8.GetBytes(toEncode);
-            string returnValue
-                  = System.Convert.ToBase64String(toEncodeAsBytes);
-            return returnValue;
+            return System.Convert.ToBase64String(toEncodeAsBytes);
         }
 
         public static string DecodeFrom64(string encodedData)
         {
             byte[] encodedDataAsBytes = System.Convert.FromBase64String(encodedData);
-            string returnValue = System.Text.Encoding.UTF8.GetString(encodedDataAsBytes);
-            return returnValue;
+            return System.Text.Encoding.UTF8.GetString(encodedDataAsBytes);
         }
     }
 }
