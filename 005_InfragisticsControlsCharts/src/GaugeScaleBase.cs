@@ -405,8 +405,7 @@ namespace Infragistics.Controls.Charts
                 loc = (this.Length) - loc;
             }
 
-            double value = this.ScaleStart + (loc * range / (this.Length));
-            return value;
+            return this.ScaleStart + (loc * range / (this.Length));
         }
 
         #endregion // MapInverse

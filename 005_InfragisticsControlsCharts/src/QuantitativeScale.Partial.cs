@@ -473,9 +473,7 @@ namespace Infragistics.Controls.Charts
 
 					var remainder = this.ScaleStart - interval * step;
 
-					var result = this.ScaleStart - remainder;
-
-					return result;
+					return this.ScaleStart - remainder;
 				}
 
 				return this.ScaleStart;
