@@ -110,32 +110,32 @@ namespace VeltaLor.Infrastructure.Reflection
                     {
                         try
                         {
-                            object destinationPropValue = null;
+                            object sourcePropValue = null;
 
                             try
                             {
                                 // This is the case ie Person.Name = "", where name class of type string
                                 // This case caused exception on RifApproval.Payments
-                                destinationPropValue = sourceProp.GetValue(source, null);
+                                sourcePropValue = sourceProp.GetValue(source, null);
                             }
                             catch
                             {
                             }
 
-                            object sourcePropValue = null;
+                            object destinationPropValue = null;
 
                             try
                             {
-                                sourcePropValue = destinationProp.GetValue(destination, null);
+                                destinationPropValue = destinationProp.GetValue(destination, null);
                             }
                             catch
                             {
                             }
 
-                            if (destinationPropValue is IList && sourcePropValue is IList)
+                            if (sourcePropValue is IList && destinationPropValue is IList)
                             {
-                                IList sourceList = destinationPropValue as IList;
-                                IList destinationList = sourcePropValue as IList;
+                                IList sourceList = sourcePropValue as IList;
+                                IList destinationList = destinationPropValue as IList;
 
                                 foreach (object item in sourceList)
                                 {
@@ -158,15 +158,15 @@ namespace VeltaLor.Infrastructure.Reflection
                                     }
                                 }
                             }
-                            else if (destinationPropValue != null && (destinationPropValue.GetType().GetProperties().Length == 0 || destinationPropValue is string || destinationPropValue == source || callStack.Contains(destinationPropValue)))
+                            else if (sourcePropValue != null && (sourcePropValue.GetType().GetProperties().Length == 0 || sourcePropValue is string || sourcePropValue == source || callStack.Contains(sourcePropValue)))
                             {
-                                destinationProp.SetValue(destination, destinationPropValue, null);
+                                destinationProp.SetValue(destination, sourcePropValue, null);
                             }
                             else
                             {
                                 Stack callStacki = new Stack(callStack);
                                 callStacki.Push(source);
-                                TransferPropertiesGraph(callStacki, destinationPropValue, sourcePropValue);
+                                TransferPropertiesGraph(callStacki, sourcePropValue, destinationPropValue);
                             }
                         }
                         catch (Exception exception)
