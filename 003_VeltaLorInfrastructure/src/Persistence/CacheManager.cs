@@ -146,9 +146,9 @@ namespace VeltaLor.Infrastructure.Persistence
                             var encryptedBytes = new byte[ms.Length];
                             ms.Read(encryptedBytes, 0, encryptedBytes.Length);
                             ms.Close();
-                            var encryptedObject = DecryptObject(encryptedBytes, encryptionKey);
-                            if (encryptedObject is T)
-                                return (T)encryptedObject;
+                            var decryptedObject = DecryptObject(encryptedBytes, encryptionKey);
+                            if (decryptedObject is T)
+                                return (T)decryptedObject;
                         }
                         else
                         {
@@ -423,17 +423,17 @@ namespace VeltaLor.Infrastructure.Persistence
                         lock (_userIdentifiersDictionary)
                         {
                             BindingList<object> boundList = null;
-                            bool newList = false;
+                            bool listExists = false;
 
                             if (_userIdentifiersDictionary.ContainsKey(userDirectory + "_|_" + savingContextIdentifier))
                             {
                                 boundList = _userIdentifiersDictionary[userDirectory + "_|_" + savingContextIdentifier];
-                                newList = true;
+                                listExists = true;
                             }
                             else
                             {
                                 boundList = new BindingList<object>();
-                                newList = false;
+                                listExists = false;
                             }
 
                             if (!boundList.Contains(identifier))
@@ -441,7 +441,7 @@ namespace VeltaLor.Infrastructure.Persistence
 
                             lock (_userIdentifiersDictionary)
                             {
-                                if (!newList)
+                                if (!listExists)
                                     _userIdentifiersDictionary.Add(userDirectory + "_|_" + savingContextIdentifier, boundList);
                                 UpdatePersistentStorage(connector);
                             }
@@ -569,8 +569,8 @@ namespace VeltaLor.Infrastructure.Persistence
 
                             if (_encryptedObjectIdentifiers.Contains(identifier.ToString() + "_" + contextIdentifier))
                             {
-                                var encryptedObj = LoadDecryptedObject(GetStorageFilePath(userName, identifier, contextIdentifier), identifier, contextIdentifier, oldKey, persistenceManager);
-                                EncryptandSaveObject(identifier, contextIdentifier, encryptedObj, newKey, userName, persistenceManager);
+                                var decryptedObj = LoadDecryptedObject(GetStorageFilePath(userName, identifier, contextIdentifier), identifier, contextIdentifier, oldKey, persistenceManager);
+                                EncryptandSaveObject(identifier, contextIdentifier, decryptedObj, newKey, userName, persistenceManager);
                             }                            
                         }
                     }
