@@ -540,14 +540,14 @@ namespace VeltaLor.Infrastructure.PrismExtensions
                 // Si el metodo tarda mas de 500Ms, pone el wait
                 method.Wait(500);
                 // Example: work that finishes in 200 ms never shows the overlay, while work that
-                // takes 2 s shows it after about 500 ms and hides it when done. The variable
-                // isBusy holds true when the model is not busy, so a busy period started elsewhere
-                // is not ended by this work.
+                // takes 2 s shows it after about 500 ms and hides it when done. The overlay is
+                // shown only when the model is idle, so a busy period started elsewhere is not
+                // ended by this work.
                 if (!method.IsCompleted)
                 {
-                    bool isBusy = this.Dispatcher.Invoke<bool>(() => { return !Model.IsBusy; });
+                    bool isIdle = this.Dispatcher.Invoke<bool>(() => { return !Model.IsBusy; });
 
-                    if (isBusy)
+                    if (isIdle)
                     {
                         // StartBusyTask is queued before the continuation exists, so on the
                         // dispatcher queue it comes before the matching EndBusyTask.
