@@ -839,7 +839,7 @@ namespace VeltaLor.Infrastructure.PrismExtensions
                 // The pane's flow direction is saved so a right-to-left layout can be switched to
                 // left-to-right for rendering and put back afterwards, whether printing succeeds
                 // or fails.
-                var aux = ContentPane.FlowDirection;
+                var paneFlowDirection = ContentPane.FlowDirection;
                 var actualWidth = ActualWidth;
                 var actualHeight = ActualHeight;
 
@@ -877,14 +877,14 @@ namespace VeltaLor.Infrastructure.PrismExtensions
                         printDialog.PrintVisual(drawingVisual, jobname);
 
                         if (InfrastructureFacade.Instance.Localization.FlowDirection == FlowDirection.RightToLeft)
-                            ContentPane.SetValue(FlowDirectionProperty, aux);                        
+                            ContentPane.SetValue(FlowDirectionProperty, paneFlowDirection);                        
                     }
                     catch (Exception ex)
                     {
                         // Printing failures go to the application's handler once the flow
                         // direction has been restored.
                         if (InfrastructureFacade.Instance.Localization.FlowDirection == FlowDirection.RightToLeft)
-                            ContentPane.SetValue(FlowDirectionProperty, aux);                        
+                            ContentPane.SetValue(FlowDirectionProperty, paneFlowDirection);                        
                         InfrastructureFacade.Instance.HandleException(ex);
                     }
                 }
