@@ -141,9 +141,9 @@ namespace VeltaLor.Infrastructure.PrismExtensions
             // Compares every name with every other, so the cost grows with the square of the
             // module count. Example: names A, B, A give A as the first duplicate.
             var moduleNames = Modules.Select(m => m.ModuleName).ToList();
-            var referencedModule = moduleNames.FirstOrDefault(m => moduleNames.Count(m2 => m2 == m) > 1);
-            if (referencedModule != null)
-                throw new DuplicateModuleException(referencedModule, string.Format(CultureInfo.CurrentCulture, "DuplicatedModule", referencedModule));
+            var duplicateModuleName = moduleNames.FirstOrDefault(m => moduleNames.Count(m2 => m2 == m) > 1);
+            if (duplicateModuleName != null)
+                throw new DuplicateModuleException(duplicateModuleName, string.Format(CultureInfo.CurrentCulture, "DuplicatedModule", duplicateModuleName));
         }
 
         /// <summary>
