@@ -266,32 +266,32 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
         {
             // The initializer runs after the constructor, so Message here replaces the null left
             // there; the popup size is taken from this instance's Width and Height.
-            var messShow = new CustomMessageBox
+            var messageBox = new CustomMessageBox
             {
                 Message = message,
                 Buttons = buttons,
             };
 
-            var popupContent = new FoxXPopup( title,
+            var popup = new FoxXPopup( title,
                     title,
-                    new Size( messShow.Width, messShow.Height ),
+                    new Size( messageBox.Width, messageBox.Height ),
                     PlacementMode.Center )
             {
-                FoxXPopupContent = messShow,
+                FoxXPopupContent = messageBox,
                 DisablePlacementTargetOnPopup = disablePlacementTargetOnPopup
             };
 
             // Without a view, PlacementTarget keeps whatever FoxXPopup sets.
             if ( view != null )
             {
-                popupContent.PlacementTarget = view;
+                popup.PlacementTarget = view;
             }
 
 
-            popupContent.ShowDialog( );
+            popup.ShowDialog( );
             // Read once ShowDialog returns; if no button set it, it is still
             // MessageBoxResult.None.
-            return messShow.Result;
+            return messageBox.Result;
         }
 
         /// <summary>
@@ -312,7 +312,7 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
         {
             // Only the language texts are set, so Message stays null from the constructor and its
             // getter chooses between them when first read.
-            var messShow = new CustomMessageBox
+            var messageBox = new CustomMessageBox
             {
                 Message_ar = message_ar,
                 Message_en = message_en,
@@ -321,22 +321,22 @@ namespace VeltaLor.Infrastructure.Controls.Dialog
 
             // Both title languages go to the popup, unlike the single-title overload, which passes
             // the same title twice.
-            var popupContent = new FoxXPopup( title_ar,
+            var popup = new FoxXPopup( title_ar,
                     title_en,
-                    new Size( messShow.Width, messShow.Height ),
+                    new Size( messageBox.Width, messageBox.Height ),
                     PlacementMode.Center )
             {
-                FoxXPopupContent = messShow,
+                FoxXPopupContent = messageBox,
                 DisablePlacementTargetOnPopup = disablePlacementTargetOnPopup
             };
 
             if ( view != null )
             {
-                popupContent.PlacementTarget = view;
+                popup.PlacementTarget = view;
             }
 
-            popupContent.ShowDialog( );
-            return messShow.Result;
+            popup.ShowDialog( );
+            return messageBox.Result;
         }
 
         #region Clicks
