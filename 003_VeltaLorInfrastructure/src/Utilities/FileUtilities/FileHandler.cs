@@ -19,9 +19,9 @@ namespace VeltaLor.Infrastructure.Utilities.FileUtilities
                 XmlSerializer Serialiser = new XmlSerializer(savedObject.GetType());
                 Directory.CreateDirectory(folderPath);
 
-                TextWriter FileStream = new StreamWriter(folderPath + "\\" + newFileName, false, Encoding.GetEncoding(Cp1256Encoding));
-                Serialiser.Serialize(FileStream, savedObject);
-                FileStream.Close();
+                TextWriter writer = new StreamWriter(folderPath + "\\" + newFileName, false, Encoding.GetEncoding(Cp1256Encoding));
+                Serialiser.Serialize(writer, savedObject);
+                writer.Close();
 
                 if (!File.Exists(folderPath + "\\" + fileName))
                 {
@@ -39,10 +39,10 @@ namespace VeltaLor.Infrastructure.Utilities.FileUtilities
         public static ObjectType loadObject<ObjectType>(string filePath)
         {
             XmlSerializer Serialiser = new XmlSerializer(typeof(ObjectType));
-            TextReader FileStream = new StreamReader(filePath, Encoding.GetEncoding(Cp1256Encoding));
+            TextReader reader = new StreamReader(filePath, Encoding.GetEncoding(Cp1256Encoding));
 
-            ObjectType Result = (ObjectType)Serialiser.Deserialize(FileStream);
-            FileStream.Close();
+            ObjectType Result = (ObjectType)Serialiser.Deserialize(reader);
+            reader.Close();
 
             return Result;
         }
