@@ -42,11 +42,11 @@ namespace VeltaLor.Infrastructure.Controls.FoxNatMidProgressBar
             var maxValue = (double)values[4];
 
             rect.UpdateLayout();//Call UpdateLayout to force recalculation of the delayed layout
-            var maxMdiffMinM = maxValue - minValue;
+            var range = maxValue - minValue;
             // Fraction of the range the value covers: with min 0, max 200 and value 50 this is
             // 0.25, so on a 400-wide bar the offset is 100. Equal min and max would give a zero
             // divisor, so the scale is then taken as 0.
-            var scale = maxMdiffMinM == 0 ? 0d : (double)(Value - minValue) / maxMdiffMinM;
+            var scale = range == 0 ? 0d : (double)(Value - minValue) / range;
 
             if (Value >= minValue && Value <= maxValue)
             {
