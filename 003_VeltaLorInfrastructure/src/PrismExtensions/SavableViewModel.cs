@@ -109,10 +109,10 @@ namespace VeltaLor.Infrastructure.PrismExtensions
             {
                 // The first load of either kind captures the state before anything is applied; the
                 // flag is shared with LoadUniqueState, so only one snapshot is ever taken.
-                if (!_rowSateGot)
+                if (!_rawSateGot)
                 {
                     _rawSate = GetStatObject();
-                    _rowSateGot = true;
+                    _rawSateGot = true;
                 }
                 string viewId = GetViewId();
                 if (string.IsNullOrEmpty(viewId)) return;
@@ -171,10 +171,10 @@ namespace VeltaLor.Infrastructure.PrismExtensions
         {
             try
             {
-                if (!_rowSateGot)
+                if (!_rawSateGot)
                 {
                     _rawSate = GetStatObject();
-                    _rowSateGot = true;
+                    _rawSateGot = true;
                 }
                 string viewName;
                 try
@@ -211,7 +211,7 @@ namespace VeltaLor.Infrastructure.PrismExtensions
         /// retried.
         /// </summary>
         T _rawSate;
-        bool _rowSateGot;
+        bool _rawSateGot;
         public override void LoadRawState()
         {
             try
