@@ -29,11 +29,11 @@ namespace VeltaLor.ApplicationSettingsModule.Views
         {
             var tabItem = new TabItem();
 
-            var viewModelDisplayName = registeredSettingsWindow.Model;
-            if(viewModelDisplayName != null)
+            var settingsViewModel = registeredSettingsWindow.Model;
+            if(settingsViewModel != null)
             {
                 Binding displayNameBinding = new Binding("DisplayName");
-                displayNameBinding.Source = viewModelDisplayName;
+                displayNameBinding.Source = settingsViewModel;
                 displayNameBinding.Mode = BindingMode.OneWay;
                 tabItem.SetBinding(TabItem.HeaderProperty, displayNameBinding);
             }
