@@ -9,6 +9,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using System.Windows.Threading;
 using Infralution.Localization.Wpf;
+using InstititionalTradingInfrastructure.Constans;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
@@ -1110,7 +1111,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		public bool CanReassignBroker {
 			get {
 				if (ScreenMode == ScreenMode.MODIFY &&
-									!_logInStateManagerService.HasAction ("FOX0999", "10")) {
+									!_logInStateManagerService.HasAction (InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.REASSIGN_ACTION)) {
 					return false;
 				}
 				return true;
@@ -1245,8 +1246,8 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 				 &&
 				(SubTicketsDetails != null &&
 				 (SubTicketsDetails.Count == 0 || (SubTicketsDetails.Count > 0 && ValidateSubTickets () && TotalSubTicketsPercentage == totalTickets)) &&
-					((ScreenMode == ScreenMode.CREATE) && _logInStateManagerService.HasAction ("FOX0999", "6") ||
-					(ScreenMode == ScreenMode.MODIFY) && _logInStateManagerService.HasAction ("FOX0999", "13")))) {
+					((ScreenMode == ScreenMode.CREATE) && _logInStateManagerService.HasAction (InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.CREATE_ACTION) ||
+					(ScreenMode == ScreenMode.MODIFY) && _logInStateManagerService.HasAction (InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.MODIFY_ACTION)))) {
 				return true;
 			}
 			return false;
