@@ -1,3 +1,4 @@
+using InstititionalTradingInfrastructure.Constans;
 using InstititionalTradingInfrastructure.Events;
 using InstititionalTradingInfrastructure.Model;
 using Infragistics.Controls.Editors;
@@ -591,11 +592,11 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
             switch (orderType)
             {
                 case TickertOrderTypesEnum.TicketOrders:  //detach
-                    if (!InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>().HasAction("FOX0999", "8"))
+                    if (!InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>().HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.DETACH_ACTION))
                         return false;
                     break;
                 case TickertOrderTypesEnum.TicketMatchingOrdersType: //attach
-                    if (!InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>().HasAction("FOX0999", "2"))
+                    if (!InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>().HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.ATTACH_ACTION))
                         return false;
                     break;
             }
@@ -1417,7 +1418,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
         {
             get
             {
-                return Ticket.CanGenerateOrders && InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>().HasAction("FOX0999", "9");
+                return Ticket.CanGenerateOrders && InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>().HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.ORDERGEN_ACTION);
             }
         }
 
