@@ -20,6 +20,7 @@ using VeltaLor.Infrastructure.Models;
 using VeltaLor.Infrastructure.PrismExtensions;
 using VeltaLor.Infrastructure.Utilities;
 using VeltaLor.LogInInfrastructure.Services;
+using InstititionalTradingInfrastructure.Constans;
 using InstititionalTradingInfrastructure.Services;
 using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model;
 using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Services;
@@ -422,7 +423,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
         {
             get
             {
-                return _logInStateManagerService.HasAction("FOX0999", "3");
+                return _logInStateManagerService.HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.CANCEL_MASTER_ACTION);
             }
         }
 
@@ -430,7 +431,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
         {
             get
             {
-                return _logInStateManagerService.HasAction("FOX0999", "4");
+                return _logInStateManagerService.HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.CANCEL_SUB_ACTION);
             }
         }
 
@@ -438,14 +439,14 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
         {
             get
             {
-                return _logInStateManagerService.HasAction("FOX0999", "7");
+                return _logInStateManagerService.HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.DELETE_ACTION);
             }
         }
         public bool UserCanClose
         {
             get
             {
-                return _logInStateManagerService.HasAction("FOX0999", "5");
+                return _logInStateManagerService.HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.CLOSE_ACTION);
             }
         }
 
@@ -453,7 +454,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
         {
             get
             {
-                return _logInStateManagerService.HasAction("FOX0999", "1");
+                return _logInStateManagerService.HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.ACTIVATE_ACTION);
             }
         }
 
@@ -461,7 +462,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
         {
             get
             {
-                return _logInStateManagerService.HasAction("FOX0999", "11");
+                return _logInStateManagerService.HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.SUSPEND_MASTER_ACTION);
             }
         }
 
@@ -469,7 +470,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
         {
             get
             {
-                return _logInStateManagerService.HasAction("FOX0999", "12");
+                return _logInStateManagerService.HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.SUSPEND_SUB_ACTION);
             }
         }
 
@@ -668,7 +669,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
 
         private bool CanGenerateTicketOrder(VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model.Ticket arg)
         {
-            return arg != null && arg.CanGenerateOrders && _logInStateManagerService.HasAction("FOX0999", "9");
+            return arg != null && arg.CanGenerateOrders && _logInStateManagerService.HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.ORDERGEN_ACTION);
         }
 
         #endregion
@@ -851,7 +852,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
         private bool CanExecuteCreateSubTicketCommand(VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model.Ticket arg)
         {
             if (arg != null && arg.CanCreateSubTicket &&
-               (_logInStateManagerService.HasAction("FOX0999", "6")))
+               (_logInStateManagerService.HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.CREATE_ACTION)))
                 return true;
 
             return false;
@@ -920,7 +921,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
         private bool CanExecuteModify(VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model.Ticket arg)
         {
             if (arg != null &&
-                (_logInStateManagerService.HasAction("FOX0999", "13") && arg.IsTicketModifiable))
+                (_logInStateManagerService.HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.MODIFY_ACTION) && arg.IsTicketModifiable))
                 return true;
 
             return false;
@@ -991,7 +992,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
         {
             if (arg != null &&
                 arg.IsTicketCancelable &&
-                _logInStateManagerService.HasAction("FOX0999", arg.IsMasterTicket ? "3" : "4"))
+                _logInStateManagerService.HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, arg.IsMasterTicket ? InstitutionalConstants.CANCEL_MASTER_ACTION : InstitutionalConstants.CANCEL_SUB_ACTION))
                 return true;
 
             return false;
@@ -1077,7 +1078,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
 
         private bool CanExecuteClose(VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model.Ticket arg)
         {
-            return (_logInStateManagerService.HasAction("FOX0999", "5") && arg != null && arg.IsTicketClosable);
+            return (_logInStateManagerService.HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.CLOSE_ACTION) && arg != null && arg.IsTicketClosable);
         }
 
         private void ExecuteClose(VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model.Ticket obj)
@@ -1158,7 +1159,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
 
         private bool CanExecuteDelete(VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model.Ticket arg)
         {
-            return (_logInStateManagerService.HasAction("FOX0999", "7") && arg != null && arg.IsTicketDeletable);
+            return (_logInStateManagerService.HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.DELETE_ACTION) && arg != null && arg.IsTicketDeletable);
         }
 
         private void ExecuteDelete(VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model.Ticket obj)
@@ -1339,9 +1340,9 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
         private bool CanExecuteActivateSuspend(VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model.Ticket arg)
         {
             if (arg != null &&
-                ((arg.HasActivateAction && _logInStateManagerService.HasAction("FOX0999", "1")) ||
-                (arg.HasSuspendAction && arg.IsMasterTicket && _logInStateManagerService.HasAction("FOX0999", "11")) ||
-                 (arg.HasSuspendAction && !arg.IsMasterTicket && _logInStateManagerService.HasAction("FOX0999", "12"))))
+                ((arg.HasActivateAction && _logInStateManagerService.HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.ACTIVATE_ACTION)) ||
+                (arg.HasSuspendAction && arg.IsMasterTicket && _logInStateManagerService.HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.SUSPEND_MASTER_ACTION)) ||
+                 (arg.HasSuspendAction && !arg.IsMasterTicket && _logInStateManagerService.HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.SUSPEND_SUB_ACTION))))
                 return true;
 
             return false;
