@@ -1,3 +1,4 @@
+using InstititionalTradingInfrastructure.Constans;
 using InstititionalTradingInfrastructure.Events;
 using InstititionalTradingInfrastructure.Navigation.CommandArgs;
 using InstititionalTradingInfrastructure.Services;
@@ -186,7 +187,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
 
         public void RefreshTickets()
         {
-            if (_logInStateManagerService.HasFunction("FOX0999") == true)
+            if (_logInStateManagerService.HasFunction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE) == true)
             {
                 _queuedBackgroundWorker.RunAsync<object, object>(ob =>
                 {
