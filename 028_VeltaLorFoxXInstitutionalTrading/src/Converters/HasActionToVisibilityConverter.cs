@@ -43,7 +43,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Converters
 
             // This is the step where the log-in service must grant the action under function code
             // FOX0999.
-            var hasAction = parameter == null || _logInService.HasAction("FOX0999", actionCode);
+            var hasAction = parameter == null || _logInService.HasAction(InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, actionCode);
             
 
             if ((bool)value && hasAction)
