@@ -125,7 +125,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Navigation
                         Text = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "modifyticket"),
                         ArabicText = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "modifyticket", new CultureInfo("ar")),
                         Command = OpenTicketEntryInnerCommand,
-                        FunctionCode = "FOXX20210",
+                        FunctionCode = TicketEntryView.FunctionCode,
                         CommandMode = "Ticket"
                     };
                 }
@@ -144,7 +144,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Navigation
                         Text = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "createsubticket"),
                         ArabicText = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "createsubticket", new CultureInfo("ar")),
                         Command = OpenCreateTicketEntryInnerCommand,
-                        FunctionCode = "FOXX20210",
+                        FunctionCode = TicketEntryView.FunctionCode,
                         CommandMode = "Create_Sub_Ticket"
                     };
                 }
@@ -166,7 +166,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Navigation
                         Text = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "createticketmenu"),
                         ArabicText = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "createticketmenu", new CultureInfo("ar")),
                         Command = OpenCreateTicketEntryInnerCommand,
-                        FunctionCode = "FOXX20210",
+                        FunctionCode = TicketEntryView.FunctionCode,
                         CommandMode = "Create_Ticket",
                         Gesture = new InputGestureCollection() { new KeyGesture(Key.S, ModifierKeys.Alt) },
                         TargetType = typeof(ISymbolProvider)
@@ -187,7 +187,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Navigation
                         Text = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "ViewTicketexecSummary"),
                         ArabicText = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName, "ViewTicketexecSummary", new CultureInfo("ar")),
                         Command = OpenTicketExecutionSummaryInnerCommand,
-                        FunctionCode = "FOXX20205",
+                        FunctionCode = TicketExecutionSummaryView.FunctionCode,
                     };
                 }
                 return _openTicketExecutionSummaryGlobalCommand;
