@@ -10,6 +10,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model;
 using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Services;
+using VeltaLor.FoxX.InstitutionalTradingModule.Views;
 using VeltaLor.Infrastructure;
 using VeltaLor.Infrastructure.ConnectionState;
 using VeltaLor.Infrastructure.Constants;
@@ -181,7 +182,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
                 contextMenuArgs.Data = new Dictionary<string, object>();
                 contextMenuArgs.Data.Add("TicketEntryArgs", args);
                 contextMenuArgs.Window = InfrastructureFacade.Instance.MainWindow;
-                _contextMenuService.Execute(contextMenuArgs, "FOXX20210", "Ticket");
+                _contextMenuService.Execute(contextMenuArgs, TicketEntryView.FunctionCode, "Ticket");
             }
         }
 
