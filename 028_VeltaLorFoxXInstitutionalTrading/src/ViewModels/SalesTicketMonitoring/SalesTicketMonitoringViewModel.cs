@@ -24,6 +24,7 @@ using InstititionalTradingInfrastructure.Constans;
 using InstititionalTradingInfrastructure.Services;
 using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model;
 using VeltaLor.FoxX.InstitutionalTradingInfrastructure.Services;
+using VeltaLor.FoxX.InstitutionalTradingModule.Views;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.TradingInfrastructure.Models;
 using VeltaLor.FoxX.TradingInfrastructure.Services;
@@ -870,7 +871,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
             contextEventOut.Window = View.Window;
             contextEventOut.Data.Add("TicketEntryArgs", args);
 
-            ContextMenuService.Execute(contextEventOut, "FOXX20210", "Create_Sub_Ticket");
+            ContextMenuService.Execute(contextEventOut, TicketEntryView.FunctionCode, "Create_Sub_Ticket");
         }
 
         #endregion
@@ -938,7 +939,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
             contextEventOut.Data = new Dictionary<string, object>();
             contextEventOut.Window = View.Window;
             contextEventOut.Data.Add("TicketEntryArgs", args);
-            ContextMenuService.Execute(contextEventOut, "FOXX20210", "Ticket");
+            ContextMenuService.Execute(contextEventOut, TicketEntryView.FunctionCode, "Ticket");
         }
         #endregion
         
@@ -1279,7 +1280,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
             contextEventOut.Data = new Dictionary<string, object>();
             contextEventOut.Window = View.Window;
             contextEventOut.Data.Add("TicketExecutionSummaryKey", obj);
-            ContextMenuService.Execute(contextEventOut, "FOXX20205");
+            ContextMenuService.Execute(contextEventOut, TicketExecutionSummaryView.FunctionCode);
         }
 
         private void ExecuteGenerateTicketOrder(VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model.Ticket obj)
@@ -1289,7 +1290,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
             contextEventOut.Window = View.Window;
             contextEventOut.Data.Add("TicketExecutionSummaryKey", obj);
             contextEventOut.Data.Add("OpenInOrderGenerationMode", true);
-            ContextMenuService.Execute(contextEventOut, "FOXX20205");
+            ContextMenuService.Execute(contextEventOut, TicketExecutionSummaryView.FunctionCode);
         }
         #endregion
 
