@@ -74,10 +74,10 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Helpers
                 var queries = (tag as string).Split(';');
                 try
                 {
-                    var positionsQueryable = tickets.Where(t => !t.IsMasterTicket).AsQueryable().Where(queries[0].ToString());
-                    if (positionsQueryable != null)
+                    var ticketsQueryable = tickets.Where(t => !t.IsMasterTicket).AsQueryable().Where(queries[0].ToString());
+                    if (ticketsQueryable != null)
                     {
-                        filteredTickets = new List<Ticket>(positionsQueryable);
+                        filteredTickets = new List<Ticket>(ticketsQueryable);
                     }
                    
                      if (!string.IsNullOrEmpty(queries[1]) && !string.IsNullOrEmpty(queries[2]))
