@@ -331,7 +331,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Navigation
                 {
                     // Only the key's presence matters; a null value still selects order generation
                     // mode.
-                    bool isfromsubgenOrder = e.Data.ContainsKey(OpenInOrderGenerationModeArgsKey);
+                    bool openInOrderGenerationMode = e.Data.ContainsKey(OpenInOrderGenerationModeArgsKey);
                     TicketExecutionSummaryView ticketExecutionSummaryView = _container.Resolve<TicketExecutionSummaryView>();
                     // This is a direct cast, so a Model of another type throws
                     // InvalidCastException, which the catch below passes to the exception handler.
@@ -342,7 +342,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Navigation
                     // In order generation mode the summary starts collapsed. The generation view
                     // is made expandable only if generating orders is enabled; otherwise
                     // ISOrderGenerationViewExpandable keeps its value.
-                    if (isfromsubgenOrder)
+                    if (openInOrderGenerationMode)
                     {
                         ticketExecutionSummaryViewModel.IsTicketSummaryExpanded = false;
                         if (ticketExecutionSummaryViewModel.ISGenerateOrdersEnabled)
