@@ -2276,9 +2276,9 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
             {
                 if (View != null)
                 {
-                    var viewId = View.GetValue(VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.AttachedProperties.ViewsAttachedProperties.ViewMetaDataProperty);
-                    if (viewId != null)
-                        return (viewId as ViewMetaData).ID;
+                    var viewMetaData = View.GetValue(VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.AttachedProperties.ViewsAttachedProperties.ViewMetaDataProperty);
+                    if (viewMetaData != null)
+                        return (viewMetaData as ViewMetaData).ID;
                 }
                 return null;
             }
