@@ -55,7 +55,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
             this._localizationService.PropertyChanged += _localizationService_PropertyChanged;
             this._windowsManagerService = windowsManagerService;
             this._ticketsService = ticketsService;
-            ShowAllNewsCommand = new DelegateCommand<object>(ExecuteShowAllNews);
+            ShowSalesTicketMonitoringCommand = new DelegateCommand<object>(ExecuteShowSalesTicketMonitoring);
             ShowSettings = new DelegateCommand<object>(ExecuteShowSettings);
         }
 
@@ -111,8 +111,8 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
         /// <summary>
         /// Gets or sets the command that opens the sales ticket monitoring view.
         /// </summary>
-        /// <value>The show all command.</value>
-        public DelegateCommand<object> ShowAllNewsCommand { get; set; }
+        /// <value>The show sales ticket monitoring command.</value>
+        public DelegateCommand<object> ShowSalesTicketMonitoringCommand { get; set; }
 
         /// <summary>
         /// Gets or sets the show settings command.
@@ -163,7 +163,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
         /// Opens the sales ticket monitoring view.
         /// </summary>
         /// <param name="obj">The obj.</param>
-        private void ExecuteShowAllNews(object obj)
+        private void ExecuteShowSalesTicketMonitoring(object obj)
         {
             try
             {
