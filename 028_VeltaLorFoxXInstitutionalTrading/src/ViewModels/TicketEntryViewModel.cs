@@ -1232,7 +1232,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		/// <param name="arg">The arg.</param>
 		/// <returns><c>true</c> if this instance [can execute proceed command] the specified arg; otherwise, <c>false</c>.</returns>
 		private bool CanExecuteProceedCommand (Ticket arg) {
-			const int totalTickets = 100;
+			const int totalPercentage = 100;
 			if (ScreenMode == ScreenMode.VIEW) {
 				return false;
 			}
@@ -1245,7 +1245,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 					(!TicketDetails.IsMasterTicket && (!TicketDetails.Quantity.Equals (0) || !TicketDetails.QuantityPercentage.Equals (0))))
 				 &&
 				(SubTicketsDetails != null &&
-				 (SubTicketsDetails.Count == 0 || (SubTicketsDetails.Count > 0 && ValidateSubTickets () && TotalSubTicketsPercentage == totalTickets)) &&
+				 (SubTicketsDetails.Count == 0 || (SubTicketsDetails.Count > 0 && ValidateSubTickets () && TotalSubTicketsPercentage == totalPercentage)) &&
 					((ScreenMode == ScreenMode.CREATE) && _logInStateManagerService.HasAction (InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.CREATE_ACTION) ||
 					(ScreenMode == ScreenMode.MODIFY) && _logInStateManagerService.HasAction (InstitutionalConstants.INSTITUTIONAL_FUNCTION_CODE, InstitutionalConstants.MODIFY_ACTION)))) {
 				return true;
@@ -1310,7 +1310,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		}
 
 		private bool ValidateSubTickets () {
-			const int totalTickets = 100;
+			const int totalPercentage = 100;
 			if (SubTicketsDetails == null) return false;
 			if (SubTicketsDetails.Count > 1) {
 				var firstClient = SubTicketsDetails.FirstOrDefault ().SelectedClient;
@@ -1331,7 +1331,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 			// If on create screen => Ok to create plus we can create only one sub ticket.
 			if (SubTicketsDetails.Count == 1 &&
 				((ScreenMode == ScreenMode.CREATE) ||
-				(ScreenMode == ScreenMode.MODIFY && TotalSubTicketsPercentage == totalTickets))
+				(ScreenMode == ScreenMode.MODIFY && TotalSubTicketsPercentage == totalPercentage))
 				) {
 
 				return true;
@@ -2045,9 +2045,9 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 			Ticket tempTicket = TicketDetails;
 			TicketDetails = new Ticket ();
 			TicketDetails = tempTicket;
-			int clientIndex = View.cmb_Portfolios.SelectedIndex;
+			int portfolioIndex = View.cmb_Portfolios.SelectedIndex;
 			OnPropertyChanged ("SelectedClient");
-			View.cmb_Portfolios.SelectedIndex = clientIndex;
+			View.cmb_Portfolios.SelectedIndex = portfolioIndex;
 
 			int brokerIndex = View.cmb_Brokers.SelectedIndex;
 			View.cmb_Brokers.ItemsSource = null;
