@@ -423,27 +423,27 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
 
         public void ShowActionConfirmationDialog()
         {
-            var symbols = Orders.Where(order => order.IsChecked).Select(order => order.ID).ToList();
+            var orderIds = Orders.Where(order => order.IsChecked).Select(order => order.ID).ToList();
 
-            string strSymbols = "";
+            string orderIdsText = "";
             int count = 0;
-            foreach (string symbol in symbols)
+            foreach (string orderId in orderIds)
             {
-                strSymbols = strSymbols + symbol;
+                orderIdsText = orderIdsText + orderId;
                 if ((++count) % 3 == 0)
                 {
-                    strSymbols = strSymbols + ",\n";
+                    orderIdsText = orderIdsText + ",\n";
                 }
                 else
                 {
-                    strSymbols = strSymbols + ", ";
+                    orderIdsText = orderIdsText + ", ";
                 }
             }
-            strSymbols = strSymbols.Remove(strSymbols.Length - 2, 2);
+            orderIdsText = orderIdsText.Remove(orderIdsText.Length - 2, 2);
 
             var dialog = new ConfirmationDialog()
             {
-                ConfirmationMessage = strSymbols ?? ""
+                ConfirmationMessage = orderIdsText ?? ""
             };
 
             dialog.DialogResultCreated += HandelActionDialogConfirmation;
@@ -475,21 +475,21 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
             TickertOrderTypesEnum orderType;
             if (Enum.TryParse(SelectedTicketOrderType.ID, out orderType))
             {
-                var symbols = Orders.Where(order => order.IsChecked).Select(order => order.ID).ToList();
+                var orderIds = Orders.Where(order => order.IsChecked).Select(order => order.ID).ToList();
                 InstitutionalWarningResponse response = null;
                 switch (orderType)
                 {
                     case TickertOrderTypesEnum.TicketOrders:
                         //detach
-                        response = _institutionService.AttachDetachOrder(AttachType.Detach, symbols, Ticket.TicketNumber, _warningConfirmationCode);
+                        response = _institutionService.AttachDetachOrder(AttachType.Detach, orderIds, Ticket.TicketNumber, _warningConfirmationCode);
                         break;
                     case TickertOrderTypesEnum.TicketMatchingOrdersType:
                         //attach
-                        response = _institutionService.AttachDetachOrder(AttachType.Attach, symbols, Ticket.TicketNumber, _warningConfirmationCode);
+                        response = _institutionService.AttachDetachOrder(AttachType.Attach, orderIds, Ticket.TicketNumber, _warningConfirmationCode);
                         break;
                     case TickertOrderTypesEnum.TicketAcceptedOrdersType:
                         //place
-                        response = _institutionService.PlaceTicketOrdes(Ticket.TicketNumber, symbols);
+                        response = _institutionService.PlaceTicketOrdes(Ticket.TicketNumber, orderIds);
                         break;
                 }
                 if (response != null)
