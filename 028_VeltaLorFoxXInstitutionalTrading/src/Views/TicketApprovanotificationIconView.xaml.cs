@@ -56,14 +56,14 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Views
         {
             popup.IsOpen = true;
 
-            object listBox = popup.FindName("listNews");
+            object listBox = popup.FindName("listTickets");
             if (listBox != null && listBox is ListBox)
             {
                 (listBox as ListBox).Focus();
             }
         }
 
-        private void listNews_PreviewKeyDown(object sender, KeyEventArgs e)
+        private void listTickets_PreviewKeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Return)
             {
@@ -74,7 +74,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Views
             }
         }
 
-        private void listNews_PreviewMouseDown(object sender, MouseButtonEventArgs e)
+        private void listTickets_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
              ListBox listBox = sender as ListBox;
                 Point p = e.GetPosition(listBox);
