@@ -125,7 +125,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
         {
             if (TicketSummary.PriceType.ID == VwapPriceTypeId)
             {
-                TicketSummary.TotalVolumeTradedVWAP = Convert.ToInt64(_institutionService.GetWapMarketVolume(TicketSummary));
+                TicketSummary.TotalVolumeTradedVWAP = _institutionService.GetWapMarketVolume(TicketSummary);
                 TicketSummary.RefreshAchievedPerVolume();
             }
         }
