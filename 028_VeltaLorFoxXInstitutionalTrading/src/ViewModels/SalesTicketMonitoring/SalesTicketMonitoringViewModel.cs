@@ -345,8 +345,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
         {
             get
             {
-                var orderTypes = FilterOrderTypes();
-                return orderTypes;
+                return FilterOrderTypes();
             }
         }
 
@@ -1492,7 +1491,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
         void CalculateVWAPMarketVolumeAsync(object sender, DoWorkEventArgs e)
         {
             if (SelectedTicket.PriceType.ID == "1")
-                SelectedTicket.TotalVolumeTradedVWAP = Convert.ToInt64(_institutionService.GetWapMarketVolume(SelectedTicket));
+                SelectedTicket.TotalVolumeTradedVWAP = _institutionService.GetWapMarketVolume(SelectedTicket);
         }
 
         #endregion
@@ -1603,9 +1602,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SalesTicketMonitor
             if (availableTickets != null)
             {
 
-                FoxBindingList<VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model.Ticket> sortedList = new FoxBindingList<VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model.Ticket>(availableTickets);
-
-                TicketList = ApplyFilters(sortedList, useLastFilter);
+                TicketList = ApplyFilters(new FoxBindingList<VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model.Ticket>(availableTickets), useLastFilter);
                 if (TicketList != null)
                 {
                     TicketList = new FoxBindingList<VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model.Ticket>(TicketList.OrderBy(t => t.TicketNumber, new VeltaLor.FoxX.InstitutionalTradingModule.Helpers.NumericStringComparer()));
