@@ -654,8 +654,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
                 {
                     foreach (Ticket subTicket in _subTickets)
                     {
-                        BindingList<SubTicketModification> subTicketSpreadDetails = Ticket.SubTicketDetails;
-                        subTicketSpreadDetails.Add(new SubTicketModification
+                        Ticket.SubTicketDetails.Add(new SubTicketModification
                         {
                             IsQuantityUpdatePercentage = false,
                             TicketNumber = subTicket.TicketNumber,
@@ -1207,8 +1206,8 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
             {
                 return new Dictionary<string, object>
                 {
-                    {((FrameworkElement) View.expander1).Name, View.expander1.IsExpanded},
-                    {((FrameworkElement) View.settingexpander).Name, View.settingexpander.IsExpanded},
+                    {View.expander1.Name, View.expander1.IsExpanded},
+                    {View.settingexpander.Name, View.settingexpander.IsExpanded},
                     {"buyColor", new ColorInfo(BuyColor)},
                     {"sellColor", new ColorInfo(SellColor)},
                     {"gridState", View.MaintainOrderGrid.SaveXceedGridSettings()},
@@ -1239,7 +1238,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
                         View.MaintainOrderGrid.ToggleGroupByHeader();
                     }
                     View.expander1.IsExpanded = View.MaintainOrderGrid.GroupByHeaderExpanded;
-                    View.settingexpander.IsExpanded = (bool)stateObjetct[((FrameworkElement)View.settingexpander).Name];
+                    View.settingexpander.IsExpanded = (bool)stateObjetct[View.settingexpander.Name];
                     if (!string.IsNullOrEmpty((String)stateObjetct["SelectedFont"]))
                     {
                         SelectedFont = Fonts.SystemFontFamilies.SingleOrDefault(f => f.Source == (String)stateObjetct["SelectedFont"]);
@@ -1260,8 +1259,8 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
                         SellColor = new Color { A = 100, R = 114, G = 42, B = 04 };
                     }
 
-                    View.settingexpander.IsExpanded = (bool)stateObjetct[((FrameworkElement)View.settingexpander).Name];
-                    View.expander1.IsExpanded = (bool)stateObjetct[((FrameworkElement)View.expander1).Name];
+                    View.settingexpander.IsExpanded = (bool)stateObjetct[View.settingexpander.Name];
+                    View.expander1.IsExpanded = (bool)stateObjetct[View.expander1.Name];
 
                     if (populateStateMode == PopulateStateMode.WorkSpaceLoading)
                     {
@@ -1328,7 +1327,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
                 if (stateObjetct["SelectedLinkContext"] as LinkContext != SelectedLinkContext)
                     return false;
 
-                var defaultExpander = (bool)stateObjetct[((FrameworkElement)View.settingexpander).Name];
+                var defaultExpander = (bool)stateObjetct[View.settingexpander.Name];
                 var currentExpanderPosition = View.settingexpander.IsExpanded;
                 if (defaultExpander != currentExpanderPosition)
                     return false;
