@@ -62,7 +62,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SubTicketsModifica
         {
             get
             {
-                return ((DataGridControl)View.SubTicketsModificationGrid).Columns.Last().ActualWidth - 10;
+                return View.SubTicketsModificationGrid.Columns.Last().ActualWidth - 10;
             }
         }
 
@@ -89,8 +89,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels.SubTicketsModifica
                 {
                     if (this.MasterTicketQuantity > 0)
                     {
-                        var TotalPercentage = ((decimal)this.TotalClientsQuantity * 100);
-                        return TotalPercentage / (MasterTicketQuantity);
+                        return ((decimal)this.TotalClientsQuantity * 100) / (MasterTicketQuantity);
                     }
 
                     return decimal.Zero;
