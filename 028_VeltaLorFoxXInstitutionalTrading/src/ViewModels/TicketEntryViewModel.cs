@@ -647,8 +647,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 				var list = new List<Bank> (Array.ConvertAll (_tradingLookupsService.GetLookup<Bank> ("").ToArray (), Item => (Bank)Item)).Where (
 					x => x.BankOwnerIndex == BankOwnderIndex.InstitutionalOwner
 						 && (x.Status == null || x.Status.ToUpper ().Equals ("A"))).ToList ();
-				var filteredList = list.OrderBy (model => model.Name).ToList ();
-				var orderedList = filteredList;
+				var orderedList = list.OrderBy (model => model.Name).ToList ();
 				orderedList.Insert (0, new Bank {
 					ID = null,
 					ArabicFullName = InfrastructureFacade.Instance.Localization.GetResourceValue<string> (InstitutionalTradingModuleResourceName, "select_ar"),
@@ -2011,8 +2010,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		public override bool IsSameState (Dictionary<string, object> stateObjetct) {
 			try {
 				var settingsModel = (TicketEntrySettingsModel)stateObjetct["SettingsModel"];
-				var currentSettings = SettingsModel;
-				return settingsModel.Equals (currentSettings);
+				return settingsModel.Equals (SettingsModel);
 			} catch (Exception exception) {
 				InfrastructureFacade.Instance.HandleException (exception);
 				return true;
