@@ -337,7 +337,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels
                                       new Size(width, height), PlacementMode.Center)
             {
                 FoxXPopupContent = content,
-                PlacementTarget = (UIElement)HostView ?? View
+                PlacementTarget = HostView ?? View
             };
             popup.ShowDialog();
         }
