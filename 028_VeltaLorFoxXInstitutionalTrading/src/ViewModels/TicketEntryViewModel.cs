@@ -762,9 +762,9 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		}
 
 		/// <summary>
-		/// Gets or sets the TNSelected.Price Type.
+		/// Gets or sets the Price Type.
 		/// </summary>
-		/// <value>The TNSelected.Price Type.</value>
+		/// <value>The Price Type.</value>
 		public PriceType SelectedPriceType {
 			get { return TicketDetails.PriceType; }
 			set {
@@ -789,9 +789,9 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		}
 
 		/// <summary>
-		/// Gets or sets the TNSelected.Quantity.
+		/// Gets or sets the Quantity.
 		/// </summary>
-		/// <value>The TNSelected.Quantity.</value>
+		/// <value>The Quantity.</value>
 		public Int64? Quantity {
 			get { return TicketDetails != null ? TicketDetails.Quantity : 0; }
 			set {
@@ -812,9 +812,9 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		}
 
 		/// <summary>
-		/// Gets or sets the TNSelected.Quantity percentage.
+		/// Gets or sets the Quantity percentage.
 		/// </summary>
-		/// <value>The TNSelected.Quantity percentage.</value>
+		/// <value>The Quantity percentage.</value>
 		public decimal? QuantityPercentage {
 			get { return TicketDetails != null ? TicketDetails.QuantityPercentage : 0; }
 			set {
@@ -837,9 +837,9 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		}
 
 		/// <summary>
-		/// Gets or sets the TNSelected.Quantity Executed Qty Per Market.
+		/// Gets or sets the Quantity Executed Qty Per Market.
 		/// </summary>
-		/// <value>The TNSelected.Quantity Executed Qty Per Market.</value>
+		/// <value>The Quantity Executed Qty Per Market.</value>
 		public decimal? ExecutedQtyPerMarket {
 			get { return TicketDetails != null ? TicketDetails.ExecutedQtyPerMarket : 0; }
 			set {
@@ -851,9 +851,9 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		}
 
 		/// <summary>
-		/// Gets or sets the ticket TNSelected.Price.
+		/// Gets or sets the ticket Price.
 		/// </summary>
-		/// <value>The ticket TNSelected.Price.</value>
+		/// <value>The ticket Price.</value>
 		public decimal? TicketPrice {
 			get { return TicketDetails != null ? TicketDetails.Price : 0; }
 			set {
@@ -865,9 +865,9 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		}
 
 		/// <summary>
-		/// Gets or sets the ticket TNSelected.Quantity.
+		/// Gets or sets the ticket Quantity.
 		/// </summary>
-		/// <value>The ticket TNSelected.Quantity.</value>
+		/// <value>The ticket Quantity.</value>
 		public long? TicketQuantity {
 			get { return TicketDetails != null ? TicketDetails.Quantity : 0; }
 			set {
@@ -904,9 +904,9 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		}
 
 		/// <summary>
-		/// Gets or sets a value indicating whether[vWAP TNSelected.Time enabled].
+		/// Gets or sets a value indicating whether[vWAP Time enabled].
 		/// </summary>
-		/// <value><c>true</c> if [vWAP TNSelected.Time enabled]; otherwise, <c>false</c>.</value>
+		/// <value><c>true</c> if [vWAP Time enabled]; otherwise, <c>false</c>.</value>
 		public bool VWAPTimeEnabled {
 			get { return SelectedPriceType != null && (SelectedPriceType.ID == "1" && IsPriceTypeEnabled); }
 		}
@@ -963,25 +963,25 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		}
 
 		/// <summary>
-		/// Gets or sets a value indicating whether this instance is TNSelected.Ticket Side enabled.
+		/// Gets or sets a value indicating whether this instance is Ticket Side enabled.
 		/// </summary>
-		/// <value><c>true</c> if this instance is TNSelected.Ticket Side enabled; otherwise, <c>false</c>.</value>
+		/// <value><c>true</c> if this instance is Ticket Side enabled; otherwise, <c>false</c>.</value>
 		public bool IsTicketSideEnabled {
 			get { return !((ScreenMode == ScreenMode.CREATE) && (ScreenTicketType == ScreenTicketType.SubTicket) || ScreenMode == ScreenMode.ApproveReject || ScreenMode == ScreenMode.VIEW); }
 		}
 
 		/// <summary>
-		/// Gets or sets a value indicating whether this instance is TNSelected.Ticket Type enabled.
+		/// Gets or sets a value indicating whether this instance is Ticket Type enabled.
 		/// </summary>
-		/// <value><c>true</c> if this instance is TNSelected.Ticket Type enabled; otherwise, <c>false</c>.</value>
+		/// <value><c>true</c> if this instance is Ticket Type enabled; otherwise, <c>false</c>.</value>
 		public bool IsTicketTypeEnabled {
 			get { return ScreenMode != ScreenMode.ApproveReject && ScreenMode != ScreenMode.VIEW; }
 		}
 
 		/// <summary>
-		/// Gets or sets a value indicating whether this instance is TNSelected.Price Type enabled.
+		/// Gets or sets a value indicating whether this instance is Price Type enabled.
 		/// </summary>
-		/// <value><c>true</c> if this instance is TNSelected.Price Type enabled; otherwise, <c>false</c>.</value>
+		/// <value><c>true</c> if this instance is Price Type enabled; otherwise, <c>false</c>.</value>
 		public bool IsPriceTypeEnabled {
 			get { return ScreenMode != ScreenMode.ApproveReject && ScreenMode != ScreenMode.VIEW && SelectedSymbol != null; }
 		}
@@ -995,9 +995,9 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		}
 
 		/// <summary>
-		/// Gets or sets a value indicating whether this instance is TNSelected.Symbol enabled.
+		/// Gets or sets a value indicating whether this instance is Symbol enabled.
 		/// </summary>
-		/// <value><c>true</c> if this instance is TNSelected.Symbol enabled; otherwise, <c>false</c>.</value>
+		/// <value><c>true</c> if this instance is Symbol enabled; otherwise, <c>false</c>.</value>
 		public bool IsSymbolEnabled {
 			get { return !((ScreenMode == ScreenMode.CREATE) && (ScreenTicketType == ScreenTicketType.SubTicket) || ScreenMode == ScreenMode.ApproveReject || ScreenMode == ScreenMode.VIEW); }
 		}
@@ -1011,9 +1011,9 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		}
 
 		/// <summary>
-		/// Gets or sets a value indicating whether this instance is TNSelected.Price enabled.
+		/// Gets or sets a value indicating whether this instance is Price enabled.
 		/// </summary>
-		/// <value><c>true</c> if this instance is TNSelected.Price enabled; otherwise, <c>false</c>.</value>
+		/// <value><c>true</c> if this instance is Price enabled; otherwise, <c>false</c>.</value>
 		public bool IsPriceEnabled {
 			get {
 				return ScreenMode != ScreenMode.ApproveReject && ScreenMode != ScreenMode.VIEW && TicketDetails.PriceType != null
@@ -1022,33 +1022,33 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		}
 
 		/// <summary>
-		/// Gets or sets a value indicating whether this instance is TNSelected.Quantity enabled.
+		/// Gets or sets a value indicating whether this instance is Quantity enabled.
 		/// </summary>
-		/// <value><c>true</c> if this instance is TNSelected.Quantity enabled; otherwise, <c>false</c>.</value>
+		/// <value><c>true</c> if this instance is Quantity enabled; otherwise, <c>false</c>.</value>
 		public bool IsQuantityEnabled {
 			get { return ScreenMode != ScreenMode.ApproveReject && ScreenMode != ScreenMode.VIEW; }
 		}
 
 		/// <summary>
-		/// Gets or sets a value indicating whether this instance is TNSelected.Client enabled.
+		/// Gets or sets a value indicating whether this instance is Client enabled.
 		/// </summary>
-		/// <value><c>true</c> if this instance is TNSelected.Client enabled; otherwise, <c>false</c>.</value>
+		/// <value><c>true</c> if this instance is Client enabled; otherwise, <c>false</c>.</value>
 		public bool IsClientEnabled {
 			get { return ScreenMode != ScreenMode.ApproveReject && ScreenMode != ScreenMode.VIEW; }
 		}
 
 		/// <summary>
-		/// Gets or sets a value indicating whether this instance is TNSelected.Portfolio enabled.
+		/// Gets or sets a value indicating whether this instance is Portfolio enabled.
 		/// </summary>
-		/// <value><c>true</c> if this instance is TNSelected.Portfolio enabled; otherwise, <c>false</c>.</value>
+		/// <value><c>true</c> if this instance is Portfolio enabled; otherwise, <c>false</c>.</value>
 		public bool IsPortfolioEnabled {
 			get { return ScreenMode != ScreenMode.ApproveReject && ScreenMode != ScreenMode.VIEW; }
 		}
 
 		/// <summary>
-		/// Gets a value indicating whether this instance is sub TNSelected.Quantity enabled.
+		/// Gets a value indicating whether this instance is sub Quantity enabled.
 		/// </summary>
-		/// <value><c>true</c> if this instance is sub TNSelected.Quantity enabled; otherwise, <c>false</c>.</value>
+		/// <value><c>true</c> if this instance is sub Quantity enabled; otherwise, <c>false</c>.</value>
 		public bool CanEditSubTickets {
 			get {
 				return (TicketQuantity != null && TicketQuantity > 0) && (ScreenMode != ScreenMode.ApproveReject &&
@@ -1089,9 +1089,9 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		}
 
 		/// <summary>
-		/// Gets or sets a value indicating whether this instance is client TNSelected.Quantity enabled.
+		/// Gets or sets a value indicating whether this instance is client Quantity enabled.
 		/// </summary>
-		/// <value><c>true</c> if this instance is client TNSelected.Quantity enabled; otherwise, <c>false</c>.</value>
+		/// <value><c>true</c> if this instance is client Quantity enabled; otherwise, <c>false</c>.</value>
 		public bool IsQuantityPercentageEnabled {
 			get { return ScreenMode != ScreenMode.ApproveReject && ScreenMode != ScreenMode.VIEW; }
 		}
@@ -1119,9 +1119,9 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 
 
 		/// <summary>
-		/// Gets or sets a value indicating whether this instance is sub TNSelected.Quantity visible.
+		/// Gets or sets a value indicating whether this instance is sub Quantity visible.
 		/// </summary>
-		/// <value><c>true</c> if this instance is sub TNSelected.Quantity visible; otherwise, <c>false</c>.</value>
+		/// <value><c>true</c> if this instance is sub Quantity visible; otherwise, <c>false</c>.</value>
 		public Visibility SubTicketVisibility {
 			get {
 				return (ScreenTicketType == ScreenTicketType.MasterTicket) ? Visibility.Collapsed : Visibility.Visible;
@@ -1129,9 +1129,9 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 		}
 
 		/// <summary>
-		/// Gets or sets a value indicating whether this instance is client TNSelected.Quantity visible.
+		/// Gets or sets a value indicating whether this instance is client Quantity visible.
 		/// </summary>
-		/// <value><c>true</c> if this instance is client TNSelected.Quantity visible; otherwise, <c>false</c>.</value>
+		/// <value><c>true</c> if this instance is client Quantity visible; otherwise, <c>false</c>.</value>
 		public Visibility MasterTicketVisibility {
 			get {
 				return (ScreenTicketType == ScreenTicketType.MasterTicket) ? Visibility.Visible : Visibility.Collapsed;
@@ -1844,7 +1844,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 				if (ScreenMode != ScreenMode.MODIFY && SettingsModel != null) {
 					ApplyOrderTypeDefaultValue ();
 				} else {
-					// If no TNSelected.Order Type set, set the first order type
+					// If no Order Type set, set the first order type
 					// If we are in modify mode then the value would be set to None which is wrong.
 					if ((TicketDetails.DefaultOrderType == null)) {
 						TicketDetails.DefaultOrderType = FilteredOrderTypes[0];
