@@ -1066,7 +1066,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model
                 decimal _tempMarketVolume = 0.00M;
                 if (Symbol != null && Symbol.PriceFeedModel != null)
                 {
-                    _tempMarketVolume = (this.PriceType != null && this.PriceType.ID == "1") ? ((long)TotalVolumeTradedVWAP.GetValueOrDefault()) : ((decimal)Symbol.PriceFeedModel.TotalVolumeTraded.GetValueOrDefault());
+                    _tempMarketVolume = (this.PriceType != null && this.PriceType.ID == "1") ? (TotalVolumeTradedVWAP.GetValueOrDefault()) : ((decimal)Symbol.PriceFeedModel.TotalVolumeTraded.GetValueOrDefault());
                 }
                 if (FilledQuantity == 0 || _tempMarketVolume == 0.00M)
                 {
@@ -1455,7 +1455,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model
         /// <returns></returns>
         public override object Clone()
         {
-            Ticket clonedTicket = new Ticket()
+            return new Ticket()
             {
                 MasterTicketNumber = this.MasterTicketNumber,
                 TicketNumber = this.TicketNumber,
@@ -1496,7 +1496,6 @@ namespace VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model
                 ExceedTicketQuantity = this.ExceedTicketQuantity,
                 TotalExecutedValue = this.TotalExecutedValue,
             };
-            return clonedTicket;
         }
 
         /// <summary>
@@ -1529,7 +1528,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingInfrastructure.Model
                 TotalExecutedValue = this.TotalExecutedValue,
             };
 
-            clonedTicket.QuantityPercentage = ((decimal)clonedTicket.Quantity * 100) / ((decimal)clonedTicket.MasterTicket.Quantity);
+            clonedTicket.QuantityPercentage = ((decimal)clonedTicket.Quantity * 100) / clonedTicket.MasterTicket.Quantity;
             return clonedTicket;
         }
         private long? _totalVolumeTradedVWAP = 0;
