@@ -55,8 +55,7 @@ namespace VeltaLor.FoxX.AccountInformationReportModule.Models
             public string DateTime
             {
                 get {
-                    var dateTime = System.DateTime.Now;
-                    return dateTime.ToString() ?? "";
+                    return System.DateTime.Now.ToString() ?? "";
                 }
             }
 
