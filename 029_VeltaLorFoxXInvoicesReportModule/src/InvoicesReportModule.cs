@@ -58,8 +58,8 @@ namespace VeltaLor.FoxX.InvoicesReportModule
             var navigationCommandDescryptors = new List<INavigationCommandDescryptor>();
             if (!InfrastructureFacade.IsXbap && !InfrastructureFacade.IsActiveX)
             {
-                ButtonNavigationCommandDescryptor cmd1 = new ButtonNavigationCommandDescryptor("OrderConfirmationReport", new BitmapImage(new Uri(AppDomain.CurrentDomain.BaseDirectory + @"\\..\Modules\VeltaLor.FoxX.OrderConfirmationReportModule\Images\OrderConfirmationReport.png")), ShowOrderConfirmationReport, CanShowOrderConfirmationReport, typeof(InvoicesReportView), Key.None);
-                navigationCommandDescryptors.Add(cmd1);
+                ButtonNavigationCommandDescryptor invoicesReportDescryptor = new ButtonNavigationCommandDescryptor("OrderConfirmationReport", new BitmapImage(new Uri(AppDomain.CurrentDomain.BaseDirectory + @"\\..\Modules\VeltaLor.FoxX.OrderConfirmationReportModule\Images\OrderConfirmationReport.png")), ShowInvoicesReport, CanShowInvoicesReport, typeof(InvoicesReportView), Key.None);
+                navigationCommandDescryptors.Add(invoicesReportDescryptor);
 
             }
 
@@ -69,7 +69,7 @@ namespace VeltaLor.FoxX.InvoicesReportModule
         #endregion ViewsModuleBase Members
 
         #region PrivateMethods
-        private void ShowOrderConfirmationReport(INavigationCommandDescryptorEventArgs EventArgs)
+        private void ShowInvoicesReport(INavigationCommandDescryptorEventArgs EventArgs)
         {
             if (EventArgs.Window != null)
             {
@@ -84,7 +84,7 @@ namespace VeltaLor.FoxX.InvoicesReportModule
             }
         }
 
-        bool CanShowOrderConfirmationReport(INavigationCommandDescryptorEventArgs EventArgs)
+        bool CanShowInvoicesReport(INavigationCommandDescryptorEventArgs EventArgs)
         {
 
             return !VeltaLor.Infrastructure.InfrastructureFacade.IsXbap &&
