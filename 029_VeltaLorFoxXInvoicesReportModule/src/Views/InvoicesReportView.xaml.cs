@@ -59,12 +59,12 @@ namespace VeltaLor.FoxX.InvoicesReportModule.Views
 
             _viewModel.View = this;
 
-            this.Loaded += new RoutedEventHandler(MainWindow_Loaded);
+            this.Loaded += new RoutedEventHandler(InvoicesReportView_Loaded);
 
         }
         #endregion Constructor
         #region WPF Events
-        private void MainWindow_Loaded(Object sender, RoutedEventArgs e)
+        private void InvoicesReportView_Loaded(Object sender, RoutedEventArgs e)
         {
             cmb_Brokers.ItemsSource = _viewModel.Brokers;
             _viewModel.SelectedBroker = _viewModel.Brokers[0];
