@@ -113,40 +113,40 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
 
         public InstitutionalWarningResponse ModifyTicket(Ticket ticket, string warningConfirmationCode)
         {
-            InstitutionalWarningResponse modifiedTicket = null;
+            InstitutionalWarningResponse modifyResponse = null;
 
             try
             {
-                modifiedTicket = _institutionServiceConnector.ModifyTicket(ticket, warningConfirmationCode);
+                modifyResponse = _institutionServiceConnector.ModifyTicket(ticket, warningConfirmationCode);
             }
             catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
-                modifiedTicket = new InstitutionalWarningResponse();
-                modifiedTicket.OperationResult = OperationResult.Error;
-                modifiedTicket.ReplyMessage = ws.Message;
-                modifiedTicket.ReplyCode = null;
+                modifyResponse = new InstitutionalWarningResponse();
+                modifyResponse.OperationResult = OperationResult.Error;
+                modifyResponse.ReplyMessage = ws.Message;
+                modifyResponse.ReplyCode = null;
                 ILogInStateManagerService loginStateManagerService =
                   VeltaLor.Infrastructure.InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>();
                 loginStateManagerService.LogOutAndReLogIn(ws.Message);
             }
             catch (Exception e)
             {
-                modifiedTicket = new InstitutionalWarningResponse();
-                modifiedTicket.OperationResult = OperationResult.Error;
-                modifiedTicket.ReplyMessage = e.Message;
-                modifiedTicket.ReplyCode = null;
+                modifyResponse = new InstitutionalWarningResponse();
+                modifyResponse.OperationResult = OperationResult.Error;
+                modifyResponse.ReplyMessage = e.Message;
+                modifyResponse.ReplyCode = null;
                 InfrastructureFacade.Instance.HandleException(e);
             }
 
-            return modifiedTicket;
+            return modifyResponse;
         }
 
         public TradingReponse DeleteTicket(string ticketNumber)
         {
-            TradingReponse deletedTicket = null;
+            TradingReponse deleteResponse = null;
             try
             {
-                deletedTicket = _institutionServiceConnector.DeleteTicket(ticketNumber);
+                deleteResponse = _institutionServiceConnector.DeleteTicket(ticketNumber);
             }
             catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
@@ -166,15 +166,15 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
                 InfrastructureFacade.Instance.HandleException(e);
                 return tradingReponse;
             }
-            return deletedTicket;
+            return deleteResponse;
         }
 
         public TradingReponse CancelTicket(string ticketNumber,SecureString password)
         {
-            TradingReponse cancelledTicket = null;
+            TradingReponse cancelResponse = null;
             try  
             {
-                cancelledTicket = _institutionServiceConnector.CancelTicket(ticketNumber,password);
+                cancelResponse = _institutionServiceConnector.CancelTicket(ticketNumber,password);
             }
             catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
@@ -194,15 +194,15 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
                 InfrastructureFacade.Instance.HandleException(e);
                 return tradingReponse;
             }
-            return cancelledTicket;
+            return cancelResponse;
         }
 
         public TradingReponse CloseTicket(string ticketNumber)
         {
-            TradingReponse closeTicket = null;
+            TradingReponse closeResponse = null;
             try
             {
-                closeTicket = _institutionServiceConnector.CloseTicket(ticketNumber);
+                closeResponse = _institutionServiceConnector.CloseTicket(ticketNumber);
             }
             catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
@@ -222,15 +222,15 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
                 InfrastructureFacade.Instance.HandleException(e);
                 return tradingReponse;
             }
-            return closeTicket;
+            return closeResponse;
         }
 
         public TradingReponse ActivateTicket(string ticketNumber)
         {
-            TradingReponse ticketActivated = null;
+            TradingReponse activateResponse = null;
             try
             {
-                ticketActivated = _institutionServiceConnector.ActivateTicket(ticketNumber);
+                activateResponse = _institutionServiceConnector.ActivateTicket(ticketNumber);
             }
             catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
@@ -250,15 +250,15 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
                 InfrastructureFacade.Instance.HandleException(e);
                 return tradingReponse;
             }
-            return ticketActivated;
+            return activateResponse;
         }
 
         public TradingReponse SuspendTicket(string ticketNumber, SecureString password)
         {
-            TradingReponse suspendTicket = null;
+            TradingReponse suspendResponse = null;
             try
             {
-                suspendTicket = _institutionServiceConnector.SuspendTicket(ticketNumber, password);
+                suspendResponse = _institutionServiceConnector.SuspendTicket(ticketNumber, password);
             }
             catch (VeltaLor.LogInInfrastructure.Models.WSSecurityException ws)
             {
@@ -279,7 +279,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.Services
                 return tradingReponse;
             }
 
-            return suspendTicket;
+            return suspendResponse;
         }
 
         public List<Ticket> GetAvailableTickets()
