@@ -200,7 +200,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 				if (!args.Cancelled && args.Result is string loadError)
 				{
 					OwnerView = View;
-					string resourceValue = InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", "error", (string)null);
+					string resourceValue = InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", "error", null);
 					base.ShowCustomMessageBox(MessageBoxButton.OK, loadError, resourceValue, resourceValue, "", "");
 				}
 				if (View.ActiveBtn.IsDefault)
@@ -258,7 +258,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 		/// Reads from the maintain-order module's resources in the current culture.
 		/// LocalizationPropertyChanged copies it into GroupHeader again after a language change.
 		/// </summary>
-		public string Header => InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.MaintainOrderModule.Properties.Resources", "gridviewheader", (string)null);
+		public string Header => InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.MaintainOrderModule.Properties.Resources", "gridviewheader", null);
 
 		public string GroupHeader
 		{
@@ -543,9 +543,9 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 				// selectAll otherwise.
 				if (IsAllSelected)
 				{
-					return InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", "deSelectAll", (string)null);
+					return InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", "deSelectAll", null);
 				}
-				return InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", "selectAll", (string)null);
+				return InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", "selectAll", null);
 			}
 		}
 
@@ -616,13 +616,13 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 			get
 			{
 				COSaveConditionalOrderModel coSaveConditionalOrderModel = new COSaveConditionalOrderModel();
-				((OrderDetails)CurrentSelectedCoItem).BasketOrderNumber = CurrentSelectedCoItem.itemID;
+				CurrentSelectedCoItem.BasketOrderNumber = CurrentSelectedCoItem.itemID;
 				COSaveConditionalOrderModel orderConditions = GetOrderConditions() ?? new COSaveConditionalOrderModel();
 				coSaveConditionalOrderModel.conditionsListModel = orderConditions.conditionsListModel;
 				coSaveConditionalOrderModel.itemExpiryDate = CurrentSelectedCoItem.orderExpiryDate;
 				coSaveConditionalOrderModel.validityPeriod = CurrentSelectedCoItem.validityPeriod;
 				coSaveConditionalOrderModel.isActive = orderConditions.isActive;
-				coSaveConditionalOrderModel.OrderDetails = (OrderDetails)CurrentSelectedCoItem;
+				coSaveConditionalOrderModel.OrderDetails = CurrentSelectedCoItem;
 				if (ConditionalSavedOrders != null && ConditionalSavedOrders.Count > 0)
 				{
 					return coSaveConditionalOrderModel;
@@ -722,22 +722,22 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 				{
 					if (CurrentConditionalOrder != null)
 					{
-						COSaveConditionalOrderModel CurrentConditionalOrder_Copy = (COSaveConditionalOrderModel)((BaseModel)CurrentConditionalOrder).Clone();
+						COSaveConditionalOrderModel CurrentConditionalOrder_Copy = (COSaveConditionalOrderModel)CurrentConditionalOrder.Clone();
 						_openOrderEntryCommandArgs.CurrentConditionalOrder = CurrentConditionalOrder_Copy;
 						// Sets the clone's OrderType from a fresh read of CurrentConditionalOrder
 						// after cloning.
 						_openOrderEntryCommandArgs.CurrentConditionalOrder.OrderDetails.OrderType = CurrentConditionalOrder.OrderDetails.OrderType;
-						_openOrderEntryCommandArgs.Symbol = AllSymbols.FirstOrDefault((Symbol x) => ((BaseModel)x).ShortName == ((BaseModel)CurrentConditionalOrder_Copy.OrderDetails.Symbol).EnglishShortName);
-						_openOrderEntryCommandArgs.SelectedRecord = ((CurrentConditionalOrder_Copy.OrderDetails == null) ? null : ClientList.FirstOrDefault((Client c) => ((BaseModel)c).ID == CurrentConditionalOrder_Copy.OrderDetails.ClientID));
-						_openOrderEntryCommandArgs.PortfolioID = ((CurrentConditionalOrder_Copy.OrderDetails == null || CurrentConditionalOrder_Copy.OrderDetails.Portfolio == null) ? ((string)null) : ((BaseModel)CurrentConditionalOrder_Copy.OrderDetails.Portfolio).ID);
+						_openOrderEntryCommandArgs.Symbol = AllSymbols.FirstOrDefault((Symbol x) => x.ShortName == CurrentConditionalOrder_Copy.OrderDetails.Symbol.EnglishShortName);
+						_openOrderEntryCommandArgs.SelectedRecord = ((CurrentConditionalOrder_Copy.OrderDetails == null) ? null : ClientList.FirstOrDefault((Client c) => c.ID == CurrentConditionalOrder_Copy.OrderDetails.ClientID));
+						_openOrderEntryCommandArgs.PortfolioID = ((CurrentConditionalOrder_Copy.OrderDetails == null || CurrentConditionalOrder_Copy.OrderDetails.Portfolio == null) ? null : CurrentConditionalOrder_Copy.OrderDetails.Portfolio.ID);
 					}
 				}
 				else if (CurrentOrder != null)
 				{
-					_openOrderEntryCommandArgs.CurrentOrder = (OrderDetails)((BaseModel)CurrentOrder).Clone();
+					_openOrderEntryCommandArgs.CurrentOrder = (OrderDetails)CurrentOrder.Clone();
 					_openOrderEntryCommandArgs.Symbol = CurrentOrder.Symbol;
-					_openOrderEntryCommandArgs.SelectedRecord = ((CurrentOrder == null) ? null : ClientList.FirstOrDefault((Client c) => ((BaseModel)c).ID == CurrentOrder.ClientID));
-					_openOrderEntryCommandArgs.PortfolioID = ((CurrentOrder == null || CurrentOrder.Portfolio == null) ? ((string)null) : ((BaseModel)CurrentOrder.Portfolio).ID);
+					_openOrderEntryCommandArgs.SelectedRecord = ((CurrentOrder == null) ? null : ClientList.FirstOrDefault((Client c) => c.ID == CurrentOrder.ClientID));
+					_openOrderEntryCommandArgs.PortfolioID = ((CurrentOrder == null || CurrentOrder.Portfolio == null) ? null : CurrentOrder.Portfolio.ID);
 				}
 				return _openOrderEntryCommandArgs;
 			}
@@ -804,7 +804,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 			{
 				// The popup title comes from the title + "Confirm" resource, in Arabic and in
 				// English, and the popup is sized to the dialog.
-				FoxXPopup popup = new FoxXPopup((string)CultureManager.GetResourceValueInternal("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", title + "Confirm", new CultureInfo("ar"), (string)null), (string)CultureManager.GetResourceValueInternal("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", title + "Confirm", new CultureInfo("en"), (string)null), new Size(OrdersBasketSubmitDialog.Width, OrdersBasketSubmitDialog.Height), PlacementMode.Center);
+				FoxXPopup popup = new FoxXPopup((string)CultureManager.GetResourceValueInternal("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", title + "Confirm", new CultureInfo("ar"), null), (string)CultureManager.GetResourceValueInternal("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", title + "Confirm", new CultureInfo("en"), null), new Size(OrdersBasketSubmitDialog.Width, OrdersBasketSubmitDialog.Height), PlacementMode.Center);
 				popup.FoxXPopupContent = OrdersBasketSubmitDialog;
 				popup.PlacementTarget = View;
 				_basketOrdetrSubmitResultWindow = popup;
@@ -868,7 +868,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 			}
 			if (_basketOrdetrDeleteResultWindow == null)
 			{
-				FoxXPopup popup = new FoxXPopup((string)CultureManager.GetResourceValueInternal("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", title + "DeleteConfirm", new CultureInfo("ar"), (string)null), (string)CultureManager.GetResourceValueInternal("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", title + "Confirm", new CultureInfo("en"), (string)null), new Size(OrdersBasketDeleteDialog.Width, OrdersBasketDeleteDialog.Height), PlacementMode.Center);
+				FoxXPopup popup = new FoxXPopup((string)CultureManager.GetResourceValueInternal("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", title + "DeleteConfirm", new CultureInfo("ar"), null), (string)CultureManager.GetResourceValueInternal("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", title + "Confirm", new CultureInfo("en"), null), new Size(OrdersBasketDeleteDialog.Width, OrdersBasketDeleteDialog.Height), PlacementMode.Center);
 				popup.FoxXPopupContent = OrdersBasketDeleteDialog;
 				popup.PlacementTarget = View;
 				_basketOrdetrDeleteResultWindow = popup;
@@ -944,7 +944,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 				{
 					try
 					{
-						BindingList<FOXConditionalBasketOrderMonitorModels> savedConditionalOrders = _tradingService.GetSavedConditionalOrders((FOXConditionalBasketOrderMonitorModels)null, out strErrorMessage);
+						BindingList<FOXConditionalBasketOrderMonitorModels> savedConditionalOrders = _tradingService.GetSavedConditionalOrders(null, out strErrorMessage);
 						if (_getSavedOrderWorker.CancellationPending)
 						{
 							e.Cancel = true;
@@ -1047,7 +1047,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 				Message = message,
 				MessageType = messageType
 			};
-			FoxXPopup popup = new FoxXPopup(InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", (OperationResult.OK == DeleteOperationResult) ? "Done" : "error", new CultureInfo("ar"), (string)null), InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", (OperationResult.OK == DeleteOperationResult) ? "Done" : "error", new CultureInfo("en"), (string)null), new Size(messageBox.Width, messageBox.Height), PlacementMode.Center);
+			FoxXPopup popup = new FoxXPopup(InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", (OperationResult.OK == DeleteOperationResult) ? "Done" : "error", new CultureInfo("ar"), null), InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", (OperationResult.OK == DeleteOperationResult) ? "Done" : "error", new CultureInfo("en"), null), new Size(messageBox.Width, messageBox.Height), PlacementMode.Center);
 			popup.FoxXPopupContent = messageBox;
 			popup.PlacementTarget = View;
 			popup.DisablePlacementTargetOnPopup = false;
@@ -1117,7 +1117,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 			else if (result != null)
 			{
 				OwnerView = View;
-				string resourceValue = InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", "error", (string)null);
+				string resourceValue = InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", "error", null);
 				base.ShowCustomMessageBox(MessageBoxButton.OK, result?.ToString() ?? "", resourceValue, resourceValue, "", "");
 			}
 			ClearBasketOrderSubmitResultWindow();
@@ -1152,7 +1152,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 					}
 					((LiquidationResultGridViewModel)conditionalResultView.Model).BasketOrderCOVisibility = true;
 					((LiquidationResultGridViewModel)conditionalResultView.Model).BasketOrderVisibility = false;
-					((IWindowsManagerServiceFacade)_windowsManagerService).AddViewToWindow(View.Window, conditionalResultView, false, false, false);
+					_windowsManagerService.AddViewToWindow(View.Window, conditionalResultView, false, false, false);
 					return;
 				}
 				LiquidationResultGridView resultView = InfrastructureFacade.Instance.Container.Resolve<LiquidationResultGridView>();
@@ -1167,7 +1167,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 				}
 				((LiquidationResultGridViewModel)resultView.Model).BasketOrderVisibility = true;
 				((LiquidationResultGridViewModel)resultView.Model).BasketOrderCOVisibility = false;
-				((IWindowsManagerServiceFacade)_windowsManagerService).AddViewToWindow(View.Window, resultView, false, false, false);
+				_windowsManagerService.AddViewToWindow(View.Window, resultView, false, false, false);
 			}
 			catch (Exception exception)
 			{
@@ -1344,9 +1344,9 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 			{
 				if (!InfrastructureFacade.Instance.Localization.IsEnglish)
 				{
-					return InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", "OrdersBasket", new CultureInfo("ar"), (string)null);
+					return InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", "OrdersBasket", new CultureInfo("ar"), null);
 				}
-				return InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", "OrdersBasket", new CultureInfo("en"), (string)null);
+				return InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", "OrdersBasket", new CultureInfo("en"), null);
 			}
 		}
 
@@ -1505,7 +1505,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 				_buyColor.FromColor(value);
 				foreach (OrderDetails order in Orders)
 				{
-					((BaseModel)order).RaisePropertyChange("");
+					order.RaisePropertyChange("");
 				}
 				OnPropertyChanged("BuyColor");
 			}
@@ -1522,7 +1522,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 				_sellColor.FromColor(value);
 				foreach (OrderDetails order in Orders)
 				{
-					((BaseModel)order).RaisePropertyChange("");
+					order.RaisePropertyChange("");
 				}
 				OnPropertyChanged("SellColor");
 			}
@@ -1545,7 +1545,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 		/// </summary>
 		public void ControlConditionalStatusesVisibilty(string tabName)
 		{
-			string resourceValue = InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", "NonConditionsTabTitle", new CultureInfo("en"), (string)null);
+			string resourceValue = InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", "NonConditionsTabTitle", new CultureInfo("en"), null);
 			IsConditionalStatusesVisible = ((!(tabName == resourceValue)) ? Visibility.Visible : Visibility.Collapsed);
 			IsConditoinalMode = IsConditionalStatusesVisible == Visibility.Visible;
 			GetSavedOrder();
@@ -1671,7 +1671,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 				case "DUP":
 					// Both out arguments name the same variable, so strErrorMessage ends up with
 					// whichever value the service writes last.
-					SubmitCoOrdersResult = _tradingService.PlaceNewConditionalOrder(_saveConditionalDetails, _password, OverrideWarnings.ToString(), (string)null, false, out strErrorMessage, out strErrorMessage);
+					SubmitCoOrdersResult = _tradingService.PlaceNewConditionalOrder(_saveConditionalDetails, _password, OverrideWarnings.ToString(), null, false, out strErrorMessage, out strErrorMessage);
 					break;
 				}
 			}
@@ -1761,7 +1761,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 			OrdersBasketActivateSuspendDialog.SaveOrdersDialog.Visibility = (IsConditoinalMode ? Visibility.Collapsed : Visibility.Visible);
 			if (_basketOrderResultWindow == null)
 			{
-				FoxXPopup popup = new FoxXPopup((string)CultureManager.GetResourceValueInternal("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", title + "Confirm", new CultureInfo("ar"), (string)null), (string)CultureManager.GetResourceValueInternal("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", title + "Confirm", new CultureInfo("en"), (string)null), new Size(OrdersBasketActivateSuspendDialog.Width, OrdersBasketActivateSuspendDialog.Height), PlacementMode.Center);
+				FoxXPopup popup = new FoxXPopup((string)CultureManager.GetResourceValueInternal("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", title + "Confirm", new CultureInfo("ar"), null), (string)CultureManager.GetResourceValueInternal("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", title + "Confirm", new CultureInfo("en"), null), new Size(OrdersBasketActivateSuspendDialog.Width, OrdersBasketActivateSuspendDialog.Height), PlacementMode.Center);
 				popup.FoxXPopupContent = OrdersBasketActivateSuspendDialog;
 				popup.PlacementTarget = View;
 				_basketOrderResultWindow = popup;
@@ -1784,7 +1784,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 			{
 				_saveConditionalDetails = new COSaveConditionalOrderModel
 				{
-					OrderDetails = (OrderDetails)CurrentSelectedCoItem,
+					OrderDetails = CurrentSelectedCoItem,
 					conditionsListModel = orderConditions.conditionsListModel,
 					isActive = ((!(CurrentSelectedCoItem.itemStatus == "A")) ? "false" : "true"),
 					itemExpiryDate = CurrentSelectedCoItem.orderExpiryDate,
@@ -1908,7 +1908,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 			// Confirming runs StartBusyDuplicateCoTaskHandle, which queues the mode currently in
 			// ConditionalOperationMode.
 			confirmationDialog.DialogResultCreated += StartBusyDuplicateCoTaskHandle;
-			new FoxXPopup(InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", PopupTitle, new CultureInfo("ar"), (string)null), InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", PopupTitle, new CultureInfo("en"), (string)null), new Size(confirmationDialog.Width, confirmationDialog.Height), PlacementMode.Center)
+			new FoxXPopup(InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", PopupTitle, new CultureInfo("ar"), null), InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.OrdersBasketModule.Properties.Resources", PopupTitle, new CultureInfo("en"), null), new Size(confirmationDialog.Width, confirmationDialog.Height), PlacementMode.Center)
 			{
 				FoxXPopupContent = confirmationDialog,
 				PlacementTarget = View
@@ -1975,14 +1975,14 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 								// and matches the symbol by ShortName against its
 								// EnglishShortName.
 								expression.SelectedIndex = null;
-								Symbol symbol = AllSymbols.FirstOrDefault((Symbol x) => ((BaseModel)x).ShortName == ((BaseModel)expression.SelectedSymbol).EnglishShortName);
+								Symbol symbol = AllSymbols.FirstOrDefault((Symbol x) => x.ShortName == expression.SelectedSymbol.EnglishShortName);
 								COExpressionVariablesModel symbolVariable = VarsDectionary["P"].FirstOrDefault((COExpressionVariablesModel x) => x.variableIDField == expression.CO_EXPRESSIONVARIABLES.variableIDField);
 								COExpressionOperatorsModel symbolOperator = OpsDectionary["P"].FirstOrDefault((COExpressionOperatorsModel x) => x.operatorIdField == expression.CO_EXPRESSIONOPERATORS.operatorIdField);
 								string symbolValue = expression.SymbolValue;
 								// The current value comes from the live feed. A null reading, like
 								// any missing lookup, leaves the expression out of the
 								// description.
-								string symbolCurrentValue = OrderEntryViewModel.GetFeedCurrentVal(symbolVariable, "P", symbol, (Index)null);
+								string symbolCurrentValue = OrderEntryViewModel.GetFeedCurrentVal(symbolVariable, "P", symbol, null);
 								if (!(symbol == null) && !(symbolVariable == null) && !(symbolOperator == null) && symbolValue != null && symbolCurrentValue != null)
 								{
 									description = description + " & ( Symbol " + symbol.ACS_ID + " ";
@@ -2031,7 +2031,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 							COExpressionVariablesModel indexVariable = VarsDectionary["M"].FirstOrDefault((COExpressionVariablesModel x) => x.variableIDField == expression.CO_EXPRESSIONVARIABLES.variableIDField);
 							COExpressionOperatorsModel indexOperator = OpsDectionary["M"].FirstOrDefault((COExpressionOperatorsModel x) => x.operatorIdField == expression.CO_EXPRESSIONOPERATORS.operatorIdField);
 							string indexValue = expression.IndexValue;
-							string indexCurrentValue = OrderEntryViewModel.GetFeedCurrentVal(indexVariable, "M", (Symbol)null, selectedIndex);
+							string indexCurrentValue = OrderEntryViewModel.GetFeedCurrentVal(indexVariable, "M", null, selectedIndex);
 							if (!(selectedIndex == null) && !(indexVariable == null) && !(indexOperator == null) && indexValue != null && indexCurrentValue != null)
 							{
 								description = description + " & ( Index " + selectedIndex.IndexName + " ";
@@ -2159,7 +2159,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 		{
 			if (CurrentSelectedCoItem.orderExpiryDate != null)
 			{
-				((OrderDetails)CurrentSelectedCoItem).ExpiryDate = DateTime.Parse(CurrentSelectedCoItem.orderExpiryDate);
+				CurrentSelectedCoItem.ExpiryDate = DateTime.Parse(CurrentSelectedCoItem.orderExpiryDate);
 				CurrentSelectedCoItem.itemExpiryDate = CurrentSelectedCoItem.orderExpiryDate;
 			}
 			else
@@ -2173,7 +2173,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 			{
 				_saveConditionalDetails = new COSaveConditionalOrderModel
 				{
-					OrderDetails = (OrderDetails)CurrentSelectedCoItem,
+					OrderDetails = CurrentSelectedCoItem,
 					conditionsListModel = orderConditions.conditionsListModel,
 					isActive = ((!(CurrentSelectedCoItem.itemStatus == "A")) ? "false" : "true"),
 					itemExpiryDate = CurrentSelectedCoItem.orderExpiryDate,
