@@ -81,7 +81,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.Navigation
             {
                 try
                 {
-                    _windowsManagerService.AddViewToWindow(e.Window, (UserControl) _container.Resolve<OrdersBasketView>(new ParameterOverride("si", e.Data[symbolProviderTypeName] as Symbol)));
+                    _windowsManagerService.AddViewToWindow(e.Window, _container.Resolve<OrdersBasketView>(new ParameterOverride("si", e.Data[symbolProviderTypeName] as Symbol)));
                 }
                 catch (Exception ex)
                 {
