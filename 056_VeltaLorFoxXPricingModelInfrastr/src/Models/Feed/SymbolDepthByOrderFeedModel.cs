@@ -209,9 +209,9 @@ namespace VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed
                 else
                 {
                     this.SpecialBidModels[i].AccumulatedQuantity =
-                     this.SpecialBidModels[i].Quantity == 0 ? (int?)null : this.SpecialBidModels[i].Quantity + this.SpecialBidModels[i - 1].AccumulatedQuantity;
+                     this.SpecialBidModels[i].Quantity == 0 ? null : this.SpecialBidModels[i].Quantity + this.SpecialBidModels[i - 1].AccumulatedQuantity;
 
-                    this.SpecialOfferModels[i].AccumulatedQuantity = this.SpecialOfferModels[i].Quantity == 0 ? (int?)null :
+                    this.SpecialOfferModels[i].AccumulatedQuantity = this.SpecialOfferModels[i].Quantity == 0 ? null :
                           this.SpecialOfferModels[i].Quantity + this.SpecialOfferModels[i - 1].AccumulatedQuantity;
                 }
             }
