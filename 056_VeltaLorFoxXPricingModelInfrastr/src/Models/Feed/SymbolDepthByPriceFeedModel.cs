@@ -234,8 +234,8 @@ namespace VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed
 
             RegularTotalBidOrders = totalBidSplits;
             RegularTotalOfferOrders = totalOfferSplits;
-            RegularTotalBidQuantity = (decimal?)totalBidQ;
-            RegularTotalOfferQuantity = (decimal?)totalOfferQ;
+            RegularTotalBidQuantity = totalBidQ;
+            RegularTotalOfferQuantity = totalOfferQ;
         }
 
         protected virtual void updateAccumulatedQ()
