@@ -1495,9 +1495,9 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
                     return false;
                 }
 
-                if ((FontFamily)Fonts.SystemFontFamilies.SingleOrDefault((FontFamily f) => f.Source == (string)stateObjetct["SelectedFont"]) != null)
+                if (Fonts.SystemFontFamilies.SingleOrDefault((FontFamily f) => f.Source == (string)stateObjetct["SelectedFont"]) != null)
                 {
-                    if (!((FontFamily)Fonts.SystemFontFamilies.SingleOrDefault((FontFamily f) => f.Source == (string)stateObjetct["SelectedFont"])).Equals(SelectedFont))
+                    if (!Fonts.SystemFontFamilies.SingleOrDefault((FontFamily f) => f.Source == (string)stateObjetct["SelectedFont"]).Equals(SelectedFont))
                     {
                         return false;
                     }
