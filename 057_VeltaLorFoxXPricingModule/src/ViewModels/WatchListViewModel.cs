@@ -362,7 +362,7 @@ public class WatchListViewModel :
             if (View.Grid.SelectedItems != null)
             {
                 List<Symbol> symbolsToDelete =
-                    ((System.Collections.IEnumerable)View.Grid.SelectedItems).
+                    View.Grid.SelectedItems.
                     OfType<SymbolPriceFeedModel>()
                     .Select(o => o.SymbolModel).ToList();
                 if (WatchListItem.SourceSymbols != null)
@@ -1013,7 +1013,7 @@ public class WatchListViewModel :
                             {
                                 watchListItem.SourceSymbols =
                                     new BindingList<Symbol>(
-                                        (IList<Symbol>)_marketStructure.GetFeedSymbols(FeedMessageTypes.Price));
+                                        _marketStructure.GetFeedSymbols(FeedMessageTypes.Price));
                             }
 
                             WatchListItem = watchListItem;
