@@ -144,7 +144,7 @@ namespace VeltaLor.FoxX.PricingModule.Views.FullMarket
                 var originalsource = e.OriginalSource as DependencyObject;
                 if (originalsource != null)
                 {
-                    for (var dep = originalsource as DependencyObject;
+                    for (var dep = originalsource;
                         dep != null;
                         dep = VisualTreeHelper.GetParent(dep))
                     {
@@ -158,7 +158,7 @@ namespace VeltaLor.FoxX.PricingModule.Views.FullMarket
 
                 if (e.OriginalSource is DependencyObject)
                 {
-                    var dependencyObject = VisualTreeHelper.GetParent(e.OriginalSource as DependencyObject) as DependencyObject;
+                    var dependencyObject = VisualTreeHelper.GetParent(e.OriginalSource as DependencyObject);
 
                     if (dependencyObject is CellContentPresenter
                         || (dependencyObject != null && VisualTreeHelper.GetParent(dependencyObject) is DataCell))
