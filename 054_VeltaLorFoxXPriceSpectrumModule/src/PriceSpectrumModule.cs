@@ -73,9 +73,7 @@ namespace VeltaLor.FoxX.PriceSpectrumModule
             visibleCommandCollections.Add(new ButtonNavigationCommandDescryptor(_priceSpectrumScreenName, bitmapImage,
                 (EventArgs) => ShowPriceSpectrum(EventArgs), (EventArgs) => CanPriceSpectrum(EventArgs), typeof(Views.PriceSpectrumView), Key.None));
             
-            INavigationCommandDescryptor[] commandDescryptorCollection = visibleCommandCollections.ToArray();
-
-            return commandDescryptorCollection;
+            return visibleCommandCollections.ToArray();
         }
 
         private void ShowPriceSpectrum(INavigationCommandDescryptorEventArgs EventArgs)
