@@ -19,8 +19,7 @@ namespace VeltaLor.FoxX.PricingModelInfrastructure.Models
 
         public ObservableCollection<Symbol> SymbolsBindingList {
             get {
-                ObservableCollection<Symbol> results = this.Symbols != null ? new ObservableCollection<Symbol>(this.Symbols) : new ObservableCollection<Symbol>();
-                return results;
+                return this.Symbols != null ? new ObservableCollection<Symbol>(this.Symbols) : new ObservableCollection<Symbol>();
             }
         }
 
