@@ -971,8 +971,7 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
                 Object gridState = XceedGridHelper.SaveXceedGridSettings(View.TopSymbols.Grid);
                 object state = stateObjetct["gridState"];
 
-                bool result = XceedGridHelper.XceedGridSettingsEquals(gridState, state);
-                if (!result)
+                if (!XceedGridHelper.XceedGridSettingsEquals(gridState, state))
                 {
                     return false;
                 }
@@ -1206,8 +1205,7 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
 
         public BaseModel GetLinkingObjectByType(LinkIdentifiers objectType)
         {
-            var value = (View.TopSymbols.Grid.SelectedItem as SymbolPriceFeedModel);
-            return value?.SymbolModel;
+            return (View.TopSymbols.Grid.SelectedItem as SymbolPriceFeedModel)?.SymbolModel;
         }
 
         public BaseModel LinkingObject
