@@ -414,8 +414,7 @@ public class WatchListViewModel :
     {
         try
         {
-            var watchListItem = WatchListItem;
-            IsChanged = !_watchListService.SaveWatchList(watchListItem, "");
+            IsChanged = !_watchListService.SaveWatchList(WatchListItem, "");
             if (IsChanged)
             {
                 ShowErrormessage();
@@ -685,8 +684,7 @@ public class WatchListViewModel :
         {
             if (View.Grid.SelectedItems != null && View.Grid.SelectedItems.Count == 1)
             {
-                SymbolPriceFeedModel grd = View.Grid.SelectedItem as SymbolPriceFeedModel;
-                return grd?.SymbolModel;
+                return (View.Grid.SelectedItem as SymbolPriceFeedModel)?.SymbolModel;
             }
 
             return null;
