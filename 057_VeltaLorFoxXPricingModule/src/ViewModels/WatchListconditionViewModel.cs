@@ -1327,8 +1327,7 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
 
                     if (allPrices != null)
                     {
-                        BindingList<Symbol> list = new BindingList<Symbol>(allPrices.ToList());
-                        SourceFilterationSymbols = list;
+                        SourceFilterationSymbols = new BindingList<Symbol>(allPrices.ToList());
                     }
                     else
                     {
