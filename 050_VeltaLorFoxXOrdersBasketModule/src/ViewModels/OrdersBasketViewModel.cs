@@ -1187,12 +1187,12 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 		{
 			if (!IsConditoinalMode)
 			{
-				List<string> list = Enumerable.ToList(Enumerable.Select(CheckedOrdersConfirmation ?? CheckedOrders, (OrderDetails order) => order.BasketOrderNumber));
-				if (list.Count > 0)
+				List<string> basketOrderNumbers = Enumerable.ToList(Enumerable.Select(CheckedOrdersConfirmation ?? CheckedOrders, (OrderDetails order) => order.BasketOrderNumber));
+				if (basketOrderNumbers.Count > 0)
 				{
-					foreach (string item in list)
+					foreach (string basketOrderNumber in basketOrderNumbers)
 					{
-						OrderIdsAsString = OrderIdsAsString + item + ", ";
+						OrderIdsAsString = OrderIdsAsString + basketOrderNumber + ", ";
 					}
 					OrderIdsAsString = OrderIdsAsString.Remove(OrderIdsAsString.Length - 2, 2);
 				}
@@ -1203,12 +1203,12 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 			}
 			else
 			{
-				List<string> list2 = Enumerable.ToList(Enumerable.Select(Enumerable.Where(CheckedConditionalOrdersConfirmation ?? ConditionalSavedOrders, (FOXConditionalBasketOrderMonitorModels order) => order.IsChecked), (FOXConditionalBasketOrderMonitorModels order) => order.itemID));
-				if (list2.Count > 0)
+				List<string> itemIds = Enumerable.ToList(Enumerable.Select(Enumerable.Where(CheckedConditionalOrdersConfirmation ?? ConditionalSavedOrders, (FOXConditionalBasketOrderMonitorModels order) => order.IsChecked), (FOXConditionalBasketOrderMonitorModels order) => order.itemID));
+				if (itemIds.Count > 0)
 				{
-					foreach (string item2 in list2)
+					foreach (string itemId in itemIds)
 					{
-						OrderIdsAsString = OrderIdsAsString + item2 + ", ";
+						OrderIdsAsString = OrderIdsAsString + itemId + ", ";
 					}
 				}
 				else
@@ -1405,15 +1405,15 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 				SelectedFontSize = (double)stateObjetct["SelectedFontSize"];
 				OnPropertyChanged("SelectedFont");
 				OnPropertyChanged("SelectedFontSize");
-				ColorInfo colorInfo = (ColorInfo)stateObjetct["buyColor"];
-				ColorInfo colorInfo2 = (ColorInfo)stateObjetct["sellColor"];
+				ColorInfo buyColorInfo = (ColorInfo)stateObjetct["buyColor"];
+				ColorInfo sellColorInfo = (ColorInfo)stateObjetct["sellColor"];
 				// Only the conversions to Color are covered here and fall back to the theme
 				// defaults. The ColorInfo casts above sit outside this try and go to the outer
 				// handler.
 				try
 				{
-					BuyColor = (Color)colorInfo;
-					SellColor = (Color)colorInfo2;
+					BuyColor = (Color)buyColorInfo;
+					SellColor = (Color)sellColorInfo;
 				}
 				catch
 				{
@@ -1463,13 +1463,13 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 				{
 					return false;
 				}
-				ColorInfo colorInfo = (ColorInfo)stateObjetct["buyColor"];
-				if (!colorInfo.Equals(new ColorInfo(BuyColor)))
+				ColorInfo buyColorInfo = (ColorInfo)stateObjetct["buyColor"];
+				if (!buyColorInfo.Equals(new ColorInfo(BuyColor)))
 				{
 					return false;
 				}
-				ColorInfo colorInfo2 = (ColorInfo)stateObjetct["sellColor"];
-				if (!colorInfo2.Equals(new ColorInfo(SellColor)))
+				ColorInfo sellColorInfo = (ColorInfo)stateObjetct["sellColor"];
+				if (!sellColorInfo.Equals(new ColorInfo(SellColor)))
 				{
 					return false;
 				}
