@@ -1326,12 +1326,12 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
                         View.settingexpander.IsExpanded = (bool)stateObjetct["SettingVisibility"];
                     }
                     
-                    ColorInfo col1 = (ColorInfo)stateObjetct["BidColor"];
-                    ColorInfo col2 = (ColorInfo)stateObjetct["OfferColor"];
+                    ColorInfo bidColorInfo = (ColorInfo)stateObjetct["BidColor"];
+                    ColorInfo offerColorInfo = (ColorInfo)stateObjetct["OfferColor"];
                     try
                     {
-                        BidColor = (Color)col1;
-                        OfferColor = (Color)col2;
+                        BidColor = (Color)bidColorInfo;
+                        OfferColor = (Color)offerColorInfo;
                     }
                     catch
                     {
@@ -1450,15 +1450,15 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
                 var gridState = View.SymbolFullMarketView.Grid.SaveXceedGridSettings();
 
                 bool groupHeaderVisibility = (bool)stateObjetct["GroupHeaderVisibility"];
-                bool groupHeaderVisibility2 = View.SymbolFullMarketView.Grid.GroupByHeaderExpanded;
-                if (groupHeaderVisibility != groupHeaderVisibility2)
+                bool viewGroupHeaderVisibility = View.SymbolFullMarketView.Grid.GroupByHeaderExpanded;
+                if (groupHeaderVisibility != viewGroupHeaderVisibility)
                     return false;
 
                 if (stateObjetct.ContainsKey("SettingVisibility"))
                 {
-                    bool salrayVisibility = (bool)stateObjetct["SettingVisibility"];
-                    bool salrayVisibility2 = View.settingexpander.IsExpanded;
-                    if (salrayVisibility != salrayVisibility2)
+                    bool settingVisibility = (bool)stateObjetct["SettingVisibility"];
+                    bool viewSettingVisibility = View.settingexpander.IsExpanded;
+                    if (settingVisibility != viewSettingVisibility)
                         return false;
                 }
 
