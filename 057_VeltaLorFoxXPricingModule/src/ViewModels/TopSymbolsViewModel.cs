@@ -909,8 +909,8 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
 
                     OnPropertyChanged("SelectedFont");
                     OnPropertyChanged("SelectedFontSize");
-                    object glf = stateObjetct["gridState"];
-                    XceedGridHelper.LoadXceedGridSettings(View.TopSymbols.Grid, glf);
+                    object gridState = stateObjetct["gridState"];
+                    XceedGridHelper.LoadXceedGridSettings(View.TopSymbols.Grid, gridState);
 
                     var groupHeaderVisibility = (bool)stateObjetct["GroupHeaderVisibility"];
 
