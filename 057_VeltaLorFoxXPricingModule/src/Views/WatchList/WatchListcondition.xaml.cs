@@ -264,9 +264,9 @@ namespace VeltaLor.FoxX.PricingModule.Views.WatchList
             {
                 if (item is Symbol)
                 {
-                    var item1 = item as Symbol;
-                    _viewmodel.DestinationFilterationSymbols.Add(item1);
-                    symbolsToMove.Add(item1);
+                    var symbol = item as Symbol;
+                    _viewmodel.DestinationFilterationSymbols.Add(symbol);
+                    symbolsToMove.Add(symbol);
                 }
             }
             foreach (var s in symbolsToMove)
