@@ -678,8 +678,8 @@ namespace VeltaLor.FoxX.PortfolioPositiongModule.ViewModels
 
         public object GetClientId(string clientId)
         {
-            ITradingService batchingCacheManager = InfrastructureFacade.Instance.Container.Resolve<ITradingService>();
-            SelectedClient = batchingCacheManager.GetClientData(clientId, false, null);
+            ITradingService tradingService = InfrastructureFacade.Instance.Container.Resolve<ITradingService>();
+            SelectedClient = tradingService.GetClientData(clientId, false, null);
             return null;
         }
 
