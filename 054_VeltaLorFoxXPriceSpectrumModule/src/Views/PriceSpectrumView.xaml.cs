@@ -38,8 +38,8 @@ namespace VeltaLor.FoxX.PriceSpectrumModule.Views
             CommandBinding selectBinding = new CommandBinding(SelectSymbolCommand, ExecuteSelectSymbolCommand, CanExecuteSelectSymbolCommand);
             this.CommandBindings.Add(selectBinding);
 
-            CommandBinding selectBinding1 = new CommandBinding(ClearSymbolCommand, ExecuteClearSymbolCommand, CanExecuteClearSymbolCommand);
-            this.CommandBindings.Add(selectBinding1);
+            CommandBinding clearBinding = new CommandBinding(ClearSymbolCommand, ExecuteClearSymbolCommand, CanExecuteClearSymbolCommand);
+            this.CommandBindings.Add(clearBinding);
         }
 
         public const string FunctionCode = "FOXX10120";
