@@ -263,9 +263,9 @@ namespace VeltaLor.FoxX.PortfolioPositiongModule.Views
         }
 
         /// <summary>
-        /// Handles the Click event of the Button control.
+        /// Handles the Click event of the refresh button.
         /// </summary>
-        private void Button_Click(object sender, RoutedEventArgs e)
+        private void RefreshButton_Click(object sender, RoutedEventArgs e)
         {
             if (_viewModel != null)
             {
@@ -274,9 +274,9 @@ namespace VeltaLor.FoxX.PortfolioPositiongModule.Views
         }
 
         /// <summary>
-        /// Handles the Click event of the Button control.
+        /// Handles the Click event of the cash details button.
         /// </summary>
-        private void Button_Click_1(object sender, RoutedEventArgs e)
+        private void CashDetailsButton_Click(object sender, RoutedEventArgs e)
         {
             CashDetails cashDetails = new CashDetails(_viewModel);
             cashDetails.Title = InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.PortfolioPositiongModule.Properties.Resources", "CashDetails");
