@@ -247,8 +247,7 @@ namespace VeltaLor.FoxX.PricingModule.Views.WatchList
 
         public void ChangePriceLossNotificationColumnVisiblity()
         {
-            bool val = _viewModel.GetLossNotificationValue();
-            SymbolWatchListView.ShowHidePriceLossNotificationColumn(val);
+            SymbolWatchListView.ShowHidePriceLossNotificationColumn(_viewModel.GetLossNotificationValue());
         }
     }
 }
