@@ -632,9 +632,7 @@ namespace VeltaLor.FoxX.PricingModule.ViewModels
                 {
                     _condition1 = new List<Condition>();
 
-                    Condition con = new Condition();
-
-                    _condition1.Add(con);
+                    _condition1.Add(new Condition());
                 }
                 return _condition1;
             }
