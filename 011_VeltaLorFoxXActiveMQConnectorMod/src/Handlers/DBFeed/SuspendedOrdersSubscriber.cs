@@ -28,8 +28,8 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.DBFeed
 
             try
             {
-                var message1 = TransformeObject(feedMessage, textMessage);
-                var convertedObject = ActiveMqManager.StreamingServersManager.ConversionMethods[message1.GetType()].Invoke(message1);
+                var feedObject = TransformeObject(feedMessage, textMessage);
+                var convertedObject = ActiveMqManager.StreamingServersManager.ConversionMethods[feedObject.GetType()].Invoke(feedObject);
 
                 ActiveMqManager.EvantAggregator.GetEvent<FeedModelReceivedEvent>().Publish(convertedObject);
             }

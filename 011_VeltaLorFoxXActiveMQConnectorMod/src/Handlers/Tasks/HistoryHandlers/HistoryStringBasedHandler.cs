@@ -21,12 +21,12 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.HistoryHandlers
         {
             try
             {
-                var producer = SendReceiveHistoryRequest(AnnoucementsHistoryQueryTypeValue, HistoricalDataService.GetMaxDate<NewsFeedModel>(RequestType.MaxDateInFeedServer, new SearchCriteria()
+                var consumer = SendReceiveHistoryRequest(AnnoucementsHistoryQueryTypeValue, HistoricalDataService.GetMaxDate<NewsFeedModel>(RequestType.MaxDateInFeedServer, new SearchCriteria()
                 {
                     Source = SourceInfo.LogicalIdType == SourceInfo.IdType.Mediator ? SourceInfo.LogicalSourceId : null,
                     MarketId = SourceInfo.LogicalIdType == SourceInfo.IdType.Market ? SourceInfo.LogicalSourceId : null
                 }), "dd'/'MM'/'yyyy HH:mm:ss");
-                var announcementsHistoryStrings = RetrieveMessage<string>(producer, EndHistoryMessageKey);
+                var announcementsHistoryStrings = RetrieveMessage<string>(consumer, EndHistoryMessageKey);
                 HandleAnnouncementsHistory(announcementsHistoryStrings);
             }
             catch (Exception error)
@@ -39,11 +39,11 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.HistoryHandlers
         {
             try
             {
-                var producer = SendReceiveHistoryRequest(SymbolHistoryQueryTypeValue, HistoricalDataService.GetMaxDate<SymbolPriceFeedModel>(RequestType.MaxDateInFeedServer, new SearchCriteria()
+                var consumer = SendReceiveHistoryRequest(SymbolHistoryQueryTypeValue, HistoricalDataService.GetMaxDate<SymbolPriceFeedModel>(RequestType.MaxDateInFeedServer, new SearchCriteria()
                 {
                     MarketId = SourceInfo.LogicalSourceId
                 }), "dd'/'MM'/'yyyy HH:mm:ss");
-                var symbolsHistoryStrings = RetrieveMessage<string>(producer, EndHistoryMessageKey);
+                var symbolsHistoryStrings = RetrieveMessage<string>(consumer, EndHistoryMessageKey);
                 HandleSymbolHistory(symbolsHistoryStrings);
             }
             catch (Exception error)
@@ -56,11 +56,11 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.HistoryHandlers
         {
             try
             {
-                var producer = SendReceiveHistoryRequest(IndicexHistoryQueryTypeValue, HistoricalDataService.GetMaxDate<IndexFeedModel>(RequestType.MaxDateInFeedServer, new SearchCriteria()
+                var consumer = SendReceiveHistoryRequest(IndicexHistoryQueryTypeValue, HistoricalDataService.GetMaxDate<IndexFeedModel>(RequestType.MaxDateInFeedServer, new SearchCriteria()
                 {
                     MarketId = SourceInfo.LogicalSourceId
                 }), "dd'/'MM'/'yyyy HH:mm:ss");
-                var indicesHistoryStrings = RetrieveMessage<string>(producer, EndHistoryMessageKey);
+                var indicesHistoryStrings = RetrieveMessage<string>(consumer, EndHistoryMessageKey);
                 HandleIndexHistory(indicesHistoryStrings);
             }
             catch (Exception error)

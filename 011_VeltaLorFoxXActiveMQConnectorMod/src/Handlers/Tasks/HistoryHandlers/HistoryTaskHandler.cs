@@ -5,7 +5,7 @@ using VeltaLor.FoxX.FeedInfrastructure.TaskHandlersServices;
 using System.Linq;
 using System.Collections.Generic;
 using VeltaLor.Infrastructure;
-using ProductSiteIntegrationLevel = VeltaLor.Infrastructure.PricingServer.PricingServerIntegrationLevel;
+using IntegrationLevel = VeltaLor.Infrastructure.PricingServer.PricingServerIntegrationLevel;
 
 namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.HistoryHandlers
 {
@@ -67,7 +67,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.HistoryHandlers
             requestTextMessage = session.CreateTextMessage();
             activeMQManager.AddMessageGroup(SourceInfo.HistoryGroupId, requestTextMessage);
             FillRequestTextMessageProperties();
-            if (activeMQManager.FeedServerInfo.PSIntegrationLevel < ProductSiteIntegrationLevel.Append)
+            if (activeMQManager.FeedServerInfo.PSIntegrationLevel < IntegrationLevel.Append)
             {
                 requestTextMessage.Properties.SetString(HistoryQueryTypeKey, queryType);
             }

@@ -49,10 +49,10 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.HistoryHandlers
                     MarketId = (SourceInfo.IdType.Market.Equals(SourceInfo.LogicalIdType)) ? SourceInfo.LogicalSourceId : null
                 });
 
-                var maxProductIdConsumer = SendReceiveHistoryRequest(queryType, maxDate,
+                var consumer = SendReceiveHistoryRequest(queryType, maxDate,
                     activeMQManager.IsBeforeStoreIntegrationLevel() ? HistoryDateFormat : "dd'/'MM'/'yyyy HH:mm:ss");
 
-                var announcementsHistoryModels = RetrieveMessage<historyAnnouncementXMLModel>(maxProductIdConsumer, EndHistoryMessageKey);
+                var announcementsHistoryModels = RetrieveMessage<historyAnnouncementXMLModel>(consumer, EndHistoryMessageKey);
 
                 HandelAnnouncementsHistoryModels(announcementsHistoryModels);
             }
@@ -71,10 +71,10 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.HistoryHandlers
                     MarketId = SourceInfo.LogicalSourceId
                 });
 
-                var maxProductIdConsumer = SendReceiveHistoryRequest(SymbolHistoryQueryTypeValue, maxDate,
+                var consumer = SendReceiveHistoryRequest(SymbolHistoryQueryTypeValue, maxDate,
                                                                             HistoryDateFormat);
 
-                var symbolsHistoryModels = RetrieveMessage<historySymbolXMLModel>(maxProductIdConsumer, EndHistoryMessageKey);
+                var symbolsHistoryModels = RetrieveMessage<historySymbolXMLModel>(consumer, EndHistoryMessageKey);
 
                 HandelSymbolHistoryModels(symbolsHistoryModels);
             }
@@ -93,10 +93,10 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.HistoryHandlers
                     MarketId = SourceInfo.LogicalSourceId
                 });
 
-                var maxProductIdConsumer = SendReceiveHistoryRequest(IndicexHistoryQueryTypeValue, maxDate,
+                var consumer = SendReceiveHistoryRequest(IndicexHistoryQueryTypeValue, maxDate,
                                                                             HistoryDateFormat);
 
-                var indicesHistoryModels = RetrieveMessage<historyIndicesXMLModel>(maxProductIdConsumer, EndHistoryMessageKey);
+                var indicesHistoryModels = RetrieveMessage<historyIndicesXMLModel>(consumer, EndHistoryMessageKey);
 
                 HandelIndexHistoryModels(indicesHistoryModels);
             }

@@ -148,16 +148,16 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
         {
             if ((indicesIntraday != null))
             {
-                foreach (indicesIntraday indicesIntraday1 in indicesIntraday)
+                foreach (indicesIntraday indexIntraday in indicesIntraday)
                 {
-                    if ((((indicesIntraday1.indexModel != null) && (indicesIntraday1.indexModel.Length > 0))))
+                    if ((((indexIntraday.indexModel != null) && (indexIntraday.indexModel.Length > 0))))
                     {
 
-                        IOrderedEnumerable<indexIntradayModel> orderedWithmessageNo = indicesIntraday1.indexModel.OrderBy(model => model.messageSeq);
+                        IOrderedEnumerable<indexIntradayModel> orderedWithmessageNo = indexIntraday.indexModel.OrderBy(model => model.messageSeq);
                         decimal? PreviousMarketVolume = 0;
                         try
                         {
-                            IndexFeedModel firstIndexModel = GetIndexModel(orderedWithmessageNo.ElementAt(0), indicesIntraday1.indexId, marketId);
+                            IndexFeedModel firstIndexModel = GetIndexModel(orderedWithmessageNo.ElementAt(0), indexIntraday.indexId, marketId);
                             IndexFeedModel PreviousIndexModel = (IndexFeedModel)HistoricalDataService.GetPerviousModel<IndexFeedModel>(RequestType.InsertItemIntraday, FeedInfrastructure.Services.SortType.Sequence, firstIndexModel.SequenceNumber, new SearchCriteria() { Id = firstIndexModel.ID, MarketId = firstIndexModel.MarketID  });
                             PreviousMarketVolume = PreviousIndexModel==null ? 0 : PreviousIndexModel.TotalVolume;
                         }
@@ -169,7 +169,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
                         {
                             try
                             {
-                                IndexFeedModel indexFeedModel = (IndexFeedModel)GetIndexModel(indexModel, indicesIntraday1.indexId, marketId);
+                                IndexFeedModel indexFeedModel = (IndexFeedModel)GetIndexModel(indexModel, indexIntraday.indexId, marketId);
                                 indexFeedModel.RappedDeltaTotalVolume = indexFeedModel.TotalVolume -PreviousMarketVolume;
                                 PreviousMarketVolume = indexFeedModel.TotalVolume;
 
