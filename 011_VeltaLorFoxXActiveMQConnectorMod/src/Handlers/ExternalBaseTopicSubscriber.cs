@@ -26,8 +26,8 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers
             base.HandleMessage(message);
             var textMessage = (ActiveMQTextMessage)message;
 
-            var properties = ((ActiveMQMessage)textMessage).Properties.Keys.Cast<object>().ToDictionary(key => key.ToString(),
-                key => ((ActiveMQMessage)textMessage).Properties[key.ToString()]);
+            var properties = textMessage.Properties.Keys.Cast<object>().ToDictionary(key => key.ToString(),
+                key => textMessage.Properties[key.ToString()]);
 
             _externalFeedHandler.HandleExternalMessage(properties,textMessage.Text);
 

@@ -116,7 +116,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayHandlers
                 HighPrice = productIndexModel.high,
                 LowPrice = productIndexModel.low,
                 OpenPrice = productIndexModel.open,
-                TradeQuantity = (long)productIndexModel.totalVolumeTraded,
+                TradeQuantity = productIndexModel.totalVolumeTraded,
                 ExecutionTime = DateTime.ParseExact(productIndexModel.tradeTime, "dd'/'MM'/'yyyy HH:mm:ss", null),
                 Symbol = activeMQManager.MarketStructureService.GetSymbol(productId, marketId),
                 IsAggregate = true
@@ -136,7 +136,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayHandlers
                 HighPrice = productIndexModel.high,
                 LowPrice = productIndexModel.low,
                 InitialOpenValue = productIndexModel.open,
-                TotalVolume = (decimal)productIndexModel.totalVolumeTraded,
+                TotalVolume = productIndexModel.totalVolumeTraded,
                 MessageTime = DateTime.ParseExact(productIndexModel.tradeTime, "dd'/'MM'/'yyyy HH:mm:ss", null),
                 IsAggregate = true
             };

@@ -158,7 +158,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
                         try
                         {
                             IndexFeedModel firstIndexModel = GetIndexModel(orderedWithmessageNo.ElementAt(0), indexIntraday.indexId, marketId);
-                            IndexFeedModel PreviousIndexModel = (IndexFeedModel)HistoricalDataService.GetPerviousModel<IndexFeedModel>(RequestType.InsertItemIntraday, FeedInfrastructure.Services.SortType.Sequence, firstIndexModel.SequenceNumber, new SearchCriteria() { Id = firstIndexModel.ID, MarketId = firstIndexModel.MarketID  });
+                            IndexFeedModel PreviousIndexModel = HistoricalDataService.GetPerviousModel<IndexFeedModel>(RequestType.InsertItemIntraday, FeedInfrastructure.Services.SortType.Sequence, firstIndexModel.SequenceNumber, new SearchCriteria() { Id = firstIndexModel.ID, MarketId = firstIndexModel.MarketID  });
                             PreviousMarketVolume = PreviousIndexModel==null ? 0 : PreviousIndexModel.TotalVolume;
                         }
                         catch (Exception exception)
@@ -169,7 +169,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
                         {
                             try
                             {
-                                IndexFeedModel indexFeedModel = (IndexFeedModel)GetIndexModel(indexModel, indexIntraday.indexId, marketId);
+                                IndexFeedModel indexFeedModel = GetIndexModel(indexModel, indexIntraday.indexId, marketId);
                                 indexFeedModel.RappedDeltaTotalVolume = indexFeedModel.TotalVolume -PreviousMarketVolume;
                                 PreviousMarketVolume = indexFeedModel.TotalVolume;
 
@@ -233,7 +233,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
             indexFeedModel.ID = indexId;
             indexFeedModel.MarketID = marketId;
             indexFeedModel.IndexCurrentValue = indexModel.mrkStatis;
-            indexFeedModel.TotalVolume = (decimal)indexModel.tradeVolume;
+            indexFeedModel.TotalVolume = indexModel.tradeVolume;
             indexFeedModel.SequenceNumber = indexModel.messageSeq;
             indexFeedModel.MessageTime = DateTime.ParseExact(indexModel.dateTimeReceived, "dd'/'MM'/'yyyy HH:mm:ss", null);
             indexFeedModel.IsAggregate = false;
