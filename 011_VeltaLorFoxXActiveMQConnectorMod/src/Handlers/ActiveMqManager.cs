@@ -563,8 +563,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers
                         var serializer = new JavaScriptSerializer();
                         using (WebClient client = new WebClient())
                         {
-                            var temp = new SessionIdRequest<string>(FeedServerInfo.SecurityContext.SessionId);
-                            string jsondata = serializer.Serialize(temp);
+                            string jsondata = serializer.Serialize(new SessionIdRequest<string>(FeedServerInfo.SecurityContext.SessionId));
                             client.Headers.Add(HttpRequestHeader.ContentType, "application/json");
                             try
                             {

@@ -108,7 +108,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayHandlers
         private TradeFeedModel GetAggregatedTradeModel(productIndexModel productIndexModel, string productId,
                                                        string marketId)
         {
-            var intradayAggregatedTradeModel = new TradeFeedModel
+            return new TradeFeedModel
             {
                 ID = productId,
                 MarketID = marketId,
@@ -121,14 +121,12 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayHandlers
                 Symbol = activeMQManager.MarketStructureService.GetSymbol(productId, marketId),
                 IsAggregate = true
             };
-
-            return intradayAggregatedTradeModel;
         }
 
         private IndexFeedModel GetAggregatedIndexModel(productIndexModel productIndexModel, string indexID,
                                                        string marketID)
         {
-            var intradayAggregatedIndexModel = new IndexFeedModel
+            return new IndexFeedModel
             {
                 ID = indexID,
                 MarketID = marketID,
@@ -140,8 +138,6 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayHandlers
                 MessageTime = DateTime.ParseExact(productIndexModel.tradeTime, "dd'/'MM'/'yyyy HH:mm:ss", null),
                 IsAggregate = true
             };
-
-            return intradayAggregatedIndexModel;
         }
     }
 }

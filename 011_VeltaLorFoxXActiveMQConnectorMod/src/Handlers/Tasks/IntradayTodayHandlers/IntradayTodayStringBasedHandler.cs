@@ -245,8 +245,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.IntradayTodayHand
                 var tradeObj = new TradeFeedModel();
                 var mappingDic = this.catalogMappingDictionary[tradesCatalogMessageTypeKey];
                 MapMessageToObject(tradeMsg, tradesCatalogMessageTypeKey, tradeObj, mappingDic);
-                var symbolId = this.activeMQManager.MarketStructureService.GetSymbol(tradeObj.ID, tradeObj.MarketID);
-                tradeObj.Symbol = symbolId;
+                tradeObj.Symbol = this.activeMQManager.MarketStructureService.GetSymbol(tradeObj.ID, tradeObj.MarketID);
                 return tradeObj;
             }
             catch (Exception ex)
