@@ -18,9 +18,9 @@ namespace VeltaLor.FoxX.ChartingInfrastructure
 		protected void AddComparisonValues(ModulusFE.StockChartX stockChartX, ITickItem dataItem)
 		{
 			var serie = stockChartX.GetSeriesByName(dataItem.Symbol + ".Comparison");
-			var x = _openPrices[dataItem.Symbol];
+			var openPrice = _openPrices[dataItem.Symbol];
 			if (serie != null)
-				stockChartX.AppendValue(dataItem.Symbol + ".Comparison", dataItem.TimeStamp, (double?)((dataItem.Price - x) * 100 / x));
+				stockChartX.AppendValue(dataItem.Symbol + ".Comparison", dataItem.TimeStamp, (double?)((dataItem.Price - openPrice) * 100 / openPrice));
 		}
 	}
 }
