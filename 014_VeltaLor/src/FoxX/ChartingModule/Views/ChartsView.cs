@@ -699,8 +699,8 @@ namespace VeltaLor.FoxX.ChartingModule.Views {
                 return;
             }
             _baseSymbol.Symbol = ChartSymbol;
-            _baseSymbol.SeriesStrokeColor = ohlcSeries[3]._strokeColor;
-            _baseSymbol.Series = ohlcSeries[3];
+            _baseSymbol.SeriesStrokeColor = ohlcSeries[(int)SeriesTypeOHLC.Last]._strokeColor;
+            _baseSymbol.Series = ohlcSeries[(int)SeriesTypeOHLC.Last];
             _baseSymbol.ComparisonSeries = StockChartX.AddSeries(_baseSymbol.Symbol.ACS_ID + ".Comparison", _comparisonPanel.Index);
             _baseSymbol.ComparisonSeries.Title = _baseSymbol.Symbol.ACS_ID;
             _baseSymbol.ComparisonSeries.TitleBrush = FoxXChartingThemingFields.ChartFontForeground;
