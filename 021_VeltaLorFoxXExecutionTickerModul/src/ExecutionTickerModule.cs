@@ -109,8 +109,8 @@ namespace VeltaLor.FoxX.ExecutionTickerModule
             {
                 try
                 {
-                    ((IWindowsManagerServiceFacade)_windowsManagerService).AddViewToWindow(EventArgs.Window,
-                                                           (UserControl)_container.Resolve<ExecutionTickerView>(),
+                    _windowsManagerService.AddViewToWindow(EventArgs.Window,
+                                                           _container.Resolve<ExecutionTickerView>(),
                                                            false,
                                                            false,
                                                            false);
