@@ -129,9 +129,7 @@ namespace VeltaLor.FoxX.ExecutionTickerModule
 
         private bool CanShowExecutionTicker(INavigationCommandDescryptorEventArgs EventArgs)
         {
-            bool _result = _authorizationService.IsAuthorized(typeof(ExecutionTickerView), false);
-
-            return _result;
+            return _authorizationService.IsAuthorized(typeof(ExecutionTickerView), false);
         }
 
         #endregion // Command CanExecute
