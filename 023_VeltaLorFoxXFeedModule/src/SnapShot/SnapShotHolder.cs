@@ -50,7 +50,7 @@ namespace VeltaLor.FoxX.FeedModule.SnapShot
             foreach (var item in Enum.GetValues(typeof(FeedMessageTypes)).Cast<FeedMessageTypes>().Distinct())
             {
                 var updates = new BlockingCollection<BaseFeedModel>();
-                updatesMap.Add((FeedMessageTypes) item, updates);
+                updatesMap.Add(item, updates);
                 new System.Threading.Thread(() =>
                                             {
                                                 FetchUpdates(updates);
@@ -279,7 +279,7 @@ namespace VeltaLor.FoxX.FeedModule.SnapShot
                _snapShot = new Dictionary<FeedMessageTypes, Dictionary<string, Dictionary<string, BaseFeedModel>>>();
                 foreach (var item in Enum.GetValues(typeof(FeedMessageTypes)).Cast<FeedMessageTypes>().Distinct())
                 {
-                    _snapShot.Add((FeedMessageTypes)item, new Dictionary<string, Dictionary<string, BaseFeedModel>>());
+                    _snapShot.Add(item, new Dictionary<string, Dictionary<string, BaseFeedModel>>());
                 }
                 WriteSnapShot();
                 return;
@@ -290,7 +290,7 @@ namespace VeltaLor.FoxX.FeedModule.SnapShot
                _snapShot = new Dictionary<FeedMessageTypes, Dictionary<string, Dictionary<string, BaseFeedModel>>>();
                foreach (var item in Enum.GetValues(typeof(FeedMessageTypes)).Cast<FeedMessageTypes>().Distinct())
                {
-                   _snapShot.Add((FeedMessageTypes)item, new Dictionary<string, Dictionary<string, BaseFeedModel>>());
+                   _snapShot.Add(item, new Dictionary<string, Dictionary<string, BaseFeedModel>>());
                }
                WriteSnapShot();
                return;
@@ -463,10 +463,10 @@ namespace VeltaLor.FoxX.FeedModule.SnapShot
             Dictionary<FeedMessageTypes, Dictionary<string, Dictionary<string, BaseFeedModel>>> updatedSnapShot = new Dictionary<FeedMessageTypes, Dictionary<string, Dictionary<string, BaseFeedModel>>>();
             foreach (var item in Enum.GetValues(typeof(FeedMessageTypes)).Cast<FeedMessageTypes>().Distinct())
             {
-                updatedSnapShot.Add((FeedMessageTypes)item, new Dictionary<string, Dictionary<string, BaseFeedModel>>());
+                updatedSnapShot.Add(item, new Dictionary<string, Dictionary<string, BaseFeedModel>>());
                 foreach (var marketModel in marketModels)
                 {
-                    updatedSnapShot[(FeedMessageTypes)item].Add(marketModel.ID, new Dictionary<string, BaseFeedModel>());
+                    updatedSnapShot[item].Add(marketModel.ID, new Dictionary<string, BaseFeedModel>());
                 }
             }
             foreach (var marketModel in marketModels)

@@ -39,7 +39,7 @@ namespace VeltaLor.FoxX.FeedModule.Views
                 {
                     if (paren is DataRow)
                     {
-                        var sourceInfo = (SourceInfo)((DataRow)(paren as DataRow)).DataContext;
+                        var sourceInfo = (SourceInfo)(paren as DataRow).DataContext;
 
                         if (sourceInfo == null) return;
 
