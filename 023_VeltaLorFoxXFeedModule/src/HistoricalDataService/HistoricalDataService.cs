@@ -73,9 +73,7 @@ namespace VeltaLor.FoxX.FeedModule.HistoricalDataService
             _lookupsService = lookupsService;
             _marketStructure = marketStructure;
 
-            var c = new DelegateCommand<object>(AppExit, CanAppExit);
-
-            GlobalCommands.ExitCommand.RegisterCommand(c);
+            GlobalCommands.ExitCommand.RegisterCommand(new DelegateCommand<object>(AppExit, CanAppExit));
 
         }
 
@@ -260,8 +258,7 @@ namespace VeltaLor.FoxX.FeedModule.HistoricalDataService
                 }
             }
             SqlCeCommand deletionCommand = new SqlCeCommand(queryString, Connection);
-            int res = deletionCommand.ExecuteNonQuery();
-            return res;
+            return deletionCommand.ExecuteNonQuery();
 
         }
 
@@ -1391,8 +1388,7 @@ namespace VeltaLor.FoxX.FeedModule.HistoricalDataService
 
         string ConstructTodayReadCount()
         {
-            string r = "Select count(*) from NewsFeedModel where IsRead=1 and ReceivedTime>='{0}'";
-            return string.Format(r, DateTime.Now.Date.ToString("yyyy-MM-dd"));
+            return string.Format("Select count(*) from NewsFeedModel where IsRead=1 and ReceivedTime>='{0}'", DateTime.Now.Date.ToString("yyyy-MM-dd"));
 
 
         }
