@@ -67,7 +67,7 @@ namespace VeltaLor.FoxX.HistoricalCommunicationModule.Connectors
 
         public List<SymbolPriceFeedModel> GetHistoryTrades(string fromDate, string marketId)
         {
-            var mineFeedDataCollection = new List<SymbolPriceFeedModel>();
+            var symbolsHistoryCollection = new List<SymbolPriceFeedModel>();
 
             var request = new SymbolsHistoryRequest
             {
@@ -96,7 +96,7 @@ namespace VeltaLor.FoxX.HistoricalCommunicationModule.Connectors
                         foreach (SymbolsHistoryModel item in response.symbolsHistoryModels)
                         {
                             SymbolPriceFeedModel itemModel = _historicalCommunicationMapper.MapToSymbolHistoryModel(item, response.marketId);
-                            mineFeedDataCollection.Add(itemModel);
+                            symbolsHistoryCollection.Add(itemModel);
 
                             _historicalDataService.InsertItem(itemModel, FoxServices.RequestType.NewsHistory);
                         }
@@ -108,7 +108,7 @@ namespace VeltaLor.FoxX.HistoricalCommunicationModule.Connectors
                 }
             }
 
-            return mineFeedDataCollection;
+            return symbolsHistoryCollection;
         }
 
         public List<NewsFeedModel> GetHistoryNews(string fromDate, string marketId = null, string sourceId = null)

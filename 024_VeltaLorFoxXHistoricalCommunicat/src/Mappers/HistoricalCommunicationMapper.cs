@@ -152,7 +152,7 @@ namespace VeltaLor.FoxX.HistoricalCommunicationModule.Mappers
 
         public TradeFeedModel MapToTradesTodayModel(TodayTradesModel intradaySymbolModel, string marketId)
         {
-            var symbol = new TradeFeedModel()
+            var trade = new TradeFeedModel()
             {
                 ID = intradaySymbolModel.productId,
                 MarketID = marketId,
@@ -165,9 +165,9 @@ namespace VeltaLor.FoxX.HistoricalCommunicationModule.Mappers
                 SequenceNumber = intradaySymbolModel.message_seq,
                 ExecutionTime = DateTime.ParseExact(intradaySymbolModel.trade_time, "dd'/'MM'/'yyyy HH:mm:ss", null)
             };
-            symbol.Symbol = _marketStructure.GetSymbol(symbol.ID, symbol.MarketID);
-            symbol.IsAggregate = false;
-            return symbol;
+            trade.Symbol = _marketStructure.GetSymbol(trade.ID, trade.MarketID);
+            trade.IsAggregate = false;
+            return trade;
         }
 
         public NewsFeedModel MapToNewsTodayModel(TodayNewsModel intradayAnnouncementModel)
@@ -205,7 +205,7 @@ namespace VeltaLor.FoxX.HistoricalCommunicationModule.Mappers
 
         public TradeFeedModel MapToIntradayTradeModel(IntradayPricesModel intradayTradesModel, string marketId)
         {
-            var symbol = new TradeFeedModel()
+            var trade = new TradeFeedModel()
             {
                 ID = intradayTradesModel.itemID,
                 MarketID = marketId,
@@ -216,9 +216,9 @@ namespace VeltaLor.FoxX.HistoricalCommunicationModule.Mappers
                 TradeQuantity = intradayTradesModel.volume,
                 ExecutionTime = DateTime.ParseExact(intradayTradesModel.tradeTime, "dd'/'MM'/'yyyy HH:mm:ss", null),
             };
-            symbol.Symbol = _marketStructure.GetSymbol(symbol.ID, symbol.MarketID);
-            symbol.IsAggregate = true;
-            return symbol;
+            trade.Symbol = _marketStructure.GetSymbol(trade.ID, trade.MarketID);
+            trade.IsAggregate = true;
+            return trade;
         }
     }
 }
