@@ -172,7 +172,7 @@ namespace VeltaLor.FoxX.HistoricalCommunicationModule.Mappers
 
         public NewsFeedModel MapToNewsTodayModel(TodayNewsModel intradayAnnouncementModel)
         {
-            var announcement = new NewsFeedModel
+            return new NewsFeedModel
             {
                 SequenceNumber = intradayAnnouncementModel.messageSeq,
                 MarketID = intradayAnnouncementModel.marketId,
@@ -183,12 +183,11 @@ namespace VeltaLor.FoxX.HistoricalCommunicationModule.Mappers
                 Source = intradayAnnouncementModel.sourceId,
                 ReceivedTime = DateTime.ParseExact(intradayAnnouncementModel.originalTime, "dd'/'MM'/'yyyy HH:mm:ss", null)
             };
-            return announcement;
         }
 
         public IndexFeedModel MapToIntradayIndexModel(IntradayPricesModel intradayMinxModel, string marketId, string noOfDays)
         {
-            var index = new IndexFeedModel
+            return new IndexFeedModel
             {
                 ID = intradayMinxModel.itemID,
                 MarketID = marketId,
@@ -200,7 +199,6 @@ namespace VeltaLor.FoxX.HistoricalCommunicationModule.Mappers
                 MessageTime = DateTime.ParseExact(intradayMinxModel.tradeTime, "dd'/'MM'/'yyyy HH:mm:ss", null),
                 IsAggregate = true
             };
-            return index;
         }
 
         public TradeFeedModel MapToIntradayTradeModel(IntradayPricesModel intradayTradesModel, string marketId)
