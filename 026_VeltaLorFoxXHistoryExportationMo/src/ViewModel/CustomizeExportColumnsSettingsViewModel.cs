@@ -37,9 +37,9 @@ namespace VeltaLor.FoxX.HistoryExportationModule.ViewModel
             {
                 DestinationFilterationColumns = destinationColumns;
 
-                foreach (SymbolPriceFeedModelField temp in destinationColumns)
+                foreach (SymbolPriceFeedModelField column in destinationColumns)
                 {
-                    _availableColumns.Remove(temp);
+                    _availableColumns.Remove(column);
                 }
             }
 

@@ -399,10 +399,10 @@ namespace VeltaLor.FoxX.HistoryExportationModule.ViewModel
             }
             BindingList<Symbol> SourceSymbols = null;
 
-            var currentColumns = _marketStructure.GetFeedSymbols(FeedMessageTypes.PriceUpdate).AsQueryable();
+            var feedSymbols = _marketStructure.GetFeedSymbols(FeedMessageTypes.PriceUpdate).AsQueryable();
             if (queryBuilder.Length > 0)
             {
-                SourceSymbols = new BindingList<Symbol>(currentColumns.Where(queryBuilder.ToString(), queryValues.ToArray()).ToList());
+                SourceSymbols = new BindingList<Symbol>(feedSymbols.Where(queryBuilder.ToString(), queryValues.ToArray()).ToList());
             }
             else
             {
@@ -442,10 +442,10 @@ namespace VeltaLor.FoxX.HistoryExportationModule.ViewModel
                 isAnd = true;
             }
 
-            var currentColumns = _marketStructure.GetFeedSymbols(FeedMessageTypes.PriceUpdate).AsQueryable();
+            var feedSymbols = _marketStructure.GetFeedSymbols(FeedMessageTypes.PriceUpdate).AsQueryable();
             if (queryBuilder.Length > 0)
             {
-                SourceFilterationSymbols = new BindingList<Symbol>(currentColumns.Where(queryBuilder.ToString(), queryValues.ToArray()).ToList());
+                SourceFilterationSymbols = new BindingList<Symbol>(feedSymbols.Where(queryBuilder.ToString(), queryValues.ToArray()).ToList());
             }
             else
             {
