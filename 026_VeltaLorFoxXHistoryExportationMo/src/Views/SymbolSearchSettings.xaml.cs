@@ -35,7 +35,7 @@ namespace VeltaLor.FoxX.HistoryExportationModule.Views
             {
                 _viewModel.DestinationFilterationSymbols.Add(_viewModel.SelectedSourceSymbol);
                 _viewModel.SourceFilterationSymbols.Remove(_viewModel.SelectedSourceSymbol);
-                ((DelegateCommandBase)_viewModel.OkCommand).RaiseCanExecuteChanged();
+                _viewModel.OkCommand.RaiseCanExecuteChanged();
             }
         }
 
@@ -46,7 +46,7 @@ namespace VeltaLor.FoxX.HistoryExportationModule.Views
             {
                 _viewModel.DestinationFilterationSymbols.Add(_viewModel.SelectedSourceSymbol);
                 _viewModel.SourceFilterationSymbols.Remove(_viewModel.SelectedSourceSymbol);
-                ((DelegateCommandBase)_viewModel.OkCommand).RaiseCanExecuteChanged();
+                _viewModel.OkCommand.RaiseCanExecuteChanged();
             }
         }
 
@@ -57,7 +57,7 @@ namespace VeltaLor.FoxX.HistoryExportationModule.Views
 
                 _viewModel.AddToSourceFilterationSymbols(_viewModel.SelectedDestinationSymbol);
                 _viewModel.DestinationFilterationSymbols.Remove(_viewModel.SelectedDestinationSymbol);
-                ((DelegateCommandBase)_viewModel.OkCommand).RaiseCanExecuteChanged();
+                _viewModel.OkCommand.RaiseCanExecuteChanged();
             }
         }
 
@@ -69,7 +69,7 @@ namespace VeltaLor.FoxX.HistoryExportationModule.Views
 
                 _viewModel.AddToSourceFilterationSymbols(_viewModel.SelectedDestinationSymbol);
                 _viewModel.DestinationFilterationSymbols.Remove(_viewModel.SelectedDestinationSymbol);
-                ((DelegateCommandBase)_viewModel.OkCommand).RaiseCanExecuteChanged();
+                _viewModel.OkCommand.RaiseCanExecuteChanged();
             }
         }
 
@@ -79,7 +79,7 @@ namespace VeltaLor.FoxX.HistoryExportationModule.Views
             {
                 _viewModel.DestinationFilterationSymbols.Add(_viewModel.SelectedSourceSymbol);
                 _viewModel.SourceFilterationSymbols.Remove(_viewModel.SelectedSourceSymbol);
-                ((DelegateCommandBase)_viewModel.OkCommand).RaiseCanExecuteChanged();
+                _viewModel.OkCommand.RaiseCanExecuteChanged();
             }
         }
 
@@ -90,7 +90,7 @@ namespace VeltaLor.FoxX.HistoryExportationModule.Views
 
                 _viewModel.AddToSourceFilterationSymbols(_viewModel.SelectedDestinationSymbol);
                 _viewModel.DestinationFilterationSymbols.Remove(_viewModel.SelectedDestinationSymbol);
-                ((DelegateCommandBase)_viewModel.OkCommand).RaiseCanExecuteChanged();
+                _viewModel.OkCommand.RaiseCanExecuteChanged();
             }
         }
 
