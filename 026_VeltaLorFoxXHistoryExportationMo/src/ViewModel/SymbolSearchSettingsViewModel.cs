@@ -207,8 +207,7 @@ namespace VeltaLor.FoxX.HistoryExportationModule.ViewModel
                     var filteredSymbols = SourceFilterationSymbols.Where(s => s.ID.ToLower().Trim().StartsWith(_filterText.ToLower()) || s.ShortName.Trim().ToLower().StartsWith(_filterText.ToLower()));
                     if (filteredSymbols !=null)
                     {
-                        BindingList<Symbol> searchedSymbols = new BindingList<Symbol>(filteredSymbols.ToList());
-                        SourceFilterationSymbols = searchedSymbols;
+                        SourceFilterationSymbols = new BindingList<Symbol>(filteredSymbols.ToList());
                     }
                     else
                     {
