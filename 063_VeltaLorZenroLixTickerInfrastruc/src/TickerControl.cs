@@ -264,14 +264,14 @@ namespace VeltaLor.ZenroLix.TickerInfrastructure.Controls.TickerControl
 
             if (ItemsQueue != null)
             {
-                foreach (var unusedAnimatedItem in ItemsQueue)
-                    unusedAnimatedItem.MouseDoubleClick -= TickerItemMouseDoubleClick;
+                foreach (var queuedItem in ItemsQueue)
+                    queuedItem.MouseDoubleClick -= TickerItemMouseDoubleClick;
             }
 
             if (WaitingQueue != null)
             {
-                foreach (var unusedAnimatedItem in WaitingQueue)
-                    unusedAnimatedItem.MouseDoubleClick -= TickerItemMouseDoubleClick;
+                foreach (var waitingItem in WaitingQueue)
+                    waitingItem.MouseDoubleClick -= TickerItemMouseDoubleClick;
             }
             if(_doubleClickHandlers != null)
             {
@@ -367,7 +367,7 @@ namespace VeltaLor.ZenroLix.TickerInfrastructure.Controls.TickerControl
             }
         }
 
-        private void TimerTick(object o, EventArgs sender)
+        private void TimerTick(object sender, EventArgs e)
         {
             if (_itemCounter == 0)
                 return;

@@ -73,9 +73,9 @@ namespace VeltaLor.ZenroLix.TickerInfrastructure.Controls.TickerControl
 
             // Add Initial Items
             var rangedList = DataSource.ToList();
-            foreach (var tickerItem in rangedList.GetRange(0, Math.Min(rangedList.Count, TRADING_TICKER_INITAL_ITEMS_COUNT)))
+            foreach (var item in rangedList.GetRange(0, Math.Min(rangedList.Count, TRADING_TICKER_INITAL_ITEMS_COUNT)))
             {
-                AddTickerItem(tickerItem);
+                AddTickerItem(item);
             }
 
             // Calculate Animation Speed
