@@ -40,9 +40,9 @@ namespace VeltaLor.FoxX.TickerModule.Views
                     return;
                 try
                 {
-                    var window = this.GetValue(WorkspaceManagerInfrastructure.LayoutManager.AttachedProperties.ViewsAttachedProperties.ViewMetaDataProperty);
+                    var viewMetaData = this.GetValue(WorkspaceManagerInfrastructure.LayoutManager.AttachedProperties.ViewsAttachedProperties.ViewMetaDataProperty);
                     var priceView = InfrastructureFacade.Instance.Container.Resolve<PriceQuote>();
-                    this._windowsManagerService.AddViewToWindow(((WorkspaceManagerInfrastructure.LayoutManager.WorkSpace.ViewMetaData)window).Window, priceView, true, false, false);
+                    this._windowsManagerService.AddViewToWindow(((WorkspaceManagerInfrastructure.LayoutManager.WorkSpace.ViewMetaData)viewMetaData).Window, priceView, true, false, false);
                     (priceView.DataContext as PriceQuoteViewModel).SymbolInfo = sysmbol;
                 }
                 catch (Exception exception)

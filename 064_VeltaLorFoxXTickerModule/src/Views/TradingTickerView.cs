@@ -42,9 +42,9 @@ namespace VeltaLor.FoxX.TickerModule.Views
 
                         if (trade == null)
                             return;
-                        var window = this.GetValue(WorkspaceManagerInfrastructure.LayoutManager.AttachedProperties.ViewsAttachedProperties.ViewMetaDataProperty);
+                        var viewMetaData = this.GetValue(WorkspaceManagerInfrastructure.LayoutManager.AttachedProperties.ViewsAttachedProperties.ViewMetaDataProperty);
                         var priceView = InfrastructureFacade.Instance.Container.Resolve<PriceQuote>();
-                        _windowsManagerService.AddViewToWindow(((WorkspaceManagerInfrastructure.LayoutManager.WorkSpace.ViewMetaData)window).Window, priceView, true, false, false);
+                        _windowsManagerService.AddViewToWindow(((WorkspaceManagerInfrastructure.LayoutManager.WorkSpace.ViewMetaData)viewMetaData).Window, priceView, true, false, false);
                         (priceView.DataContext as PriceQuoteViewModel).SymbolInfo = trade.Symbol;
                     }
                 }
