@@ -354,12 +354,12 @@ namespace VeltaLor.FoxX.TickerModule.ViewModels
 
         private void OnTradeReceived(TradeFeedModel item)
         {
-            AddFeedItem((BaseModel)item);
+            AddFeedItem(item);
         }
 
         private void OnNewsReceived(NewsFeedModel item)
         {
-            AddFeedItem((BaseModel)item);
+            AddFeedItem(item);
         }
 
         /// <summary>
