@@ -244,7 +244,7 @@ namespace VeltaLor.FoxX.ExecutionTickerModule.ViewModels
 
         #endregion
 
-        #region "New Project"
+        #region Bank, own orders and order side filters
         public List<Bank> BankList //Produces the List that will show in the CombBox
         {
             get
