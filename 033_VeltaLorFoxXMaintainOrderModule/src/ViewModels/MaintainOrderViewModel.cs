@@ -756,20 +756,20 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
             if (OrderTypes != null && !OrderTypes.Any(o => o.ID == "B" || o.ID == "S"))
             {
 
-                var SellArColor = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName,
+                var allSellArabicName = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName,
                     "AllSell",
                     "ar");
-                var SellEnColor = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName,
+                var allSellEnglishName = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName,
                    "AllSell");
-                var BuyArcolor = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName,
+                var allBuyArabicName = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName,
                    "AllBuy",
                    "ar");
-                var BuyEncolor = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName,
+                var allBuyEnglishName = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ResourceName,
                      "AllBuy");
 
-                var sellAll = new OrderType { ID = "S", ArabicFullName = SellArColor, EnglishFullName = SellEnColor };
+                var sellAll = new OrderType { ID = "S", ArabicFullName = allSellArabicName, EnglishFullName = allSellEnglishName };
 
-                var BuyAll = new OrderType { ID = "B", ArabicFullName = BuyArcolor, EnglishFullName = BuyEncolor };
+                var BuyAll = new OrderType { ID = "B", ArabicFullName = allBuyArabicName, EnglishFullName = allBuyEnglishName };
 
                 // Example: a list [All, Limit, Market] becomes [All, AllBuy, AllSell, Limit,
                 // Market].
@@ -1414,19 +1414,19 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
             // branch or are refused.
             if (_logInStateManagerService.CurrentUser.LoginType.Equals(UserType.SuperVisor))
             {
-                foreach (GroupingSelection temp in _tradingLookupsService.GetLookup<GroupingSelection>())
+                foreach (GroupingSelection groupingSelection in _tradingLookupsService.GetLookup<GroupingSelection>())
                 {
-                    if (temp.ID.Equals("GCO"))
+                    if (groupingSelection.ID.Equals("GCO"))
                     {
-                        groupActionCacnel = temp.IsGroupAvailable;
-                        clientParameterCacnel = temp.IsMultiClients;
-                        dualApproveCancel = temp.IsDualApproval;
+                        groupActionCacnel = groupingSelection.IsGroupAvailable;
+                        clientParameterCacnel = groupingSelection.IsMultiClients;
+                        dualApproveCancel = groupingSelection.IsDualApproval;
                     }
-                    else if (temp.ID.Equals("GSO"))
+                    else if (groupingSelection.ID.Equals("GSO"))
                     {
-                        groupActionSuspend = temp.IsGroupAvailable;
-                        clientParameterSuspend = temp.IsMultiClients;
-                        dualApproveSuspend = temp.IsDualApproval;
+                        groupActionSuspend = groupingSelection.IsGroupAvailable;
+                        clientParameterSuspend = groupingSelection.IsMultiClients;
+                        dualApproveSuspend = groupingSelection.IsDualApproval;
                     }
                 }
             }
@@ -1437,11 +1437,11 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
         /// active one, and its symbol is not deleted. Same rules as CanExcudeCancel, applied to the
         /// given order instead of the current row.
         /// </summary>
-        public bool CanExecuteCancelChecked(OrderDetails CurrentOrder)
+        public bool CanExecuteCancelChecked(OrderDetails order)
         {
-            if (CurrentOrder != null && CurrentOrder.OrderStatus != null && 
-                (CurrentOrder.Portfolio == null || (CurrentOrder.Portfolio != null && CurrentOrder.Portfolio.IsActive)) &&
-                CurrentOrder.OrderStatus.IsEditable && !CurrentOrder.Symbol.IsDeleted)
+            if (order != null && order.OrderStatus != null && 
+                (order.Portfolio == null || (order.Portfolio != null && order.Portfolio.IsActive)) &&
+                order.OrderStatus.IsEditable && !order.Symbol.IsDeleted)
                 return true;
             else
                 return false;
@@ -3539,9 +3539,9 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
             {
                 if (View != null)
                 {
-                    object tmp = View.GetValue(ViewsAttachedProperties.ViewMetaDataProperty);
-                    if (tmp != null)
-                        return (tmp as WorkspaceManagerInfrastructure.LayoutManager.WorkSpace.ViewMetaData).ID;
+                    object viewMetaData = View.GetValue(ViewsAttachedProperties.ViewMetaDataProperty);
+                    if (viewMetaData != null)
+                        return (viewMetaData as WorkspaceManagerInfrastructure.LayoutManager.WorkSpace.ViewMetaData).ID;
                 }
 
                 return null;
