@@ -229,20 +229,20 @@ namespace VeltaLor.FoxX.MaintainOrderModule.Views
 
         void ActivateSuspendButton_Click(object sender, RoutedEventArgs e)
         {
-            var htlButton = sender as Button;
-            if (htlButton != null)
+            var activateSuspendButton = sender as Button;
+            if (activateSuspendButton != null)
             {
-                _viewModel.CurrentSelectedItem = htlButton.DataContext as OrderDetails;
+                _viewModel.CurrentSelectedItem = activateSuspendButton.DataContext as OrderDetails;
                 _viewModel.ActivateOrder();
             }
         }
 
         void CancelButton_Click(object sender, RoutedEventArgs e)
         {
-            var cancelRadButton = sender as Button;
-            if (cancelRadButton != null)
+            var cancelButton = sender as Button;
+            if (cancelButton != null)
             {
-                _viewModel.CurrentSelectedItem = cancelRadButton.DataContext as OrderDetails;
+                _viewModel.CurrentSelectedItem = cancelButton.DataContext as OrderDetails;
                 _viewModel.ShowCancelationDialog();
             }
 
