@@ -355,7 +355,7 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
         /// </summary>
         private OpenOrderEntryCommandArgs CreateOrderEntryArgs()
         {
-            var openOrderEntryCommandArg = new OpenOrderEntryCommandArgs
+            return new OpenOrderEntryCommandArgs
             {
                 CurrentOrder = CurrentOrder,
                 SelectedRecord = CurrentOrder == null
@@ -364,8 +364,6 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
                 Symbol = CurrentOrder?.Symbol,
                 PortfolioID = CurrentOrder?.Portfolio == null ? null : CurrentOrder.Portfolio.ID
             };
-
-            return openOrderEntryCommandArg;
         }
         #endregion
 
@@ -1707,8 +1705,7 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
                                 break;
                             }
 
-                            var arg = new { user, pass };
-                            ApplyGroupingActionsAsync(arg);
+                            ApplyGroupingActionsAsync(new { user, pass });
                             break;
 
                         case "Suspend":
@@ -1719,16 +1716,14 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
                                 break;
                             }
 
-                            var ag = new { user, pass };
-                            ApplyGroupingActionsAsync(ag);
+                            ApplyGroupingActionsAsync(new { user, pass });
                             break;
 
                         // Activate has no dual-approval switch, so it always runs directly.
                         case "Activate":
                             Action = "A";
 
-                            var argument = new { user, pass };
-                            ApplyGroupingActionsAsync(argument);
+                            ApplyGroupingActionsAsync(new { user, pass });
                             break;
                     }
                 }
@@ -1755,9 +1750,7 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
                     var user = DualApprovalView.SupervisorUserName;
                     var pass = DualApprovalView.Password;
 
-                    var args = new { user, pass };
-
-                    ApplyGroupingActionsAsync(args);
+                    ApplyGroupingActionsAsync(new { user, pass });
                 }
                 catch (Exception ex)
                 {
@@ -2251,8 +2244,7 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
                     // Example: an order whose status has ActivationState MoveToActive sends "A";
                     // any other state sends "S".
                     string action = CurrentOrder.OrderStatus.ActivationState.Equals(ActivationAction.MoveToActive) ? "A" : "S";
-                    var object2Pass = new { OrderNumber = CurrentOrder.OrderNumber, ClientId = CurrentOrder.ClientID, Password = "No Password needed to be removed", action };
-                    ActivateOrderAsync(object2Pass);
+                    ActivateOrderAsync(new { OrderNumber = CurrentOrder.OrderNumber, ClientId = CurrentOrder.ClientID, Password = "No Password needed to be removed", action });
                 }
             }
         }
@@ -2367,14 +2359,13 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
                 // Reuses the current grid row, so the order is the one still selected when the
                 // user answers.
                 string action = CurrentOrder.OrderStatus.ActivationState.Equals(ActivationAction.MoveToActive) ? "A" : "S";
-                var object2Pass = new
+                ActivateOrderAsync(new
                 {
                     OrderNumber = CurrentOrder.OrderNumber,
                     ClientId = CurrentOrder.ClientID,
                     Password = "No Password needed to be removed",
                     action = action
-                };
-                ActivateOrderAsync(object2Pass);
+                });
             }
         }
         #endregion
@@ -3412,7 +3403,7 @@ namespace VeltaLor.FoxX.MaintainOrderModule.ViewModels
     { "SelectedFont", SelectedFont?.ToString()??""},
     { "SelectedFontSize", SelectedFontSize },
     { "SelectedLinkContext", this.SelectedLinkContext },
-   { "SearchModel", SearchModel == null ? (object) null : (object) SearchModel.Clone() }
+   { "SearchModel", SearchModel == null ? null : SearchModel.Clone() }
 };
 
 
