@@ -107,7 +107,7 @@ namespace VeltaLor.FoxX.MaintainOrderModule.Views
             if (dep != null)
             {
                 var dataItem = (e.Source as DataGridControl).GetItemFromContainer(dep);
-                (this.MaintainOrderGrid as DataGridControl).SelectedItem = dataItem as OrderDetails;
+                this.MaintainOrderGrid.SelectedItem = dataItem as OrderDetails;
             }
 
             this.IsDefaultCommandMenuItemsFirst = true;
