@@ -474,9 +474,9 @@ namespace VeltaLor.FoxX.LogInInModule.Services
             return code != null && code.Actions.Contains(actionCode);
         }
 
-        public void AddApplicationScreeensMapings(string temp, string temp1)
+        public void AddApplicationScreeensMapings(string screenName, string functionCode)
         {
-            _screensFunctionCodes[temp] = temp1;
+            _screensFunctionCodes[screenName] = functionCode;
         }
 
         #endregion
