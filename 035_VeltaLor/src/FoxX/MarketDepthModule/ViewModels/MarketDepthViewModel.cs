@@ -459,24 +459,24 @@ namespace VeltaLor.FoxX.MarketDepthModule.ViewModels
                     (SelectedSymbol != null && si != null && (si.MarketID != SelectedSymbol.MarketID || si.SymbolID != SelectedSymbol.ID)))
                     return false;
 
-                var x = XceedGridHelper.SaveXceedGridSettings(View.dataGridBid);
-                var y = stateObjetct["bidGridState"];
-                if (!XceedGridHelper.XceedGridSettingsEquals(x, y))
+                var currentGridState = XceedGridHelper.SaveXceedGridSettings(View.dataGridBid);
+                var savedGridState = stateObjetct["bidGridState"];
+                if (!XceedGridHelper.XceedGridSettingsEquals(currentGridState, savedGridState))
                     return false;
 
-                x = XceedGridHelper.SaveXceedGridSettings(View.dataGridOffer);
-                y = stateObjetct["offerGridState"];
-                if (!XceedGridHelper.XceedGridSettingsEquals(x, y))
+                currentGridState = XceedGridHelper.SaveXceedGridSettings(View.dataGridOffer);
+                savedGridState = stateObjetct["offerGridState"];
+                if (!XceedGridHelper.XceedGridSettingsEquals(currentGridState, savedGridState))
                     return false;
 
                 var bidColor = (ColorInfo)stateObjetct["BidColor"];
-                var x1 = new ColorInfo(BidColor);
-                if (!bidColor.Equals(x1))
+                var currentBidColor = new ColorInfo(BidColor);
+                if (!bidColor.Equals(currentBidColor))
                     return false;
 
                 var offerColor = (ColorInfo)stateObjetct["OfferColor"];
-                var x2 = new ColorInfo(OfferColor);
-                if (!offerColor.Equals(x2))
+                var currentOfferColor = new ColorInfo(OfferColor);
+                if (!offerColor.Equals(currentOfferColor))
                     return false;
 
                 if ((stateObjetct["SelectedLinkContext"] as LinkContext) != SelectedLinkContext)
@@ -492,8 +492,8 @@ namespace VeltaLor.FoxX.MarketDepthModule.ViewModels
                 if (oldState != newState)
                     return false;
 
-                var y1 = Fonts.SystemFontFamilies.SingleOrDefault(f => f.Source == (string)stateObjetct["SelectedFont"]);
-                if (y1 != null && !y1.Equals(SelectedFont))
+                var savedFont = Fonts.SystemFontFamilies.SingleOrDefault(f => f.Source == (string)stateObjetct["SelectedFont"]);
+                if (savedFont != null && !savedFont.Equals(SelectedFont))
                     return false;
                 if ((double)stateObjetct["SelectedFontSize"] != SelectedFontSize)
                     return false;
