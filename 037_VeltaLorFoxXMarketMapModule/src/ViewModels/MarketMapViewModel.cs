@@ -965,10 +965,10 @@ namespace VeltaLor.FoxX.MarketMapModule.ViewModels
             {
                 if (this.View != null)
                 {
-                    object viewId = this.View.GetValue(ViewsAttachedProperties.ViewMetaDataProperty);
-                    if (viewId != null)
+                    object viewMetaData = this.View.GetValue(ViewsAttachedProperties.ViewMetaDataProperty);
+                    if (viewMetaData != null)
                     {
-                        return (viewId as ViewMetaData).ID;
+                        return (viewMetaData as ViewMetaData).ID;
                     }
                 }
 
@@ -1005,14 +1005,14 @@ namespace VeltaLor.FoxX.MarketMapModule.ViewModels
         /// <returns>View ID.</returns>
         public override string GetViewId()
         {
-            ViewMetaData viewId = (ViewMetaData)View.GetValue(ViewsAttachedProperties.ViewMetaDataProperty);
+            ViewMetaData viewMetaData = (ViewMetaData)View.GetValue(ViewsAttachedProperties.ViewMetaDataProperty);
 
-            if (viewId == null)
+            if (viewMetaData == null)
             {
                 return string.Empty;
             }
 
-            return viewId.ID;
+            return viewMetaData.ID;
         }
 
         /// <summary>
