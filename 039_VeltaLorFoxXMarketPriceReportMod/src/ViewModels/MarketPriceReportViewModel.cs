@@ -186,10 +186,10 @@ namespace VeltaLor.FoxX.MarketPriceReportModule.ViewModels
         {
             base.LocalizationPropertyChanged(sender, e);
 
-            int markets = View.comboMarkets.SelectedIndex;
+            int selectedIndex = View.comboMarkets.SelectedIndex;
             View.comboMarkets.ItemsSource = null;
             View.comboMarkets.ItemsSource = Markets;
-            View.comboMarkets.SelectedIndex = markets;
+            View.comboMarkets.SelectedIndex = selectedIndex;
 
             if (View.MarketPriceReportViewer != null && SelectedMarket != null)
                 GenerateReportAsync();
@@ -204,10 +204,10 @@ namespace VeltaLor.FoxX.MarketPriceReportModule.ViewModels
             {
                 if (View != null)
                 {
-                    var x = View.GetValue(ViewsAttachedProperties.ViewMetaDataProperty);
+                    var viewMetaData = View.GetValue(ViewsAttachedProperties.ViewMetaDataProperty);
 
-                    if (x != null)
-                        return (x as ViewMetaData).ID;
+                    if (viewMetaData != null)
+                        return (viewMetaData as ViewMetaData).ID;
                 }
                 return null;
             }
