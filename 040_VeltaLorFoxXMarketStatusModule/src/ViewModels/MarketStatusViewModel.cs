@@ -224,12 +224,12 @@ namespace VeltaLor.FoxX.MarketStatusModule.ViewModels
             {
                 if (View != null)
                 {
-                    var pr = View.GetValue(WorkspaceManagerInfrastructure.LayoutManager.AttachedProperties.ViewsAttachedProperties.ViewMetaDataProperty);
-                    if (pr != null)
+                    var viewMetaData = View.GetValue(WorkspaceManagerInfrastructure.LayoutManager.AttachedProperties.ViewsAttachedProperties.ViewMetaDataProperty);
+                    if (viewMetaData != null)
                     {
-                        var md3 = pr as VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.WorkSpace.ViewMetaData;
-                        var md = md3.ID;
-                        return md;
+                        var metaData = viewMetaData as VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.WorkSpace.ViewMetaData;
+                        var viewId = metaData.ID;
+                        return viewId;
                     }
                 }
                 return null;
