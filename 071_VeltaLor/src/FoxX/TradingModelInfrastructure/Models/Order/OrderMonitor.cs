@@ -199,73 +199,73 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Order
             if (!(obj is OrderMonitor))
                 return false;
 
-            OrderMonitor objEx2;
-            objEx2 = obj as OrderMonitor;
+            OrderMonitor compObj;
+            compObj = obj as OrderMonitor;
 
-            if (objEx2.ArabicFullName != ArabicFullName)
+            if (compObj.ArabicFullName != ArabicFullName)
                 return false;
 
-            if (objEx2.ArabicShortName != ArabicShortName)
+            if (compObj.ArabicShortName != ArabicShortName)
                 return false;
 
-            if (objEx2.EnglishFullName != EnglishFullName)
+            if (compObj.EnglishFullName != EnglishFullName)
                 return false;
 
-            if (objEx2.EnglishShortName != EnglishShortName)
+            if (compObj.EnglishShortName != EnglishShortName)
                 return false;
 
-            if (objEx2.FromDate != FromDate)
+            if (compObj.FromDate != FromDate)
                 return false;
 
-            if (objEx2.ID != ID)
+            if (compObj.ID != ID)
                 return false;
 
-            if (!ReferenceEquals(objEx2.MarketModel, MarketModel))
+            if (!ReferenceEquals(compObj.MarketModel, MarketModel))
                 return false;
 
-            if (objEx2.Name != Name)
+            if (compObj.Name != Name)
                 return false;
 
-            if (objEx2.OrderNumber !=  OrderNumber)
+            if (compObj.OrderNumber !=  OrderNumber)
                 return false;
 
-	        if (objEx2.OrderQueryLevel != OrderQueryLevel)
+	        if (compObj.OrderQueryLevel != OrderQueryLevel)
                 return false;            
 
-	        if (!ReferenceEquals(objEx2.OrderStatus, OrderStatus))
+	        if (!ReferenceEquals(compObj.OrderStatus, OrderStatus))
                 return false;                       
 
-	        if (!ReferenceEquals(objEx2.OrderStatusGroup,OrderStatusGroup))
+	        if (!ReferenceEquals(compObj.OrderStatusGroup,OrderStatusGroup))
                 return false;            
 
-	        if (!ReferenceEquals(objEx2.OrderType, OrderType))
+	        if (!ReferenceEquals(compObj.OrderType, OrderType))
                 return false;            
 
-	        if (objEx2.PortfolioID != PortfolioID)
+	        if (compObj.PortfolioID != PortfolioID)
                 return false;            
 
-	        if (!ReferenceEquals(objEx2.Portfolio,Portfolio))
+	        if (!ReferenceEquals(compObj.Portfolio,Portfolio))
                 return false;            
 
-	        if (!ReferenceEquals(objEx2.Symbol, Symbol))
+	        if (!ReferenceEquals(compObj.Symbol, Symbol))
                 return false;
 	        
-            if (objEx2.ToDate != ToDate)
+            if (compObj.ToDate != ToDate)
 	            return false;
 
-	        if (!ReferenceEquals(objEx2.Bank, Bank))
+	        if (!ReferenceEquals(compObj.Bank, Bank))
 	            return false;
 
-	        if (!ReferenceEquals(objEx2.Broker, Broker))
+	        if (!ReferenceEquals(compObj.Broker, Broker))
 	            return false;
 
-	        if (objEx2.MarketId != MarketId)
+	        if (compObj.MarketId != MarketId)
 	            return false;
 
-	        if (objEx2.SymbolId != SymbolId)
+	        if (compObj.SymbolId != SymbolId)
 	            return false;
 
-	        return objEx2.IsCheckedOustanding == IsCheckedOustanding;
+	        return compObj.IsCheckedOustanding == IsCheckedOustanding;
         }
 
 	    /// <summary>

@@ -91,11 +91,11 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio
                     {
                         try
                         {
-                            foreach (var Market in item.MarketAccounts.ToList())
+                            foreach (var marketAccount in item.MarketAccounts.ToList())
                             {
-                                if (Market.Market == null)
+                                if (marketAccount.Market == null)
                                 {
-                                    item.MarketAccounts.Remove(Market);
+                                    item.MarketAccounts.Remove(marketAccount);
                                 }
                             }
                         }

@@ -193,7 +193,7 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Subscription
 
 
         #region Static Methodes
-        public static void CopyOrderDetails(SubscriptionDetails subscriptionDetails, SubscriptionDetails subscriptionToUpdate)
+        public static void CopySubscriptionDetails(SubscriptionDetails subscriptionDetails, SubscriptionDetails subscriptionToUpdate)
         {
             if (subscriptionToUpdate == null || subscriptionDetails == null)
             {
@@ -271,7 +271,7 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Subscription
         public override object Clone()
         {
             var clone = base.Clone() as SubscriptionDetails;
-            CopyOrderDetails(this, clone);
+            CopySubscriptionDetails(this, clone);
             return clone;
         }
         #endregion
