@@ -36,8 +36,7 @@ namespace VeltaLor.FoxX.LogInCommunicationModule.Connectors
                 }
                 if (Encoding.UTF8.GetString(Convert.FromBase64String(response)).Trim().ToLower() != "notsecured")
                 {
-                    var cert = Convert.FromBase64String(response);
-                    return cert;
+                    return Convert.FromBase64String(response);
                 }
             }
             catch (Exception)

@@ -69,13 +69,12 @@ namespace VeltaLor.FoxX.LogInCommunicationModule.Connectors
                     request = new OTPLoginRequest() { token = credentials.Token };
                     break;
                 case SecurityMode.RSA:
-                    var rsaLoginRequest = new RSALoginRequest()
+                    request = new RSALoginRequest()
                     {
                         token = credentials.Token,
                         nextToken = credentials.NextToken,
                         nextTokenSpecified = credentials.NextToken
                     };
-                    request = rsaLoginRequest;
                     break;
                 case SecurityMode.Password:
                     request = new LoginRequest();
