@@ -79,9 +79,7 @@ namespace VeltaLor.FoxX.MarketDepthModule
                 , Key.F5
                 ));
 			
-            INavigationCommandDescryptor[] pNavigationCommandDescryptors = viewsCommandsList.ToArray();
-
-            return pNavigationCommandDescryptors;
+            return viewsCommandsList.ToArray();
         }
         #endregion
 

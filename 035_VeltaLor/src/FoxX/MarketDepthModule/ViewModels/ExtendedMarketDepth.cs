@@ -22,9 +22,9 @@ namespace VeltaLor.FoxX.MarketDepthModule.ViewModels
             set
             {
                 if (_bid != null)
-                    ((BaseModel)_bid).PropertyChanged -= _Bid_PropertyChanged;
+                    _bid.PropertyChanged -= _Bid_PropertyChanged;
                 _bid = value;
-                ((BaseModel)_bid).PropertyChanged += _Bid_PropertyChanged;
+                _bid.PropertyChanged += _Bid_PropertyChanged;
                 OnPropertyChanged(new PropertyChangedEventArgs("Bid"));
             }
         }
@@ -35,9 +35,9 @@ namespace VeltaLor.FoxX.MarketDepthModule.ViewModels
             set
             {
                 if (_offer != null)
-                    ((BaseModel)_offer).PropertyChanged -= _Offer_PropertyChanged;
+                    _offer.PropertyChanged -= _Offer_PropertyChanged;
                 _offer = value;
-                ((BaseModel)_offer).PropertyChanged += _Offer_PropertyChanged;
+                _offer.PropertyChanged += _Offer_PropertyChanged;
                 OnPropertyChanged(new PropertyChangedEventArgs("Offer"));
             }
         }

@@ -153,7 +153,7 @@ namespace VeltaLor.FoxX.MarketDepthModule.Views
                             {
                                 _viewModel.ExecuteBuyOrderEntry();
                             }
-                            rowVisual = VisualTreeHelper.GetParent(rowVisual) as DependencyObject;
+                            rowVisual = VisualTreeHelper.GetParent(rowVisual);
                         }               
                     }                
                 #endregion MoveOrder
@@ -175,7 +175,7 @@ namespace VeltaLor.FoxX.MarketDepthModule.Views
                             {
                                 _viewModel.ExecuteSellOrderEntry();
                             }
-                            rowVisual = VisualTreeHelper.GetParent(rowVisual) as DependencyObject;
+                            rowVisual = VisualTreeHelper.GetParent(rowVisual);
                         }           
                     }
                
