@@ -80,7 +80,7 @@ namespace VeltaLor.FoxX.MarketIndicesModule
             {
                 try
                 {
-                    ((IWindowsManagerServiceFacade)_windowsManagerService).AddViewToWindow(EventArgs.Window, _container.Resolve<MarketIndicesView>(), false, false, false);
+                    _windowsManagerService.AddViewToWindow(EventArgs.Window, _container.Resolve<MarketIndicesView>(), false, false, false);
                 }
                 catch (Exception e)
                 {

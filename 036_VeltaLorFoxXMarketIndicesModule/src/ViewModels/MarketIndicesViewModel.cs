@@ -226,7 +226,7 @@ namespace VeltaLor.FoxX.MarketIndicesModule.ViewModels
             {
                 var gridSettigs = XceedGridHelper.SaveXceedGridSettings(View.marketIndicesGrid);
 
-                Dictionary<string, object> data = new Dictionary<string, object>
+                return new Dictionary<string, object>
                     {
                         {"gridState", gridSettigs},
                         {"GroupHeaderVisibility", View.marketIndicesGrid.GroupByHeaderExpanded},
@@ -236,8 +236,6 @@ namespace VeltaLor.FoxX.MarketIndicesModule.ViewModels
                         {"SelectedFontSize", SelectedFontSize},
                         {"SelectedLinkContext", SelectedLinkContext}
                     };
-
-                return data;
             }
             catch(Exception e)
             {
