@@ -69,8 +69,7 @@ namespace VeltaLor.FoxX.MarketMapModule
             list.Add(marketMapDescriptor);
             #endregion
 
-            var finalList = list.ToArray();
-            return finalList;
+            return list.ToArray();
         }
         #endregion
         #region Navigation Commands Methods
@@ -81,7 +80,7 @@ namespace VeltaLor.FoxX.MarketMapModule
             {
                 try
                 {
-                    ((IWindowsManagerServiceFacade)_windowsManagerService).AddViewToWindow(EventArgs.Window, _container.Resolve<MarketMapView>(), false, false, false);
+                    _windowsManagerService.AddViewToWindow(EventArgs.Window, _container.Resolve<MarketMapView>(), false, false, false);
                 }
                 catch (Exception exc)
                 {

@@ -782,15 +782,13 @@ namespace VeltaLor.FoxX.MarketMapModule.ViewModels
         {
             get
             {
-                WatchListItem watchListItem = new WatchListItem
+                return new WatchListItem
                 {
                     Name = InfrastructureFacade.Instance.Localization.GetResourceValue<string>("VeltaLor.FoxX.MarketMapModule.Properties.Resources", "watchlistnaming", null).Replace(" ", "_") + "_" + DateTime.Now.ToString().Replace(" ", "_").Replace("/", "_"),
                     ListSource = WatchListSource.MarketMap,
                     UserName = VeltaLor.Infrastructure.Constants.Constants.LogedInUserName,
                     SourceSymbols = SelectedSymbols
                 };
-
-                return watchListItem;
             }
         }
 
@@ -1118,12 +1116,12 @@ namespace VeltaLor.FoxX.MarketMapModule.ViewModels
                     }
                 }
 
-                if (!((MarketModel)this._marketStructure.GetMarketByID((string)stateObjetct["SelectedMarketID"])).Equals(SelectedMarket))
+                if (!this._marketStructure.GetMarketByID((string)stateObjetct["SelectedMarketID"]).Equals(SelectedMarket))
                 {
                     return false;
                 }
 
-                if (!((SortingDirection)SortingDirections.Single(sd => sd.ID == (string)stateObjetct["SelectedDirectionID"])).Equals(CurrentSortDirection))
+                if (!SortingDirections.Single(sd => sd.ID == (string)stateObjetct["SelectedDirectionID"]).Equals(CurrentSortDirection))
                 {
                     return false;
                 }
