@@ -204,20 +204,18 @@ namespace VeltaLor.FoxX.MarketPerformanceModule.ViewModels
 
         private MarketPerformanceSymbolFeedModel ConvertSymbolPriceFeedModel(SymbolPriceFeedModel model)
         {
-            var marketPerformanceSymbolFeedModel = new MarketPerformanceSymbolFeedModel
+            return new MarketPerformanceSymbolFeedModel
                                                        {
                                                            SymbolPriceModel = model,
                                                        };
-            return marketPerformanceSymbolFeedModel;
         }
 
         public MarketPerformanceIndexFeedModel ConvertIndexFeedModel(IndexFeedModel model)
         {
-            var marketPerformanceIndexFeedModel = new MarketPerformanceIndexFeedModel
+            return new MarketPerformanceIndexFeedModel
                                                       {
                                                           IndexModel = model,
                                                       };
-            return marketPerformanceIndexFeedModel;
         }
 
         public object MarketPerformances
