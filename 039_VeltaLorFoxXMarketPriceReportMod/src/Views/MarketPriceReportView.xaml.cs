@@ -58,7 +58,7 @@ namespace VeltaLor.FoxX.MarketPriceReportModule.Views
 
         public ViewModelBase Model
         {
-            get { return _viewModel as ViewModelBase; }
+            get { return _viewModel; }
             set { DataContext = value; }
         }
 
