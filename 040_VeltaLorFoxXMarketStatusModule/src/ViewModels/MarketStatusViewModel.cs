@@ -228,8 +228,7 @@ namespace VeltaLor.FoxX.MarketStatusModule.ViewModels
                     if (viewMetaData != null)
                     {
                         var metaData = viewMetaData as VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.WorkSpace.ViewMetaData;
-                        var viewId = metaData.ID;
-                        return viewId;
+                        return metaData.ID;
                     }
                 }
                 return null;
