@@ -1168,7 +1168,7 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Order
         #region StrikePrice
 
 
-        public decimal? StrikePrice { get { return Symbol == null ? (decimal?)null : Symbol.StrikePrice; } }
+        public decimal? StrikePrice { get { return Symbol == null ? null : Symbol.StrikePrice; } }
 
         #endregion StrikePrice
 
@@ -1182,7 +1182,7 @@ namespace VeltaLor.FoxX.TradingModelInfrastructure.Models.Order
 
         #region MaturityDate
 
-        public DateTime? MaturityDate { get { return Symbol == null ? (DateTime?)null : Symbol.ExpirationDate; } }
+        public DateTime? MaturityDate { get { return Symbol == null ? null : Symbol.ExpirationDate; } }
 
         #endregion MaturityDate
         #endregion Parent-Child-related Properties
