@@ -729,16 +729,16 @@ namespace VeltaLor.FoxX.MarketPerformanceModule.ViewModels
                 var result = false;
 
 
-                //6-Grid State
+                //Grid State
                 var currentGridSettings = XceedGridHelper.SaveXceedGridSettings(MPerformanceType == MarketPerformanceType.Indices ? View.Grid_MarketPerformance_Indices : View.Grid_MarketPerformance_Security);
                 var newGridSettings = stateObjetct["gridState"];
                 if (!XceedGridHelper.XceedGridSettingsEquals(currentGridSettings, newGridSettings)) return false;
 
-                //7-GroupHeader Expansion State
+                //GroupHeader Expansion State
                 var expanded = (bool)stateObjetct["GroupHeaderVisibility"];
                 result = MPerformanceType == MarketPerformanceType.Indices ? View.Grid_MarketPerformance_Indices.GroupByHeaderExpanded : View.Grid_MarketPerformance_Security.GroupByHeaderExpanded;
                 if (expanded != result) return false;
-                //8-Settings Expansion State
+                //Settings Expansion State
                 if (stateObjetct.ContainsKey("SettingVisibility"))
                 {
                     var settingVisibility = (bool)stateObjetct["SettingVisibility"];
@@ -747,16 +747,16 @@ namespace VeltaLor.FoxX.MarketPerformanceModule.ViewModels
                 }
 
                 var si = (VeltaLor.FoxX.PricingInfrastructure.BusinessObjects.WatchList.SymbolInfo)stateObjetct["Symbol"];
-                //9-Security State
+                //Security State
                 if (si != null && SelectedSymbol == null
                     || si == null && SelectedSymbol != null
                     || si != null && SelectedSymbol != null && (si.MarketID != SelectedSymbol.Market.ID || si.SymbolID != SelectedSymbol.ID)) return false;
 
-                //10-LinkContext
+                //LinkContext
                 if ((stateObjetct["SelectedLinkContext"] as LinkContext) != SelectedLinkContext)
                     return false;
 
-                //11-Selected Index
+                //Selected Index
                 if (stateObjetct["SelectedIndex"] is string)
                 {
                     var indexid = (string)stateObjetct["SelectedIndex"];
@@ -771,7 +771,7 @@ namespace VeltaLor.FoxX.MarketPerformanceModule.ViewModels
                     }
                 }
 
-                //12-SelectedTimeFrame
+                //SelectedTimeFrame
                 if (stateObjetct["SelectedTimeFrame"] is TimeFramesMenuItems)
                 {
                     var timeFrameMenuItem = (TimeFramesMenuItems)stateObjetct["SelectedTimeFrame"];
@@ -785,11 +785,11 @@ namespace VeltaLor.FoxX.MarketPerformanceModule.ViewModels
 
                 }
 
-                //13-SelectedFont
+                //SelectedFont
                 var selectedFont = Fonts.SystemFontFamilies.SingleOrDefault(f => f.Source == (string)stateObjetct["SelectedFont"]);
                 if (selectedFont != null && !selectedFont.Equals(SelectedFont)) return false;
 
-                //14-SelectedFontSize
+                //SelectedFontSize
                 if ((double)stateObjetct["SelectedFontSize"] != SelectedFontSize) return false;
 
                 return true;
