@@ -1032,7 +1032,7 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
         private object UpdateDataAsync(object arg)
         {
             string updateClientInfoResultMessage = null;
-            OperationResult markResultLkoperationResultnResult = OperationResult.Failed;
+            OperationResult operationResult = OperationResult.Failed;
 
             var updateArg = Cast(new { Email = "", Mobile = "", PoBox = "", RsaToken = "" }, arg);
 
@@ -1040,7 +1040,7 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
 
             try
             {
-                _clientService.UpdateClientInformation(updateArg.Email, updateArg.Mobile, updateArg.PoBox, updateArg.RsaToken, UpdateChannelIsChecked, UpdateContactInfoChecked, out updateClientInfoResultMessage, out markResultLkoperationResultnResult);
+                _clientService.UpdateClientInformation(updateArg.Email, updateArg.Mobile, updateArg.PoBox, updateArg.RsaToken, UpdateChannelIsChecked, UpdateContactInfoChecked, out updateClientInfoResultMessage, out operationResult);
                 UpdateClientMessageResult = updateClientInfoResultMessage;
             }
             catch (Exception ex)
@@ -1049,7 +1049,7 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
                 InfrastructureFacade.Instance.HandleException(ex);
             }
 
-            return markResultLkoperationResultnResult;
+            return operationResult;
         }
 
         private void SetClientBackingField(Client value, Boolean fromLinking)
@@ -1197,23 +1197,23 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
         private object SaveClientDocumentData(object arg)
         {
             string result = string.Empty;
-            OperationResult markResultLkoperationResultnResult;
+            OperationResult operationResult;
             try
             {
                 _clientService.SaveClientDocument(ClientID, SelectedDocModel.DocumentID, SelectedDocModel.DocumentSerial, SelectedDocModel.DocDescryption,
                     SelectedDocModel.DocumentFile, SelectedDocModel.DocumentFileType, SelectedDocModel.ExpiryDate.ToString(Constants.DateTimeFormat), SelectedDocModel.ExpiryNotifyPeriod,
-                     EditOrNewDoc, out result, out markResultLkoperationResultnResult);
+                     EditOrNewDoc, out result, out operationResult);
                  
                 SaveDocumentMessageResult = result;
                 }
             catch (Exception ex)
             {
                 SaveDocumentMessageResult = result;
-                markResultLkoperationResultnResult = OperationResult.Failed;
+                operationResult = OperationResult.Failed;
                 InfrastructureFacade.Instance.HandleException(ex);
                 return result;
             }
-            return markResultLkoperationResultnResult;
+            return operationResult;
         }
 
         private void ShowMessage(string title, object message)
@@ -1883,10 +1883,10 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
             try
             {
                 ChannelLogin tempSelectedLoginID = SelectedLoginID;
-                int ddlddlClientDeliveryChannelIndex = View.cmb_ClientDeliveryChannel.SelectedIndex;
+                int deliveryChannelIndex = View.cmb_ClientDeliveryChannel.SelectedIndex;
                 View.cmb_ClientDeliveryChannel.ItemsSource = null;
                 View.cmb_ClientDeliveryChannel.ItemsSource = ClientDeliveryChannels;
-                View.cmb_ClientDeliveryChannel.SelectedIndex = ddlddlClientDeliveryChannelIndex;
+                View.cmb_ClientDeliveryChannel.SelectedIndex = deliveryChannelIndex;
                 SelectedLoginID = tempSelectedLoginID;
                 OnPropertyChanged("DisplayName");
                 GroupHeader = Header;
