@@ -753,7 +753,7 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
                 if (_lookupsService.GetLookup<DocumentTypesDomainLookup>() != null)
                     return new List<DocumentTypesDomainLookup>(
                   Array.ConvertAll(_lookupsService.GetLookup<DocumentTypesDomainLookup>().ToArray(),
-                      item => (DocumentTypesDomainLookup)(BaseLookup)item));
+                      item => (DocumentTypesDomainLookup)item));
                 else
                     return null;
             }
@@ -778,7 +778,7 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
                 if (_lookupsService.GetLookup<DocumentStatusDomainLookup>() != null)
                     return new List<DocumentStatusDomainLookup>(
                  Array.ConvertAll(_lookupsService.GetLookup<DocumentStatusDomainLookup>().ToArray(),
-                     item => (DocumentStatusDomainLookup)(BaseLookup)item));
+                     item => (DocumentStatusDomainLookup)item));
                 else
                     return null;
             }
@@ -1967,7 +1967,7 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
             {
                 if (stateObjetct != null)
                 {
-                    object GridLoadState = stateObjetct["gridState"] as object;
+                    object GridLoadState = stateObjetct["gridState"];
                     View.Grid_ClientAccounts.LoadXceedGridSettings(GridLoadState);
 
                     if (stateObjetct.ContainsKey("SettingVisibility"))
@@ -2012,7 +2012,7 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
             {
                 // Check whether the grid has been changed
                 object GridSaveState = View.Grid_ClientAccounts.SaveXceedGridSettings();
-                object GridLoadState = stateObjetct["gridState"] as object;
+                object GridLoadState = stateObjetct["gridState"];
                 if (!XceedGridHelper.XceedGridSettingsEquals(GridSaveState, GridLoadState))
                 {
                     return false;
