@@ -1098,8 +1098,7 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
         private object GetClientInformationAsync(object arg)
         {
             var getArg = Cast(new { ClientId = "", FromLinking = false }, arg);
-            ClientInformationModel ClientInformation = _clientService.GetClientInformation(getArg.ClientId);
-            return new { ClientId = getArg.ClientId, ClientInformationModel = ClientInformation, FromLinking = getArg.FromLinking };
+            return new { ClientId = getArg.ClientId, ClientInformationModel = _clientService.GetClientInformation(getArg.ClientId), FromLinking = getArg.FromLinking };
         }
 
 
@@ -1108,8 +1107,7 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
             var getArg = Cast(new { DocID = "", DocSerial = "" }, arg);
             try
             {
-                var newDoc = _clientService.GetClientDocumet(ClientID, getArg.DocID, getArg.DocSerial);
-                ClientDocumentModel = newDoc;
+                ClientDocumentModel = _clientService.GetClientDocumet(ClientID, getArg.DocID, getArg.DocSerial);
                 if (ClientDocumentModel != null && ClientDocumentModel.Document != null && ClientDocumentModel.FileType != null)
                 {
                     if (ClientDocumentModel.FileType.Equals("png", StringComparison.InvariantCultureIgnoreCase))
@@ -1120,8 +1118,7 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
                     else
                     {
                         Data = Convert.FromBase64String(ClientDocumentModel.Document);
-                        string dir = System.IO.Path.GetTempFileName() + ".pdf";
-                        PdfPath = dir;
+                        PdfPath = System.IO.Path.GetTempFileName() + ".pdf";
 
                         using (System.IO.FileStream s = System.IO.File.OpenWrite(PdfPath))
                         {
@@ -1218,8 +1215,7 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
 
         private void ShowMessage(string title, object message)
         {
-            var addDocResult = message?.ToString() ?? "";
-            ShowCustomMessageBox(MessageBoxButton.OK, addDocResult, title, title, "", "");
+            ShowCustomMessageBox(MessageBoxButton.OK, message?.ToString() ?? "", title, title, "", "");
             SetClientBackingField(this.SelectedClient, false);
         }
 
@@ -1239,8 +1235,7 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
         private void HandleDisplayPdf(string fileDoc)
         {
             Data = Convert.FromBase64String(fileDoc);
-            string dir = System.IO.Path.GetTempFileName() + ".pdf";
-            PdfPath = dir;
+            PdfPath = System.IO.Path.GetTempFileName() + ".pdf";
 
             using (System.IO.FileStream s = System.IO.File.OpenWrite(PdfPath))
             {
@@ -1945,13 +1940,11 @@ namespace VeltaLor.FoxX.ClientInformationModule.ViewModels
         {
             try
             {
-                Dictionary<string, object> stateObject = new Dictionary<string, object>()
+                return new Dictionary<string, object>()
                                     { { "gridState", View.Grid_ClientAccounts.SaveXceedGridSettings() },{ "GroupHeaderVisibility", View.Grid_ClientAccounts.GroupByHeaderExpanded },
                                     { "SettingVisibility", View.settings_expander.IsExpanded } ,{ "SelectedClient",SelectedClient }, {"SelectedLinkContext", SelectedLinkContext},
                                     { "SelectedFont", SelectedFont?.ToString() ?? "" }, { "SelectedFontSize", SelectedFontSize}
                                     };
-
-                return stateObject;
             }
             catch (Exception ex)
             {
