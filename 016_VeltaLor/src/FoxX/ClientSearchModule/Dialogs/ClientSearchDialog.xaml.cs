@@ -91,7 +91,7 @@ namespace VeltaLor.FoxX.ClientSearchModule.Dialogs
             var result = (this.DialogContent.Children[0] as ClientSearchView).Model as ClientSearchViewModel;
             if (result != null && result.SelectedClient != null)
             {
-                Confirmed = ((BaseModel)result.SelectedClient).ID;
+                Confirmed = result.SelectedClient.ID;
             }
             // Raised before closing, so subscribers can read Confirmed from the sender, because
             // the event arguments are null.
