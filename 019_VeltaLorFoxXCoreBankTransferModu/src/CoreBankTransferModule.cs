@@ -117,9 +117,7 @@ namespace VeltaLor.FoxX.CoreBankTransferModule
 
             descriptors.Add(buttonNavigationCommandDescriptor);
 
-            var result = descriptors.ToArray();
-
-            return result;
+            return descriptors.ToArray();
         }
         #endregion
 
