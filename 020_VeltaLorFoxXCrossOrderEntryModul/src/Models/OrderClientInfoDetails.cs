@@ -241,15 +241,15 @@ namespace VeltaLor.FoxX.CrossOrderEntryModule.Models
                 SelectedPortfolio = SelectedClient.ActivePortfolios.FirstOrDefault(p => p.ID == selectedPortfolioId);
                 if (SelectedCashAccount != null && SelectedPortfolio != null)
                 {
-                    string selectedCashAccount = SelectedCashAccount.ID;
+                    string selectedCashAccountId = SelectedCashAccount.ID;
                     SelectedCashAccount = null;
-                    SelectedCashAccount = SelectedPortfolio.CashAccounts.FirstOrDefault(c => c.ID == selectedCashAccount);
+                    SelectedCashAccount = SelectedPortfolio.CashAccounts.FirstOrDefault(c => c.ID == selectedCashAccountId);
                 }
                 if (SelectedCashAccount != null && SelectedPortfolio != null && SelectedCustodian != null)
                 {
-                    string selectedCustodian = SelectedCustodian.ID;
+                    string selectedCustodianId = SelectedCustodian.ID;
                     SelectedCustodian = null;
-                    SelectedCustodian = Custodians.FirstOrDefault(c => c.ID == selectedCustodian);
+                    SelectedCustodian = Custodians.FirstOrDefault(c => c.ID == selectedCustodianId);
                 }
             }
         }

@@ -532,16 +532,16 @@ namespace VeltaLor.FoxX.CrossOrderEntryModule.ViewModels
             if (crossOrder != null)
             {
                 string orderMessage = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ModuleResources, "OrderPlacementMessage");
-                string Fromide = IsOfflineMode ? InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ModuleResources, "Seller") + " " : "";
+                string placementMessage = IsOfflineMode ? InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ModuleResources, "Seller") + " " : "";
 
-                Fromide += message + string.Format(orderMessage, crossOrder.OrderNumber, crossOrder.OrderAmount,
+                placementMessage += message + string.Format(orderMessage, crossOrder.OrderNumber, crossOrder.OrderAmount,
                     crossOrder.TradeAmount, crossOrder.OrderFees);
 
                 if (IsOfflineMode)
-                    Fromide += "\n" + InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ModuleResources, "Buyer") + " " + message +
+                    placementMessage += "\n" + InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ModuleResources, "Buyer") + " " + message +
                                string.Format(orderMessage, crossOrder.OrderNumber2, crossOrder.OrderAmount2, crossOrder.TradeAmount2, crossOrder.OrderFees2);
 
-                return Fromide;
+                return placementMessage;
             }
 
             return String.Empty;
@@ -763,11 +763,11 @@ namespace VeltaLor.FoxX.CrossOrderEntryModule.ViewModels
             var localizedMessage = String.Format(InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ModuleResources, "CrossOrderHeader"),
                 SelectedSymbol.FullName, Quantity, Price, TradeAmount);
 
-            string localizedPortfolio = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ModuleResources, "Seller");
-            string localizedFromClient = String.Concat(localizedMessage + "\n" + localizedPortfolio + "\n", FromClient);
+            string localizedSeller = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ModuleResources, "Seller");
+            string localizedFromClient = String.Concat(localizedMessage + "\n" + localizedSeller + "\n", FromClient);
 
-            string localizedClient = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ModuleResources, "Buyer");
-            return String.Concat(localizedFromClient + "\n" + localizedClient + "\n", ToClient);
+            string localizedBuyer = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ModuleResources, "Buyer");
+            return String.Concat(localizedFromClient + "\n" + localizedBuyer + "\n", ToClient);
         }
 
         private void ShowStatusWarnningConfirmation(string message)
