@@ -293,8 +293,7 @@ namespace VeltaLor.FoxX.CrossOrderEntryModule.Controls
             var handler = PropertyChanged;
             if (handler != null)
             {
-                var ea = new PropertyChangedEventArgs(propertyName);
-                handler(this, ea);
+                handler(this, new PropertyChangedEventArgs(propertyName));
             }
         }
 
