@@ -96,9 +96,9 @@ namespace VeltaLor.FoxX.MarketStructureInfrastructure.Services
         /// Return the index by the ID
         /// </summary>
         /// <param name="indexId">Index ID</param>
-        /// <param name="toString">Market code</param>
+        /// <param name="marketId">Market code</param>
         /// <returns>Index</returns>
-        Index GetIndexByID(string indexId, string toString);
+        Index GetIndexByID(string indexId, string marketId);
 
         void MergeMarketModel(MarketStructureModel storeMarketModels);
 
