@@ -126,7 +126,7 @@ namespace VeltaLor.FoxX.MarketStructureCom.Connectors
                         var marketSymbols = AdaptSymbols(foxMarketStructureModel.Sectors, marketModel.products, foxMarket);
                         var marketDeletedSymbols = AdaptSymbols(foxMarketStructureModel.Sectors, marketModel.deletedProducts, foxMarket, true);
                         var indices = AdaptIndices(marketModel.indices, marketSymbols, foxMarket);
-                        var mainIndices = indices.FirstOrDefault(mainIndex => mainIndex.IndexName == marketModel.mainIndexId);
+                        var mainIndex = indices.FirstOrDefault(index => index.IndexName == marketModel.mainIndexId);
 
                         foxMarket.ID = marketModel.ID;
                         foxMarket.ArabicFullName = marketModel.arFullName;
@@ -135,7 +135,7 @@ namespace VeltaLor.FoxX.MarketStructureCom.Connectors
                         foxMarket.EnglishShortName = marketModel.enShortName;
                         foxMarket.Symbols = marketSymbols;
                         foxMarket.Indices = indices;
-                        foxMarket.MainIndex = mainIndices;
+                        foxMarket.MainIndex = mainIndex;
                         foxMarket.DeletedSymbols = marketDeletedSymbols;
                         foxMarket.IsPostingOnlineEnabled = marketModel.postingOnlineEnabled;
                         foxMarket.IsPostingOnlineEnabledSpecified = marketModel.postingOnlineEnabledSpecified;
