@@ -59,8 +59,8 @@ namespace VeltaLor.FoxX.MarketSummaryModule
                 ButtonImage = new BitmapImage(new Uri(AppDomain.CurrentDomain.BaseDirectory + @"\\..\Modules\VeltaLor.FoxX.MarketSummaryModule\Images\Market-Summary.png"));
             }
 
-            ButtonNavigationCommandDescryptor foreignMarketsMoversButtonDescryptor = new ButtonNavigationCommandDescryptor(MarketSummaryScreenName, ButtonImage, ShowMarketSummary, CanShowMarketSummary, typeof(MarketSummaryView), System.Windows.Input.Key.None);
-            commandDescryptors.Add(foreignMarketsMoversButtonDescryptor);
+            ButtonNavigationCommandDescryptor marketSummaryButtonDescryptor = new ButtonNavigationCommandDescryptor(MarketSummaryScreenName, ButtonImage, ShowMarketSummary, CanShowMarketSummary, typeof(MarketSummaryView), System.Windows.Input.Key.None);
+            commandDescryptors.Add(marketSummaryButtonDescryptor);
             
             return commandDescryptors.ToArray();
 
