@@ -131,9 +131,7 @@ namespace VeltaLor.FoxX.MarketSummaryReportModule.Models
 
             defaultView.SortDescriptions.Add(sortDescription);
 
-            var topSymbols = new List<SymbolPriceFeedModel>(defaultView.Cast<SymbolPriceFeedModel>().Take(5));
-            
-            return topSymbols;
+            return new List<SymbolPriceFeedModel>(defaultView.Cast<SymbolPriceFeedModel>().Take(5));
         }
 
 
@@ -146,8 +144,7 @@ namespace VeltaLor.FoxX.MarketSummaryReportModule.Models
 
             defaultView.SortDescriptions.Add(sortDescription);
             
-            var topSymbols = new List<SymbolPriceFeedModel>(defaultView.Cast<SymbolPriceFeedModel>().Take(5));
-            return topSymbols;
+            return new List<SymbolPriceFeedModel>(defaultView.Cast<SymbolPriceFeedModel>().Take(5));
         }
 
         private List<SymbolPriceFeedModel> GetMostActiveSymbolsByVolume()
@@ -159,8 +156,7 @@ namespace VeltaLor.FoxX.MarketSummaryReportModule.Models
 
             defaultView.SortDescriptions.Add(sortDescription);
 
-            var topSymbols = new List<SymbolPriceFeedModel>(defaultView.Cast<SymbolPriceFeedModel>().Take(5));
-            return topSymbols;
+            return new List<SymbolPriceFeedModel>(defaultView.Cast<SymbolPriceFeedModel>().Take(5));
         }
 
         private List<SymbolPriceFeedModel> GetMostActiveSymbolsByValue()
@@ -174,9 +170,7 @@ namespace VeltaLor.FoxX.MarketSummaryReportModule.Models
 
 
 
-            var topSymbols = new List<SymbolPriceFeedModel>(defaultView.Cast<SymbolPriceFeedModel>().Take(5));
-
-            return topSymbols;
+            return new List<SymbolPriceFeedModel>(defaultView.Cast<SymbolPriceFeedModel>().Take(5));
         }
 
         public List<MarketSummaryModel> MarketSummaryModels
