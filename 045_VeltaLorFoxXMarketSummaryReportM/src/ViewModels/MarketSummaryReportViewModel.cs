@@ -123,8 +123,7 @@ namespace VeltaLor.FoxX.MarketSummaryReportModule.ViewModels
                             ReportParameter logoPath = new ReportParameter();
                             logoPath.Name = "Path";
                             var uriPath = new Uri(AppDomain.CurrentDomain.BaseDirectory + "\\\\..\\Modules\\VeltaLor.FoxX.MarketSummaryReportModule\\Images\\Reportslogo.png");
-                            string pName = uriPath.AbsoluteUri;
-                            logoPath.Values.Add(pName);
+                            logoPath.Values.Add(uriPath.AbsoluteUri);
 
                             View.MarketSummaryReportViewer.LocalReport.DataSources.Clear();
 
