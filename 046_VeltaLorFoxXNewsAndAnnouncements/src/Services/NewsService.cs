@@ -276,14 +276,14 @@ namespace VeltaLor.FoxX.NewsAndAnnouncementsModule.Services
         {
             try
             {
-                _refreshSymbolsNewsDataQueuedbackgroundWorker.RunAsync(RefreshSymbolsNewsData2, null, null);
+                _refreshSymbolsNewsDataQueuedbackgroundWorker.RunAsync(RefreshSymbolsNewsDataAsync, null, null);
             }
             catch (Exception ex)
             {
                 InfrastructureFacade.Instance.HandleException(ex);
             }
         }
-        private object RefreshSymbolsNewsData2(object arg)
+        private object RefreshSymbolsNewsDataAsync(object arg)
         {
             try
             {
