@@ -423,8 +423,7 @@ namespace VeltaLor.FoxX.NewsAndAnnouncementsModule.Services
 
         public NewsFeedModel GetSymbolNews(Symbol symbol)
         {
-            var result = _symbolLastNews.ContainsKey(GetSymbolUniqueID(symbol)) ? _symbolLastNews[GetSymbolUniqueID(symbol)] : null;
-            return result;
+            return _symbolLastNews.ContainsKey(GetSymbolUniqueID(symbol)) ? _symbolLastNews[GetSymbolUniqueID(symbol)] : null;
         }
 
         public int UnreadNewsCount
