@@ -92,17 +92,17 @@ namespace VeltaLor.FoxX.NewsAndAnnouncementsModule
         public override INavigationCommandDescryptor[] GetViewsNavigationCommandsDescryptors()
         {
             var screensCommands = new List<INavigationCommandDescryptor>();
-            BitmapImage imagePath;
+            BitmapImage buttonImage;
             if (InfrastructureFacade.IsXbap && System.Windows.Interop.BrowserInteropHelper.Source.HostNameType != System.UriHostNameType.Unknown)
             {
-                imagePath = new BitmapImage(new System.Uri(System.Windows.Interop.BrowserInteropHelper.Source.AbsoluteUri.Substring(0, System.Windows.Interop.BrowserInteropHelper.Source.AbsoluteUri.LastIndexOf('/')) + @"/Modules/VeltaLor.FoxX.NewsAndAnnouncementsModule/Images/News-Announcements.png"));
+                buttonImage = new BitmapImage(new System.Uri(System.Windows.Interop.BrowserInteropHelper.Source.AbsoluteUri.Substring(0, System.Windows.Interop.BrowserInteropHelper.Source.AbsoluteUri.LastIndexOf('/')) + @"/Modules/VeltaLor.FoxX.NewsAndAnnouncementsModule/Images/News-Announcements.png"));
             }
             else
             {
-                imagePath = new BitmapImage(new System.Uri(System.AppDomain.CurrentDomain.BaseDirectory + @"\\..\Modules\VeltaLor.FoxX.NewsAndAnnouncementsModule\Images\News-Announcements.png"));
+                buttonImage = new BitmapImage(new System.Uri(System.AppDomain.CurrentDomain.BaseDirectory + @"\\..\Modules\VeltaLor.FoxX.NewsAndAnnouncementsModule\Images\News-Announcements.png"));
             }
             var newsAndAnnouncementsButtonDescription = new ButtonNavigationCommandDescryptor(NewsAndAnnouncementsScreenName,
-                                                                                              imagePath,
+                                                                                              buttonImage,
                                                                                               ShowNewsAndAnnouncements,
                                                                                               CanShowNewsAndAnnouncements,
                                                                                               typeof(NewsAndAnnouncementsView), Key.F7);

@@ -17,12 +17,12 @@ namespace VeltaLor.FoxX.NewsAndAnnouncementsModule.Helpers
             {
                 if (!InfrastructureFacade.Instance.Container.Resolve<ILogInStateManagerService>().IsAuthorized(typeof(NewsDetailsView)))
                     return;
-                var f = InfrastructureFacade.Instance.Container.Resolve<NewsDetailsView>();
+                var detailsView = InfrastructureFacade.Instance.Container.Resolve<NewsDetailsView>();
 
-                f.DataContext = feed.Feed;
-                new FoxXPopup(string.Empty, string.Empty, new System.Windows.Size(f.Width, f.Height), PlacementMode.Center, false)
+                detailsView.DataContext = feed.Feed;
+                new FoxXPopup(string.Empty, string.Empty, new System.Windows.Size(detailsView.Width, detailsView.Height), PlacementMode.Center, false)
                 {
-                    FoxXPopupContent = f,
+                    FoxXPopupContent = detailsView,
                     DisablePlacementTargetOnPopup = false
                 }.ShowDialog();
             }
