@@ -139,10 +139,8 @@ namespace VeltaLor.FoxX.ReportingCommunicationModule
                         foreach (var transaction in resultObject.statementPeriodTransactionsModels)
                         {
                             // Null rows are skipped. The order type is looked up from the
-                            // stringified orderType and marketID. The cast goes through object, so
-                            // the compiler accepts it whatever GetLookupItem's declared return
-                            // type is, and at run time an item that is not an OrderType raises
-                            // InvalidCastException.
+                            // stringified orderType and marketID; an item that is not an OrderType
+                            // raises InvalidCastException.
                             if (transaction != null)
                                 objectToReturn.StatementPeriodTransactions.Add(new StatementPeriodTransactionModel()
                                 {
@@ -150,7 +148,7 @@ namespace VeltaLor.FoxX.ReportingCommunicationModule
                                     Buy = transaction.buy.GetValueOrDefault(),
                                     OrderNumber = transaction.orderNumber,
                                     OrderType =
-                                        (OrderType)(object)lookupsService.GetLookupItem<OrderType>(transaction.orderType.ToString(), transaction.marketID.ToString()),
+                                        (OrderType)lookupsService.GetLookupItem<OrderType>(transaction.orderType.ToString(), transaction.marketID.ToString()),
                                     Price = transaction.price.GetValueOrDefault(),
                                     Quantity = transaction.quantity,
                                     Sell = transaction.sell.GetValueOrDefault(),
@@ -296,7 +294,7 @@ namespace VeltaLor.FoxX.ReportingCommunicationModule
                                 ActiveOrderQuantity = orderslip.activeOrderQuantity,
                                 ActiveOrderType = string.IsNullOrEmpty(orderslip.activeOrderType)
                                     ? null
-                                    : (OrderType)(object)lookupsService.GetLookupItem<OrderType>(orderslip.activeOrderType,
+                                    : (OrderType)lookupsService.GetLookupItem<OrderType>(orderslip.activeOrderType,
                                         orderslip.marketID.ToString()),
                                 CurrentDayState = new OrderState
                                 {
@@ -310,7 +308,7 @@ namespace VeltaLor.FoxX.ReportingCommunicationModule
                                 OrderNumber = orderslip.orderNumber,
                                 OrderStatus = string.IsNullOrEmpty(orderslip.orderStatus)
                                     ? null
-                                    : (OrderStatus)(object)lookupsService.GetLookupItem<OrderStatus>(orderslip.orderStatus,
+                                    : (OrderStatus)lookupsService.GetLookupItem<OrderStatus>(orderslip.orderStatus,
                                         orderslip.marketID.ToString()),
                                 PreviousDayState = new OrderState
                                 {
@@ -408,7 +406,7 @@ namespace VeltaLor.FoxX.ReportingCommunicationModule
                                 FeesAmount = tradeSummary.feesAmount.GetValueOrDefault(),
                                 OrderNumber = tradeSummary.orderNumber,
                                 OrderType =
-                                    (OrderType)(object)lookupsService.GetLookupItem<OrderType>(tradeSummary.orderType.ToString(),
+                                    (OrderType)lookupsService.GetLookupItem<OrderType>(tradeSummary.orderType.ToString(),
                                         tradeSummary.marketID.ToString()),
                                 Price = tradeSummary.price.GetValueOrDefault(),
                                 Quantity = tradeSummary.quantity,
