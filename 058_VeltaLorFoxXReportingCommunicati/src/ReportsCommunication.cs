@@ -440,8 +440,7 @@ namespace VeltaLor.FoxX.ReportingCommunicationModule
         /// </summary>
         private static reportsservicePortTypeClient GetReportingServiceClient()
         {
-            var client = new reportsservicePortTypeClient("reportsserviceHttpSoap11Endpoint");
-            return client;
+            return new reportsservicePortTypeClient("reportsserviceHttpSoap11Endpoint");
         }
 
         /// <summary>
