@@ -38,7 +38,7 @@ namespace VeltaLor.FoxX.ReportingInfrastructure.Controls
         {
             base.OnPreviewKeyDown(e);
 
-            if ((int)e.Key >= 90 && (int)e.Key <= 101 || e.Key == Key.Escape)
+            if (e.Key >= Key.F1 && e.Key <= Key.F12 || e.Key == Key.Escape)
             {
             }
             else
