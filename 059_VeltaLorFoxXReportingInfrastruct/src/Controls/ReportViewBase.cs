@@ -113,13 +113,13 @@ namespace VeltaLor.FoxX.ReportingInfrastructure.Controls
         public void StartBusyTask()
         {
             inputElement = Keyboard.FocusedElement;
-            this.Dispatcher.Invoke((Action)(() =>
+            this.Dispatcher.Invoke(() =>
             {
                 if (this.Model == null) { return; }
                 if (this.Model.IsBusy) { return; }
                 this.Model.IsBusy = true;
                 (this.Content as AdornedControl).IsAdornerVisible = true;
-            }));
+            });
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace VeltaLor.FoxX.ReportingInfrastructure.Controls
         {
             try
             {
-                this.Dispatcher.Invoke((Action)(() =>
+                this.Dispatcher.Invoke(() =>
                 {
                     if (this.Model == null) { return; }
                     if (!this.Model.IsBusy) { return; }
@@ -154,7 +154,7 @@ namespace VeltaLor.FoxX.ReportingInfrastructure.Controls
                             (this.Content as FrameworkElement).Focus();
                         }
                     }
-                }));
+                });
             }
             catch (Exception exp)
             {
