@@ -52,7 +52,7 @@ namespace VeltaLor.FoxX.StoreServiceInfrastructure.Utilities
                 placement = feed.NewsView;
             }
 
-            FoxXPopup popup = new FoxXPopup(arTitle, enTitle, new Size((double)dialog.Width, (double)dialog.Height), PlacementMode.Center);
+            FoxXPopup popup = new FoxXPopup(arTitle, enTitle, new Size(dialog.Width, dialog.Height), PlacementMode.Center);
             popup.FoxXPopupContent = dialog;
             popup.PlacementTarget = placement;
             popup.DisablePlacementTargetOnPopup = false;
