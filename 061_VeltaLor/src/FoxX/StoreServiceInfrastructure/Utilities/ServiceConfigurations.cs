@@ -38,10 +38,7 @@ namespace VeltaLor.FoxX.StoreServiceInfrastructure.Utilities
                     ExeConfigFilename = configFilePath
                 };
 
-                ConfigurationSection t = ConfigurationManager.OpenMappedExeConfiguration(configMap, ConfigurationUserLevel.None).GetSection(sectionName);
-                T result = t as T;
-
-                return result;
+                return ConfigurationManager.OpenMappedExeConfiguration(configMap, ConfigurationUserLevel.None).GetSection(sectionName) as T;
             }
             finally
             {
