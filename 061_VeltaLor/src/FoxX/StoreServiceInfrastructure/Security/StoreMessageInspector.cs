@@ -204,12 +204,12 @@ namespace VeltaLor.FoxX.StoreServiceInfrastructure.Security
                 MessageBuffer buffer = reply.CreateBufferedCopy(int.MaxValue);
                 byte[] content = null;
 
-                int index = buffer.CreateMessage().Headers.FindHeader(PlainTextHeader, string.Empty);
+                int plainTextHeaderIndex = buffer.CreateMessage().Headers.FindHeader(PlainTextHeader, string.Empty);
                 bool isPlain;
-                isPlain = _serverCertBlob == null || index < 0 || (Boolean.TryParse(buffer.CreateMessage().Headers.GetReaderAtHeader(index).ReadInnerXml(), out isPlain) && isPlain);
+                isPlain = _serverCertBlob == null || plainTextHeaderIndex < 0 || (Boolean.TryParse(buffer.CreateMessage().Headers.GetReaderAtHeader(plainTextHeaderIndex).ReadInnerXml(), out isPlain) && isPlain);
 
-                int index2 = buffer.CreateMessage().Headers.FindHeader(CompressedHeader, string.Empty);
-                isCompressed = (index2 > -1 && Boolean.TryParse(buffer.CreateMessage().Headers.GetReaderAtHeader(index2).ReadInnerXml(), out isCompressed) && isCompressed);
+                int compressedHeaderIndex = buffer.CreateMessage().Headers.FindHeader(CompressedHeader, string.Empty);
+                isCompressed = (compressedHeaderIndex > -1 && Boolean.TryParse(buffer.CreateMessage().Headers.GetReaderAtHeader(compressedHeaderIndex).ReadInnerXml(), out isCompressed) && isCompressed);
 
                 if (isCompressed || !isPlain)
                 {

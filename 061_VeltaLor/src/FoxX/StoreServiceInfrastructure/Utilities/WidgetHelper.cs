@@ -90,10 +90,10 @@ namespace VeltaLor.FoxX.StoreServiceInfrastructure.Utilities
                     IContextMenuService contextMenuService = InfrastructureFacade.Instance.Container.Resolve<IContextMenuService>();
                     OpenStoreLoginCommandArgs args = new OpenStoreLoginCommandArgs();
                     args.LoginScreenMode = LoginScreenMode.Login;
-                    GlobalCommandEventArgs e1 = new GlobalCommandEventArgs();
-                    e1.Window = dialog.Tag as Page;
-                    e1.Data = new Dictionary<string, object> { { "StoreLoginArgs", args } };
-                    contextMenuService.Execute(e1, "FOXX50220");
+                    GlobalCommandEventArgs commandEventArgs = new GlobalCommandEventArgs();
+                    commandEventArgs.Window = dialog.Tag as Page;
+                    commandEventArgs.Data = new Dictionary<string, object> { { "StoreLoginArgs", args } };
+                    contextMenuService.Execute(commandEventArgs, "FOXX50220");
                     
                 }
                 catch (Exception ex)
