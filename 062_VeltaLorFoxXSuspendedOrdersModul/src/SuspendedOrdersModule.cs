@@ -50,11 +50,11 @@ namespace VeltaLor.FoxX.SuspendedOrdersModule
         {
             if (!user.IsSupervisor)
             {
-                var suspendedOrdersView = user.FunctionsCodes.FirstOrDefault(f => f.Code == SuspendedOrdersView.FunctionCode);
+                var suspendedOrdersFunctionCode = user.FunctionsCodes.FirstOrDefault(f => f.Code == SuspendedOrdersView.FunctionCode);
 
                 //if exists
-                if (suspendedOrdersView != null)
-                    user.FunctionsCodes = user.FunctionsCodes.Remove(suspendedOrdersView);
+                if (suspendedOrdersFunctionCode != null)
+                    user.FunctionsCodes = user.FunctionsCodes.Remove(suspendedOrdersFunctionCode);
             }
         }
 

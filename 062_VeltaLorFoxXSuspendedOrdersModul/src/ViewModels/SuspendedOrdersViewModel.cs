@@ -653,15 +653,15 @@ namespace VeltaLor.FoxX.SuspendedOrdersModule.ViewModels
 
                 case BranchLevelValue:
                     {
-                        var te = lst.Where(q => q.ID.ToUpper() == AllLevelValue).FirstOrDefault();
-                        lst.Remove(te);
+                        var allLevel = lst.Where(q => q.ID.ToUpper() == AllLevelValue).FirstOrDefault();
+                        lst.Remove(allLevel);
                         return lst;
                     }
 
                 case TraderLevelValue:
                     {
-                        var te = lst.Where(q => q.ID.ToUpper() == TraderLevelValue).FirstOrDefault();
-                        return (new List<BaseLookup> { te });
+                        var traderLevel = lst.Where(q => q.ID.ToUpper() == TraderLevelValue).FirstOrDefault();
+                        return (new List<BaseLookup> { traderLevel });
                     }
                 default:
                     return null;
@@ -1005,8 +1005,8 @@ namespace VeltaLor.FoxX.SuspendedOrdersModule.ViewModels
             }
             if (stateObjetct.ContainsKey("GroupHeaderVisibility"))
             {
-                var settingObject = (bool)stateObjetct["GroupHeaderVisibility"];
-                if (View.SuspendedOrdersGrid.GroupByHeaderExpanded != settingObject)
+                var groupHeaderVisibility = (bool)stateObjetct["GroupHeaderVisibility"];
+                if (View.SuspendedOrdersGrid.GroupByHeaderExpanded != groupHeaderVisibility)
                     View.SuspendedOrdersGrid.ToggleGroupByHeader();
             }
             if (stateObjetct.ContainsKey("SelectedFont"))
