@@ -67,9 +67,7 @@ namespace VeltaLor.FoxX.SuspendedOrdersModule
             var button = new ButtonNavigationCommandDescryptor("SuspendedOrders", gridImg, ShowSuspendedOrders,
                                                                CanShowSuspendedOrders, typeof(SuspendedOrdersView));
 
-            var suspendedOrders = new[] { button };
-
-            return suspendedOrders;
+            return new[] { button };
         }
 
         private static System.Uri CreateImageUri()
