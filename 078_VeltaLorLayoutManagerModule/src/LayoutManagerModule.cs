@@ -102,7 +102,7 @@ namespace VeltaLor.LayoutManagerModule
         {
             if (EventArgs.Window != null)
             {
-               ((IWindowsManagerServiceFacade)_windowsManagerService).AddViewToWindow(EventArgs.Window, _container.Resolve<LayoutManagerView>(), false, false, false);
+               _windowsManagerService.AddViewToWindow(EventArgs.Window, _container.Resolve<LayoutManagerView>(), false, false, false);
             }
         }
 
@@ -124,7 +124,7 @@ namespace VeltaLor.LayoutManagerModule
         {
             if (EventArgs.Window != null)
             {
-                ((IWindowsManagerServiceFacade)_windowsManagerService).AddViewToWindow(EventArgs.Window, _container.Resolve<WorkSpacesManagerView>(), false, false, false);
+                _windowsManagerService.AddViewToWindow(EventArgs.Window, _container.Resolve<WorkSpacesManagerView>(), false, false, false);
             }
         }
 
