@@ -85,11 +85,11 @@ namespace VeltaLor.LayoutManagerModule
         {
             List<INavigationCommandDescryptor> descryptors = new List<INavigationCommandDescryptor>();
 
-            ServiceCommandDescryptor service = new ServiceCommandDescryptor("Windows Manager", ShowWindowManager, CanShowWindowManager, typeof(LayoutManagerView), Key.None);
-            descryptors.Add(service);
+            ServiceCommandDescryptor windowsManagerCommand = new ServiceCommandDescryptor("Windows Manager", ShowWindowManager, CanShowWindowManager, typeof(LayoutManagerView), Key.None);
+            descryptors.Add(windowsManagerCommand);
 
-            ServiceCommandDescryptor service2 = new ServiceCommandDescryptor("WorkSpacesManager", ShowWorkSpacesManager, CanShowWorkSpacesManager, typeof(WorkSpacesManagerView), Key.None);
-            descryptors.Add(service2);
+            ServiceCommandDescryptor workSpacesManagerCommand = new ServiceCommandDescryptor("WorkSpacesManager", ShowWorkSpacesManager, CanShowWorkSpacesManager, typeof(WorkSpacesManagerView), Key.None);
+            descryptors.Add(workSpacesManagerCommand);
 
             return descryptors.ToArray();
         }
