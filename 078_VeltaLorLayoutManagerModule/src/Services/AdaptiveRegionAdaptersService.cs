@@ -68,7 +68,7 @@ namespace VeltaLor.LayoutManagerModule.Services
         public void RegisterAdaptiveRegionAdapterContainerAndRegion(System.Windows.Controls.Control adaptiveRegionAdapterContainer, IRegion region)
         {
             adaptiveRegionAdapterContainer.Unloaded += adaptiveRegionAdapterContainer_Unloaded;
-            RegionManager regionMan = (RegionManager)AdaptiveRegionAdaptersHelper.GetRegionManager(adaptiveRegionAdapterContainer);
+            RegionManager regionMan = AdaptiveRegionAdaptersHelper.GetRegionManager(adaptiveRegionAdapterContainer);
             string regionName = AdaptiveRegionAdaptersHelper.GetAdaptiveRegionAdapterName(adaptiveRegionAdapterContainer);
             Type operatingRegionAdapter = AdaptiveRegionAdaptersHelper.GetDefaultRegionAdapter(adaptiveRegionAdapterContainer);
 
@@ -255,7 +255,7 @@ namespace VeltaLor.LayoutManagerModule.Services
         private void adaptiveRegionAdapterContainer_Unloaded(object sender, RoutedEventArgs e)
         {
             Control adaptiveRegionAdapterContainer = e.Source as Control;
-            RegionManager regionMan = (RegionManager)AdaptiveRegionAdaptersHelper.GetRegionManager(adaptiveRegionAdapterContainer);
+            RegionManager regionMan = AdaptiveRegionAdaptersHelper.GetRegionManager(adaptiveRegionAdapterContainer);
             string regionName = AdaptiveRegionAdaptersHelper.GetAdaptiveRegionAdapterName(adaptiveRegionAdapterContainer);
             _adaptiveRegionAdaptersContainersRegions.Remove(new KeyPair<IRegionManager, string>(regionMan, regionName));
             _adaptiveRegionAdaptersContainers.Remove(new KeyPair<IRegionManager, string>(regionMan, regionName));
