@@ -187,8 +187,8 @@ namespace VeltaLor.LayoutManagerModule.Services
 
         public void RegisterPage(Page window, bool isMainShel)
         {
-            string enTitle = "N" + (Math.Abs(System.DateTime.Now.GetHashCode())) + "" + Math.Abs(System.DateTime.Now.AddDays(System.DateTime.Now.Millisecond).GetHashCode());
-            RegisterPage(window as ShellViewBase, isMainShel, enTitle);
+            string uniqueId = "N" + (Math.Abs(System.DateTime.Now.GetHashCode())) + "" + Math.Abs(System.DateTime.Now.AddDays(System.DateTime.Now.Millisecond).GetHashCode());
+            RegisterPage(window as ShellViewBase, isMainShel, uniqueId);
         }
 
 
@@ -313,8 +313,8 @@ namespace VeltaLor.LayoutManagerModule.Services
 
                 if (string.IsNullOrEmpty(id))
                 {
-                    string enTitle = "N" + (Math.Abs(System.DateTime.Now.GetHashCode())) + "" + Math.Abs(System.DateTime.Now.AddDays(System.DateTime.Now.Millisecond).GetHashCode());
-                    id = enTitle + (winMetaData.Views.Count);
+                    string uniqueId = "N" + (Math.Abs(System.DateTime.Now.GetHashCode())) + "" + Math.Abs(System.DateTime.Now.AddDays(System.DateTime.Now.Millisecond).GetHashCode());
+                    id = uniqueId + (winMetaData.Views.Count);
                 }
                 IViewbase vb = view != null ? view as IViewbase : null;
 
@@ -375,8 +375,8 @@ namespace VeltaLor.LayoutManagerModule.Services
                 winMetaData = CurrentWorkSpace.Windows.Where(w => w.Window == window).SingleOrDefault();
                 if (string.IsNullOrEmpty(id))
                 {
-                    string enTitle = "N" + (Math.Abs(System.DateTime.Now.GetHashCode())) + "" + Math.Abs(System.DateTime.Now.AddDays(System.DateTime.Now.Millisecond).GetHashCode());
-                    id = enTitle + (winMetaData.Views.Count);
+                    string uniqueId = "N" + (Math.Abs(System.DateTime.Now.GetHashCode())) + "" + Math.Abs(System.DateTime.Now.AddDays(System.DateTime.Now.Millisecond).GetHashCode());
+                    id = uniqueId + (winMetaData.Views.Count);
                 }
                 IViewbase vb = view != null ? view as IViewbase : null;
 
@@ -426,8 +426,8 @@ namespace VeltaLor.LayoutManagerModule.Services
             if (viewMetaData == null)
             {
                 var vb = view != null ? view as IViewbase : null;
-                string enTitle = "N" + (Math.Abs(System.DateTime.Now.GetHashCode())) + "" + Math.Abs(System.DateTime.Now.AddDays(System.DateTime.Now.Millisecond).GetHashCode());
-                viewMetaData = new ToolBarViewMetaData(window, view.GetType(), enTitle, vb, toolBarsAreaLocation);
+                string uniqueId = "N" + (Math.Abs(System.DateTime.Now.GetHashCode())) + "" + Math.Abs(System.DateTime.Now.AddDays(System.DateTime.Now.Millisecond).GetHashCode());
+                viewMetaData = new ToolBarViewMetaData(window, view.GetType(), uniqueId, vb, toolBarsAreaLocation);
                 view.SetValue(ViewsAttachedProperties.ViewMetaDataProperty, viewMetaData);
             }
             WindowMetaData winMetaData = null;
@@ -1407,7 +1407,7 @@ namespace VeltaLor.LayoutManagerModule.Services
                                                         if (newWindow != null && !InfrastructureFacade.IsXbap)
                                                             newWindow.WindowState = win.WindowState;
 
-                                                        var viewsToLoad = new List<ViewMetaData>();
+                                                        var viewsToRemove = new List<ViewMetaData>();
                                                         foreach (ViewMetaData view1 in win.Views)
                                                         {
                                                             try
@@ -1417,7 +1417,7 @@ namespace VeltaLor.LayoutManagerModule.Services
 
                                                                 if (!IsSavableView(view1.Type))
                                                                 {
-                                                                    viewsToLoad.Add(view1);
+                                                                    viewsToRemove.Add(view1);
                                                                     continue;
                                                                 }
                                                                 UserControl mainView = _container.Resolve(view1.Type) as UserControl;
@@ -1444,13 +1444,13 @@ namespace VeltaLor.LayoutManagerModule.Services
                                                             {
                                                                 InfrastructureFacade.Instance.HandleException(ex);
                                                                 InfrastructureFacade.Instance.Logger.Log("LoadWorkSpace - " + ex.ToString(), Category.Warn, Priority.High, WindowsManagerService.LogFileNAme);
-                                                                viewsToLoad.Add(view1);
+                                                                viewsToRemove.Add(view1);
                                                             }
                                                         }
 
-                                                        for (int i = viewsToLoad.Count - 1; i >= 0; i--)
+                                                        for (int i = viewsToRemove.Count - 1; i >= 0; i--)
                                                         {
-                                                            win.Views.Remove(viewsToLoad[i]);
+                                                            win.Views.Remove(viewsToRemove[i]);
                                                         }
 
                                                         if (win.Views.Count > 0)
@@ -1490,7 +1490,7 @@ namespace VeltaLor.LayoutManagerModule.Services
                                                     if (mainNavigationWindow != null && !InfrastructureFacade.IsXbap)
                                                         mainNavigationWindow.WindowState = MainShellWindowMetaData.WindowState;
 
-                                                    var viewsToLoad2 = new List<ViewMetaData>();
+                                                    var mainShellViewsToRemove = new List<ViewMetaData>();
                                                     foreach (ViewMetaData view in MainShellWindowMetaData.Views)
                                                     {
                                                         try
@@ -1500,7 +1500,7 @@ namespace VeltaLor.LayoutManagerModule.Services
 
                                                             if (!IsSavableView(view.Type))
                                                             {
-                                                                viewsToLoad2.Add(view);
+                                                                mainShellViewsToRemove.Add(view);
                                                                 continue;
                                                             }
 
@@ -1529,13 +1529,13 @@ namespace VeltaLor.LayoutManagerModule.Services
                                                         {
                                                             InfrastructureFacade.Instance.HandleException(ex);
                                                             InfrastructureFacade.Instance.Logger.Log("LoadWorkSpace - " + ex.ToString(), Category.Warn, Priority.High, WindowsManagerService.LogFileNAme);
-                                                            viewsToLoad2.Add(view);
+                                                            mainShellViewsToRemove.Add(view);
                                                         }
                                                     }
 
-                                                    for (int i = viewsToLoad2.Count - 1; i >= 0; i--)
+                                                    for (int i = mainShellViewsToRemove.Count - 1; i >= 0; i--)
                                                     {
-                                                        MainShellWindowMetaData.Views.Remove(viewsToLoad2[i]);
+                                                        MainShellWindowMetaData.Views.Remove(mainShellViewsToRemove[i]);
                                                     }
 
                                                     if (MainShellWindowMetaData.Views.Count > 0)
