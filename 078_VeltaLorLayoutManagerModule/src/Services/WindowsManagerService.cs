@@ -584,7 +584,7 @@ namespace VeltaLor.LayoutManagerModule.Services
                     {
                         int wspId = wsp.Id;
                         string viewId = view.ID;
-                        object data = (object)CacheManager<object>.LoadByContext(string.Concat(wspId.ToString(), "_", viewId), wspId.ToString(), userName);
+                        object data = CacheManager<object>.LoadByContext(string.Concat(wspId.ToString(), "_", viewId), wspId.ToString(), userName);
                         sw.Data.Add(view.ID, data);
                     }
                 }
@@ -778,7 +778,7 @@ namespace VeltaLor.LayoutManagerModule.Services
                 throw new Exception("There is no current loged in user.");
 
             var loginID = currentUser;
-            int defWsId = (int)CacheManager<int>.LoadByContext("defWsId", this.GetType().Name, loginID);
+            int defWsId = CacheManager<int>.LoadByContext("defWsId", this.GetType().Name, loginID);
             return wsID.WorkSpaceId == defWsId;
         }
 
