@@ -249,8 +249,7 @@ namespace VeltaLor.LayoutManagerModule.Services
         {
             IRegionManager regionManager;
             Page view = CreatePage(isMainShel, true, out regionManager);
-            NavigationWindow window = CreateWindow(view);
-            return window;
+            return CreateWindow(view);
         }
 
         /// <summary>
@@ -264,9 +263,8 @@ namespace VeltaLor.LayoutManagerModule.Services
         {
             ShellViewModelBase newShell = _container.Resolve<ShellViewModelBase>();
             newShell.IsMainShell = isMainShel;
-            ShellViewModelBase currentShell = newShell;
 
-            currentShell.OperationgRegionManager = isMainShel ? _container.Resolve<IRegionManager>() : new RegionManager();
+            newShell.OperationgRegionManager = isMainShel ? _container.Resolve<IRegionManager>() : new RegionManager();
             regionManager = newShell.OperationgRegionManager;
 
             ShellViewBase page = _container.Resolve<ShellViewBase>(new ParameterOverride("viewModel", newShell));
