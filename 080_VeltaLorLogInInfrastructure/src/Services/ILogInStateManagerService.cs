@@ -76,7 +76,7 @@ namespace VeltaLor.LogInInfrastructure.Services
 
         bool HasAction(string functionCode, string actionCode);
 
-        void AddApplicationScreeensMapings(string temp, string temp1);
+        void AddApplicationScreeensMapings(string screenName, string functionCode);
 
         bool IsOnline(Type viewModelType);
 

@@ -156,7 +156,7 @@ namespace VeltaLor.Tests.Reports
         public string GetFunctionCodeString(Type type) { throw new NotSupportedException(); }
         public bool HasFunction(string functionCode) { throw new NotSupportedException(); }
         public bool HasAction(string functionCode, string actionCode) { throw new NotSupportedException(); }
-        public void AddApplicationScreeensMapings(string temp, string temp1) { throw new NotSupportedException(); }
+        public void AddApplicationScreeensMapings(string screenName, string functionCode) { throw new NotSupportedException(); }
         public bool IsOnline(Type viewModelType) { throw new NotSupportedException(); }
     }
 
