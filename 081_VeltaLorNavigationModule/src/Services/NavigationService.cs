@@ -233,10 +233,10 @@ namespace VeltaLor.NavigationModule.Services
 					iVcd.NotifyAll();
 
 					if (iVcd.Cat != null)
-						((CatInfo)iVcd.Cat).NotifyAll();
+						iVcd.Cat.NotifyAll();
 
 					if (iVcd.SubCat != null)
-						((CatInfo)iVcd.SubCat).NotifyAll();
+						iVcd.SubCat.NotifyAll();
 				}
 			}
 		}
