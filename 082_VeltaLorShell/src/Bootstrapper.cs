@@ -126,8 +126,8 @@ namespace VeltaLor.Shell
 
             (NavigationService.GetNavigationService(Page)).Navigate(View);
 
-            InfrastructureFacade.Instance.MainWindow = (Page)View;
-            InfrastructureFacade.Instance.MainWindow = (Page)View;
+            InfrastructureFacade.Instance.MainWindow = View;
+            InfrastructureFacade.Instance.MainWindow = View;
             InfrastructureFacade.Instance.MainWindow.Title = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ShellResx, ApplicationNameKey, new System.Globalization.CultureInfo("en"));
             InfrastructureFacade.Instance.MainWindow.WindowTitle = InfrastructureFacade.Instance.Localization.GetResourceValue<string>(ShellResx, ApplicationNameKey, new System.Globalization.CultureInfo("en"));
 
