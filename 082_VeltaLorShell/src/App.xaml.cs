@@ -67,19 +67,19 @@ namespace VeltaLor.Shell
                         assembleName = args.Name;
                     }
 
-                    Assembly f = null;
+                    Assembly moduleAssembly = null;
                     try
                     {
                         if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\Modules\\" + assembleName + ".dll"))
                         {
-                            f = Assembly.LoadFile(AppDomain.CurrentDomain.BaseDirectory + "\\Modules\\" + assembleName + ".dll");
+                            moduleAssembly = Assembly.LoadFile(AppDomain.CurrentDomain.BaseDirectory + "\\Modules\\" + assembleName + ".dll");
                         }
                     }
                     catch (Exception ex)
                     {
                         InfrastructureFacade.Instance.Logger.Log("Could not load module assembly " + assembleName + ": " + ex, Category.Exception, Priority.High);
                     }
-                    return f;
+                    return moduleAssembly;
                 }
 
                 foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())

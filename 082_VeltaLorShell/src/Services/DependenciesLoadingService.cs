@@ -23,15 +23,15 @@ namespace VeltaLor.Shell.Services
             var loadedAssembliesNames = Array.ConvertAll(AppDomain.CurrentDomain.GetAssemblies().ToArray(),
                                                                 item => item.GetName().FullName);
 
-            foreach (var ass in assemblies.Where(ass => !loadedAssembliesNames.Contains(ass.FullName)).ToArray())
+            foreach (var referencedAssembly in assemblies.Where(referencedAssembly => !loadedAssembliesNames.Contains(referencedAssembly.FullName)).ToArray())
             {
-                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + @"\Modules\" + ass.Name + ".dll"))
+                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + @"\Modules\" + referencedAssembly.Name + ".dll"))
                 {
-                    Assembly.LoadFile(AppDomain.CurrentDomain.BaseDirectory + @"\Modules\" + ass.Name + ".dll");
+                    Assembly.LoadFile(AppDomain.CurrentDomain.BaseDirectory + @"\Modules\" + referencedAssembly.Name + ".dll");
                 }
-                else if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + ass.Name + ".dll"))
+                else if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + referencedAssembly.Name + ".dll"))
                 {
-                    Assembly.LoadFile(AppDomain.CurrentDomain.BaseDirectory + ass.Name + ".dll");
+                    Assembly.LoadFile(AppDomain.CurrentDomain.BaseDirectory + referencedAssembly.Name + ".dll");
                 }
             }
         }
