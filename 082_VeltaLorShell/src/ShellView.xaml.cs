@@ -81,8 +81,7 @@ namespace VeltaLor.Shell
       PropertyChangedEventHandler handler = this.PropertyChanged;
       if (handler != null)
       {
-        var e = new PropertyChangedEventArgs(propertyName);
-        handler(this, e);
+        handler(this, new PropertyChangedEventArgs(propertyName));
       }
     }
   }
