@@ -152,7 +152,7 @@ namespace VeltaLor.ShellControls.Templates
         /// Marking the event handled stops a right-click from opening a context menu on the button,
         /// leaving the left-click toggle as the way in.
         /// </summary>
-        private void MainButton_ContextMenuOpening(object sendeokr, ContextMenuEventArgs e)
+        private void MainButton_ContextMenuOpening(object sender, ContextMenuEventArgs e)
         {
             e.Handled = true;
         }

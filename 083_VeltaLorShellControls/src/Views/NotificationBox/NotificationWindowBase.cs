@@ -44,9 +44,9 @@ namespace VeltaLor.ShellControls.Views.NotificationBox
         {
             // The translate transform at index 0 of the group is what the slide animations move;
             // the Loaded and hide code cast Children[0] to reach it.
-            var _translateTransform = new TransformGroup();
-            _translateTransform.Children.Add(new TranslateTransform(0, 0));
-            RenderTransform = _translateTransform;
+            var transformGroup = new TransformGroup();
+            transformGroup.Children.Add(new TranslateTransform(0, 0));
+            RenderTransform = transformGroup;
             Visibility = Visibility.Visible;
             Width = 250;
             Height = 100;
@@ -99,11 +99,11 @@ namespace VeltaLor.ShellControls.Views.NotificationBox
         #region Begine Fade In Animation Completed
         private void DesktopAlertBaseLoaded(object sender, RoutedEventArgs e)
         {
-            var _workingRectangle = SystemParameters.WorkArea;
+            var workingArea = SystemParameters.WorkArea;
             // With a work area ending at 1920 by 1040 and the 1-pixel border, Left is 1920 - 250 -
             // 1 = 1669 and Top is 1040 - 100 - 1 = 939.
-            Left = _workingRectangle.Right - Width - BorderThickness.Right;
-            Top = _workingRectangle.Bottom - Height - BorderThickness.Bottom;
+            Left = workingArea.Right - Width - BorderThickness.Right;
+            Top = workingArea.Bottom - Height - BorderThickness.Bottom;
 
             // Completion handlers are hooked before both animations start together; with default
             // timing the fade-in ends at 0.5 s and the slide at 1.5 s.
