@@ -35,10 +35,9 @@ namespace VeltaLor.Themes.Media
         /// <returns>FoxXTheme</returns>
         public sealed override FoxXTheme ConstructVeltaLorTheme()
         {
-            string themeKey = "Media";
             // Both names use the same resource key "media" from the themeResxKey resource set and
             // differ only in the culture passed in ("ar" or "en").
-            var ms = new FoxXTheme
+            return new FoxXTheme
             {
                 ThemeKey = themeKey
                 ,
@@ -48,7 +47,6 @@ namespace VeltaLor.Themes.Media
              InfrastructureFacade.Instance.Localization.GetResourceValue<string>(themeResxKey, mediaCultureResourceName, CultureInfo.GetCultureInfo("en"), null),
 
             };
-            return ms;
         }
         #region " Fields(s)" 
         ///<value>  themeKey value indicate theme  name</value>
