@@ -46,10 +46,10 @@ namespace VeltaLor.Themes.Media
         {
             // Resolving through the container rather than using new lets Unity build MediaTheme
             // and supply any dependencies it or its base class declare.
-            var mss = _container.Resolve<MediaTheme>();
+            var mediaTheme = _container.Resolve<MediaTheme>();
             // Only the definition is registered here, and none of MediaTheme's Apply methods are
             // called.
-            _themeManager.RegisterTheme(mss);
+            _themeManager.RegisterTheme(mediaTheme);
         }
     }
 }
