@@ -31,8 +31,8 @@ namespace VeltaLor.Themes.OfficeSilver
         {
 
             // Unity builds the concrete theme class, and the theme is then registered.
-            var blueTheme = _container.Resolve<OfficeSilverTheme>();
-            _themeManager.RegisterTheme(blueTheme);
+            var silverTheme = _container.Resolve<OfficeSilverTheme>();
+            _themeManager.RegisterTheme(silverTheme);
         }
     }
 }
