@@ -109,7 +109,7 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Helper
 
         public static object GetContext(DependencyObject obj)
         {
-            return (object)obj.GetValue(ContextProperty);
+            return obj.GetValue(ContextProperty);
         }
 
         public static void SetContext(DependencyObject obj, object value)
