@@ -158,8 +158,7 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.WorkSpace
       PropertyChangedEventHandler pc = PropertyChanged;
       if(pc != null)
       {
-        PropertyChangedEventArgs pe = new PropertyChangedEventArgs(propertyName);
-        pc(this, pe);
+        pc(this, new PropertyChangedEventArgs(propertyName));
       }
     }
 

@@ -107,8 +107,7 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.Navigation.DataStructures
         {
             if (PropertyChanged != null)
             {
-                PropertyChangedEventArgs args = new PropertyChangedEventArgs(propertyName);
-                PropertyChanged(this, args);
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
             }
         }
         #endregion

@@ -65,8 +65,7 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.Navigation.DataStructures.Cato
         {
             if (PropertyChanged != null)
             {
-                PropertyChangedEventArgs args = new PropertyChangedEventArgs(propertyName);
-                PropertyChanged(this, args);
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
             }
         }
         #endregion
