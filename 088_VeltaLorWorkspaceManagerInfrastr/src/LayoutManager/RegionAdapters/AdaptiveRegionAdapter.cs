@@ -31,7 +31,7 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.RegionAdapters
         }
         protected override void Adapt(IRegion region, AdaptiveRegionAdapterContainer MainregionTarget)
         {
-            region.ActiveViews.CollectionChanged += (e,g) => MainregionTarget.Content = region.ActiveViews.FirstOrDefault();
+            region.ActiveViews.CollectionChanged += (sender, e) => MainregionTarget.Content = region.ActiveViews.FirstOrDefault();
             region.Views.CollectionChanged += (sender, e) =>
             {
                 if (e.Action == NotifyCollectionChangedAction.Add)

@@ -382,9 +382,9 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.RegionAdapters
                 }
 
             }
-            foreach (RibbonTabItem tabItem2 in removedTabItems)
+            foreach (RibbonTabItem removedTabItem in removedTabItems)
             {
-                xamRibbon.Tabs.Remove(tabItem2);
+                xamRibbon.Tabs.Remove(removedTabItem);
             }
         }
     }

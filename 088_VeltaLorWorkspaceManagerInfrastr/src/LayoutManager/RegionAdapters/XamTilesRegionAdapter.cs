@@ -93,12 +93,12 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.RegionAdapters
         }
         private void RemoveViewFromRegion(object view, XamTilesControl regionTarget)
         {
-            Tile newTile = null;
+            Tile removedTile = null;
             foreach (Tile tile in regionTarget.Items)
             {
                 if (tile.Content == view)
                 {
-                    newTile = tile;
+                    removedTile = tile;
                     ViewMetaData viewMetaData = null;
                     if (view is DependencyObject)
                     {
@@ -119,7 +119,7 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.RegionAdapters
                 }
             }
 
-            if (newTile == null)
+            if (removedTile == null)
             {
                 throw new Exception("A problem occured in removing the tile control");
             }

@@ -25,6 +25,6 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.Services
         object GetLayout(IRegionManager regionManager, string regionName);
         void LoadLayout(IRegionManager regionManager, string regionName, string layout);
         void ActivateView(IRegionManager regionManager, string regionName, DependencyObject view);
-        bool IsLayoutChanged(IRegionManager iRegionManager, string p);
+        bool IsLayoutChanged(IRegionManager regionManager, string regionName);
     }
 }
