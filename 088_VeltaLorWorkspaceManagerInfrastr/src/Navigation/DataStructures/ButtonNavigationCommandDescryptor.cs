@@ -62,30 +62,30 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.Navigation.DataStructures
         }
 
         /// <summary>
-        /// K defaults to Key.None when no keyboard key is given.
+        /// ShortcutKey defaults to Key.None when no keyboard key is given.
         /// </summary>
-        public ButtonNavigationCommandDescryptor(string key, BitmapImage image, Action<INavigationCommandDescryptorEventArgs> execute, Func<INavigationCommandDescryptorEventArgs, bool> canExecute, Type type, Key k = System.Windows.Input.Key.None)
+        public ButtonNavigationCommandDescryptor(string key, BitmapImage image, Action<INavigationCommandDescryptorEventArgs> execute, Func<INavigationCommandDescryptorEventArgs, bool> canExecute, Type type, Key shortcutKey = System.Windows.Input.Key.None)
         {
             Image = image;
             Type = type;
             Key = key;
 
             _command = new DelegateCommand<INavigationCommandDescryptorEventArgs>(execute, canExecute);
-            K = k;
+            ShortcutKey = shortcutKey;
         }
-        public ButtonNavigationCommandDescryptor(string key, BitmapImage image, Action<INavigationCommandDescryptorEventArgs> execute, Func<INavigationCommandDescryptorEventArgs, bool> canExecute, string functionCode, Key k = System.Windows.Input.Key.None)
+        public ButtonNavigationCommandDescryptor(string key, BitmapImage image, Action<INavigationCommandDescryptorEventArgs> execute, Func<INavigationCommandDescryptorEventArgs, bool> canExecute, string functionCode, Key shortcutKey = System.Windows.Input.Key.None)
         {
             Image = image;
             FunctionCode = functionCode;
             Key = key;
             _command = new DelegateCommand<INavigationCommandDescryptorEventArgs>(execute, canExecute);
-            K = k;
+            ShortcutKey = shortcutKey;
         }
 
 
         public string FunctionCode { get; set; }
 
-        public Key K { get; set; }
+        public Key ShortcutKey { get; set; }
 
 
         public string Name

@@ -15,11 +15,11 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.Navigation.DataStructures
     {
         private readonly DelegateCommand<INavigationCommandDescryptorEventArgs> _command;
 
-        public ServiceCommandDescryptor(string key, Action<INavigationCommandDescryptorEventArgs> execute, Func<INavigationCommandDescryptorEventArgs, bool> canExecute, Type type, Key k)
+        public ServiceCommandDescryptor(string key, Action<INavigationCommandDescryptorEventArgs> execute, Func<INavigationCommandDescryptorEventArgs, bool> canExecute, Type type, Key shortcutKey)
         {
             Key = key;
             Type = type;
-            K = k;
+            ShortcutKey = shortcutKey;
             _command = new DelegateCommand<INavigationCommandDescryptorEventArgs>(execute, canExecute);
         }
 
@@ -38,6 +38,6 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.Navigation.DataStructures
 
         public string FunctionCode { get; set; }
 
-        public Key K { get; set; }
+        public Key ShortcutKey { get; set; }
     }
 }
