@@ -1785,7 +1785,7 @@ namespace VeltaLor.LayoutManagerModule.Services
             ClearRegions(view.ViewModel);
             win.Window = null;
 
-            ((FrameworkElement)view).Unloaded -= window_Unloaded;
+            view.Unloaded -= window_Unloaded;
         }
         private void ClearRegions(ShellViewModelBase shellViewModelBase)
         {
