@@ -281,7 +281,7 @@ namespace VeltaLor.Infrastructure.Models
         /// </summary>
         public int ObjectHashCode { get { return base.GetHashCode(); } }
 
-        public virtual int GetHashCode()
+        public override int GetHashCode()
         {
             if (ID != null)
                 return ID.GetHashCode();
