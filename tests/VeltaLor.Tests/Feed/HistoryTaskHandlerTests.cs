@@ -1,18 +1,26 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.ServiceModel;
 using System.Threading;
 using Apache.NMS;
 using Apache.NMS.ActiveMQ;
 using Apache.NMS.ActiveMQ.Commands;
 using Microsoft.Practices.Unity;
 using VeltaLor.FoxX.ActiveMQConnectorModule;
+using VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.HistoryHandlers;
 using VeltaLor.FoxX.FeedInfrastructure.Models;
 using VeltaLor.FoxX.FeedInfrastructure.Services;
 using VeltaLor.FoxX.FeedInfrastructure.TaskHandlersServices;
+using VeltaLor.FoxX.HistoricalCommunicationModule;
+using VeltaLor.FoxX.HistoricalCommunicationModule.Connectors;
+using VeltaLor.FoxX.HistoricalCommunicationModule.HistoryService;
+using VeltaLor.FoxX.HistoricalServiceInfrastructure.Services;
+using VeltaLor.FoxX.MarketStructureInfrastructure.Services;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models.Feed;
 using VeltaLor.Infrastructure.ConnectionState;
 using VeltaLor.LogInInfrastructure.Services;
+using VeltaLor.ZenroLix.HistoricalServiceModule;
 using Xunit;
 
 namespace VeltaLor.Tests.Feed
@@ -96,6 +104,37 @@ namespace VeltaLor.Tests.Feed
                 Thread.CurrentThread.CurrentCulture = clientCulture;
                 connection.Dispose();
                 server.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TheWebserviceHistoryHandlerAsksTheSymbolPricesFromTheDayAfterTheLastStoredPrice()
+        {
+            const string address = "http://127.0.0.1:8080/server/services/HistoryService.HistoryServiceHttpSoap11Endpoint/";
+            var host = new ServiceHost(new HistoryServiceStandIn(), new Uri(address));
+            host.AddServiceEndpoint(typeof(HistoryServicePortType), new BasicHttpBinding(), "");
+            host.Description.Behaviors.Find<System.ServiceModel.Description.ServiceDebugBehavior>().HttpHelpPageEnabled = false;
+            host.Open();
+            try
+            {
+                var container = FeedTestBed.Container("HWS", "SYM-05/03/2024 13:00:00");
+                var store = container.Resolve<IHistoricalDataService>();
+                var criteria = new SearchCriteria { MarketId = "HWS" };
+                store.DeleteAllItems<SymbolPriceFeedModel>(RequestType.History, criteria);
+                store.InsertItem(new SymbolPriceFeedModel { ID = "W1", MarketID = "HWS", TradeTime = new DateTime(2024, 3, 4, 13, 0, 0) }, RequestType.History);
+                new HistoricalCommunicationModule(container).Initialize();
+                typeof(HistoricalServiceConnector).GetField("_historyServiceClient", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(container.Resolve<IHistoricalServiceConnector>(), new HistoryServicePortTypeClient(new BasicHttpBinding(), new EndpointAddress(address)));
+                new HistoricalServiceModule(container, container.Resolve<IMarketStructure>()).Initialize();
+
+                new HistoryWebserviceTaskHandler(null) { SourceInfo = new SourceInfo { LogicalSourceId = "HWS", LogicalIdType = SourceInfo.IdType.Source } }.DownloadHistoricalSymbolsPrices();
+
+                // The history service stand-in names the symbol it answers after the from-date it was asked.
+                Assert.Contains(store.GetAllItems<SymbolPriceFeedModel>(RequestType.History, SortType.Descending, criteria), price => price.ID == "SYM-05/03/2024 13:00:00");
+            }
+            finally
+            {
+                host.Close();
             }
         }
     }

@@ -65,7 +65,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.HistoryHandlers
             {
                 var marketId = SourceInfo.LogicalSourceId;
 
-                var maxDate = HistoricalDataService.GetMaxDate<IndexFeedModel>(RequestType.History,
+                var maxDate = HistoricalDataService.GetMaxDate<SymbolPriceFeedModel>(RequestType.History,
                                                                                new SearchCriteria {MarketId = marketId});
 
                 var historyRequestDate = HandleHistoryRequestDate(maxDate, "dd'/'MM'/'yyyy HH:mm:ss");
