@@ -55,12 +55,12 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.RegionAdapters
             {
                 region.Add(item);
             }
+            regionTarget.Items.Clear();
+
             foreach (object existingView in region.Views)
             {
                 AddViewToRegion(existingView, regionTarget);
             }
-
-            regionTarget.Items.Clear();
             
             region.ActiveViews.CollectionChanged += delegate(object s, NotifyCollectionChangedEventArgs args)
                 {
