@@ -155,7 +155,7 @@ namespace VeltaLor.WorkspaceManagerInfrastructure.LayoutManager.RegionAdapters
 
         private void regionTarget_TileClosing(object sender, TileClosingEventArgs e)
         {
-            _region.Remove(e.Tile.Content);
+            RegionManager.GetObservableRegion((XamTilesControl)sender).Value.Remove(e.Tile.Content);
         }
 
 
