@@ -2,6 +2,8 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows;
 using System.Windows.Controls;
@@ -103,7 +105,7 @@ namespace VeltaLor.LayoutManagerModule.ViewModels
                 SolidWorkSpace solidWorkSpace;
                 if (text.Any(ch => char.IsControl(ch) && ch != '\r' && ch != '\n' && ch != '\t'))
                 {
-                    BinaryFormatter formatter = new BinaryFormatter();
+                    BinaryFormatter formatter = new BinaryFormatter { Binder = new WorkSpaceFileBinder() };
 
                     using (FileStream fileStream = new FileStream(openFileDialog.FileName, FileMode.Open, FileAccess.Read))
                     {
@@ -328,5 +330,46 @@ namespace VeltaLor.LayoutManagerModule.ViewModels
         {
         }
         #endregion
+
+        /// <summary>
+        /// Admits only the types a binary workspace file holds: the program's own, enums, plain values,
+        /// the generic collections they use, window bounds and type references. Any other type refuses
+        /// the file. As the formatter does itself, an assembly not found under its full name is loaded
+        /// by its simple name.
+        /// </summary>
+        private class WorkSpaceFileBinder : SerializationBinder
+        {
+            private static readonly Type[] AdmittedTypes = { typeof(object), typeof(string), typeof(decimal), typeof(DateTime), typeof(TimeSpan), typeof(Guid), typeof(Nullable<>), typeof(Rect), typeof(BindingList<>), typeof(object).Assembly.GetType("System.UnitySerializationHolder") };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, LoadAssembly, null, false);
+                if (type == null || !Admits(type))
+                    throw new SerializationException("A workspace file holds no " + typeName + ".");
+                return type;
+            }
+
+            private static Assembly LoadAssembly(AssemblyName name)
+            {
+                try
+                {
+                    return Assembly.Load(name);
+                }
+                catch (IOException)
+                {
+                    return Assembly.Load(name.Name);
+                }
+            }
+
+            private static bool Admits(Type type)
+            {
+                if (type.HasElementType)
+                    return Admits(type.GetElementType());
+                if (type.IsGenericType && !type.IsGenericTypeDefinition)
+                    return Admits(type.GetGenericTypeDefinition()) && type.GetGenericArguments().All(Admits);
+                return type.IsPrimitive || type.IsEnum || AdmittedTypes.Contains(type) || type.Assembly.GetName().Name.StartsWith("VeltaLor.")
+                    || type.Namespace == "System.Collections.Generic" || type.Namespace == "System.Collections.ObjectModel";
+            }
+        }
     }
 }
