@@ -58,7 +58,7 @@ namespace VeltaLor.FoxX.InvoicesReportModule
             var navigationCommandDescryptors = new List<INavigationCommandDescryptor>();
             if (!InfrastructureFacade.IsXbap && !InfrastructureFacade.IsActiveX)
             {
-                ButtonNavigationCommandDescryptor invoicesReportDescryptor = new ButtonNavigationCommandDescryptor("OrderConfirmationReport", new BitmapImage(new Uri(AppDomain.CurrentDomain.BaseDirectory + @"\\..\Modules\VeltaLor.FoxX.OrderConfirmationReportModule\Images\OrderConfirmationReport.png")), ShowInvoicesReport, CanShowInvoicesReport, typeof(InvoicesReportView), Key.None);
+                ButtonNavigationCommandDescryptor invoicesReportDescryptor = new ButtonNavigationCommandDescryptor("InvoicesReport", new BitmapImage(new Uri(AppDomain.CurrentDomain.BaseDirectory + @"\\..\Modules\VeltaLor.FoxX.OrderConfirmationReportModule\Images\OrderConfirmationReport.png")), ShowInvoicesReport, CanShowInvoicesReport, typeof(InvoicesReportView), Key.None);
                 navigationCommandDescryptors.Add(invoicesReportDescryptor);
 
             }
