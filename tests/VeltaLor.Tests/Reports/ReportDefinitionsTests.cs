@@ -4,13 +4,18 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
+using Microsoft.Practices.Unity;
 using VeltaLor.FoxX.AccountInformationReportModule.Models;
 using VeltaLor.FoxX.MarketPriceReportModule.Models;
 using VeltaLor.FoxX.MarketSummaryReportModule.Models;
 using VeltaLor.FoxX.OEConfirmationSlipReportModule.Models;
 using VeltaLor.FoxX.PricingModelInfrastructure.Models;
 using VeltaLor.FoxX.ReportingInfrastructure.Models;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Models;
+using VeltaLor.FoxX.TradingLookupsInfrastructure.Services;
 using VeltaLor.FoxX.TradingModelInfrastructure.Models.Portofolio;
+using VeltaLor.Infrastructure;
+using VeltaLor.ZenroLix.TradingLookupsModule.Services;
 using Xunit;
 
 namespace VeltaLor.Tests.Reports
@@ -127,6 +132,30 @@ namespace VeltaLor.Tests.Reports
             var report = new AccountInformationModel(null, portfolio, new MarketModel(), new CashAccountDetail { CashAccountNumber = "total" }, null);
 
             Assert.Empty(report.CashAccounts);
+        }
+
+        [Fact]
+        public void AReportInAnotherCurrencyThanThePortfoliosGivesItsTotalPortfolioAmountInThatCurrency()
+        {
+            var container = new UnityContainer();
+            var lookups = new TradingLookupsService(null, null);
+            // The rates are loaded from the lookups service at log-in; here one riyal is a quarter dollar.
+            typeof(TradingLookupsService).GetField("_exchangeRates", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(lookups,
+                new Dictionary<KeyValuePair<string, string>, decimal> { { new KeyValuePair<string, string>("682", "840"), 0.25m } });
+            container.RegisterInstance<ILookupsService>(lookups);
+            InfrastructureFacade.Instance.Container = container;
+            var riyal = new Currency { ID = "682" };
+            var portfolio = new Portfolio(container) { ID = "7", Currency = riyal };
+            portfolio.PortfolioBalance.ClearedBalance = 400m;
+            var holding = new PortfolioHoldingDetail { Symbol = new Symbol { ID = "S", Currency = riyal, Market = new MarketModel { ID = "3", AmountConversion = 1 } }, FeedEvaluationPrice = 20m };
+            holding.CustodianHoldingDetails.Add(new CustodianHoldingDetail("C1") { Quantity = 10 });
+            portfolio.PortfolioHoldingDetails.Add(holding);
+
+            var report = new AccountInformationModel(null, portfolio, new MarketModel(), new CashAccountDetail { CashAccountNumber = "total" }, new Currency { ID = "840" });
+
+            // 400 riyals of cash and 200 riyals of holdings, in dollars.
+            Assert.Equal(100m, report.CashAccounts.Single().CashAmount);
+            Assert.Equal(150m, report.TotalPortfolioAmount);
         }
 
         private static XDocument Load(string resourceName)

@@ -22,6 +22,7 @@ namespace VeltaLor.FoxX.AccountInformationReportModule.Models
         private readonly ClientInformationModel _client;
         private readonly Portfolio _portfolio;
         private PortfolioBalance _balance;
+        private decimal _exchangeRate;
         private readonly MarketModel _market;
         private readonly CashAccountDetail _cashAccount;
         private readonly Currency _currency;
@@ -177,7 +178,7 @@ namespace VeltaLor.FoxX.AccountInformationReportModule.Models
                 {
                     if (_balance == null)
                         return 0.0M;
-                    return _portfolio.PortfolioBalance.ClearedBalance + _portfolio.FeedTotalBaseCurrencyMarketValue;
+                    return _balance.ClearedBalance + _portfolio.FeedTotalBaseCurrencyMarketValue * _exchangeRate;
                 }
             }
 
@@ -254,12 +255,12 @@ namespace VeltaLor.FoxX.AccountInformationReportModule.Models
             var currency = _currency;
             if (portfolioCurrency != null && currency != null)
             {
-                var exchangeRate = InfrastructureFacade.Instance.Container.Resolve<ILookupsService>().GetExchangeRate(
+                _exchangeRate = InfrastructureFacade.Instance.Container.Resolve<ILookupsService>().GetExchangeRate(
                         portfolioCurrency.ID,
                         currency.ID
                      );
                 _balance = (PortfolioBalance) _portfolio.PortfolioBalance.Clone();
-                _balance.AdjustPrices(exchangeRate);
+                _balance.AdjustPrices(_exchangeRate);
             }
 
         }
