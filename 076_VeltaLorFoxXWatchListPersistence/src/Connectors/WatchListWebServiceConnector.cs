@@ -63,6 +63,11 @@ namespace VeltaLor.FoxX.WatchListPersistenceServiceConnector.Connectors
 
         public WatchListItem GetWatchList(String id, String context, String user)
         {
+            if (_localCache == null)
+            {
+                RefreshCache();
+            }
+
             if (_localCache.ContainsKey(id))
             {
                 return _localCache[id];
@@ -116,6 +121,11 @@ namespace VeltaLor.FoxX.WatchListPersistenceServiceConnector.Connectors
 
         public Boolean SaveWatchList(String id, String context, String user, WatchListItem watchList, out String replymessage)
         {
+            if (_localCache == null)
+            {
+                RefreshCache();
+            }
+
             replymessage = String.Empty;
 
             WatchListRequest request = new WatchListRequest
@@ -210,6 +220,11 @@ namespace VeltaLor.FoxX.WatchListPersistenceServiceConnector.Connectors
 
         public Boolean DeleteWatchList(String id, String context, String user, out String replymessage)
         {
+            if (_localCache == null)
+            {
+                RefreshCache();
+            }
+
             replymessage = String.Empty;
 
             DeleteWatchListRequest request = new DeleteWatchListRequest

@@ -96,6 +96,13 @@ namespace VeltaLor.Tests.WatchLists
         }
 
         [Fact]
+        public void AWatchListIsReadBeforeAnyNameOrConnectionStateHasFilledTheCache()
+        {
+            Assert.Equal("Banks", _service.GetWatchList("Banks", "WatchList", "user1").Name);
+            Assert.Null(_service.GetWatchList("Metals", "WatchList", "user1"));
+        }
+
+        [Fact]
         public void ARefusedRequestGivesNoWatchLists()
         {
             var session = Constants.SESSION_FOR_DEMO;
