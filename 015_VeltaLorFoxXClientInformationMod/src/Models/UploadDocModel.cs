@@ -337,13 +337,13 @@ namespace VeltaLor.FoxX.ClientInformationModule.Models
         }
 
         /// <summary>
-        /// Casts <see cref="CollectionBase+List+InnerList">InnerList</see> to
-        /// UploadDocumentEditable
+        /// Copies the items of <see cref="CollectionBase.InnerList">InnerList</see> into an
+        /// UploadDocumentEditable array
         /// </summary>
         /// <returns></returns>
-        public UploadDocumentEditable Display()
+        public UploadDocumentEditable[] Display()
         {
-            return this.List as UploadDocumentEditable;
+            return (UploadDocumentEditable[])this.InnerList.ToArray(typeof(UploadDocumentEditable));
 
         }
 
