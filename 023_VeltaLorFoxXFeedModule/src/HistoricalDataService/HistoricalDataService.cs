@@ -334,6 +334,9 @@ namespace VeltaLor.FoxX.FeedModule.HistoricalDataService
                 case SortType.Ascending:
                     queryString += " ORDER BY " + orderByField + " DESC";
                     break;
+                case SortType.Sequence:
+                    queryString += " ORDER BY " + GetSequenceField(tableName) + " DESC";
+                    break;
             }
             var select = new SqlCeCommand(queryString, Connection);
             var reader = select.ExecuteReader();

@@ -37,5 +37,19 @@ namespace VeltaLor.Tests.Feed
             var top = Assert.Single(service.GetTopSymbols(RequestType.GetSymbolsSummary, SortType.Descending, new DateTime(2024, 3, 4), new DateTime(2024, 3, 5), "HDT"));
             Assert.Equal(20m, top.LastPrice);
         }
+
+        [Fact]
+        public void ThePreviousIndexOfAnIntradayMessageIsTheLastStoredOneBeforeItsSequence()
+        {
+            var container = FeedTestBed.Container("HDP", "S1");
+            var service = container.Resolve<IHistoricalDataService>();
+            var criteria = new SearchCriteria { Id = "I1", MarketId = "HDP" };
+            service.DeleteAllItems<IndexFeedModel>(RequestType.InsertItemIntraday, criteria);
+            for (int sequence = 1; sequence <= 3; sequence++)
+                service.InsertItem(new IndexFeedModel { ID = "I1", MarketID = "HDP", SequenceNumber = sequence, TotalVolume = sequence * 100, MessageTime = new DateTime(2024, 3, 4, 10, sequence, 0) }, RequestType.InsertItemIntraday);
+
+            var previous = service.GetPerviousModel<IndexFeedModel>(RequestType.InsertItemIntraday, SortType.Sequence, 3, criteria);
+            Assert.Equal(2, previous.SequenceNumber);
+        }
     }
 }
