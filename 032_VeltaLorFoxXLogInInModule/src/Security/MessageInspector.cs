@@ -190,7 +190,7 @@ namespace VeltaLor.FoxX.LogInInModule.Security
                 }
 
                 string[] tagName = openTag.Split(new char[] { ' ' })[0].Split(new char[] { ':' });
-                string msgType = tagName[tagName.Length - 1];
+                string msgType = tagName[tagName.Length - 1].Trim('<', '>');
                 string filesPath = @"C:\Users\jdoe\AppData\Local\Temp\tmpC223.tmp";
 
                 if (System.IO.File.Exists(System.IO.Path.Combine(filesPath, msgType + ".txt")))
