@@ -127,7 +127,7 @@ namespace VeltaLor.Tests.Feed
                     .SetValue(container.Resolve<IHistoricalServiceConnector>(), new HistoryServicePortTypeClient(new BasicHttpBinding(), new EndpointAddress(address)));
                 new HistoricalServiceModule(container, container.Resolve<IMarketStructure>()).Initialize();
 
-                new HistoryWebserviceTaskHandler(null) { SourceInfo = new SourceInfo { LogicalSourceId = "HWS", LogicalIdType = SourceInfo.IdType.Source } }.DownloadHistoricalSymbolsPrices();
+                new HistoryWebserviceTaskHandler(null) { SourceInfo = new SourceInfo { LogicalSourceId = "HWS", LogicalIdType = SourceInfo.IdType.Market } }.DownloadHistoricalSymbolsPrices();
 
                 // The history service stand-in names the symbol it answers after the from-date it was asked.
                 Assert.Contains(store.GetAllItems<SymbolPriceFeedModel>(RequestType.History, SortType.Descending, criteria), price => price.ID == "SYM-05/03/2024 13:00:00");

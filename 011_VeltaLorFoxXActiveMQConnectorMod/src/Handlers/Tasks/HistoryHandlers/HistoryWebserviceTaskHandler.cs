@@ -37,7 +37,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.HistoryHandlers
         {
             try
             {
-                var marketId = SourceInfo.LogicalIdType.Equals(SourceInfo.IdType.Source) ? SourceInfo.LogicalSourceId : null;
+                var marketId = SourceInfo.LogicalIdType.Equals(SourceInfo.IdType.Market) ? SourceInfo.LogicalSourceId : null;
                 var source = SourceInfo.LogicalIdType.Equals(SourceInfo.IdType.Announcement) ? SourceInfo.LogicalSourceId : null;
 
                 var maxDate = HistoricalDataService.GetMaxDate<NewsFeedModel>(RequestType.History, new SearchCriteria { Source = source, MarketId = marketId });
@@ -99,7 +99,7 @@ namespace VeltaLor.FoxX.ActiveMQConnectorModule.Handlers.Tasks.HistoryHandlers
         {
             var dateFilter = string.Empty;
 
-            if (this.SourceInfo.LogicalIdType == SourceInfo.IdType.Source)
+            if (this.SourceInfo.LogicalIdType == SourceInfo.IdType.Market)
             {
                 if (fromDate != null)
                     dateFilter = fromDate.Value.AddDays(1).ToString(dateFormat);
