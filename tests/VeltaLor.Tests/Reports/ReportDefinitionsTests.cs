@@ -135,7 +135,7 @@ namespace VeltaLor.Tests.Reports
         }
 
         [Fact]
-        public void AReportInAnotherCurrencyThanThePortfoliosGivesItsTotalPortfolioAmountInThatCurrency()
+        public void AReportInAnotherCurrencyThanThePortfoliosGivesItsAmountsInThatCurrency()
         {
             var container = new UnityContainer();
             var lookups = new TradingLookupsService(null, null);
@@ -147,6 +147,9 @@ namespace VeltaLor.Tests.Reports
             var riyal = new Currency { ID = "682" };
             var portfolio = new Portfolio(container) { ID = "7", Currency = riyal };
             portfolio.PortfolioBalance.ClearedBalance = 400m;
+            portfolio.PortfolioBalance.AdjustedMargin = 80m;
+            portfolio.PortfolioBalance.BuyAmountInTransit = 40m;
+            portfolio.PortfolioBalance.HoldingValue = 200m;
             var holding = new PortfolioHoldingDetail { Symbol = new Symbol { ID = "S", Currency = riyal, Market = new MarketModel { ID = "3", AmountConversion = 1 } }, FeedEvaluationPrice = 20m };
             holding.CustodianHoldingDetails.Add(new CustodianHoldingDetail("C1") { Quantity = 10 });
             portfolio.PortfolioHoldingDetails.Add(holding);
@@ -156,6 +159,7 @@ namespace VeltaLor.Tests.Reports
             // 400 riyals of cash and 200 riyals of holdings, in dollars.
             Assert.Equal(100m, report.CashAccounts.Single().CashAmount);
             Assert.Equal(150m, report.TotalPortfolioAmount);
+            Assert.Equal(new[] { 20m, 10m, 50m }, new[] { report.MarginableValueOfShares, report.OutstandingBuyOrders, report.PortfolioValue });
         }
 
         private static XDocument Load(string resourceName)

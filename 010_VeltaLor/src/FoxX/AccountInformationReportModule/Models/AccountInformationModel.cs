@@ -148,7 +148,7 @@ namespace VeltaLor.FoxX.AccountInformationReportModule.Models
                 {
                     if (_portfolio == null)
                         return 0.0M;
-                    return _portfolio.PortfolioBalance.AdjustedMargin;
+                    return (_balance ?? _portfolio.PortfolioBalance).AdjustedMargin;
                 }
             }
 
@@ -158,7 +158,7 @@ namespace VeltaLor.FoxX.AccountInformationReportModule.Models
                 {
                     if (_portfolio == null)
                         return 0.0M;
-                    return _portfolio.PortfolioBalance.BuyAmountInTransit;
+                    return (_balance ?? _portfolio.PortfolioBalance).BuyAmountInTransit;
                 }
             }
 
@@ -168,7 +168,7 @@ namespace VeltaLor.FoxX.AccountInformationReportModule.Models
             {
                 if (_portfolio == null)
                     return 0.0M;
-                return _portfolio.PortfolioBalance.HoldingValue;
+                return (_balance ?? _portfolio.PortfolioBalance).HoldingValue;
             }
         }
 
