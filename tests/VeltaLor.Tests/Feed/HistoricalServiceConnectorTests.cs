@@ -32,10 +32,7 @@ namespace VeltaLor.Tests.Feed
 
     public class HistoricalServiceConnectorTests
     {
-        private const string Address = "http://127.0.0.1:8080/server/services/HistoryService.HistoryServiceHttpSoap11Endpoint/";
-
-        [Fact]
-        public void HistoryTradesAreMappedAndKeptInTheLocalStore()
+        internal static ServiceHost OpenHistoryServiceStandIn()
         {
             var host = new ServiceHost(new HistoryServiceStandIn(), new Uri(Address));
             host.AddServiceEndpoint(typeof(HistoryServicePortType), new BasicHttpBinding(), "");
@@ -43,6 +40,15 @@ namespace VeltaLor.Tests.Feed
             // transaction on this thread, which later breaks Transaction.Current (as read by SQLite connections).
             host.Description.Behaviors.Find<System.ServiceModel.Description.ServiceDebugBehavior>().HttpHelpPageEnabled = false;
             host.Open();
+            return host;
+        }
+
+        internal const string Address = "http://127.0.0.1:8080/server/services/HistoryService.HistoryServiceHttpSoap11Endpoint/";
+
+        [Fact]
+        public void HistoryTradesAreMappedAndKeptInTheLocalStore()
+        {
+            var host = OpenHistoryServiceStandIn();
             try
             {
                 var container = FeedTestBed.Container("HSC", "SYM-01032024");

@@ -110,11 +110,7 @@ namespace VeltaLor.Tests.Feed
         [Fact]
         public void TheWebserviceHistoryHandlerAsksTheSymbolPricesFromTheDayAfterTheLastStoredPrice()
         {
-            const string address = "http://127.0.0.1:8080/server/services/HistoryService.HistoryServiceHttpSoap11Endpoint/";
-            var host = new ServiceHost(new HistoryServiceStandIn(), new Uri(address));
-            host.AddServiceEndpoint(typeof(HistoryServicePortType), new BasicHttpBinding(), "");
-            host.Description.Behaviors.Find<System.ServiceModel.Description.ServiceDebugBehavior>().HttpHelpPageEnabled = false;
-            host.Open();
+            var host = HistoricalServiceConnectorTests.OpenHistoryServiceStandIn();
             try
             {
                 var container = FeedTestBed.Container("HWS", "SYM-05/03/2024 13:00:00");
@@ -124,7 +120,7 @@ namespace VeltaLor.Tests.Feed
                 store.InsertItem(new SymbolPriceFeedModel { ID = "W1", MarketID = "HWS", TradeTime = new DateTime(2024, 3, 4, 13, 0, 0) }, RequestType.History);
                 new HistoricalCommunicationModule(container).Initialize();
                 typeof(HistoricalServiceConnector).GetField("_historyServiceClient", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .SetValue(container.Resolve<IHistoricalServiceConnector>(), new HistoryServicePortTypeClient(new BasicHttpBinding(), new EndpointAddress(address)));
+                    .SetValue(container.Resolve<IHistoricalServiceConnector>(), new HistoryServicePortTypeClient(new BasicHttpBinding(), new EndpointAddress(HistoricalServiceConnectorTests.Address)));
                 new HistoricalServiceModule(container, container.Resolve<IMarketStructure>()).Initialize();
 
                 new HistoryWebserviceTaskHandler(null) { SourceInfo = new SourceInfo { LogicalSourceId = "HWS", LogicalIdType = SourceInfo.IdType.Market } }.DownloadHistoricalSymbolsPrices();
