@@ -1646,9 +1646,9 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 
 		/// <summary>
 		/// Worker body for the conditional actions, chosen by ConditionalOperationMode. D deletes
-		/// the ids from ConstructOrderIDs; A and S send only CurrentSelectedCoItem's itemID with
-		/// the mode letter; DUP places _saveConditionalDetails as a new order. Any other mode calls
-		/// nothing and returns an empty message.
+		/// the ids from ConstructOrderIDs; A and S send the same ids, less the trailing separator
+		/// that the connector adds, with the mode letter; DUP places _saveConditionalDetails as a
+		/// new order. Any other mode calls nothing and returns an empty message.
 		/// </summary>
 		public object CallBasketOrdersConditional_Service(object args)
 		{
@@ -1666,7 +1666,7 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 					break;
 				case "A":
 				case "S":
-					SubmitCoOrdersResult = _tradingService.ActivateSuspendCo(ConditionalOperationMode.ToUpper(), CurrentSelectedCoItem.itemID, _password, OverrideWarnings.ToString(), out strErrorMessage);
+					SubmitCoOrdersResult = _tradingService.ActivateSuspendCo(ConditionalOperationMode.ToUpper(), ConstructOrderIDs().TrimEnd(',', ' '), _password, OverrideWarnings.ToString(), out strErrorMessage);
 					break;
 				case "DUP":
 					// Both out arguments name the same variable, so strErrorMessage ends up with
