@@ -1970,7 +1970,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 			if (SubTicketsDetails != null) {
 				SubTicketsDetails.ListChanged -= SubTicketsDetailsListChanged;
 			}
-			if (_subTicketsGridViewModel.SubTicketsDetails != null) {
+			if (_subTicketsGridViewModel != null && _subTicketsGridViewModel.SubTicketsDetails != null) {
 				_subTicketsGridViewModel.SubTicketsDetails.ListChanged -= SubTicketsDetailsListChanged;
 			}
 		}
