@@ -61,6 +61,7 @@ namespace VeltaLor.Tests.Trading
             Assert.Equal("C", replyCode);
             Assert.Equal("modified CO1", message);
             Assert.Equal(OperationResult.Success, order.OperationResult);
+            Assert.Equal(OperationResult.Success, order.OrderDetails.OperationResult);
             Assert.Equal("S1-10", order.OrderDetails.OrderNumber);
             Assert.Equal(95m, order.OrderDetails.OrderAmount);
             Assert.Equal(0.95m, order.OrderDetails.FeesAmount);

@@ -92,7 +92,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
             if (response.replyCode == "C" || response.replyCode == "I" || (response.replyCode == "R" && simulate && order.OrderDetails.OrderType.IsBuy))
             {
                 message = response.replyMessage;
-                order.OperationResult = OperationResult.Success;
+                order.OperationResult = order.OrderDetails.OperationResult = OperationResult.Success;
                 order.OrderDetails.OrderNumber = response.orderNumber;
                 order.OrderDetails.FeesAmount = response.orderFees == null ? 0 : (decimal)response.orderFees;
                 order.OrderDetails.VatAmount = response.ovatamount == null ? 0 : (decimal)response.ovatamount;
@@ -106,7 +106,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
                     throw new WSSecurityException(response.replyMessage);
                 }
                 message = response.replyMessage;
-                order.OperationResult = response.replyCode == "WP" ? OperationResult.Success : OperationResult.Error;
+                order.OperationResult = order.OrderDetails.OperationResult = response.replyCode == "WP" ? OperationResult.Success : OperationResult.Error;
             }
 
             var detailsCollection = new LiquidationOrdersModel()
@@ -361,7 +361,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
 
             if (response.replyCode == "C" || response.replyCode == "I" || "WP" == response.replyCode)
             {
-                order.OperationResult = OperationResult.Success;
+                order.OperationResult = order.OrderDetails.OperationResult = OperationResult.Success;
                 order.OrderDetails.OrderNumber = response.orderNumber;
                 order.OrderDetails.FeesAmount = response.orderFees == null ? 0 : (decimal)response.orderFees;
                 order.OrderDetails.VatAmount = response.ovatamount == null ? 0 : (decimal)response.ovatamount;
@@ -370,7 +370,7 @@ namespace VeltaLor.FoxX.TradingCommunicationModule.Connectors
             }
             else
             {
-                order.OperationResult = OperationResult.Error;
+                order.OperationResult = order.OrderDetails.OperationResult = OperationResult.Error;
             }
         }
 
