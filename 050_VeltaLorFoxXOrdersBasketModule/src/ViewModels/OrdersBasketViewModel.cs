@@ -2149,17 +2149,16 @@ namespace VeltaLor.FoxX.OrdersBasketModule.ViewModels
 		}
 
 		/// <summary>
-		/// Read-only viewer. It parses the row's orderExpiryDate into ExpiryDate with
-		/// DateTime.Parse in the current culture, where an unparseable string throws
-		/// FormatException; with no date it sets itemExpiryDate to a placeholder text. It then
-		/// builds _saveConditionalDetails and shows the conditions with the yes button hidden and a
-		/// close button.
+		/// Read-only viewer. It parses the row's orderExpiryDate, a dd/MM/yyyy date as the order
+		/// entry reads it, into ExpiryDate; with no date it sets itemExpiryDate to a placeholder
+		/// text. It then builds _saveConditionalDetails and shows the conditions with the yes button
+		/// hidden and a close button.
 		/// </summary>
 		public void ShowOrderConditionsPopup()
 		{
 			if (CurrentSelectedCoItem.orderExpiryDate != null)
 			{
-				CurrentSelectedCoItem.ExpiryDate = DateTime.Parse(CurrentSelectedCoItem.orderExpiryDate);
+				CurrentSelectedCoItem.ExpiryDate = DateTime.ParseExact(CurrentSelectedCoItem.orderExpiryDate, "dd/MM/yyyy", CultureInfo.InvariantCulture);
 				CurrentSelectedCoItem.itemExpiryDate = CurrentSelectedCoItem.orderExpiryDate;
 			}
 			else
