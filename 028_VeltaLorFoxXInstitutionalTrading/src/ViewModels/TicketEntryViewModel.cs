@@ -204,7 +204,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 						if ((value ?? 0) <= 100 && (value ?? 0) >= 0) {
 							_subTicketPercentage = value;
 
-							long c = (long)((decimal)TicketQuantity.Value / 100 * (value ?? 0));
+							long c = (long)decimal.Round((decimal)TicketQuantity.Value / 100 * (value ?? 0), 10);
 							if (SubTicketQuantity != c)
 								SubTicketQuantity = c;
 						}
@@ -823,7 +823,7 @@ namespace VeltaLor.FoxX.InstitutionalTradingModule.ViewModels {
 						TicketDetails.QuantityPercentage = value ?? 0;
 						if (!TicketDetails.IsMasterTicket) {
 							try {
-								long c = (long)((decimal)TicketDetails.MasterTicket.Quantity / 100 * (value ?? 0));
+								long c = (long)decimal.Round((decimal)TicketDetails.MasterTicket.Quantity / 100 * (value ?? 0), 10);
 								if (Quantity != c)
 									Quantity = c;
 							} catch (Exception exception) {
